@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Alliance_Controller : MonoBehaviour {
+
+	void OnClick() {
+
+	}
+}

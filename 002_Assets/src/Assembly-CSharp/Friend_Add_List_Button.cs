@@ -1,0 +1,37 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class Friend_Add_List_Button : MonoBehaviour {
+	public Friend_Add_List_Button() {
+	}
+	void OnClick() {
+		List<DRATADEXHub2Manager.FriendDataInfo> Friend_info = FriendManager.instance.GetAddCheckFriendList();
+		List<InvFriendPacket.InviteInfo> Invite_List = new List<InvFriendPacket.InviteInfo>();
+		int CoHubCount = 0;
+		int FacebookCount = 0;
+		for(int i=0;i<Friend_info.Count;i++) {
+			InvFriendPacket.InviteInfo Invite_Info = new InvFriendPacket.InviteInfo();
+			if(Friend_info[i].eFriendType ==  DRATADEXHub2Manager.FriendType.C2SHUB) {
+				Invite_Info.iInviteType = FriendManager.InviteType.hub;
+				CoHubCount++;
+			}
+			else if(Friend_info[i].eFriendType ==  DRATADEXHub2Manager.FriendType.FACKBOOK) {
+				Invite_Info.iInviteType = FriendManager.InviteType.facebook;
+				FacebookCount++;
+			}
+			Invite_Info.szInviteFriendUid = System.Convert.ToInt64(Friend_info[i].strSocialUID);
+			Invite_List.Add(Invite_Info);	
+		}
+		if(CoHubCount>0) {
+			KontagentManager.instance.CallDRATADEXKontagentEvent(KontagentManager.ST1INDEX.FrieventInvite,
+					KontagentManager.ST2INDEX.HUB_FRIEND,KontagentManager.instance.GetST2(KontagentManager.ST2INDEX.HUB_FRIEND),CoHubCount);
+		}
+		if(FacebookCount>0) {
+			KontagentManager.instance.CallDRATADEXKontagentEvent(KontagentManager.ST1INDEX.FrieventInvite,
+					KontagentManager.ST2INDEX.FACEBOOK_FRIEND,KontagentManager.instance.GetST2(KontagentManager.ST2INDEX.FACEBOOK_FRIEND),FacebookCount);
+		}
+		if(Friend_info.Count>0) {
+			DRATADEXHub2Manager.instance.SendInviteGameMsgAllUser(Invite_List);	
+		}
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Friend_Del_Button : MonoBehaviour {
+	private FriendManager.FriendDto FriendInfo;
+
+	void OnClick() {
+		Sound_Effect_Manager_fix.instance.SetEffectandPlay(Sound_Effect_Manager_fix.SOUNDEFFECTINDEX.MENU_OBJECT,Sound_Effect_Manager_fix.SOUNDEFFECTCHANNEL.MAINCHANNEL);
+	}
+	public void SetFriendInfo(FriendManager.FriendDto info) {
+		FriendInfo = info;
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class Ranking_Button : MonoBehaviour {
+
+	void OnClick (){		
+		Sound_Effect_Manager_fix.instance.SetEffectandPlay (
+				Sound_Effect_Manager_fix.SOUNDEFFECTINDEX.MENU_LISTCLICK, 
+				Sound_Effect_Manager_fix.SOUNDEFFECTCHANNEL.MAINCHANNEL);
+	}
+}

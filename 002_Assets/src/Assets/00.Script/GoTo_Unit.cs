@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GoTo_Unit : MonoBehaviour {
+	
+	void OnClick () { 
+		InfoPackPacket.instance.InfoPackPacketSendMessage(15);		
+	}
+
+}

@@ -1,0 +1,9 @@
+public class DropListTable
+{
+    public int iID = 0;
+
+    public int iMaxRate = 0;
+
+    public string iDropID = null;
+
+};

@@ -1,0 +1,6 @@
+public class ErrorMsgTable
+{
+	public int iID = 0;
+	
+	public string strMsg = null;
+}

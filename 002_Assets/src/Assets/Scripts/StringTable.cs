@@ -1,0 +1,7 @@
+public class StringTable
+{
+    public int iID = 0;
+
+    public string szName_Kr = null;
+
+}

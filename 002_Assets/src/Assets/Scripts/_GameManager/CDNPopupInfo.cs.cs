@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class CDNPopupInfo : MonoBehaviour
+{
+
+    public GameObject objTitle;
+    public GameObject objSummary;
+
+	// Use this for initialization
+	void Awake () {
+
+        LocalizeManager.instance.SetLocalTextKey(objTitle, String_Define.T_String.TB_CDN_TITLE);
+        LocalizeManager.instance.SetLocalTextKey(objSummary, String_Define.T_String.TB_CDN_SUMMARY);
+	
+	}
+}

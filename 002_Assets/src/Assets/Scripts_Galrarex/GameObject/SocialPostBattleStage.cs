@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class SocialPostBattleStage : MonoBehaviour {
+	void OnClick()
+	{
+		if(SocialPostManager.instance.GetNowSocialPostTable() != null)
+		{
+			SocialPostTable socialpostTable = SocialPostManager.instance.GetNowSocialPostTable();
+			BattleManager.StageStoryInfo storyStageInfo = BattleManager.instance.GetStageStoryInfo();
+			string strMessage = DRATADEXHub2Manager.instance.SocialPostMessage(socialpostTable.szDescription, new object[] {
+				DRATADEXHub2Manager.instance.GetHubUserID(),
+				TableManager.instance.GetStoryStageTableOnStaticId(storyStageInfo.iStageIndex).szTitle,
+				storyStageInfo.szVSname });
+			
+			DRATADEXHub2Manager.instance.SocialShareMessage(socialpostTable, strMessage);
+		}
+	}
+}

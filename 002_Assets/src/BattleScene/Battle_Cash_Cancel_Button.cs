@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Battle_Cash_Cancel_Button : MonoBehaviour
+{
+    public void OnClick()
+    {
+        ModuleManager.instance.CallDRATADEXInAppEnd();
+        WinLose_Controller.instance.Open_Gem_Shop(false);
+
+        AndroidBackBtnManager.instance.SetAndroidBackState(AndroidBackBtnManager.ANDROIDBACKINDEX.BATTLELOSE);
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Battle_NoReset_Button : MonoBehaviour
+{
+
+    void OnClick()
+    {
+        BattlePlayerManager.instance.BattleEndNOBtnProcess();
+    }
+
+}

@@ -1,0 +1,128 @@
+using UnityEngine;
+using JsonFx.Json;
+public class CheckBindHub2Packet : MonoBehaviour {
+	
+	
+	// Static singleton property
+	private static CheckBindHub2Packet s_Instance = null;
+	public static CheckBindHub2Packet instance
+	{
+	    get
+		{
+	        if (s_Instance == null)
+			{
+	            s_Instance = FindObjectOfType(typeof (CheckBindHub2Packet)) as CheckBindHub2Packet;
+			    if (s_Instance == null)
+				{
+					GameObject obj = new GameObject("CheckBindHub2Packet");
+				    s_Instance = obj.AddComponent(typeof (CheckBindHub2Packet)) as CheckBindHub2Packet;
+				}
+			}
+			
+	        return s_Instance;
+	    }
+	}
+	
+	void OnApplicationQuit()
+	{
+		s_Instance = null;
+	}
+	
+	
+	private void    Awake()
+	{
+		DontDestroyOnLoad(this);		
+		m_bReceiveSuccessFlag = false;
+		
+	}
+
+	public void		CheckBindHub2PacketSendMessage()
+	{
+		SendPacket sendPacket = new SendPacket();
+		// 패킷 보낼때 데이터 설정
+		sendPacket.iCommandTime = UserManager.instance.GetCommandTime();
+		sendPacket.hub_guestuid = DRATADEXHub2Manager.instance.GetGuestUID();
+		sendPacket.hub_did = DRATADEXHub2Manager.instance.GetDID();
+		sendPacket.hub_candidateuid = DRATADEXHub2Manager.instance.GetCandidateUid ();
+		if( DRATADEXHub2Plugin.DRATADEXHub.USE_TEST_SERVER)
+		{
+			sendPacket.bConnectToHubProductionServer = false;
+		}
+		else
+		{
+			sendPacket.bConnectToHubProductionServer = true;
+		}
+			
+		
+		if( !SettingManager.instance.GetPostUse() )
+		{
+			var jsonString = JsonWriter.Serialize(sendPacket);
+		    NetProcManager.instance.addInterruptPacket( NetProcManager.NetMessageType.CHECK_BIND_HUB2 , jsonString );
+		}
+		else 
+		{
+			NetProcManager.instance.addInterruptPostPacket( NetProcManager.NetMessageType.CHECK_BIND_HUB2 , sendPacket );
+		}
+		
+		m_bReceiveSuccessFlag = false;		
+	}
+	
+	public void		ReceiveMessage( string strMessage )
+	{
+		ReceivePacket receivePacket = JsonReader.Deserialize<ReceivePacket>(strMessage);
+		if( receivePacket.iErrorCode == 0 )
+		{
+			if( receivePacket.bExistCandidateAccount )
+			{
+				DRATADEXHub2Manager.instance.SetOpenExistCandidateUI( receivePacket.bExistCandidateAccount );
+				
+				Ui_Link.instance.Destroy_Popup_Card();
+				Popup_UI_Controller.instance.Set_Popup_GuestLogin_Select( Popup_UI_Controller.Popup_Mode_Style.GUESTLOGIN_SELECT );
+			}
+			m_bReceiveSuccessFlag = true;
+		}
+		else
+		{
+			m_bReceiveSuccessFlag = false;
+			SysComManager.instance.ViewErrorCheck( receivePacket.iErrorCode );
+		}		
+	}
+	   
+	public bool		GetReceiveSuccessFlag()
+	{
+		return m_bReceiveSuccessFlag;
+	}
+	
+	
+	public void		SetReceiveSuccessFlag( bool bFlag )
+	{
+		m_bReceiveSuccessFlag = bFlag;
+	}
+	
+	//====================================================================================
+	// Private Component 
+	// DRATADEX Magnage -> SendPacket -> ReceivePacket
+	//====================================================================================		
+	class SendPacket
+	{
+		public long 	iCommandTime;
+		public long		hub_guestuid;
+		public long		hub_did;
+		public long		hub_candidateuid;
+		public bool 	bConnectToHubProductionServer = true;
+	}
+		
+	// 리시브 패킷 구조
+	class ReceivePacket
+	{		
+		public int  	iErrorCode;
+		public bool		bExistCandidateAccount;
+		public string 	szErrorMsg = string.Empty;
+		
+	}
+	//====================================================================================
+	
+	bool m_bReceiveSuccessFlag;
+	
+	
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Build_NO_Controller : MonoBehaviour {
+
+	void OnClick()
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class SelectBuild_Controller : MonoBehaviour {
+
+    void OnClick()
+	{
+	}
+}

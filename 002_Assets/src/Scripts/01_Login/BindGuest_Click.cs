@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class BindGuest_Click : MonoBehaviour 
+{
+    void OnClick()
+    {
+    }
+}

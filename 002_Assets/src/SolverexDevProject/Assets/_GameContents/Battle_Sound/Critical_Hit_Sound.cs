@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Critical_Hit_Sound : MonoBehaviour
+{
+    void Awake()
+    {
+    }
+}

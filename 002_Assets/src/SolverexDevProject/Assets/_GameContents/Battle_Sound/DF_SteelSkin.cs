@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DF_SteelSkin : MonoBehaviour
+{
+    public float m_Delay = 0f;
+
+    void Awake()
+    {
+        Sound_Effect_Manager_fix.instance.SoundDelay(m_Delay, Sound_Effect_Manager_fix.SOUNDEFFECTINDEX.BATTLE_MAGIC_RAINROCKFIRST, Sound_Effect_Manager_fix.SOUNDEFFECTCHANNEL.MAINCHANNEL);
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class DarkCuffs_Sound : MonoBehaviour
+{
+    public float m_fDelaySound = 0.0f;
+    void Awake()
+    {
+        Sound_Effect_Manager_fix.instance.SoundDelay(m_fDelaySound, Sound_Effect_Manager_fix.SOUNDEFFECTINDEX.BATTLE_MAGIC_DEBUFF, Sound_Effect_Manager_fix.SOUNDEFFECTCHANNEL.MAINCHANNEL);
+    }
+}

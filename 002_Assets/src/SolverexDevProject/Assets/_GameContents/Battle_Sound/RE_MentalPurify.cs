@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class RE_MentalPurify : MonoBehaviour
+{
+    void Awake()
+    {
+        Sound_Effect_Manager_fix.instance.SetEffectandPlay(Sound_Effect_Manager_fix.SOUNDEFFECTINDEX.BATTLE_READY_EFFECT, Sound_Effect_Manager_fix.SOUNDEFFECTCHANNEL.MAINCHANNEL);
+    }
+}

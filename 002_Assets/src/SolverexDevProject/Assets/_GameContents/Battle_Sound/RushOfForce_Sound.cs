@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class RushOfForce_Sound : MonoBehaviour
+{
+    public float m_fDelaySound = 0f;
+
+    void Awake()
+    {
+        Sound_Effect_Manager_fix.instance.SoundDelay(m_fDelaySound, Sound_Effect_Manager_fix.SOUNDEFFECTINDEX.BATTLE_MAGIN_BUFF_O2, Sound_Effect_Manager_fix.SOUNDEFFECTCHANNEL.MAINCHANNEL);
+    }
+}
