@@ -99,7 +99,7 @@ public class AccelProducePacket : MonoBehaviour
     {
         var graphPacket = JsonReader.Deserialize<ReceivePacket>(strMessage);
 
-        if (graphPacket.iErrorCode == (int) SysComManager.NetErrorType.ERROR_NONE)
+        if (graphPacket.iErrorCode == (int) SysComManager.SYSTEM_ERROR.SERVER_SUCCESS)
         {
         }
         else

@@ -97,7 +97,7 @@ public class BuildPacket : MonoBehaviour
 
         if (
             objBuild.GetComponent<BaseBuildObject>().GetBuildState() ==
-            (int) BuildingManager.BUILDING_STATE.BUILDSTATE_NEW)
+            NormalGameManager.BUILD_STATE.WAITING)
         {
             objBuild.GetComponent<BaseBuildObject>().AutoStartProduceOnBuildType(sendPacket.iCommandTime,
                 sendPacket.iCommandTime + objBuild.GetComponent<BaseBuildObject>().GetBuildTableInfo().iProduceTime);
@@ -109,7 +109,7 @@ public class BuildPacket : MonoBehaviour
     {
         var graphPacket = JsonReader.Deserialize<ReceivePacket>(strMessage);
 
-        if (graphPacket.iErrorCode == (int) SysComManager.NetErrorType.ERROR_NONE)
+        if (graphPacket.iErrorCode == (int) SysComManager.SYSTEM_ERROR.SERVER_SUCCESS)
         {
             ReSyncAutoStartProduce(graphPacket);
             int iCost =

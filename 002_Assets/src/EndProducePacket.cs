@@ -103,7 +103,7 @@ public class EndProducePacket : MonoBehaviour
     {
         var graphPacket = JsonReader.Deserialize<ReceivePacket>(strMessage);
 
-        if (graphPacket.iErrorCode == (int) SysComManager.NetErrorType.ERROR_NONE)
+        if (graphPacket.iErrorCode == (int) SysComManager.SYSTEM_ERROR.SERVER_SUCCESS)
         {
             if (!ReSyncEndProduce(graphPacket))
             {

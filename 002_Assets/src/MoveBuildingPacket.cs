@@ -105,7 +105,7 @@ public class MoveBuildingPacket : MonoBehaviour
     {
         var graphPacket = JsonReader.Deserialize<ReceivePacket>(strMessage);
 
-        if (graphPacket.iErrorCode == (int) SysComManager.NetErrorType.ERROR_NONE)
+        if (graphPacket.iErrorCode == (int) SysComManager.SYSTEM_ERROR.SERVER_SUCCESS)
         {
             if (NetProcManager.instance.QuestRunStateValue)
             {

@@ -91,7 +91,7 @@ public class OptionInfoSync : MonoBehaviour
     {
         var graphPacket = JsonReader.Deserialize<ReceivePacket>(strMessage);
 
-        if (graphPacket.iErrorCode == (int) SysComManager.NetErrorType.ERROR_NONE)
+        if (graphPacket.iErrorCode == (int) SysComManager.SYSTEM_ERROR.SERVER_SUCCESS)
         {
             if (m_bViewOption)
             {
@@ -117,8 +117,8 @@ public class OptionInfoSync : MonoBehaviour
             }
             else
             {
-                ValrefenPushManager.instance.CallC2SFirstRunSet(UserManager.instance.GetUserKey());
-                ValrefenPushManager.instance.CallC2SPushOptionSetting(graphPacket.pushOption.bAbleToGiftMessage,
+                ValrefenPushManager.instance.CallDRATADEXFirstRunSet(UserManager.instance.GetUserKey());
+                ValrefenPushManager.instance.CallDRATADEXPushOptionSetting(graphPacket.pushOption.bAbleToGiftMessage,
                     graphPacket.pushOption.bAbleToBattleMessage,
                     graphPacket.pushOption.bAbleToFriendMessage,
                     graphPacket.pushOption.bAbleToEtcMessage);

@@ -114,13 +114,13 @@ public class OptionPacket : MonoBehaviour
     {
         var graphPacket = JsonReader.Deserialize<ReceivePacket>(strMessage);
 
-        if (graphPacket.iErrorCode == (int) SysComManager.NetErrorType.ERROR_NONE)
+        if (graphPacket.iErrorCode == (int) SysComManager.SYSTEM_ERROR.SERVER_SUCCESS)
         {
             if (m_bExitFlag)
             {
                 GameLoopManager.instance.SetGameLoadedFlag(false);
                 GameLoopManager.instance.SetGameState(GameLoopManager.INIT_STEP.GAME_START_WAIT);
-                Application.LoadLevel((int) GameLoopManager.SCENE_TYPE.IN_TITLE);
+                Application.LoadLevel((int) GameLoopManager.GAME_SCENE.GAME_TITLE);
                 NetProcManager.instance.setInit();
             }
         }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class Friend_Add_Check_Button : MonoBehaviour {
-	private DRATADEXHub2Manager.FriendDataInfo FriendInfo;
+	private C2SHub2Manager.FriendDataInfo FriendInfo;
 	#region UNITY CALLBACKS
 
 
@@ -19,7 +19,7 @@ public class Friend_Add_Check_Button : MonoBehaviour {
 
 	#endregion
 	
-	public void SetFriendInfo(DRATADEXHub2Manager.FriendDataInfo info) {
+	public void SetFriendInfo(C2SHub2Manager.FriendDataInfo info) {
 		FriendInfo = info;
 	}
 }

@@ -5,17 +5,17 @@ public class Friend_Add_List_Button : MonoBehaviour {
 	public Friend_Add_List_Button() {
 	}
 	void OnClick() {
-		List<DRATADEXHub2Manager.FriendDataInfo> Friend_info = FriendManager.instance.GetAddCheckFriendList();
+		List<C2SHub2Manager.FriendDataInfo> Friend_info = FriendManager.instance.GetAddCheckFriendList();
 		List<InvFriendPacket.InviteInfo> Invite_List = new List<InvFriendPacket.InviteInfo>();
 		int CoHubCount = 0;
 		int FacebookCount = 0;
 		for(int i=0;i<Friend_info.Count;i++) {
 			InvFriendPacket.InviteInfo Invite_Info = new InvFriendPacket.InviteInfo();
-			if(Friend_info[i].eFriendType ==  DRATADEXHub2Manager.FriendType.C2SHUB) {
+			if(Friend_info[i].eFriendType ==  C2SHub2Manager.FriendType.C2SHUB) {
 				Invite_Info.iInviteType = FriendManager.InviteType.hub;
 				CoHubCount++;
 			}
-			else if(Friend_info[i].eFriendType ==  DRATADEXHub2Manager.FriendType.FACKBOOK) {
+			else if(Friend_info[i].eFriendType ==  C2SHub2Manager.FriendType.FACKBOOK) {
 				Invite_Info.iInviteType = FriendManager.InviteType.facebook;
 				FacebookCount++;
 			}
@@ -31,7 +31,7 @@ public class Friend_Add_List_Button : MonoBehaviour {
 					KontagentManager.ST2INDEX.FACEBOOK_FRIEND,KontagentManager.instance.GetST2(KontagentManager.ST2INDEX.FACEBOOK_FRIEND),FacebookCount);
 		}
 		if(Friend_info.Count>0) {
-			DRATADEXHub2Manager.instance.SendInviteGameMsgAllUser(Invite_List);	
+			C2SHub2Manager.instance.SendInviteGameMsgAllUser(Invite_List);	
 		}
 	}
 }

@@ -26,7 +26,7 @@ public class Intro_Controller : MonoBehaviour {
 			m_ObjNewVersionUI.SetActive(true);
 		}
 		else {
-			if (SettingManager.instance.m_eAllowCDN == DEFINE.e_Allow_CDN.eAC_NONE)
+			if (SettingManager.instance.m_eAllowCDN == SettingManager.SWITCH.OFF)
 			{
 				StartGame();
 			}

@@ -7,7 +7,7 @@ public class GALRAREX_HUB_Button : MonoBehaviour {
 				Sound_Effect_Manager_fix.SOUNDEFFECTCHANNEL.MAINCHANNEL);
 				
 		if(SettingManager.instance.m_eDRATADEXHub == SettingManager.SWITCH.ON){
-			DRATADEXHub2Manager.instance.ShowBaseHubWeb();
+			C2SHub2Manager.instance.ShowBaseHubWeb();
 		}
 	}
 }

@@ -24,15 +24,15 @@ public class Game_Start_Controller : MonoBehaviour {
 		m_bPressedButton = true;
 		
 		if(SettingManager.instance.m_eDRATADEXHub == SettingManager.SWITCH.ON){
-			if(DRATADEXHub2Manager.instance.GetHubLoggedIn()){
-				if(DRATADEXHub2Manager.instance.IsGuest()){
+			if(C2SHub2Manager.instance.GetHubLoggedIn()){
+				if(C2SHub2Manager.instance.IsGuest()){
 					Hub2GuestLoginPacket.instance.Hub2GuestLoginPacketSendMessage();
 				}else{
 					Hub2LoginPacket.instance.Hub2LoginPacketSendMessage(false);
 				}
 			}else{
 				m_bPressedButton = false;
-				DRATADEXHub2Manager.instance.CheckRegistDevice();
+				C2SHub2Manager.instance.CheckRegistDevice();
 			}		
 		}else{
 			Application.LoadLevel(4);			

@@ -8,8 +8,8 @@ public class HUB_LogOut_Controller : MonoBehaviour {
 				Sound_Effect_Manager_fix.SOUNDEFFECTCHANNEL.MAINCHANNEL);
 		
 		if(SettingManager.instance.m_eDRATADEXHub == SettingManager.SWITCH.ON){
-			if(!DRATADEXHub2Manager.instance.IsGuest()){
-				DRATADEXHub2Manager.instance.HubLogOut();
+			if(!C2SHub2Manager.instance.IsGuest()){
+				C2SHub2Manager.instance.HubLogOut();
 			}
 		}else{
 			MainTitle_Controller.instance.LoginSelect();

@@ -9,7 +9,7 @@ public class HUB_Login_Controller : MonoBehaviour {
 				
 		if(SettingManager.instance.m_eDRATADEXHub == SettingManager.SWITCH.ON){
 			//여기에 휴스 로그인 창 UI띄워주기.		
-			DRATADEXHub2Manager.instance.HubUserLogin();
+			C2SHub2Manager.instance.HubUserLogin();
 		}else{
 			MainTitle_Controller.instance.Login_Success(SettingManager.instance.m_strTestUDID);			
 		}

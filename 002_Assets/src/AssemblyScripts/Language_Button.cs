@@ -19,7 +19,7 @@ public class Language_Button : MonoBehaviour {
 			m_Language_Number = 0;
 		}
 		
-		ValrefenModuleManager.instance.CallDRATADEXSaveLanguageCode(m_Language_Number);
+		ValrefenModuleManager.instance.CallC2SSaveLanguageCode(m_Language_Number);
 		LocalizeManager.instance.LoadFontResource();
 		LocalizeManager.instance.LoadLoacalAssetChange();
 	}

@@ -9,7 +9,7 @@ public class Main_Title_Logo : MonoBehaviour {
 	public GameObject m_objLogoCN_B;
 
 	void Awake(){
-		switch(ValrefenModuleManager.instance.CallDRATADEXGetLanguage()){
+		switch(ValrefenModuleManager.instance.CallC2SGetLanguage()){
 			default :
 				m_objLogoJP.SetActive(false);
 				m_objLogoKR.SetActive(false);

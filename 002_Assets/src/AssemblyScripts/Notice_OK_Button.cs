@@ -12,7 +12,7 @@ public class Notice_OK_Button : MonoBehaviour {
 		MainTitle_Controller.instance.Notice_OK_Button();	
 		//DRATADEXHub 사용 유무
 		if(SettingManager.instance.m_eDRATADEXHub == SettingManager.SWITCH.ON){
-			DRATADEXHub2Manager.instance.CheckRegistDevice();
+			C2SHub2Manager.instance.CheckRegistDevice();
 		//DRATADEXHub 사용 여부
 		}else{
 			MainTitle_Controller.instance.Login_Success(SettingManager.instance.m_strTestUDID);			

@@ -30,7 +30,7 @@ public class Reset_OK_Button : MonoBehaviour {
 		
 		//소셜SDK 사용 유무
 		if(SettingManager.instance.m_eDRATADEXHub == SettingManager.SWITCH.ON){			
-			if(DRATADEXHub2Manager.instance.IsGuest()){
+			if(C2SHub2Manager.instance.IsGuest()){
 				//게스트라면 게스트 로그를 보내고				
 		    	Hub2GuestLoginPacket.instance.CheckHub2GuestLoginPacketSendMessage();
 				while(!Hub2GuestLoginPacket.instance.GetReceiveSuccessFlag()) yield return null;

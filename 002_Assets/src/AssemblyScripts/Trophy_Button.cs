@@ -17,7 +17,7 @@ public class Trophy_Button : MonoBehaviour {
 				Sound_Effect_Manager_fix.SOUNDEFFECTCHANNEL.MAINCHANNEL);
 				
 		if(ModuleManager.instance.GetPossibleGameCenter()){
-			ValrefenGameCenterManager.instance.CallDRATADEXShowAchievementUI();		
+			ValrefenGameCenterManager.instance.CallC2SShowAchievementUI();		
 		}else{		
 			MoregameBtn.OnClick();
 		}

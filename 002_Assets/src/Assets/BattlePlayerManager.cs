@@ -149,7 +149,7 @@ public class BattlePlayerManager : MonoBehaviour
 	GameObject LoadBattleBGImage(string strBGName)
 	{
 		GameObject objTemp;
-		if (SettingManager.instance.m_eAllowCDN == SettingManager.ALLOW_CDN_STATUS.LOCAL)
+		if (SettingManager.instance.m_eAllowCDN == SettingManager.SWITCH.OFF)
 		{
 			objTemp = Resources.Load("AssetBundle/battlebg/" + strBGName) as GameObject;
 		}

@@ -11,7 +11,7 @@ public class Battle_Cash_Buy_Button : MonoBehaviour
         CashManager.CashProductDto cash_Product_Table_Info = CashManager.instance.GetCashInfoItemID(m_Cash_Static_ID);
         if (null == cash_Product_Table_Info)
         {
-            SysComManager.instance.ViewAlertFrame((int)DataTable.ERROR_TEXT.ERROR_IN_WRONG_PRODUCT, SysComManager.ALERTPOPUP_TYPE.ALERTONEBUTTON,
+            SysComManager.instance.ViewAlertFrame((int)String_Define.T_String.INAPP_PURCHASE_FAILED, SysComManager.ALERTPOPUP_TYPE.ALERTONEBUTTON,
                 SysComManager.ALERTERROR_TYPE.INAPPERROR);
             return;
         }
@@ -25,7 +25,7 @@ public class Battle_Cash_Buy_Button : MonoBehaviour
                 int compareUserGem = UserManager.instance.UserInfoValue.iUserGem + cash_Product_Table_Info.iRealGiveGem;
                 if (compareUserGem > SettingManager.instance.m_iMaxGem)
                 {
-                    SysComManager.instance.ViewAlertFrame((int)DataTable.ERROR_TEXT.ERROR_IN_OVERITEMGET, SysComManager.ALERTPOPUP_TYPE.ALERTONEBUTTON,
+                    SysComManager.instance.ViewAlertFrame((int)String_Define.T_String.INAPP_MAX_NOTPURCHASE, SysComManager.ALERTPOPUP_TYPE.ALERTONEBUTTON,
                         SysComManager.ALERTERROR_TYPE.INAPPERROR);
                     ItemCheck = false;
                 }

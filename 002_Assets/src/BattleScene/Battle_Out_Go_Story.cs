@@ -19,7 +19,7 @@ public class Battle_Out_Go_Story : MonoBehaviour
         {
             if ( SettingManager.instance.m_eDRATADEXHub == SettingManager.SWITCH.ON )
             {
-                if (DRATADEXHub2Manager.instance.IsGuest() == true)
+                if (C2SHub2Manager.instance.IsGuest() == true)
                 {
                     AndroidBackBtnManager.instance.SetBattleStartFlag(false);
 

@@ -18,10 +18,10 @@ public class Battle_Reset_Button : MonoBehaviour
         {
             if (false == ModuleManager.instance.CallDRATADEXMarketCheck(CashManager.CASH_TAB.BATTLE_PACK,ModuleManager.LEBICALLINDEX.BATTLEGEM,-1))
             {
-                if (true == DRATADEXHub2Manager.instance.IsGuest() &&
+                if (true == C2SHub2Manager.instance.IsGuest() &&
                     8 == ModuleManager.instance.m_InAppMarketID)
                 {
-                    SysComManager.instance.ViewAlertFrame((int)DataTable.ERROR_TEXT.ERROR_IN_C2SCHECK_4, SysComManager.ALERTPOPUP_TYPE.ALERTONEBUTTON,
+                    SysComManager.instance.ViewAlertFrame((int)String_Define.T_String.INAPP_LEBI_HUB_CALL, SysComManager.ALERTPOPUP_TYPE.ALERTONEBUTTON,
                         SysComManager.ALERTERROR_TYPE.INAPPERROR);
                     return;
                 }

@@ -138,7 +138,7 @@ public class BaseBuildObject : MonoBehaviour {
                     HideAllIcon();
                 }
                 break;
-            case GameStateManager.GAME_STATE.NORMAL_MODE:
+            case GameStateManager.GAME_STATE.NORMAL:
                 {
                     ViewAllIcon();
                 }
@@ -1021,7 +1021,7 @@ public class BaseBuildObject : MonoBehaviour {
                 Game_Ui_Controller.instance.CheckDeco(m_stBuildTableInfo.iID);
                 break;            
         }
-        if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL_MODE)
+        if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL)
         {
             Game_Ui_Controller.instance.RefreshQuest();
         }

@@ -179,6 +179,16 @@ public partial class Popup_UI_Controller : MonoBehaviour
 		EVENT_QUEST = 2,
 	}
 	
+	public enum MENU_TYPE
+	{
+		MENU_STORY_SOLDIER_SETTING = 5,
+	}
+	
+	public enum POPUP_TYPE
+	{
+		POPUP_TYPE_STORY_SOLDIER_SETTING = 5,
+	}
+	
 	public class Popup_Item_Info
 	{
 		public int m_Item_Static_Number;

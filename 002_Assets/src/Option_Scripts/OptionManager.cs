@@ -94,7 +94,7 @@ public class OptionManager : MonoBehaviour
 		m_ObjAllPushOn.SetActive(true);
 		m_ObjAllPushOff.SetActive(false);
 		ShowPushAllPush();
-		ValrefenPushManager.instance.CallC2SPushOptionSetting( m_ObjCheckPreset.GetComponent<UICheckBox_Ex>().GetCheckBox(), 
+		ValrefenPushManager.instance.CallDRATADEXPushOptionSetting( m_ObjCheckPreset.GetComponent<UICheckBox_Ex>().GetCheckBox(), 
 		                                                     m_ObjCheckBattle.GetComponent<UICheckBox_Ex>().GetCheckBox(), 
 		                                                     m_ObjFriend.GetComponent<UICheckBox_Ex>().GetCheckBox(),
 		                                                     m_objEtc.GetComponent<UICheckBox_Ex>().GetCheckBox());
@@ -104,7 +104,7 @@ public class OptionManager : MonoBehaviour
 		m_ObjAllPushOn.SetActive(false);
 		m_ObjAllPushOff.SetActive(true);
 		HidePushAllPush();	
-		ValrefenPushManager.instance.CallC2SPushOptionSetting( m_ObjCheckPreset.GetComponent<UICheckBox_Ex>().GetCheckBox(), 
+		ValrefenPushManager.instance.CallDRATADEXPushOptionSetting( m_ObjCheckPreset.GetComponent<UICheckBox_Ex>().GetCheckBox(), 
 		                                                     m_ObjCheckBattle.GetComponent<UICheckBox_Ex>().GetCheckBox(), 
 		                                                     m_ObjFriend.GetComponent<UICheckBox_Ex>().GetCheckBox(),
 		                                                     m_objEtc.GetComponent<UICheckBox_Ex>().GetCheckBox());
@@ -117,7 +117,7 @@ public class OptionManager : MonoBehaviour
 			m_ObjAllPushOn.SetActive(true);
 			m_ObjAllPushOff.SetActive(false);
 			
-			ValrefenPushManager.instance.CallC2SPushOptionSetting( m_ObjCheckPreset.GetComponent<UICheckBox_Ex>().GetCheckBox(), 
+			ValrefenPushManager.instance.CallDRATADEXPushOptionSetting( m_ObjCheckPreset.GetComponent<UICheckBox_Ex>().GetCheckBox(), 
 			                                                     m_ObjCheckBattle.GetComponent<UICheckBox_Ex>().GetCheckBox(), 
 			                                                     m_ObjFriend.GetComponent<UICheckBox_Ex>().GetCheckBox(),
 			                                                     m_objEtc.GetComponent<UICheckBox_Ex>().GetCheckBox());
@@ -129,7 +129,7 @@ public class OptionManager : MonoBehaviour
 			m_ObjAllPushOn.SetActive(false);
 			m_ObjAllPushOff.SetActive(true);
 			
-			ValrefenPushManager.instance.CallC2SPushOptionSetting( m_ObjCheckPreset.GetComponent<UICheckBox_Ex>().GetCheckBox(), 
+			ValrefenPushManager.instance.CallDRATADEXPushOptionSetting( m_ObjCheckPreset.GetComponent<UICheckBox_Ex>().GetCheckBox(), 
 			                                                     m_ObjCheckBattle.GetComponent<UICheckBox_Ex>().GetCheckBox(), 
 			                                                     m_ObjFriend.GetComponent<UICheckBox_Ex>().GetCheckBox(),
 			                                                     m_objEtc.GetComponent<UICheckBox_Ex>().GetCheckBox());

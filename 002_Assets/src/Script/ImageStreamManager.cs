@@ -257,7 +257,7 @@ public class ImageStreamManager : MonoBehaviour
             {
                 if(iInflowType == 2) //hub 광고에의한 다운로드
                 {
-                    DRATADEXHub2Manager.instance.GetUserPicInfo(lHubUID, objFriendImg);
+                    C2SHub2Manager.instance.GetUserPicInfo(lHubUID, objFriendImg);
                 }
                 else                 //마켓 광고에의한 다운로드
                 {

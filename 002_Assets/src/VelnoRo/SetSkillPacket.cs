@@ -103,7 +103,7 @@ public class SetSkillPacket : MonoBehaviour
 			{
 				List<QuestManager.QuestDto> quest_list = newPacket.quest_list;
 				QuestManager.instance.Setting_AllQuest(quest_list);
-				if(GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.INGAME)
+				if(GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL)
 				{
 					Game_Ui_Controller.instance.RefreshQuest();
 				}

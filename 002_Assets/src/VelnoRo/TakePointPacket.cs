@@ -52,7 +52,7 @@ public class TakePointPacket : MonoBehaviour
 
 	public void TakePointPacketSendMessage()
 	{
-		if(GameStateManager.instance.GetGameState() != GameStateManager.GAME_STATE.INGAME) return;
+		if(GameStateManager.instance.GetGameState() != GameStateManager.GAME_STATE.NORMAL) return;
 		if(GameLoopManager.instance.GetViewAccountSocialPoint() == true) return;
 
 		SendPacket kPacket = new SendPacket();

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataMessage;
 
 public class ItemEnchantManager : MonoBehaviour
 {

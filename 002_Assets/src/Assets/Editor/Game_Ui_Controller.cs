@@ -660,7 +660,7 @@ public partial class Game_Ui_Controller : MonoBehaviour
 
     public void QuestReward(int Quest_ID, int Quest_Catagory) //17.02.20 Å°ÀÚ°ü°èÀÚ ·Î±× Ãß°¡.
     {
-        if (Quest_Catagory == (int)QUEST_CATAGORY.MAIN)
+        if (Quest_Catagory == (int)StartQuest.QUESTTYPE.QUEST_TYPE_MAIN)
         {
             QuestMainTable Quest_Main_Table = TableManager.instance.GetQuestMainTableOnStaticID(Quest_ID);
             string strGoodsInfoString = Quest_Main_Table.iReward;
@@ -719,7 +719,7 @@ public partial class Game_Ui_Controller : MonoBehaviour
                 }
             }
         }
-        else if (Quest_Catagory == (int)QUEST_CATAGORY.SUB)
+        else if (Quest_Catagory == (int)StartQuest.QUESTTYPE.QUEST_TYPE_SUB)
         {
             // ¼ÒÄõ½ºÅÍ´Â SUBQuest_Cache¿¡¼­ Ã£¾Æ¾ß ÇÔ.
             QuestSubTable Quest_Sub_Table = QuestManager.instance.FindQuestSubCacheInfo(Quest_ID);
@@ -779,7 +779,7 @@ public partial class Game_Ui_Controller : MonoBehaviour
                 }
             }
         }
-        else if (Quest_Catagory == (int)QUEST_CATAGORY.LEVEL)
+        else if (Quest_Catagory == (int)StartQuest.QUESTTYPE.QUEST_TYPE_LEVEL)
         {
             QuestLevelTable Quest_Lv_Table = TableManager.instance.GetQuestLevelTableOnStaticID(Quest_ID);
             string strGoodsInfoString = Quest_Lv_Table.iReward;

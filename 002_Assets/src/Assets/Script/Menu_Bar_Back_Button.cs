@@ -160,7 +160,7 @@ public class Menu_Bar_Back_Button : MonoBehaviour
 					Game_Ui_Controller.instance.m_N_In_Battle_Arena.gameObject.SetActive( true );
 					Game_Ui_Controller.instance.m_N_In_PVP_Menu.gameObject.SetActive( false );
 					Game_Ui_Controller.instance.m_N_In_Main_Menu.gameObject.SetActive( true );
-					Game_Ui_Controller.instance.Menu_Bar_Option_Setting( Game_Ui_Controller.MAIN_MENU.MENU_BATTLE );
+					Game_Ui_Controller.instance.Menu_Bar_Option_Setting( (int)Game_Ui_Controller.SCROLL_TYPE.MENU_BATTLE );
 					Total_Scroll_Manager.instance.Create_User_Battle_Lobby_Scroll_Frame( BattleManager.instance.ArenaIdValue );
 					GameStateManager.instance.SetGameState( GameStateManager.GAME_STATE.VIEW_BATTLE_LOBBY );
 				}
@@ -180,7 +180,7 @@ public class Menu_Bar_Back_Button : MonoBehaviour
         else if (_GAME_STATE == GameStateManager.GAME_STATE.BATTLE_USER_INFO)
         {
 			Total_Scroll_Manager.instance.Destroy_Card();
-            Game_Ui_Controller.instance.Set_Open_In_Menu_Bar(Game_Ui_Controller.MAIN_MENU.MENU_BATTLE);
+            Game_Ui_Controller.instance.Set_Open_In_Menu_Bar((int)Game_Ui_Controller.SCROLL_TYPE.MENU_BATTLE);
 			GameStateManager.instance.SetGameState( GameStateManager.GAME_STATE.VIEW_BATTLE_LOBBY );
 			Game_Ui_Controller.instance.m_N_In_Main_Frame.SetActive( false );
 			return;

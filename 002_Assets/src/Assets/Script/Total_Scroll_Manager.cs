@@ -74,7 +74,7 @@ public partial class Total_Scroll_Manager : MonoBehaviour {
 		
 		foreach( StoryManager.StageEventDto m_StageEvent in stageEventList )
 		{			
-			if(m_StageEvent.iCategory == (int)STAGE_EVENT_CATEGORY.STAGE_EVENT_CATEGORTY_BONUS)
+			if(m_StageEvent.iCategory == (int)StoryManager.Event_Category.EVENT_MODE)
 			{
 				tempList.Add(m_StageEvent);
 			}
@@ -115,7 +115,7 @@ public partial class Total_Scroll_Manager : MonoBehaviour {
 
 		foreach( StoryManager.StageEventDto m_StageEvent in stageEventList )
 		{			
-			if(m_StageEvent.iCategory == (int)STAGE_EVENT_CATEGORY.STAGE_EVENT_CATEGORTY_HERO_BONUS)
+			if(m_StageEvent.iCategory == (int)StoryManager.Event_Category.HERO_MODE)
 			{
 				tempList.Add(m_StageEvent);
 			}
@@ -468,7 +468,7 @@ public partial class Total_Scroll_Manager : MonoBehaviour {
 			UnitTable UTable = TableManager.instance.GetUnitTableOnStaticId( tempUnitList[i].iStaticUnitId );
 			
 			// 보유중이며 일반 유닛인지 체크
-			if(tempUnitList[i].iUnitNumber > 0 && UTable.bHero == (int)HERO_INFO.HERO_TAKE_OUT_UNIT)
+			if(tempUnitList[i].iUnitNumber > 0 && UTable.bHero == (int)BattleManager.HERO_TYPE.UNIT)
 			{
 				ArmyUnitList.Add(tempUnitList[i]);
 			}
@@ -565,7 +565,7 @@ public partial class Total_Scroll_Manager : MonoBehaviour {
 		{			
 			UnitTable UTable  = TableManager.instance.GetUnitTableOnStaticId(  tempUnitList[i].iStaticUnitId  );
 			
-			if( UTable.bHero == (int)HERO_INFO.HERO_TAKE_OUT_HERO && 
+			if( UTable.bHero == (int)BattleManager.HERO_TYPE.HERO && 
 			   m_Hero_Equip_Info.UnitInfo.iStaticUnitId == tempUnitList[i].iStaticUnitId && 
 			   m_Hero_Equip_Info.UnitInfo.iUnitId == tempUnitList[i].iUnitId )
 			{
@@ -577,7 +577,7 @@ public partial class Total_Scroll_Manager : MonoBehaviour {
 		{			
 			UnitTable UTable  = TableManager.instance.GetUnitTableOnStaticId(  tempUnitList[i].iStaticUnitId  );
 			
-			if( UTable.bHero == (int)HERO_INFO.HERO_TAKE_OUT_HERO )
+			if( UTable.bHero == (int)BattleManager.HERO_TYPE.HERO )
 			{
 				bool chk = false;
 				for(int y = 0; y < m_Arena_Hero_Equip_InfoList.Count; y++)

@@ -1,9 +1,5 @@
 using UnityEngine;
-using StaticTables;
-using JsonMessage;
 
-using BattleType;
-using BuildType;
 
 public partial class Game_Ui_Controller : MonoBehaviour {
 	

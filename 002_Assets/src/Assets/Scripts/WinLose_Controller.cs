@@ -730,7 +730,7 @@ public class WinLose_Controller : MonoBehaviour
 									{
 										if(trans_Box.name == "icon_0" + (i + 1).ToString())
 										{
-											if (m_Reward_list[i].iRewardType == (int)RewardTable.REWARD_TYPE.REWARD_TYPE_UNIT)
+											if (m_Reward_list[i].iRewardType == (int)TreasureManager.REWARDTYPE.REWARD_UNIT)
 											{
 												continue;
 											}
@@ -1688,27 +1688,27 @@ public class WinLose_Controller : MonoBehaviour
 			BirthStoneTable BirthTable = TableManager.instance.GetBirthStoneTableMap()[i];
 			if(BirthTable.iMonth == Month)
 			{
-				if(BirthTable.iRewardType == (int)RewardTable.REWARD_TYPE.REWARD_TYPE_COIN)
+				if(BirthTable.iRewardType == (int)TreasureManager.REWARDTYPE.REWARD_COIN)
 				{
 					BirthStoneInfo += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_MONTH_JEWEL_COIN) + " " + BirthTable.iRewardParam + "\n";
 				}
 				
-				if(BirthTable.iRewardType == (int)RewardTable.REWARD_TYPE.REWARD_TYPE_GEM)
+				if(BirthTable.iRewardType == (int)TreasureManager.REWARDTYPE.REWARD_GEM)
 				{
 					BirthStoneInfo += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_MONTH_JEWEL_GEM) + " " + BirthTable.iRewardParam + "\n";
 				}
 				
-				if(BirthTable.iRewardType == (int)RewardTable.REWARD_TYPE.REWARD_TYPE_COUPON)
+				if(BirthTable.iRewardType == (int)TreasureManager.REWARDTYPE.REWARD_COUPON)
 				{
 					BirthStoneInfo += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_MONTH_JEWEL_COUPON) + " " + BirthTable.iRewardParam + "\n";
 				}
 				
-				if(BirthTable.iRewardType == (int)RewardTable.REWARD_TYPE.REWARD_TYPE_BONDPOINT)
+				if(BirthTable.iRewardType == (int)TreasureManager.REWARDTYPE.REWARD_FRIENDSHIP_POINT)
 				{
 					BirthStoneInfo += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_MONTH_JEWEL_FRIENDPOINT) + " " + BirthTable.iRewardParam + "\n";
 				}
 				
-				if(BirthTable.iRewardType == (int)RewardTable.REWARD_TYPE.REWARD_TYPE_HONORPOINT)
+				if(BirthTable.iRewardType == (int)TreasureManager.REWARDTYPE.REWARD_TROPHY_POINT)
 				{
 					BirthStoneInfo += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_MONTH_JEWEL_HONORPOINT) + " " + BirthTable.iRewardParam + "\n";
 				}
@@ -1923,7 +1923,7 @@ public class WinLose_Controller : MonoBehaviour
 		if(Temp_Gold > 0)
 		{
 			TreasureManager.RewardDto dto = new TreasureManager.RewardDto();
-			dto.iRewardType = (int)RewardTable.REWARD_TYPE.REWARD_TYPE_COIN;
+			dto.iRewardType = (int)TreasureManager.REWARDTYPE.REWARD_COIN;
 			dto.iCoin = Temp_Gold;
   			
 			m_Reward_list.Add(dto);

@@ -53,22 +53,11 @@ public partial class Game_Ui_Controller : MonoBehaviour
 	/************************
 	* 아이템 정렬 타입
 	************************/
-	public enum ITEM_TAB
-	{
-		TAB_HAVE_ITEM = 0,	// 소지한 아이템
-		TAB_ALL_ITEM,		// 모든 아이템
-	}
 	private ITEM_TAB m_N_Item_Type = ITEM_TAB.TAB_HAVE_ITEM;	// 아이템 창에 사용된 탭을 저장해둠┐(-_-;)┌
 
 	/************************
 	* 스크롤 타입
 	************************/
-	public enum SCROLL_TYPE
-	{
-		MAIN_MENU = 0,		// 메인 메뉴
-		MAIN_SCROLL,		// 메인 스크롤
-		MAIN_OTHER,			// 다른 유저의 스크롤
-	}
 	private SCROLL_TYPE m_N_Scroll_Type = SCROLL_TYPE.MAIN_MENU;	//스크롤 타입을 저장하는 변수	
 	private Vector3 m_N_Scroll_Vector3_Pos;							//주로 대기실에서 사용하는 벡터3 저장 변수
 	private float m_N_Scroll_Center_Pos = 0;						// 이건 내부 스크롤에서 끝에 위치 할 경우 사용함
@@ -78,8 +67,8 @@ public partial class Game_Ui_Controller : MonoBehaviour
 
 	private int m_N_Item_Tab_Push_Number = 0;
 
-	private UNIT_TAB m_Unit_Hero_Tab = UNIT_TAB.TAB_UNIT;
-	private UNIT_TAB m_Secone_Unit_Hero_Tab = UNIT_TAB.TAB_UNIT;
+	private UNIT_TAB m_Unit_Hero_Tab = UNIT_TAB.UNIT_7_TAB;
+	private UNIT_TAB m_Secone_Unit_Hero_Tab = UNIT_TAB.UNIT_7_TAB;
 
 	public float m_Sound_Delay = 0.0f;
 

@@ -46,9 +46,9 @@ public class Friend_Invite_Card: MonoBehaviour
 	int My_Coin;
 	int My_Gem;
 	
-	System.Collections.Generic.List<DRATADEXHub2Manager.FriendDataInfo> m_FriendInfo = new System.Collections.Generic.List<DRATADEXHub2Manager.FriendDataInfo>();
+	System.Collections.Generic.List<C2SHub2Manager.FriendDataInfo> m_FriendInfo = new System.Collections.Generic.List<C2SHub2Manager.FriendDataInfo>();
 	
-	public void SetFriendInviteInfo(System.Collections.Generic.List<DRATADEXHub2Manager.FriendDataInfo> FriendInfo,int Pos)
+	public void SetFriendInviteInfo(System.Collections.Generic.List<C2SHub2Manager.FriendDataInfo> FriendInfo,int Pos)
 	{
 		m_Friend_Slot1.gameObject.SetActive(false);
 		m_Friend_Slot2.gameObject.SetActive(false);
@@ -72,7 +72,7 @@ public class Friend_Invite_Card: MonoBehaviour
 		}	
 	}
 	
-	void Friend_Invite_Card_Setting(DRATADEXHub2Manager.FriendDataInfo FriendInfo, int Slot, int RealSlot)
+	void Friend_Invite_Card_Setting(C2SHub2Manager.FriendDataInfo FriendInfo, int Slot, int RealSlot)
 	{	
 		bool v_bFlag = false;
 			
@@ -98,12 +98,12 @@ public class Friend_Invite_Card: MonoBehaviour
 			m_Slot1_More.gameObject.SetActive(false);
 			
 			m_Slot1_Friend.gameObject.SetActive(true);
-			if(FriendInfo.eFriendType == DRATADEXHub2Manager.FriendType.C2SHUB)
+			if(FriendInfo.eFriendType == C2SHub2Manager.FriendType.C2SHUB)
 			{
 				m_Slot1_Friend_Galrarex.gameObject.SetActive(true);
 				m_Slot1_Friend_Facebook.gameObject.SetActive(false);				
 			}
-			else if(FriendInfo.eFriendType == DRATADEXHub2Manager.FriendType.FACKBOOK)
+			else if(FriendInfo.eFriendType == C2SHub2Manager.FriendType.FACKBOOK)
 			{
 				m_Slot1_Friend_Galrarex.gameObject.SetActive(false);
 				m_Slot1_Friend_Facebook.gameObject.SetActive(true);				
@@ -131,12 +131,12 @@ public class Friend_Invite_Card: MonoBehaviour
 			m_Slot2_More.gameObject.SetActive(false);
 			
 			m_Slot2_Friend.gameObject.SetActive(true);
-			if(FriendInfo.eFriendType == DRATADEXHub2Manager.FriendType.C2SHUB)
+			if(FriendInfo.eFriendType == C2SHub2Manager.FriendType.C2SHUB)
 			{
 				m_Slot2_Friend_Galrarex.gameObject.SetActive(true);
 				m_Slot2_Friend_Facebook.gameObject.SetActive(false);				
 			}
-			else if(FriendInfo.eFriendType == DRATADEXHub2Manager.FriendType.FACKBOOK)
+			else if(FriendInfo.eFriendType == C2SHub2Manager.FriendType.FACKBOOK)
 			{
 				m_Slot2_Friend_Galrarex.gameObject.SetActive(false);
 				m_Slot2_Friend_Facebook.gameObject.SetActive(true);				
@@ -164,12 +164,12 @@ public class Friend_Invite_Card: MonoBehaviour
 			m_Slot3_More.gameObject.SetActive(false);
 			
 			m_Slot3_Friend.gameObject.SetActive(true);
-			if(FriendInfo.eFriendType == DRATADEXHub2Manager.FriendType.C2SHUB)
+			if(FriendInfo.eFriendType == C2SHub2Manager.FriendType.C2SHUB)
 			{
 				m_Slot3_Friend_Galrarex.gameObject.SetActive(true);
 				m_Slot3_Friend_Facebook.gameObject.SetActive(false);				
 			}
-			else if(FriendInfo.eFriendType == DRATADEXHub2Manager.FriendType.FACKBOOK)
+			else if(FriendInfo.eFriendType == C2SHub2Manager.FriendType.FACKBOOK)
 			{
 				m_Slot3_Friend_Galrarex.gameObject.SetActive(false);
 				m_Slot3_Friend_Facebook.gameObject.SetActive(true);				
@@ -191,9 +191,9 @@ public class Friend_Invite_Card: MonoBehaviour
 		
 	}
 
-	public bool GetChechFlag(DRATADEXHub2Manager.FriendDataInfo FriendInfo)
+	public bool GetChechFlag(C2SHub2Manager.FriendDataInfo FriendInfo)
 	{
-		System.Collections.Generic.List<DRATADEXHub2Manager.FriendDataInfo> v_Invite_Flag = FriendManager.instance.GetAddCheckFriendList();
+		System.Collections.Generic.List<C2SHub2Manager.FriendDataInfo> v_Invite_Flag = FriendManager.instance.GetAddCheckFriendList();
 		
 		for(int i=0;i<v_Invite_Flag.Count;i++)
 		{

@@ -41,11 +41,11 @@ public class BindHub2Packet : MonoBehaviour {
 		SendPacket sendPacket = new SendPacket();
 		// 패킷 보낼때 데이터 설정
 		sendPacket.iCommandTime = UserManager.instance.GetCommandTime();
-		sendPacket.hub_guestuid = DRATADEXHub2Manager.instance.GetGuestUID();
-		sendPacket.hub_did = DRATADEXHub2Manager.instance.GetDID();
-		sendPacket.hub_candidateuid = DRATADEXHub2Manager.instance.GetCandidateUid ();
+		sendPacket.hub_guestuid = C2SHub2Manager.instance.GetGuestUID();
+		sendPacket.hub_did = C2SHub2Manager.instance.GetDID();
+		sendPacket.hub_candidateuid = C2SHub2Manager.instance.GetCandidateUid ();
 		sendPacket.bAppointGuestUid = bSelectBindGuestUID;
-		if( DRATADEXHub2Plugin.DRATADEXHub.USE_TEST_SERVER)
+		if( C2SHub2Plugin.C2SHub.USE_TEST_SERVER)
 		{
 			sendPacket.bConnectToHubProductionServer = false;
 		}

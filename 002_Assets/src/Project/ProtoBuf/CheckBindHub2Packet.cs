@@ -41,10 +41,10 @@ public class CheckBindHub2Packet : MonoBehaviour {
 		SendPacket sendPacket = new SendPacket();
 		// 패킷 보낼때 데이터 설정
 		sendPacket.iCommandTime = UserManager.instance.GetCommandTime();
-		sendPacket.hub_guestuid = DRATADEXHub2Manager.instance.GetGuestUID();
-		sendPacket.hub_did = DRATADEXHub2Manager.instance.GetDID();
-		sendPacket.hub_candidateuid = DRATADEXHub2Manager.instance.GetCandidateUid ();
-		if( DRATADEXHub2Plugin.DRATADEXHub.USE_TEST_SERVER)
+		sendPacket.hub_guestuid = C2SHub2Manager.instance.GetGuestUID();
+		sendPacket.hub_did = C2SHub2Manager.instance.GetDID();
+		sendPacket.hub_candidateuid = C2SHub2Manager.instance.GetCandidateUid ();
+		if( C2SHub2Plugin.C2SHub.USE_TEST_SERVER)
 		{
 			sendPacket.bConnectToHubProductionServer = false;
 		}
@@ -74,7 +74,7 @@ public class CheckBindHub2Packet : MonoBehaviour {
 		{
 			if( receivePacket.bExistCandidateAccount )
 			{
-				DRATADEXHub2Manager.instance.SetOpenExistCandidateUI( receivePacket.bExistCandidateAccount );
+				C2SHub2Manager.instance.SetOpenExistCandidateUI( receivePacket.bExistCandidateAccount );
 				
 				Ui_Link.instance.Destroy_Popup_Card();
 				Popup_UI_Controller.instance.Set_Popup_GuestLogin_Select( Popup_UI_Controller.Popup_Mode_Style.GUESTLOGIN_SELECT );

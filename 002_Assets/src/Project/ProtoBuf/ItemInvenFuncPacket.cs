@@ -92,7 +92,7 @@ public class ItemInvenFuncPacket : MonoBehaviour {
 				List<QuestManager.QuestDto>		QuestList = receivePacket.quest_list;
 				QuestManager.instance.Setting_AllQuest( QuestList );
 			
-				if( GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.MAIN_MENU )
+				if( GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL )
 				{
 					Game_Ui_Controller.instance.RefreshQuest();
 				}

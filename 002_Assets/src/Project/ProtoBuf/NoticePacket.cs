@@ -41,7 +41,7 @@ public class NoticePacket : MonoBehaviour {
 		SendPacket sendPacket = new SendPacket();
 		// 패킷 보낼때 데이터 설정
 		sendPacket.iCommandTime = 0L;
-		sendPacket.language = ValrefenModuleManager.instance.CallDRATADEXGetLanguage();
+		sendPacket.language = ValrefenModuleManager.instance.CallC2SGetLanguage();
 		sendPacket.appVer = SettingManager.instance.m_szQAVersion;
 		sendPacket.market = CheckVerPacket.instance.GetMaket();
 		

@@ -8,7 +8,7 @@ public class HubWeb_Click : MonoBehaviour {
 	{
 		if ( SettingManager.instance.m_eDRATADEXHub == SettingManager.SWITCH.ON )
 		{
-			if(DRATADEXHub2Manager.instance.IsGuest())
+			if(C2SHub2Manager.instance.IsGuest())
 			{
 				if(Popup_UI_Controller.instance.GetHubWebClickFlag()) 
 					return;
@@ -24,7 +24,7 @@ public class HubWeb_Click : MonoBehaviour {
 			}
 			else
 			{
-				DRATADEXHub2Manager.instance.ShowCafeHubWeb();		
+				C2SHub2Manager.instance.ShowCafeHubWeb();		
 			}
 		}
 		else

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using String_Define;
 
 public partial class Total_Scroll_Manager : MonoBehaviour {
 	
@@ -131,7 +130,7 @@ public partial class Total_Scroll_Manager : MonoBehaviour {
 				{
 					if(point_obj.name == "Label(level)")
 					{
-						point_obj.GetComponent<UILabel>().text =LocalizeManager.instance.GetLocalTextLanguage(T_String.TB_CARD_NEED_LEVEL) + " "+ m_UseItemTable.iLevel.ToString()  ;
+						point_obj.GetComponent<UILabel>().text =LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_CARD_NEED_LEVEL) + " "+ m_UseItemTable.iLevel.ToString()  ;
 					}
 					if(point_obj.name == "Label(info)")
 					{
@@ -161,7 +160,7 @@ public partial class Total_Scroll_Manager : MonoBehaviour {
 				//아이템 보유개수 
 				if(point_obj.name == "Label(info)")
 				{
-					LocalizeManager.instance.SetLocalTextKey (point_obj.gameObject, string.Empty, T_String.TB_ITEM_HAVEITEM," " + UseItemList[i].iItemNumber.ToString());
+					LocalizeManager.instance.SetLocalTextKey (point_obj.gameObject, string.Empty, String_Define.T_String.TB_ITEM_HAVEITEM," " + UseItemList[i].iItemNumber.ToString());
 				}
 				
 				//세팅
@@ -489,35 +488,35 @@ public partial class Total_Scroll_Manager : MonoBehaviour {
 					}
 					if(point_obj2.name == "_Text_(info1)")//데이터 값
 					{
-						LocalizeManager.instance.SetLocalTextKey(point_obj2.gameObject, T_String.TB_ITEM_OPTION_ATTACK);
+						LocalizeManager.instance.SetLocalTextKey(point_obj2.gameObject, String_Define.T_String.TB_ITEM_OPTION_ATTACK);
 					}
 					if(point_obj2.name == "_Text_(info2)")
 					{
-						LocalizeManager.instance.SetLocalTextKey(point_obj2.gameObject, T_String.TB_ITEM_OPTION_MAGIC_POWER);
+						LocalizeManager.instance.SetLocalTextKey(point_obj2.gameObject, String_Define.T_String.TB_ITEM_OPTION_MAGIC_POWER);
 					}
 					if(point_obj2.name == "_Text_(info3)")
 					{
-						LocalizeManager.instance.SetLocalTextKey(point_obj2.gameObject, T_String.TB_ITEM_OPTION_DEFENSE);
+						LocalizeManager.instance.SetLocalTextKey(point_obj2.gameObject, String_Define.T_String.TB_ITEM_OPTION_DEFENSE);
 					}
 					if(point_obj2.name == "_Text_(info4)")
 					{
-						LocalizeManager.instance.SetLocalTextKey(point_obj2.gameObject, T_String.TB_ITEM_OPTION_SPEED);
+						LocalizeManager.instance.SetLocalTextKey(point_obj2.gameObject, String_Define.T_String.TB_ITEM_OPTION_SPEED);
 					}
 					if(point_obj2.name == "_Text_(info5)")
 					{
-						LocalizeManager.instance.SetLocalTextKey(point_obj2.gameObject, T_String.TB_ITEM_OPTION_MAGIC_DEFENSE);
+						LocalizeManager.instance.SetLocalTextKey(point_obj2.gameObject, String_Define.T_String.TB_ITEM_OPTION_MAGIC_DEFENSE);
 					}
 					if(point_obj2.name == "_Text_(info6)")
 					{
-						LocalizeManager.instance.SetLocalTextKey(point_obj2.gameObject, T_String.TB_ITEM_OPTION_CRITICAL);
+						LocalizeManager.instance.SetLocalTextKey(point_obj2.gameObject, String_Define.T_String.TB_ITEM_OPTION_CRITICAL);
 					}
 					if(point_obj2.name == "_Text_(info7)")
 					{
-						LocalizeManager.instance.SetLocalTextKey(point_obj2.gameObject, T_String.TB_ITEM_OPTION_ACCURACY);
+						LocalizeManager.instance.SetLocalTextKey(point_obj2.gameObject, String_Define.T_String.TB_ITEM_OPTION_ACCURACY);
 					}
 					if(point_obj2.name == "_Text_(info8)")
 					{
-						LocalizeManager.instance.SetLocalTextKey(point_obj2.gameObject, T_String.TB_ITEM_OPTION_HP);
+						LocalizeManager.instance.SetLocalTextKey(point_obj2.gameObject, String_Define.T_String.TB_ITEM_OPTION_HP);
 					}
 					
 					if(point_obj2.name == "_Text_(info1)_data")
@@ -810,15 +809,15 @@ public partial class Total_Scroll_Manager : MonoBehaviour {
 	{
 		string Result_Option_Name = string.Empty;
 		
-		Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(T_String.TB_ITEM_OPTION_ATTACK)+"\n";
+		Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_ITEM_OPTION_ATTACK)+"\n";
 
-		Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(T_String.TB_ITEM_OPTION_ATTACK)+"\n";
-		Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(T_String.TB_ITEM_OPTION_DEFENSE)+"\n";		
-		Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(T_String.TB_ITEM_OPTION_SPEED).Insert(1,"   ")+"\n";
-		Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(T_String.TB_ITEM_OPTION_SPEED)+"\n";
-		Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(T_String.TB_ITEM_OPTION_STORY)+"\n";
-		Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(T_String.TB_DISASSEMBLE_HERO2)+"\n";		
-		Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(T_String.TB_ITEM_OPTION_MAGICCRIT)+"\n";
+		Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_ITEM_OPTION_ATTACK)+"\n";
+		Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_ITEM_OPTION_DEFENSE)+"\n";		
+		Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_ITEM_OPTION_SPEED).Insert(1,"   ")+"\n";
+		Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_ITEM_OPTION_SPEED)+"\n";
+		Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_ITEM_OPTION_STORY)+"\n";
+		Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_DISASSEMBLE_HERO2)+"\n";		
+		Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_ITEM_OPTION_MAGICCRIT)+"\n";
 		
 		return Result_Option_Name;
 	}

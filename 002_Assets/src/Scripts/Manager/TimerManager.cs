@@ -214,7 +214,7 @@ public class TimerManager : MonoBehaviour
                     
 
             }
-            else if (RankingShopManager.instance.GetRankShopState() == RankingShopManager.RANKSHOPSTATE.READY)
+            else if (RankingShopManager.instance.GetRankShopState() == RankingShopManager.RANKSHOPSTATE.SEARCHING)
             {
                 if (m_TempDisplayObjArray.Count > 0)
                     for (int i = 0; i < m_TempDisplayObjArray.Count; i++)
@@ -251,7 +251,7 @@ public class TimerManager : MonoBehaviour
                         LocalizeManager.instance.SetLaocalizeFont(m_TempDisplayObjArray[i].gameObject);
                     }
             }
-            else if (RankingShopManager.instance.GetRankShopState() == RankingShopManager.RANKSHOPSTATE.READY)
+            else if (RankingShopManager.instance.GetRankShopState() == RankingShopManager.RANKSHOPSTATE.SEARCHING)
             {
                 if (m_TempDisplayObjArray.Count > 0)
                     for (int i = 0; i < m_TempDisplayObjArray.Count; i++)

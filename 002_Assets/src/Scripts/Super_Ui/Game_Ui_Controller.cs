@@ -44,6 +44,7 @@ public partial class Game_Ui_Controller : MonoBehaviour
 		ITEM_TAB_FOOTWEAR = 34,
 		ITEM_TAB_RING = 35,
 		ITEM_TAB_USEITEM = 36,
+		TAB_HAVE_ITEM,
 	};
 
 	public enum CASH_ITEM_TAPTYPE
@@ -93,6 +94,9 @@ public partial class Game_Ui_Controller : MonoBehaviour
 		MENU_STORY_END_REBATTLE = 27,
 		MENU_CASH_SHOP = 28,
 		MENU_POWER_UP_BUILD = 29,
+		MENU_MESSEGE_EXERCISE = 30,
+		MENU_BUILDDING_DETAIL = 31,
+		MAIN_MENU,
 	}
 	
 	public void RefreshQuest()
@@ -114,7 +118,7 @@ public partial class Game_Ui_Controller : MonoBehaviour
 
 		for (int l_i = 0; l_i < l_io_list.Count; l_i++)
 		{
-			if (l_io_list[l_i].iQuestCategory == (int)QuestManager.QUEST_CATEGORY.CATEGORY_MAIN)
+			if (l_io_list[l_i].iQuestCategory == (int)StartQuest.QUESTTYPE.QUEST_TYPE_MAIN)
 			{
 				if (l_io_list[l_i].iStaticQuestId > -1)
 				{
@@ -127,7 +131,7 @@ public partial class Game_Ui_Controller : MonoBehaviour
 		{
 			if (SubState == true)
 			{
-				if (l_io_list[l_i].iQuestCategory == (int)QuestManager.QUEST_CATEGORY.CATEGORY_MAIN)
+				if (l_io_list[l_i].iQuestCategory == (int)StartQuest.QUESTTYPE.QUEST_TYPE_MAIN)
 				{
 					if (l_io_list[l_i].iStaticQuestId > -1)
 					{
@@ -173,7 +177,7 @@ public partial class Game_Ui_Controller : MonoBehaviour
 						}
 					}
 				}
-				if (l_io_list[l_i].iQuestCategory == (int)QuestManager.QUEST_CATEGORY.CATEGORY_LEVEL)
+				if (l_io_list[l_i].iQuestCategory == (int)StartQuest.QUESTTYPE.QUEST_TYPE_LEVEL)
 				{
 					if (l_io_list[l_i].iStaticQuestId > -1)
 					{
@@ -224,7 +228,7 @@ public partial class Game_Ui_Controller : MonoBehaviour
 					}
 				}
 				// Sub 퀘스트 출력하기
-				else if (l_io_list[l_i].iQuestCategory == (int)QuestManager.QUEST_CATEGORY.CATEGORY_SUB)
+				else if (l_io_list[l_i].iQuestCategory == (int)StartQuest.QUESTTYPE.QUEST_TYPE_SUB)
 				{
 					if (l_io_list[l_i].iStaticQuestId > -1)
 					{
@@ -307,7 +311,7 @@ public partial class Game_Ui_Controller : MonoBehaviour
 			}
 			else 
 			{
-				if (l_io_list[l_i].iQuestCategory == (int)QuestManager.QUEST_CATEGORY.CATEGORY_LEVEL)
+				if (l_io_list[l_i].iQuestCategory == (int)StartQuest.QUESTTYPE.QUEST_TYPE_LEVEL)
 				{
 					if (l_io_list[l_i].iStaticQuestId > -1)
 					{
@@ -351,7 +355,7 @@ public partial class Game_Ui_Controller : MonoBehaviour
 				}
 				
 				// Sub 퀘스트 출력하기
-				else if (l_io_list[l_i].iQuestCategory == (int)QuestManager.QUEST_CATEGORY.CATEGORY_SUB)
+				else if (l_io_list[l_i].iQuestCategory == (int)StartQuest.QUESTTYPE.QUEST_TYPE_SUB)
 				{
 					if (l_io_list[l_i].iStaticQuestId > -1)
 					{
@@ -487,7 +491,7 @@ public partial class Game_Ui_Controller : MonoBehaviour
 			}
 		}
 
-		if (GameStateManager.instance.GetGameState( ) == GameStateManager.GAME_STATE.MAIN_MENU)
+		if (GameStateManager.instance.GetGameState( ) == GameStateManager.GAME_STATE.NORMAL)
 		{
 			CheckFinishQuest();
 		}
@@ -514,7 +518,7 @@ public partial class Game_Ui_Controller : MonoBehaviour
 		{
 			int l_i_Count = quest_dto.iCount;
 
-			if (quest_dto.iQuestCategory == (int)QuestManager.QUEST_CATEGORY.CATEGORY_MAIN)
+			if (quest_dto.iQuestCategory == (int)StartQuest.QUESTTYPE.QUEST_TYPE_MAIN)
 			{
 				if (quest_dto.iStaticQuestId > -1)
 				{
@@ -540,7 +544,7 @@ public partial class Game_Ui_Controller : MonoBehaviour
 					}
 				}
 			}
-			else if (quest_dto.iQuestCategory == (int)QuestManager.QUEST_CATEGORY.CATEGORY_SUB)
+			else if (quest_dto.iQuestCategory == (int)StartQuest.QUESTTYPE.QUEST_TYPE_SUB)
 			{
 				if (quest_dto.iStaticQuestId > -1)
 				{

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using JsonFx.Json;
-using String_Define;
 
 public class SkillTreeManager : MonoBehaviour
 {
@@ -941,7 +940,7 @@ public class SkillTreeManager : MonoBehaviour
 
                 if (transChild.name == "_text_extend")
                 {
-                    LocalizeManager.instance.SetLocalTextKey(transChild.gameObject, T_String.TB_SKILL_ADD_EFFECT);
+                    LocalizeManager.instance.SetLocalTextKey(transChild.gameObject, String_Define.T_String.TB_SKILL_ADD_EFFECT);
                 }
 
                 if (transChild.name == "_text_info2")    // 상세설명
@@ -1060,11 +1059,11 @@ public class SkillTreeManager : MonoBehaviour
                 {
                     if (bEquipFlag)
                     {
-                        LocalizeManager.instance.SetLocalTextKey(transChild.gameObject, T_String.TB_BUTTON_UNEQUIP);
+                        LocalizeManager.instance.SetLocalTextKey(transChild.gameObject, String_Define.T_String.TB_BUTTON_UNEQUIP);
                     }
                     else
                     {
-                        LocalizeManager.instance.SetLocalTextKey(transChild.gameObject, T_String.TB_BUTTON_EQUIP);
+                        LocalizeManager.instance.SetLocalTextKey(transChild.gameObject, String_Define.T_String.TB_BUTTON_EQUIP);
                     }
                 }
                 
@@ -1112,8 +1111,8 @@ public class SkillTreeManager : MonoBehaviour
                 Dto.iSkillEquipSlotIdx = m_Skill_Equip_Info_List.Count;
                 m_Skill_Equip_Info_List.Add(Dto);
 
-                Transform[] Trans2 = Select_Object.GetComponentsInChildren<Transform>(true);
-                foreach (Transform transChild in Trans2)
+                Transform[] Trans2_Sub = Select_Object.GetComponentsInChildren<Transform>(true);
+                foreach (Transform transChild in Trans2_Sub)
                 {
                     if (transChild.name == "Equip_1")
                     {
@@ -1147,11 +1146,11 @@ public class SkillTreeManager : MonoBehaviour
                 }
                 if (bEquipFlag == false)
                 {
-                    LocalizeManager.instance.SetLocalTextKey(transChild.gameObject, T_String.TB_BUTTON_EQUIP);
+                    LocalizeManager.instance.SetLocalTextKey(transChild.gameObject, String_Define.T_String.TB_BUTTON_EQUIP);
                 }
                 else
                 {
-                    LocalizeManager.instance.SetLocalTextKey(transChild.gameObject, T_String.TB_BUTTON_UNEQUIP);
+                    LocalizeManager.instance.SetLocalTextKey(transChild.gameObject, String_Define.T_String.TB_BUTTON_UNEQUIP);
                 }                
             }
         }
@@ -1300,21 +1299,21 @@ public class SkillTreeManager : MonoBehaviour
             }
             if (transChild.name == "_text_use_gem")  // 보석 사용 관련 텍스트 
             {
-                LocalizeManager.instance.SetLocalTextKey(transChild.gameObject, T_String.TB_SKILL_USE_GEM_TEXT);
+                LocalizeManager.instance.SetLocalTextKey(transChild.gameObject, String_Define.T_String.TB_SKILL_USE_GEM_TEXT);
             }
             if (transChild.name == "_Text_ready")  // 서트라 사용 관련 텍스트 
             {
-                LocalizeManager.instance.SetLocalTextKey(transChild.gameObject, T_String.TB_SKILL_USE_FP_POINT);
+                LocalizeManager.instance.SetLocalTextKey(transChild.gameObject, String_Define.T_String.TB_SKILL_USE_FP_POINT);
             }
 
             if (transChild.name == "_text_info_need")  // 주의사항
             {
-                LocalizeManager.instance.SetLocalTextKey(transChild.gameObject, T_String.TB_SKILL_TIP_TEXT);
+                LocalizeManager.instance.SetLocalTextKey(transChild.gameObject, String_Define.T_String.TB_SKILL_TIP_TEXT);
             }
 
             if (transChild.name == "_text_extend")  //  효과
             {
-                LocalizeManager.instance.SetLocalTextKey(transChild.gameObject, T_String.TB_SKILL_ADD_EFFECT);
+                LocalizeManager.instance.SetLocalTextKey(transChild.gameObject, String_Define.T_String.TB_SKILL_ADD_EFFECT);
             }
         }
 

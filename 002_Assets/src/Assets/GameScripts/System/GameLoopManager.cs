@@ -187,7 +187,7 @@ public class GameLoopManager : MonoBehaviour
                 Application.LoadLevel((int)GAME_SCENE.GAME_INGAME);
                 Application.LoadLevelAdditive((int)GAME_SCENE.GAME_INGAME_UI);
 
-                DRATADEXHub2Manager.instance.ClearFaceImageObjectList();
+                C2SHub2Manager.instance.ClearFaceImageObjectList();
                 Time.timeScale = 1f;               
 
                 m_eInit_Step = INIT_STEP.LOAD_GAME;
@@ -271,7 +271,7 @@ public class GameLoopManager : MonoBehaviour
         //업데이트 이벤트 체크
         ModuleManager.instance.CallDRATADEXReviewReward();
 
-        if(ModuleManager.instance.GetLebiGuestToHubVillage() && DRATADEXHub2Manager.instance.IsGuest())
+        if(ModuleManager.instance.GetLebiGuestToHubVillage() && C2SHub2Manager.instance.IsGuest())
         {
             ModuleManager.instance.SetLebiGuestToHubVillage(false);
             //허브게스트유저 최초 접속팝업
@@ -294,7 +294,7 @@ public class GameLoopManager : MonoBehaviour
             }
             TakePointPacket.instance.TakePointPacketSendMessage();
 		}
-        ValrefenGameCenterManager.instance.CallDRATADEXSoilderMasterAchievement();
+        ValrefenGameCenterManager.instance.CallC2SSoilderMasterAchievement();
         ValrefenGameCenterManager.instance.CheckCompleteLVAchivement();
     }
 

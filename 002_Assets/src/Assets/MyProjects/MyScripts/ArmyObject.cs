@@ -255,7 +255,7 @@ public class ArmyObject : MonoBehaviour
 		gameObject.GetComponent<BaseBuildObject>().SetDoProgressState (false);
 		ViewArmyUI ();	
 
-		if( GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.CITY )
+		if( GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL )
 		{
 			Game_Ui_Controller.instance.RefreshQuest();	
 		}

@@ -8,7 +8,7 @@ public partial class Popup_UI_Controller : MonoBehaviour{
 private void SetQuestRewardImage(GameObject obj , QUEST_MODE Quest_Mode , int Static_Number)
 {
     string[] strReward;
-    if(Quest_Mode == QUEST_MODE.QUEST_MAIN)
+    if(Quest_Mode == QUEST_MODE.MAIN_QUEST)
     {
     QuestMainTable MainTable = TableManager.instance.GetQuestMainTableOnStaticID(Static_Number);
     string Reward = MainTable.iReward;
@@ -601,13 +601,13 @@ private void SetQuestRewardImage(GameObject obj , QUEST_MODE Quest_Mode , int St
                     {
                         if (tran3.name == "icon")
                         {
-                            GameObject Prefab_Data = Resources.Load("Prefab/UI/ItemRank/" + Grade.ToString() + "_Item_case") as GameObject;
-                            GameObject reward_setting = Instantiate(Prefab_Data, new Vector3(0, 0, 0.0001f), Quaternion.Euler(0, 0, 0.0001f)) as GameObject;
-                            reward_setting.transform.parent = tran3.gameObject.transform;
-                            reward_setting.transform.localPosition = Prefab_Data.gameObject.transform.localPosition;
-                            reward_setting.transform.localScale = Prefab_Data.gameObject.transform.localScale;
+                            GameObject Prefab_Data_Sub = Resources.Load("Prefab/UI/ItemRank/" + Grade.ToString() + "_Item_case") as GameObject;
+                            GameObject reward_setting_Sub = Instantiate(Prefab_Data_Sub, new Vector3(0, 0, 0.0001f), Quaternion.Euler(0, 0, 0.0001f)) as GameObject;
+                            reward_setting_Sub.transform.parent = tran3.gameObject.transform;
+                            reward_setting_Sub.transform.localPosition = Prefab_Data_Sub.gameObject.transform.localPosition;
+                            reward_setting_Sub.transform.localScale = Prefab_Data_Sub.gameObject.transform.localScale;
 
-                            Transform[] trans4 = reward_setting.GetComponentsInChildren<Transform>(true);
+                            Transform[] trans4 = reward_setting_Sub.GetComponentsInChildren<Transform>(true);
                             foreach (Transform tran5 in trans4)
                             {
                                 //아이템 레벨설정

@@ -120,7 +120,7 @@ public partial class Popup_UI_Controller : MonoBehaviour
         }
         else if (Popup_Mode == Popup_Mode_Style.HUB_LOGIN_POPUP)
         {
-            if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.HUB_LOBBY
+            if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL
                 || GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.SUB_MENU
                 || GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_FRIEND)
             {

@@ -76,7 +76,7 @@ public class Come_In_Rank_Reward_Packet : MonoBehaviour {
     public void ReceiveMessage(string strMessage) {
         ReceivePacket receive = JsonReader.Deserialize<ReceivePacket>(strMessage);
         
-        if ( receive.iErrorCode == (int)NetProcManager.NetErrorCode.SUCCESS ) {
+        if ( receive.iErrorCode == (int)SysComManager.SYSTEM_ERROR.SERVER_SUCCESS ) {
 
 			SysComManager.instance.ViewDelayFrame( "ComeInRankRwardSendMessage" );
 
@@ -90,12 +90,12 @@ public class Come_In_Rank_Reward_Packet : MonoBehaviour {
 
 
             bool bCheckPopup = false;
-            if (receive.lastWeekRankReward_list_map[ CLASSCOLOR.RANK_BERSERKER.ToString() ].Length > 0 || receive.lastWeekRankReward_list_map[ CLASSCOLOR.RANK_ARCHMAGE.ToString() ].Length > 0)
+            if (receive.lastWeekRankReward_list_map[ ((int)RankingManager.MODEIDX.ARENAOFTAREN).ToString() ].Length > 0 || receive.lastWeekRankReward_list_map[ ((int)RankingManager.MODEIDX.ARENAOFRORENSIA).ToString() ].Length > 0)
             {
 
                 for (int i = 0; i < receive.rankRewardStatus_list.Count; i++)
                 {
-                    if (receive.rankRewardStatus_list[i].iStatus == (int)RANKING.REWARDSTATUS.NOT_RECEIVED && bCheckPopup == false)
+                    if (receive.rankRewardStatus_list[i].iStatus == (int)RANKING.RANKRWARDSTATUS.NOTREWARD && bCheckPopup == false)
                     {
                         HonorShopDestory();
                         GameStateManager.instance.SetGameState( GameStateManager.GAME_STATE.VIEW_RANKING );
@@ -106,7 +106,7 @@ public class Come_In_Rank_Reward_Packet : MonoBehaviour {
                 }
             }
 
-            if( bCheckPopup == false && receive.weekRankReward_list_map[CLASSCOLOR.RANK_BERSERKER.ToString()].Length > 0 || receive.weekRankReward_list_map[CLASSCOLOR.RANK_ARCHMAGE.ToString()].Length > 0 )
+            if( bCheckPopup == false && receive.weekRankReward_list_map[((int)RankingManager.MODEIDX.ARENAOFTAREN).ToString()].Length > 0 || receive.weekRankReward_list_map[((int)RankingManager.MODEIDX.ARENAOFRORENSIA).ToString()].Length > 0 )
             {
                 HonorShopDestory();
                 GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.VIEW_RANKING);

@@ -207,7 +207,7 @@ public class LocalizeManager : MonoBehaviour
 
         string filePath = m_UIFontFilePath[iConntryIndex];
 
-        if(SettingManager.instance.m_eAllowCDN == SettingManager.CDN_STATUS.Addressing)
+        if(SettingManager.instance.m_eAllowCDN == SettingManager.SWITCH.OFF)
         {
             ObjFont = Resources.Load("AssetBundle/font/"+filePath, typeof(GameObject)) as GameObject;
         }
@@ -329,7 +329,7 @@ public class LocalizeManager : MonoBehaviour
     public void SetLaocalizeFont(GameObject obj)
     {
         // 초기화 시 체크 사항
-        if (Application.loadedLevel == (int)Global.SCENEINDEX.LOAD)
+        if (Application.loadedLevel == (int)GameLoopManager.GAME_SCENE.GAME_LOADING)
         {
             bool Result =false;
 
@@ -458,17 +458,17 @@ public class LocalizeManager : MonoBehaviour
 
 
                     // 크기 여부 판단
-                    float Result = GetEtcToKor(obj.transform.localScale.x * ScalIndex_X);
+                    float Result_Sub = GetEtcToKor(obj.transform.localScale.x * ScalIndex_X);
 
                     // 기존 값과 동일 할 경우 언어별 보정(기존 세팅을 한국어 기준으로 한거기 때문
                     // 기존에도 중국어 기준으로 보정 어떻게 한거라 일본어 체크시 기존 값과 같을경우 체크)
-                    if (Result == obj.transform.localScale.x)
+                    if (Result_Sub == obj.transform.localScale.x)
                     {
-                        Result = GetJpnToKor(obj.transform.localScale.x * ScalIndex_X);
+                        Result_Sub = GetJpnToKor(obj.transform.localScale.x * ScalIndex_X);
                     }
                     
 
-                    obj.transform.localScale = new Vector3((int)Result * ScalIndex_X, (int)Result * ScalIndex_Y, 1.0f);
+                    obj.transform.localScale = new Vector3((int)Result_Sub * ScalIndex_X, (int)Result_Sub * ScalIndex_Y, 1.0f);
                 }
                 else if (ValrefenModuleManager.instance.CallC2SGetLanguage().Equals(ConstString.Language.JPN))
                 {
@@ -483,16 +483,16 @@ public class LocalizeManager : MonoBehaviour
                     else ScalIndex_Y = 1.0f;
 
                     // 크기 여부 판단
-                    float Result = GetEtcToJpn(obj.transform.localScale.x * ScalIndex_X);
+                    float Result_Sub = GetEtcToJpn(obj.transform.localScale.x * ScalIndex_X);
 
                     // 기존 값과 동일 할 경우 언어별 보정
                     // 기존 데이터가 한국어 기준이라 한거임( 일본어 -> 한국어로 설정된 데이터를 주기때문)
-                    if (Result == obj.transform.localScale.x)
+                    if (Result_Sub == obj.transform.localScale.x)
                     {
-                        Result = GetKorToJpn(obj.transform.localScale.x * ScalIndex_X);
+                        Result_Sub = GetKorToJpn(obj.transform.localScale.x * ScalIndex_X);
                     }
 
-                    obj.transform.localScale = new Vector3(Result * ScalIndex_X, Result * ScalIndex_Y, 1.0f);
+                    obj.transform.localScale = new Vector3(Result_Sub * ScalIndex_X, Result_Sub * ScalIndex_Y, 1.0f);
                 }
                 else // ETC 
                 {
@@ -507,17 +507,17 @@ public class LocalizeManager : MonoBehaviour
                     else ScalIndex_Y = 1.0f;
 
                     // 크기 여부 판단
-                    float Result = GetJpnToEtc(obj.transform.localScale.x * ScalIndex_X);
+                    float Result_Sub = GetJpnToEtc(obj.transform.localScale.x * ScalIndex_X);
 
                     // 기존 값과 동일 할 경우 언어별 보정(기존 세팅을 한국어 기준으로 한거기 때문
                     // 기존에도 중국어 기준으로 보정 어떻게 한거라 일본어 체크시 기존 값과 같을경우 체크)
-                    if (Result == obj.transform.localScale.x)
+                    if (Result_Sub == obj.transform.localScale.x)
                     {
-                        Result = GetKorToEtc(obj.transform.localScale.x * ScalIndex_X);
+                        Result_Sub = GetKorToEtc(obj.transform.localScale.x * ScalIndex_X);
                     }
 
 
-                    obj.transform.localScale = new Vector3(Result * ScalIndex_X, Result * ScalIndex_Y, 1.0f);
+                    obj.transform.localScale = new Vector3(Result_Sub * ScalIndex_X, Result_Sub * ScalIndex_Y, 1.0f);
                 }
             }
         }

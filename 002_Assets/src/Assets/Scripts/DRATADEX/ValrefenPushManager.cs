@@ -201,7 +201,7 @@ public class ValrefenPushManager : MonoBehaviour
 
     private void LoadLocalPushSCVTable()
     {
-        string szPath = "tb_push_csv_" + ValrefenModuleManager.instance.CallDRATADEXGetLanguage();
+        string szPath = "tb_push_csv_" + ValrefenModuleManager.instance.CallC2SGetLanguage();
 
         TextAsset ta = TableManager.instance.TextAssetLoader(szPath);
 
@@ -447,7 +447,7 @@ public class ValrefenPushManager : MonoBehaviour
 
             if (PushID == (int)LOCALPUSHINDEX.SEVENDAYSAGO && GetModuleLocalPushCheck() == true)
             {
-                string title = string.Format(Info.szMsg, DRATADEXHub2Manager.instance.GetHubUserID());
+                string title = string.Format(Info.szMsg, C2SHub2Manager.instance.GetHubUserID());
 
                 CallDRATADEXRegisterLocalPush(PushID, PushTimeSec, title);
             }

@@ -51,6 +51,21 @@ public class TreasureManager : MonoBehaviour
 		REWARD_BIRTH_STONE = 30,
 	}
 	
+	public enum REWARD_TYPE
+	{
+		PRESONE_VALUE_TYPE_COIN = 1,
+		PRESONE_VALUE_TYPE_GEM = 2,
+		PRESONE_VALUE_TYPE_ENERGY = 3,
+		PRESONE_VALUE_TYPE_EXP = 4,
+		PRESONE_VALUE_TYPE_MENTAL = 5,
+		PRESONE_VALUE_TYPE_CARD_POINT = 10,
+		PRESONE_VALUE_TYPE_FRIENDSHIP = 11,
+		PRESONE_VALUE_TYPE_HONOR = 12,
+		PRESONE_VALUE_TYPE_ITEM = 20,
+		PRESONE_VALUE_TYPE_UNIT = 21,
+		PRESONE_VALUE_TYPE_EXP_UNIT = 22,
+	}
+	
 	//보물상자 종류. 나무상자, 루비상자, 에메랄드상자 등..
 	public enum TREASURECHESTTYPE
 	{
@@ -567,8 +582,8 @@ public class TreasureManager : MonoBehaviour
 							itemCaseObj.transform.localPosition 	= itemCase.gameObject.transform.localPosition;
 							itemCaseObj.transform.localScale 		= itemCase.gameObject.transform.localScale;
 							
-							Transform[] totalchilds = itemCaseObj.GetComponentsInChildren<Transform>(true);
-							foreach(Transform tcs_2 in totalchilds)	
+							Transform[] totalchilds_Sub = itemCaseObj.GetComponentsInChildren<Transform>(true);
+							foreach(Transform tcs_2 in totalchilds_Sub)	
 							{
 								if(itemID > SettingManager.instance.m_ItemCutNumber)
 								{

@@ -85,7 +85,7 @@ public class AddTurnPacket : MonoBehaviour
     {
         ReceivePacket   response = JsonReader.Deserialize<ReceivePacket>(strMessage);
 
-        if (response.iErrorCode != (int)NetProcManager.NetErrorType.SUCCESS)
+        if (response.iErrorCode != (int)SysComManager.SYSTEM_ERROR.SERVER_SUCCESS)
         {
             m_bReceiveSuccessFlag = false;
             SysComManager.instance.ViewErrorCheck(response.iErrorCode);

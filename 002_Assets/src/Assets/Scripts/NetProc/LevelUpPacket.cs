@@ -82,14 +82,14 @@ public class LevelUpPacket : MonoBehaviour
     {
         ReceivePacket response = JsonReader.Deserialize<ReceivePacket>(strMessage);
 
-        if (response.iErrorCode == (int)NetProcManager.NetErrorType.SUCCESS)
+        if (response.iErrorCode == (int)SysComManager.SYSTEM_ERROR.SERVER_SUCCESS)
         {
             m_bReceiveSuccessFlag = true;
             UserManager.instance.UserInfoValue = response.user;
 
             QuestManager.instance.Setting_AllQuest(response.quest_list);
 
-            if (GameStateManager.instance.GetGameState() == GameStateManager.LOAD_STEP.INGAME)
+            if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL)
             {
                 Game_Ui_Controller.instance.RefreshQuest();
             }

@@ -903,7 +903,7 @@ public class NetProcManager : MonoBehaviour
         data.command = GetPacketCommand(eMessageType);
         data.command_jsondata = strMessageObj;
         data.command_idx = m_iSendCountIdx;
-        data.hub_uid = DRATADEXHub2Manager.instance.GetHubUIDForNetProcess();
+        data.hub_uid = C2SHub2Manager.instance.GetHubUIDForNetProcess();
         data.resend = false;
         data.client_time = string.Format("{0:000000000.00}", Time.realtimeSinceStartup);
 
@@ -941,7 +941,7 @@ public class NetProcManager : MonoBehaviour
         strTempPacket.Append("&command_idx=");
         strTempPacket.Append(m_iSendCountIdx);
         strTempPacket.Append("&hub_uid=");
-        strTempPacket.Append(DRATADEXHub2Manager.instance.GetHubUIDForNetProcess());
+        strTempPacket.Append(C2SHub2Manager.instance.GetHubUIDForNetProcess());
 
         strMessage = strTempPacket.ToString();
 
@@ -1433,7 +1433,7 @@ public class NetProcManager : MonoBehaviour
                 break;
             case "send_push":       // 서버 푸시
                 {
-                    ServerPushPacket.instance.CallDRATADEXServerRecivePacket(strReceiveMessage);
+                    ServerPushPacket.instance.CallC2SServerRecivePacket(strReceiveMessage);
                 }
                 break;
             case "change_option":                   // PUSH Option

@@ -82,7 +82,7 @@ public class RemoveArmyPacket : MonoBehaviour
     {
         ReceivePacket   response    = JsonReader.Deserialize<ReceivePacket>(strMessage);
 
-        if (response.iErrorCode != (int)NetProcManager.NetErrorType.SUCCESS)
+        if (response.iErrorCode != (int)SysComManager.SYSTEM_ERROR.SERVER_SUCCESS)
         {
             SysComManager.instance.ViewErrorCheck(response.iErrorCode);
             m_bReceiveSuccessFlag = false;
@@ -108,7 +108,7 @@ public class RemoveArmyPacket : MonoBehaviour
                 List<QuestManager.QuestDto> getquest_list = response.quest_list;
                 QuestManager.instance.Setting_AllQuest(getquest_list);
                 //이것은 병사가 제거 되면 움직이는 퀘스트 변동 이므로  퀘스트의 처리하고 난 후에 뿌려줌
-                if (GameStateManager.instance.GetGameState() == GameStateManager.LOAD_STEP.INGAME)
+                if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL)
                 {
                     Game_Ui_Controller.instance.RefreshQuest();
                 }

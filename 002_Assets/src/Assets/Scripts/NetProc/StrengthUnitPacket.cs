@@ -97,7 +97,7 @@ public class StrengthUnitPacket : MonoBehaviour
     {
         ReceivePacket   response = JsonReader.Deserialize<ReceivePacket>(strMessage);
 
-        if (response.iErrorCode != (int)NetProcManager.NetErrorType.SUCCESS)
+        if (response.iErrorCode != (int)SysComManager.SYSTEM_ERROR.SERVER_SUCCESS)
         {
             SysComManager.instance.ViewErrorCheck(response.iErrorCode);
             m_bReceiveSuccessFlag = false;

@@ -80,7 +80,7 @@ public class UnitExpansionSlotPacket : MonoBehaviour
     {
         ReceivePacket   response = JsonReader.Deserialize<ReceivePacket>(strMessage);
 
-        if (response.iErrorCode != (int)NetProcManager.NetErrorType.SUCCESS)
+        if (response.iErrorCode != (int)SysComManager.SYSTEM_ERROR.SERVER_SUCCESS)
         {
             Popup_UI_Controller.instance.Set_Popup_Normal(Popup_UI_Controller.Popup_Mode_Style.GEM_SHORTAGE, 0);
             

@@ -77,7 +77,7 @@ public class UserInfoPacket : MonoBehaviour
     {
         ReceivePacket   response = JsonReader.Deserialize<ReceivePacket>(strMessage);
 
-        if (response.iErrorCode != (int)NetProcManager.NetErrorType.SUCCESS)
+        if (response.iErrorCode != (int)SysComManager.SYSTEM_ERROR.SERVER_SUCCESS)
         {
             SysComManager.instance.ViewErrorCheck(response.iErrorCode);
             m_bReceiveSuccessFlag = false;

@@ -2,7 +2,6 @@ using UnityEngine;
 using JsonFx.Json;
 
 
-using String_Define;
 
 public partial class Popup_UI_Controller : MonoBehaviour
 {
@@ -191,7 +190,7 @@ public partial class Popup_UI_Controller : MonoBehaviour
 
                 if (child.name == "Label(info)")
                 {
-                    LocalizeManager.instance.SetLocalTextKey(child.gameObject, T_String.TB_QUEST_REWARD);
+                    LocalizeManager.instance.SetLocalTextKey(child.gameObject, String_Define.T_String.TB_QUEST_REWARD);
                 }
             }
 
@@ -214,7 +213,7 @@ public partial class Popup_UI_Controller : MonoBehaviour
 
                     if (child2.name == "Label(info)")
                     {
-                        LocalizeManager.instance.SetLocalTextKey(child2.gameObject, T_String.TB_QUEST_REWARD);
+                        LocalizeManager.instance.SetLocalTextKey(child2.gameObject, String_Define.T_String.TB_QUEST_REWARD);
                     }
                 }
 
@@ -237,7 +236,7 @@ public partial class Popup_UI_Controller : MonoBehaviour
 
                     if (child2.name == "Label(info)")
                     {
-                        LocalizeManager.instance.SetLocalTextKey(child2.gameObject, T_String.TB_QUEST_REWARD);
+                        LocalizeManager.instance.SetLocalTextKey(child2.gameObject, String_Define.T_String.TB_QUEST_REWARD);
                     }
                 }
 
@@ -260,7 +259,7 @@ public partial class Popup_UI_Controller : MonoBehaviour
 
                     if (child2.name == "Label(info)")
                     {
-                        LocalizeManager.instance.SetLocalTextKey(child2.gameObject, T_String.TB_QUEST_REWARD);
+                        LocalizeManager.instance.SetLocalTextKey(child2.gameObject, String_Define.T_String.TB_QUEST_REWARD);
                     }
                 }
 
@@ -297,7 +296,7 @@ public partial class Popup_UI_Controller : MonoBehaviour
 
                     if (child2.name == "Label(info)")
                     {
-                        LocalizeManager.instance.SetLocalTextKey(child2.gameObject, T_String.TB_QUEST_REWARD);
+                        LocalizeManager.instance.SetLocalTextKey(child2.gameObject, String_Define.T_String.TB_QUEST_REWARD);
                     }
                 }
 
@@ -330,7 +329,7 @@ public partial class Popup_UI_Controller : MonoBehaviour
 
                 if (child.name == "Label(info)")
                 {
-                    LocalizeManager.instance.SetLocalTextKey(child.gameObject, T_String.TB_QUEST_REWARD);
+                    LocalizeManager.instance.SetLocalTextKey(child.gameObject, String_Define.T_String.TB_QUEST_REWARD);
                 }
             }
 
@@ -371,7 +370,7 @@ public partial class Popup_UI_Controller : MonoBehaviour
 
                     if (child2.name == "Label(info)")
                     {
-                        LocalizeManager.instance.SetLocalTextKey(child2.gameObject, T_String.TB_QUEST_REWARD);
+                        LocalizeManager.instance.SetLocalTextKey(child2.gameObject, String_Define.T_String.TB_QUEST_REWARD);
                     }
                 }
 
@@ -437,7 +436,7 @@ public partial class Popup_UI_Controller : MonoBehaviour
 
                 if (child.name == "Label(info)")
                 {
-                    LocalizeManager.instance.SetLocalTextKey(child.gameObject, T_String.TB_QUEST_REWARD);
+                    LocalizeManager.instance.SetLocalTextKey(child.gameObject, String_Define.T_String.TB_QUEST_REWARD);
                 }
             }
 
@@ -459,7 +458,7 @@ public partial class Popup_UI_Controller : MonoBehaviour
 
                     if (child2.name == "Label(info)")
                     {
-                        LocalizeManager.instance.SetLocalTextKey(child2.gameObject, T_String.TB_QUEST_REWARD);
+                        LocalizeManager.instance.SetLocalTextKey(child2.gameObject, String_Define.T_String.TB_QUEST_REWARD);
                     }
                 }
 
@@ -482,7 +481,7 @@ public partial class Popup_UI_Controller : MonoBehaviour
 
                     if (child2.name == "Label(info)")
                     {
-                        LocalizeManager.instance.SetLocalTextKey(child2.gameObject, T_String.TB_QUEST_REWARD);
+                        LocalizeManager.instance.SetLocalTextKey(child2.gameObject, String_Define.T_String.TB_QUEST_REWARD);
                     }
                 }
 
@@ -523,7 +522,7 @@ public partial class Popup_UI_Controller : MonoBehaviour
 
                     if (child2.name == "Label(info)")
                     {
-                        LocalizeManager.instance.SetLocalTextKey(child2.gameObject, T_String.TB_QUEST_REWARD);
+                        LocalizeManager.instance.SetLocalTextKey(child2.gameObject, String_Define.T_String.TB_QUEST_REWARD);
                     }
                 }
 

@@ -94,7 +94,7 @@ public class BuildResourceManager : MonoBehaviour
 		string szFileName = TableManager.instance.GetBuildTableOnStaticId(iBuildStaticId).szFileName;
 			
 		GameObject gameObjct;
-		if(SettingManager.instance.m_eAllowCDN == SettingManager.ALLOW_CDN.VIA_RESOURCE)
+		if(SettingManager.instance.m_eAllowCDN == SettingManager.SWITCH.OFF)
 		{
 			gameObjct= Resources.Load("AssetBundle/build/"+szFileName) as GameObject;
 		}

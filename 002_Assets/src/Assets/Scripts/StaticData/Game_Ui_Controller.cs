@@ -29,7 +29,7 @@ public partial class Game_Ui_Controller : MonoBehaviour {
                     if (ItemList[InfoNum].iStaticItemId > SettingManager.instance.m_ItemCutNumber)
                     {
                         ItemManager.DropItemTable TmpDropItemInfo = ItemManager.instance.FindDropItemCacheInfo(ItemList[InfoNum].iStaticItemId);
-                        if (ItemList[InfoNum].bItemEquip && TmpDropItemInfo.iCategory == (int)ItemManager.EquipTable.Weapon)
+                        if (ItemList[InfoNum].bItemEquip && TmpDropItemInfo.iCategory == (int)ITEM_TAB.ITEM_TAB_WEAPON)
                         {
                             //아이템 케이스 그래픽으로 설정 
                             GameObject ObjectPrefab = Resources.Load("Prefab/UI/ItemRank/" + TmpDropItemInfo.iItemRank.ToString() + "_Item_case") as GameObject;
@@ -73,7 +73,7 @@ public partial class Game_Ui_Controller : MonoBehaviour {
                     if (ItemList[InfoNum].iStaticItemId > SettingManager.instance.m_ItemCutNumber)
                     {
                         ItemManager.DropItemTable TmpDropItemInfo = ItemManager.instance.FindDropItemCacheInfo(ItemList[InfoNum].iStaticItemId);
-                        if (ItemList[InfoNum].bItemEquip && TmpDropItemInfo.iCategory == (int)ItemManager.EquipTable.UpperPart)
+                        if (ItemList[InfoNum].bItemEquip && TmpDropItemInfo.iCategory == (int)ITEM_TAB.ITEM_TAB_HEAD)
                         {
                             GameObject ObjectPrefab = Resources.Load("Prefab/UI/ItemRank/" + TmpDropItemInfo.iItemRank.ToString() + "_Item_case") as GameObject;
                             GameObject ObjectCase = Instantiate(ObjectPrefab, new Vector3(0.0f, 0.0f, 0.0001f), Quaternion.Euler(0.0f, 0.0f, 0.0001f)) as GameObject;
@@ -114,7 +114,7 @@ public partial class Game_Ui_Controller : MonoBehaviour {
                     if (ItemList[InfoNum].iStaticItemId > SettingManager.instance.m_ItemCutNumber)
                     {
                         ItemManager.DropItemTable TmpDropItemInfo = ItemManager.instance.FindDropItemCacheInfo(ItemList[InfoNum].iStaticItemId);
-                        if (ItemList[InfoNum].bItemEquip && TmpDropItemInfo.iCategory == (int)ItemManager.EquipTable.LowerPart)
+                        if (ItemList[InfoNum].bItemEquip && TmpDropItemInfo.iCategory == (int)ITEM_TAB.ITEM_TAB_ARMOR)
                         {
                             GameObject ObjectPrefab = Resources.Load("Prefab/UI/ItemRank/" + TmpDropItemInfo.iItemRank.ToString() + "_Item_case") as GameObject;
                             GameObject ObjectCase = Instantiate(ObjectPrefab, new Vector3(0.0f, 0.0f, 0.0001f), Quaternion.Euler(0.0f, 0.0f, 0.0001f)) as GameObject;
@@ -156,7 +156,7 @@ public partial class Game_Ui_Controller : MonoBehaviour {
                     if (ItemList[InfoNum].iStaticItemId > SettingManager.instance.m_ItemCutNumber)
                     {
                         ItemManager.DropItemTable TmpDropItemInfo = ItemManager.instance.FindDropItemCacheInfo(ItemList[InfoNum].iStaticItemId);
-                        if (ItemList[InfoNum].bItemEquip && TmpDropItemInfo.iCategory == (int)ItemManager.EquipTable.Boots)
+                        if (ItemList[InfoNum].bItemEquip && TmpDropItemInfo.iCategory == (int)ITEM_TAB.ITEM_TAB_FOOTWEAR)
                         {
                             GameObject ObjectPrefab = Resources.Load("Prefab/UI/ItemRank/" + TmpDropItemInfo.iItemRank.ToString() + "_Item_case") as GameObject;
                             GameObject ObjectCase = Instantiate(ObjectPrefab, new Vector3(0.0f, 0.0f, 0.0001f), Quaternion.Euler(0.0f, 0.0f, 0.0001f)) as GameObject;
@@ -198,7 +198,7 @@ public partial class Game_Ui_Controller : MonoBehaviour {
                     if (ItemList[InfoNum].iStaticItemId >= SettingManager.instance.m_ItemCutNumber)
                     {
                         ItemManager.DropItemTable TmpDropItemInfo = ItemManager.instance.FindDropItemCacheInfo(ItemList[InfoNum].iStaticItemId);
-                        if (ItemList[InfoNum].bItemEquip && TmpDropItemInfo.iCategory == (int)ItemManager.EquipTable.Accassory)
+                        if (ItemList[InfoNum].bItemEquip && TmpDropItemInfo.iCategory == (int)ITEM_TAB.ITEM_TAB_RING)
                         {
                             GameObject ObjectPrefab = Resources.Load("Prefab/UI/ItemRank/" + TmpDropItemInfo.iItemRank.ToString() + "_Item_case") as GameObject;
                             GameObject ObjectCase = Instantiate(ObjectPrefab, new Vector3(0.0f, 0.0f, 0.0001f), Quaternion.Euler(0.0f, 0.0f, 0.0001f)) as GameObject;

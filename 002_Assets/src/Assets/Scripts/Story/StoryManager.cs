@@ -100,6 +100,7 @@ public class StoryManager : MonoBehaviour
 
     public enum CHALLENGETYPE
     {
+        CHALLENGETYPE_NONE = -1,
         CHALLENGE_TYPE_EASY = 0,
         CHALLENGE_TYPE_NORMAL = 1,
         CHALLENGE_TYPE_HARD = 2,

@@ -413,9 +413,9 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 					goCityMsg.transform.localScale = go_city_info.gameObject.transform.localScale;
 					goCityMsg.gameObject.GetComponent<UIDragPanelContents>().panel = m_obj_Friend_Frame.GetComponent<UIPanel>();
 					
-					Transform[] ChildList2 = goCard.GetComponentsInChildren<Transform>(true);
+					Transform[] ChildList2_Sub = goCard.GetComponentsInChildren<Transform>(true);
 					
-					foreach(Transform children2 in ChildList2)
+					foreach(Transform children2 in ChildList2_Sub)
 					{
 						if(children2.name == "_Label(Time)2")
 						{

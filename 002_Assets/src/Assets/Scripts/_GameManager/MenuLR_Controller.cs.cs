@@ -15,7 +15,7 @@ public class MenuLR_Controller : MonoBehaviour {
             if (MenuNumber == Game_Ui_Controller.SCROLL_TYPE.MENU_EXIT)
             {
                 Popup_UI_Controller.instance.Set_Popup_Other(
-                    Popup_UI_Controller.Popup_Mode_Style.GAME_EXIT);
+                    Popup_UI_Controller.Popup_Mode_Style.GAME_EXIT, 0);
                 Game_Ui_Controller.instance.Main_Move_Bar_Down_Button();
                 Game_Ui_Controller.instance.SubBar_Down_Button();
                 Game_Ui_Controller.instance.SubBar_Right_Down_Button();
@@ -24,7 +24,7 @@ public class MenuLR_Controller : MonoBehaviour {
             }
             else if (MenuNumber == Game_Ui_Controller.SCROLL_TYPE.MENU_QUEST)
             {
-              Game_Ui_Controller.instance.Set_Open_Out_Menu_Bar(2);
+              Game_Ui_Controller.instance.Set_Open_Out_Menu_Bar(2, 0);
             }
             else if (MenuNumber == Game_Ui_Controller.SCROLL_TYPE.MENU_OPTION)
             {

@@ -9,7 +9,7 @@ public class MenuMain_Controller : MonoBehaviour {
             Sound_Effect_Manager_fix.SOUNDEFFECTINDEX.MENU_LISTCLICK,
             Sound_Effect_Manager_fix.SOUNDEFFECTCHANNEL.MAINCHANNEL);
 
-        if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.MAIN_GAME)
+        if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL)
         {
             GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.PUSH_MODE);
 

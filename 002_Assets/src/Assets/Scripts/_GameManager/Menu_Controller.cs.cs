@@ -20,7 +20,7 @@ public class Menu_Controller : MonoBehaviour {
 
     void OnClick()
     {
-        if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.MAIN_GAME)
+        if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL)
         {
             GameStateManager.instance.SetGameState(
                 GameStateManager.GAME_STATE.PUSH_MODE);

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using LitJson;
 
 public class FarmObject : MonoBehaviour
 {
@@ -452,7 +451,7 @@ public class FarmObject : MonoBehaviour
 		gameObject.GetComponent<BaseBuildObject>().ViewBuildObject();
 
 		// 하드코딩 ㅡㅡ
-		if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.STATE_FIELD)
+		if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL)
 		{			
 			Game_Ui_Controller.instance.RefreshQuest();
 		}

@@ -7,12 +7,12 @@ public class SocialPostBattleStage : MonoBehaviour {
 		{
 			SocialPostTable socialpostTable = SocialPostManager.instance.GetNowSocialPostTable();
 			BattleManager.StageStoryInfo storyStageInfo = BattleManager.instance.GetStageStoryInfo();
-			string strMessage = DRATADEXHub2Manager.instance.SocialPostMessage(socialpostTable.szDescription, new object[] {
-				DRATADEXHub2Manager.instance.GetHubUserID(),
+			string strMessage = C2SHub2Manager.instance.SocialPostMessage(socialpostTable.szDescription, new object[] {
+				C2SHub2Manager.instance.GetHubUserID(),
 				TableManager.instance.GetStoryStageTableOnStaticId(storyStageInfo.iStageIndex).szTitle,
 				storyStageInfo.szVSname });
 			
-			DRATADEXHub2Manager.instance.SocialShareMessage(socialpostTable, strMessage);
+			C2SHub2Manager.instance.SocialShareMessage(socialpostTable, strMessage);
 		}
 	}
 }

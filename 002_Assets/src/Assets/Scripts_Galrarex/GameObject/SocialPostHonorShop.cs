@@ -7,11 +7,11 @@ public class SocialPostHonorShop : MonoBehaviour {
 		{
 			SocialPostTable socialpostTable = SocialPostManager.instance.GetNowSocialPostTable();
 			BattleManager.StageStoryInfo storyStageInfo = BattleManager.instance.GetStageStoryInfo();
-			string strMessage = DRATADEXHub2Manager.instance.SocialPostMessage(socialpostTable.szDescription, new object[] {
-				DRATADEXHub2Manager.instance.GetHubUserID(),
+			string strMessage = C2SHub2Manager.instance.SocialPostMessage(socialpostTable.szDescription, new object[] {
+				C2SHub2Manager.instance.GetHubUserID(),
 				SocialPostManager.instance.GetHonorItemName()});
 				
-			DRATADEXHub2Manager.instance.SocialShareMessage(socialpostTable, strMessage);
+			C2SHub2Manager.instance.SocialShareMessage(socialpostTable, strMessage);
 		}
 	}
 }

@@ -57,8 +57,8 @@ public class SocialPostManager : MonoBehaviour
 	public bool	HonorShopAndFriendInvitePostActive(SOCIALSHARETYPE ShareType)
 	{
 		if(GetHonorItemGrade() >= HonorItemGradeLimit && 
-			ValrefenModuleManager.instance.CallDRATADEXGetLanguage().Equals("ZHO") == false &&
-			DRATADEXHub2Manager.instance.IsFacebookLinked())
+			ValrefenModuleManager.instance.CallC2SGetLanguage().Equals("ZHO") == false &&
+			C2SHub2Manager.instance.IsFacebookLinked())
 		{
 			instance.InitNowSocialPostTable();
 			m_SocialPostTableList = TableManager.instance.GetSocialPostTable();
@@ -76,8 +76,8 @@ public class SocialPostManager : MonoBehaviour
 	
 	public bool BattleStagePostActive(SOCIALSHARETYPE ShareType, int StageID)
 	{
-		if(DRATADEXHub2Manager.instance.IsFacebookLinked() && 
-			ValrefenModuleManager.instance.CallDRATADEXGetLanguage().Equals("ZHO") == false)
+		if(C2SHub2Manager.instance.IsFacebookLinked() && 
+			ValrefenModuleManager.instance.CallC2SGetLanguage().Equals("ZHO") == false)
 		{
 			instance.InitNowSocialPostTable();
 			m_SocialPostTableList = TableManager.instance.GetSocialPostTable();

@@ -86,7 +86,7 @@ public class ExpansionFieldPacket : MonoBehaviour
              QuestManager.instance.Setting_AllQuest(listRspQuest);
 
 
-             if(GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_FIELD)
+             if(GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL)
              {
                 Game_Ui_Controller.instance.RefreshQuest();
              }

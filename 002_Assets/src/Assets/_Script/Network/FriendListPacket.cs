@@ -100,7 +100,7 @@ public class FriendListPacket : MonoBehaviour
 				Game_Ui_Controller.instance.Set_Close_In_Menu_Bar();
 				
 				Total_Scroll_Manager.instance.Setting_Unit_EquipList(ArmyManager.instance.GetUnitInfoEquipList());
-				Game_Ui_Controller.instance.Set_Open_Out_Menu_Bar((int)GameStateManager.GAME_STATE.VIEW_FRIEND_ARENA_UNIT_SETTTING, Popup_UI_Controller.instance.GetStaticNumber());
+				Game_Ui_Controller.instance.Set_Open_Out_Menu_Bar((int)Game_Ui_Controller.SCROLL_TYPE.MENU_ARENA_SOLDIER_SETTING, Popup_UI_Controller.instance.GetStaticNumber());
 				
 				Game_Ui_Controller.instance.Reset_Setting_Scroll();
 				Total_Scroll_Manager.instance.Create_Setting_Arena_Friend_Scroll_Frame();
@@ -120,7 +120,7 @@ public class FriendListPacket : MonoBehaviour
 				Total_Scroll_Manager.instance.Setting_Unit_EquipList(ArmyManager.instance.GetUnitInfoEquipList());
 				Total_Scroll_Manager.instance.Destroy_Unit_Setting_EquipImage();
 				Total_Scroll_Manager.instance.Create_Unit_Setting_Equip_Frame((int)GameData.eCardFilterCategories.CATEGORIES_INVEN_STORYSTAGE);
-				Game_Ui_Controller.instance.Set_Open_Out_Menu_Bar((int)GameStateManager.GAME_STATE.VIEW_FRIEND_UNIT_SETTING, StoryManager.instance.GetSelectStageNumber());
+				Game_Ui_Controller.instance.Set_Open_Out_Menu_Bar((int)Game_Ui_Controller.SCROLL_TYPE.MENU_STORY_SOLDIER_SETTING, StoryManager.instance.GetSelectStageNumber());
 				
 				Game_Ui_Controller.instance.Reset_Setting_Scroll();
 				Total_Scroll_Manager.instance.Create_Setting_Friend_Scroll_Frame();
@@ -148,7 +148,7 @@ public class FriendListPacket : MonoBehaviour
 				
 				BattleManager.instance.BattleTypeValue = BattleManager.BATTLE_TYPE.BATTLE_TYPE_FRIEND;
 				Total_Scroll_Manager.instance.Setting_Unit_EquipList(ArmyManager.instance.GetUnitInfoEquipList());
-				Game_Ui_Controller.instance.Set_Open_Out_Menu_Bar((int)GameStateManager.GAME_STATE.VIEW_FRIEND_BATTLE_UNIT_SETTING, 0, FriendManager.instance.GetEnemyUserInfo());
+				Game_Ui_Controller.instance.Set_Open_Out_Menu_Bar((int)Game_Ui_Controller.SCROLL_TYPE.MENU_SOLDIER_SETTING, 0, FriendManager.instance.GetEnemyUserInfo());
 				Total_Scroll_Manager.instance.Create_Setting_Friend_Scroll_Frame();
 				
 				Total_Scroll_Manager.instance.Destroy_Unit_Setting_EquipImage();

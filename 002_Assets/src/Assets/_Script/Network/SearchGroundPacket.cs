@@ -98,7 +98,7 @@ public class SearchGroundPacket : MonoBehaviour
                 {
                    Game_Ui_Controller.instance.m_N_In_Main_Menu.gameObject.SetActive(true);
                    Game_Ui_Controller.instance.m_N_In_Battle_Arena.gameObject.SetActive(true);
-                   Game_Ui_Controller.instance.Menu_Bar_Option_Setting((int)GameStateManager.GAME_STATE.VIEW_BATTLE_LOBBY);
+                   Game_Ui_Controller.instance.Menu_Bar_Option_Setting((int)Game_Ui_Controller.SCROLL_TYPE.MENU_BATTLE);
 
 
                    Total_Scroll_Manager.instance.Destroy_Card();

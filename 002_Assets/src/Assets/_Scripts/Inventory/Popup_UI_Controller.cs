@@ -438,7 +438,7 @@ public partial class Popup_UI_Controller : MonoBehaviour {
 	// 초기화
 	public void ResetPopup(ResetInfo.RESETTYPE index,GameObject obj = null)
 	{
-		if (index == ResetInfo.RESETTYPE.ROLL_BACK && obj != null) {
+		if (index == ResetInfo.RESETTYPE.FIRSTRESET && obj != null) {
 			obj.GetComponent<OptionManager>().m_ObjBackBtn.GetComponent<Option_Out_Button>().ResetOptionOut();
 		}
 		else {

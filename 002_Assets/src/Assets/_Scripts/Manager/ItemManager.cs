@@ -249,7 +249,7 @@ public class ItemManager : MonoBehaviour
 
         Texture2D img;
 
-        if(SettingManager.instance.m_eAllowCDN == SettingManager.CDN_MODE.OFF)
+        if(SettingManager.instance.m_eAllowCDN == SettingManager.SWITCH.OFF)
         {
             img = Resources.Load("AssetBundle/item/" + strImageName, typeof(Texture2D)) as Texture2D;
         }

@@ -27,7 +27,7 @@ public class FriendManager : MonoBehaviour
 
 	public List<InvFriendPacket.InviteInfo> m_invite_Success_list = new List<InvFriendPacket.InviteInfo>();
 
-	public List<DRATADEXHub2Manager.FriendDataInfo> m_AddCheckFriendList = new List<DRATADEXHub2Manager.FriendDataInfo>();
+	public List<C2SHub2Manager.FriendDataInfo> m_AddCheckFriendList = new List<C2SHub2Manager.FriendDataInfo>();
 
 	public bool m_bLoading;
 
@@ -451,7 +451,7 @@ public class FriendManager : MonoBehaviour
 				Game_Ui_Controller.instance.Reset_Friend_Scroll();
 				if (SettingManager.instance.m_eDRATADEXHub == SettingManager.SWITCH.ON)
 				{
-					base.StartCoroutine(DRATADEXHub2Manager.instance.GetAllOtherFriendListSchedule());
+					base.StartCoroutine(C2SHub2Manager.instance.GetAllOtherFriendListSchedule());
 				}
 				else
 				{
@@ -478,13 +478,13 @@ public class FriendManager : MonoBehaviour
 			Transform transform = array[i];
 			if (transform.name == "bt_login")
 			{
-				if (ValrefenModuleManager.instance.CallDRATADEXGetLanguage() == "ZHO")
+				if (ValrefenModuleManager.instance.CallC2SGetLanguage() == "ZHO")
 				{
 					transform.gameObject.SetActive(false);
 				}
 				else if (SettingManager.instance.m_eDRATADEXHub == SettingManager.SWITCH.ON)
 				{
-					if (!DRATADEXHub2Manager.instance.IsFacebookLinked() && !bViewFaceBookRewardUI)
+					if (!C2SHub2Manager.instance.IsFacebookLinked() && !bViewFaceBookRewardUI)
 					{
 						transform.gameObject.SetActive(true);
 					}
@@ -765,9 +765,9 @@ public class FriendManager : MonoBehaviour
 		if (bFriendSorting)
 		{
 			List<FriendManager.FriendDto> friendList = FriendManager.instance.GetFriendList();
-			friendList.Sort(new Comparison<FriendManager.FriendDto>(SortingManager.instance.FriendSort));
+			friendList.Sort(new Comparison<FriendManager.FriendDto>(SortingManager.instance.FriendSort.Compare));
 			List<ArmyManager.AdventurerDto> adventurerList = ArmyManager.instance.GetAdventurerList();
-			adventurerList.Sort(new Comparison<ArmyManager.AdventurerDto>(SortingManager.instance.AdvenFriendSort));
+			adventurerList.Sort(new Comparison<ArmyManager.AdventurerDto>(SortingManager.instance.AdvenFriendSort.Compare));
 			foreach (FriendManager.FriendDto current in friendList)
 			{
 				if (!current.bOwner)
@@ -796,9 +796,9 @@ public class FriendManager : MonoBehaviour
 		else
 		{
 			List<FriendManager.FriendDto> friendList2 = FriendManager.instance.GetFriendList();
-			friendList2.Sort(new Comparison<FriendManager.FriendDto>(SortingManager.instance.FriendSort));
+			friendList2.Sort(new Comparison<FriendManager.FriendDto>(SortingManager.instance.FriendSort.Compare));
 			List<ArmyManager.AdventurerDto> adventurerList2 = ArmyManager.instance.GetAdventurerList();
-			adventurerList2.Sort(new Comparison<ArmyManager.AdventurerDto>(SortingManager.instance.AdvenFriendSort));
+			adventurerList2.Sort(new Comparison<ArmyManager.AdventurerDto>(SortingManager.instance.AdvenFriendSort.Compare));
 			foreach (ArmyManager.AdventurerDto current3 in adventurerList2)
 			{
 				if (list.Count < SettingManager.instance.m_iMaxFriendCnt)
@@ -875,7 +875,7 @@ public class FriendManager : MonoBehaviour
 
 	public void SetInviteFriendPlusList()
 	{
-		List<DRATADEXHub2Manager.FriendDataInfo> addCheckFriendList = FriendManager.instance.GetAddCheckFriendList();
+		List<C2SHub2Manager.FriendDataInfo> addCheckFriendList = FriendManager.instance.GetAddCheckFriendList();
 		for (int i = 0; i < addCheckFriendList.Count; i++)
 		{
 			FriendManager.InviteFriendDto inviteFriendDto = new FriendManager.InviteFriendDto();
@@ -885,7 +885,7 @@ public class FriendManager : MonoBehaviour
 		FriendManager.instance.ClearCheckFriendList();
 	}
 
-	public bool SetAddFriendCheck(DRATADEXHub2Manager.FriendDataInfo UserInfo)
+	public bool SetAddFriendCheck(C2SHub2Manager.FriendDataInfo UserInfo)
 	{
 		int num = 0;
 		bool flag = false;
@@ -930,7 +930,7 @@ public class FriendManager : MonoBehaviour
 		return !flag;
 	}
 
-	public List<DRATADEXHub2Manager.FriendDataInfo> GetAddCheckFriendList()
+	public List<C2SHub2Manager.FriendDataInfo> GetAddCheckFriendList()
 	{
 		return this.m_AddCheckFriendList;
 	}

@@ -10,15 +10,8 @@ public partial class Popup_UI_Controller : MonoBehaviour
     private long m_long_Static_Number;
 
     private Popup_Item_Info m_Popup_Item_Info = new Popup_Item_Info();
-    public struct Popup_Item_Info
-    {
-        public string m_Popup_Sub_Script;
-        public string m_Popup_Name;
-        public int m_Popup_Item_Count;
-    }
 
     private bool m_Static_Flag;
-    public enum POPUPBACKSTYLE { NONE, ONEBUTTON, TWOBUTTON }
     private POPUPBACKSTYLE m_PopupBack_Style = POPUPBACKSTYLE.NONE;
 
     private long m_Popup_Unit_UserID;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Protocol;
 
 using IndexType = KontagentManager.ST1INDEX;
 using IndexType2 = KontagentManager.ST2INDEX;

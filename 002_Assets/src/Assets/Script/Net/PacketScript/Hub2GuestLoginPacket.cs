@@ -76,7 +76,7 @@ public class Hub2GuestLoginPacket : MonoBehaviour
     {
         ReceivePacket kPacket = JsonReader.Deserialize<ReceivePacket>(strMessage);
 
-        if (kPacket.iErrorCode == (int)GlobalDefine.ServerErrorCode.NetError_00)
+        if (kPacket.iErrorCode == (int)SysComManager.SYSTEM_ERROR.SERVER_SUCCESS)
         {
             m_bReceiveSuccessFlag = true;
 
@@ -141,7 +141,7 @@ public class Hub2GuestLoginPacket : MonoBehaviour
     {
         ReceivePacket kPacket = JsonReader.Deserialize<ReceivePacket>(strMessage);
 
-        if (kPacket.iErrorCode == (int)GlobalDefine.ServerErrorCode.NetError_00)
+        if (kPacket.iErrorCode == (int)SysComManager.SYSTEM_ERROR.SERVER_SUCCESS)
         {
             m_bReceiveSuccessFlag = true;
 

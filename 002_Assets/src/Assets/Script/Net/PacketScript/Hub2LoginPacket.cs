@@ -83,7 +83,7 @@ public class Hub2LoginPacket : MonoBehaviour
     {
         ReceivePacket kPacket = JsonReader.Deserialize<ReceivePacket>(strMessage);
 
-        if (kPacket.iErrorCode == (int)GlobalDefine.ServerErrorCode.NetError_00)
+        if (kPacket.iErrorCode == (int)SysComManager.SYSTEM_ERROR.SERVER_SUCCESS)
         {
             m_bReceiveSuccessFlag = true;
 
@@ -159,7 +159,7 @@ public class Hub2LoginPacket : MonoBehaviour
     {
         ReceivePacket kPacket = JsonReader.Deserialize<ReceivePacket>(strMessage);
 
-        if (kPacket.iErrorCode == (int)GlobalDefine.ServerErrorCode.NetError_00)
+        if (kPacket.iErrorCode == (int)SysComManager.SYSTEM_ERROR.SERVER_SUCCESS)
         {
             m_bReceiveSuccessFlag = true;
 

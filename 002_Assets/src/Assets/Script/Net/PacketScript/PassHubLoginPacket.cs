@@ -69,7 +69,7 @@ public class PassHubLoginPacket : MonoBehaviour
     {
         ReceivePacket kPacket = JsonReader.Deserialize<ReceivePacket>(strMessage);
 
-        if (kPacket.iErrorCode == (int)GlobalDefine.ServerErrorCode.NetError_00)
+        if (kPacket.iErrorCode == (int)SysComManager.SYSTEM_ERROR.SERVER_SUCCESS)
         {
             m_bReceiveSuccessFlag = true;
 
@@ -124,7 +124,7 @@ public class PassHubLoginPacket : MonoBehaviour
     {
         ReceivePacket kPacket = JsonReader.Deserialize<ReceivePacket>(strMessage);
 
-        if (kPacket.iErrorCode == (int)GlobalDefine.ServerErrorCode.NetError_00)
+        if (kPacket.iErrorCode == (int)SysComManager.SYSTEM_ERROR.SERVER_SUCCESS)
         {
             m_bReceiveSuccessFlag = true;
 

@@ -58,7 +58,7 @@ public class ResetAccountPacket : MonoBehaviour
     {
         ReceivePacket kPacket = JsonReader.Deserialize<ReceivePacket>(strMessage);
 
-        if (kPacket.iErrorCode == (int)GlobalDefine.ServerErrorCode.NetError_00)
+        if (kPacket.iErrorCode == (int)SysComManager.SYSTEM_ERROR.SERVER_SUCCESS)
         {
             m_bReceiveSuccessFlag = true;
 

@@ -83,7 +83,7 @@ public class UpGrade_Effect : MonoBehaviour
 
 
             // 강화된 값을 이펙트 단위로 올려줌
-            if( Type == UnitUpgradeManager.STRENGTH_TYPE.NOT_SUCCESS)
+            if( Type == UnitUpgradeManager.STRENGTH_TYPE.SUCCESS)
             {
                 m_Up_Image_Bouns.gameObject.SetActive(false);
             }
@@ -223,7 +223,7 @@ public class UpGrade_Effect : MonoBehaviour
             m_Ev_After_Chance.GetComponent<UILabel>().text = AfterfindUnitTable.iPercent.ToString() + "%";
 
 
-            ValrefenPushManager.instance.CallC2SServerPushHeroGrowth( AfterUnitTable.iHeroGrade );
+            ValrefenPushManager.instance.CallDRATADEXServerPushHeroGrowth( AfterUnitTable.iHeroGrade );
 
             // 게임센터 Growth
             ValrefenGameCenterManager.instance.CallC2SCompleteGrowthAchievement( AfterUnitTable.iHeroGrade );

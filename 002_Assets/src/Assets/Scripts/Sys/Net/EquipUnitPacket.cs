@@ -88,7 +88,7 @@ public class EquipUnitPacket : MonoBehaviour {
                 List<QuestManager.QuestDto> quest_list = obj.quest_list;
                 QuestManager.instance.Setting_AllQuest(quest_list);
 
-                if(GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL_GAME)
+                if(GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL)
                 {
                     Game_Ui_Controller.instance.RefreshQuest();
                 }

@@ -40,6 +40,13 @@ public class QuestManager : MonoBehaviour {
     //메인 퀘스트, 추가 튜토리얼 퀘스트 , 레벨업 퀘스트 데이터
 	private List<QuestDto> m_BeforeQuestInfoList = new List<QuestDto>();
 
+	public enum QUEST_STEP
+	{
+		STEP_START = 0,
+		STEP_FINISH = 2,
+		STEP_COMPLATE = 3,
+	}
+
 	public class QuestProductDto
 	{
 		public int iStaticQuestId;

@@ -261,7 +261,7 @@ public partial class Game_Ui_Controller : MonoBehaviour
 	
 	void Update()
 	{
-		if( GameStateManager.instance.GetGameState () == GameStateManager.GAME_STATE.LOBBY )
+		if( GameStateManager.instance.GetGameState () == GameStateManager.GAME_STATE.NORMAL )
 		{
 			if( Total_Scroll_Manager.instance.m_Card_Array.Count > 0 )
 			{
@@ -476,7 +476,7 @@ public partial class Game_Ui_Controller : MonoBehaviour
 			m_N_Energy_Time_Text.gameObject.SetActive( false );
 		}
 		
-		if( GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.LOBBY )
+		if( GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL )
 		{
 			if( UserManager.instance.UserInfoValue.iUserLevel > 0 )
 			if( UserManager.instance.UserInfoValue.iUserExp >= m_iMax_Exp)

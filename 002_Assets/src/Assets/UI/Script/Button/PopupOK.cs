@@ -50,14 +50,14 @@ public class PopupOK : MonoBehaviour
 
             if (m_Popup_Mode == Popup_UI_Controller.Popup_Mode_Style.GUESTLOGIN_SELECT_NOW_DATA)
             {
-                DRATADEXHub2Manager.instance.SetSelectBindGuestUID(true);
-                DRATADEXHub2Manager.instance.SetOpenExistCandidateUI(false);
+                C2SHub2Manager.instance.SetSelectBindGuestUID(true);
+                C2SHub2Manager.instance.SetOpenExistCandidateUI(false);
             }
 
             if (m_Popup_Mode == Popup_UI_Controller.Popup_Mode_Style.GUESTLOGIN_SELECT_HUB_DATA)
             {
-                DRATADEXHub2Manager.instance.SetSelectBindGuestUID(false);
-                DRATADEXHub2Manager.instance.SetOpenExistCandidateUI(false);
+                C2SHub2Manager.instance.SetSelectBindGuestUID(false);
+                C2SHub2Manager.instance.SetOpenExistCandidateUI(false);
             }
 
             if (m_Popup_Mode == Popup_UI_Controller.Popup_Mode_Style.GEM_SHORTAGE && GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_GOODS_PRODUCE_SELECT)
@@ -158,7 +158,7 @@ public class PopupOK : MonoBehaviour
             if (m_Popup_Mode == Popup_UI_Controller.Popup_Mode_Style.HUB_LOGIN_POPUP)
             {
                 // 허브계정로그인시도를 한다.
-                DRATADEXHub2Manager.instance.ChangeRealHubAccount();
+                C2SHub2Manager.instance.ChangeRealHubAccount();
 
                 Popup_UI_Controller.instance.SetHubWebClickFlag(false);
 
@@ -394,7 +394,7 @@ public class PopupOK : MonoBehaviour
 
                 if (SettingManager.instance.m_eDRATADEXHub == SettingManager.SWITCH.ON)
                 {
-                    if (DRATADEXHub2Manager.instance.IsGuest())
+                    if (C2SHub2Manager.instance.IsGuest())
                     {
                         GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.NORMAL);
                         Game_Ui_Controller.instance.TopBar_Up_Button();
@@ -518,7 +518,7 @@ public class PopupOK : MonoBehaviour
 
                 if(SettingManager.instance.m_eDRATADEXHub == SettingManager.SWITCH.ON)
                 {
-                    if (DRATADEXHub2Manager.instance.IsGuest())
+                    if (C2SHub2Manager.instance.IsGuest())
                     {
                         GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.NORMAL);
                         Game_Ui_Controller.instance.TopBar_Up_Button();
@@ -956,7 +956,7 @@ public class PopupOK : MonoBehaviour
                     Sound_Effect_Manager_fix.instance.SetEffectandPlay(Sound_Effect_Manager_fix.SOUNDEFFECTINDEX.MENU_GEM, Sound_Effect_Manager_fix.SOUNDEFFECTCHANNEL.MAINCHANNEL);
                 }
                 
-                BuyCashPodPacket.instance.TestBuyCashPodSendMessage(Popup_UI_Controller.instance.GetStaticNumber());
+                BuyCashPodPacket.instance.TestBuyCashPodSendMessage(Popup_UI_Controller.instance.GetStaticNumber(), 0);
 
                 // stage boss case only
                 if (BattleManager.instance.BattleTypeValue == BattleManager.BATTLE_TYPE.BATTLE_TYPE_STAGE)

@@ -1028,7 +1028,7 @@ public class C2SHub2Manager : MonoBehaviour
         List<InvFriendPacket.InviteInfo>    listFacebookInviteInfo = new List<InvFriendPacket.InviteInfo>();
         foreach( InvFriendPacket.InviteInfo stInviteInfo in listInviteInfo )
         {
-            if( stInviteInfo.iInviteType == FriendManager.InviteType.hubUser )
+            if( stInviteInfo.iInviteType == FriendManager.InviteType.hub )
             {
                 listHubInviteInfo.Add( stInviteInfo );
             }

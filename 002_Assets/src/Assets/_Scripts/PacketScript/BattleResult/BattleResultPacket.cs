@@ -99,7 +99,7 @@ public class BattleResultPacket : MonoBehaviour
             //勝利した場合は決闘のプッシュ通知を送る
             if (m_bUserWin)
             {
-                ValrefenPushManager.instance.CallC2SServerPushFriendBattle();
+                ValrefenPushManager.instance.CallDRATADEXServerPushFriendBattle();
             }
             
             //報酬の情報を設定

@@ -65,7 +65,7 @@ public class BattleStartPacket : MonoBehaviour
         sendData.iCommandTime = UserManager.instance.GetCommandTime();
 
         //どのバトルかを意味する、GROUNDタイプ
-        sendData.iBattleType = (int)BattleManager.BATTLE_TYPE.BATTLE_TYPE_GROUND;
+        sendData.iBattleType = (int)BattleManager.BATTLE_TYPE.BATTLE_TYPE_PVP;
 
         //猛将ブースト使用
         sendData.bBattleBoostEnable = Boost_Item_Manager.instance.GetUseBoostCheck();
@@ -123,7 +123,7 @@ public class BattleStartPacket : MonoBehaviour
         //闘技場ID
         sendData.battleArena.iArenaId = iArenaId;
 
-        if (enemyDto.iInflowType == (int)RankManager.RANKINFLOW_TYPE.RANKINFLOW_TYPE_RANK)
+        if (enemyDto.iInflowType == (int)NetProcManager.INFLOW_TYPE.INFLOW_TYPE_DUMY)
         {
             //ダミーフラグ
             sendData.battleArena.bDumy = true;
@@ -295,7 +295,7 @@ public class BattleStartPacket : MonoBehaviour
         sendData.equipUnitSlot_list = stEquipUnitSlotDto;
 
         //フレンドの決闘ステータスが送られたことを確認するために
-        ValrefenPushManager.instance.CallC2SSetServerPushFriendId(iFriendUserId);
+        ValrefenPushManager.instance.CallDRATADEXSetServerPushFriendId(iFriendUserId);
 
         //条件分け
         if (!SettingManager.instance.GetPostUse())

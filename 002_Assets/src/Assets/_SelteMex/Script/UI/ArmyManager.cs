@@ -14,6 +14,15 @@ public class ArmyManager : MonoBehaviour
 		DARK,
 	}
 	
+	public enum SEPCIESU
+	{
+		VAMPIRE = 1,
+		ELF,
+		ELEMENTAL,
+		NECROMANCER,
+		PLANT,
+	}
+	
 	public enum UNIT_BATTLE_TYPE
 	{
 		NONE = 0,
@@ -78,7 +87,7 @@ public class ArmyManager : MonoBehaviour
 	#region Create error army
 	void MakeTempArmy()
 	{
-		if ( SettingManager.instance.m_eSetNetState == SettingManager.NET_STATE.OFFLINE )
+		if ( SettingManager.instance.m_eSetNetState == SettingManager.NETWORK.OFF_LINE )
 			return ;
 
 		for ( int i = 0; i < 5; ++i )
@@ -137,7 +146,7 @@ public class ArmyManager : MonoBehaviour
 		}
 		
 		Texture2D newUnitImage = null;
-		if ( SettingManager.instance.m_eAllowCDN == SettingManager.HTTP_ASSET.OFF )
+		if ( SettingManager.instance.m_eAllowCDN == SettingManager.SWITCH.OFF )
 			newUnitImage = Resources.Load("AssetBundle/card/" + strImageName, typeof(Texture2D)) as Texture2D;
 		else
 			newUnitImage = AssetManager.instance.GetAssetBundle("card").Load(strImageName, typeof(Texture2D)) as Texture2D;
@@ -244,7 +253,7 @@ public class ArmyManager : MonoBehaviour
 		
 		GameObject _tempsetup;
 		
-		if ( SettingManager.instance.m_eAllowCDN == SettingManager.HTTP_ASSET.OFF )
+		if ( SettingManager.instance.m_eAllowCDN == SettingManager.SWITCH.OFF )
 			_tempsetup = Resources.Load("AssetBundle/card_unit_(test)/" + unitTable.szFileName) as GameObject;
 		else
 			_tempsetup = AssetManager.instance.GetAssetBundle("card_unit_(test)").Load ( unitTable.szFileName, typeof( GameObject )) as GameObject;
@@ -1336,7 +1345,7 @@ public class ArmyManager : MonoBehaviour
 	public GameObject GetCardFaceAssetLoader(string strFindUnitName)
 	{
 		GameObject loadObj = null;
-		if ( SettingManager.instance.m_eAllowCDN == SettingManager.HTTP_ASSET.OFF )
+		if ( SettingManager.instance.m_eAllowCDN == SettingManager.SWITCH.OFF )
 			loadObj = Resources.Load("AssetBundle/card/" + strFindUnitName + "_face", typeof(GameObject)) as GameObject;
 		else
 			loadObj = AssetManager.instance.GetAssetBundle("card").Load(strFindUnitName + "_face", typeof(GameObject)) as GameObject;
@@ -1392,7 +1401,7 @@ public class ArmyManager : MonoBehaviour
 		if ( HeroInfo.bHero == 1 )
 		{	
 			GameObject _LoadObj;
-			if ( SettingManager.instance.m_eAllowCDN == SettingManager.HTTP_ASSET.OFF )
+			if ( SettingManager.instance.m_eAllowCDN == SettingManager.SWITCH.OFF )
 				_LoadObj = Resources.Load("AssetBundle/card/" + Unit_Table.szFileName, typeof(GameObject)) as GameObject;
 			else
 				_LoadObj = AssetManager.instance.GetAssetBundle("card").Load(Unit_Table.szFileName, typeof(GameObject)) as GameObject;

@@ -177,7 +177,7 @@ public class Tutorial : MonoBehaviour {
 
         for (int i = 0; i < list.Count; i++)
         {
-            if (list[i].iQuestCategory == (int)NormalGameManager.QUEST_CATEGORY.MANTLE)
+            if (list[i].iQuestCategory == (int)StartQuest.QUESTTYPE.QUEST_TYPE_MAIN)
             {
                 if (list[i].iStaticQuestId == 1 && list[i].iQuestStep == 0)
                 {
@@ -210,7 +210,7 @@ public class Tutorial : MonoBehaviour {
 
         for (int i = 0; i < list.Count; i++)
         {
-            if(list[i].iQuestCategory == (int)NormalGameManager.QUEST_CATEGORY.MANTLE)
+            if(list[i].iQuestCategory == (int)StartQuest.QUESTTYPE.QUEST_TYPE_MAIN)
             {
                 iIndex = i;
             }
@@ -1092,7 +1092,7 @@ public class Tutorial : MonoBehaviour {
 
         for (int i = 0; i < list.Count; i++)
         {
-            if (list[i].iQuestCategory == (int)NormalGameManager.QUEST_CATEGORY.MANTLE)
+            if (list[i].iQuestCategory == (int)StartQuest.QUESTTYPE.QUEST_TYPE_MAIN)
             {
                 iIndex = i;
             }
@@ -1168,7 +1168,7 @@ public class Tutorial : MonoBehaviour {
 
         for (int i = 0; i < list.Count; i++)
         {
-            if (list[i].iQuestCategory == (int)NormalGameManager.QUEST_CATEGORY.MANTLE)
+            if (list[i].iQuestCategory == (int)StartQuest.QUESTTYPE.QUEST_TYPE_MAIN)
             {
                 iIndex = i;
             }
@@ -1211,7 +1211,7 @@ public class Tutorial : MonoBehaviour {
 
         for (int i = 0; i < list.Count; i++)
         {
-            if (list[i].iQuestCategory == (int)NormalGameManager.QUEST_CATEGORY.MANTLE)
+            if (list[i].iQuestCategory == (int)StartQuest.QUESTTYPE.QUEST_TYPE_MAIN)
             {
                 iIndex = i;
             }

@@ -23,6 +23,11 @@ public class SysComManager : MonoBehaviour
 		INGAMEERROR	= 4,
 	};
 	
+	public enum ALERTMESSAGE_TYPE
+	{
+		STORY_BATTLE_START_ERROR,
+	};
+	
 	public GameObject 	m_DelayFrame;
 	public GameObject 	m_DelayFrameNet;
 	public GameObject 	m_ErrorFrame;

@@ -361,7 +361,7 @@ public class ProgressManager : MonoBehaviour {
 	}
 	
 		
-	public void Create_Stage_ProgressBar(GameObject objParent, Bar_Type Type, int StatidID, bool BarFlag, bool bExp, bool bCoin, bool bMana, bool bUnit, int Value)
+	public void Create_Stage_ProgressBar(GameObject objParent, Bar_Type Type, int StatidID, bool BarFlag = true, bool bExp = false, bool bCoin = false, bool bMana = false, bool bUnit = false, int Value = 0)
 	{
 		Vector3 m_fvPositon = objParent.transform.position;
 		m_fvPositon.x += 4.0f;

@@ -260,9 +260,9 @@ public class BattleCreateManager : MonoBehaviour
 		CardAniObject AttackCardInfo = objAttackCard.GetComponent<CardAniObject>();
 		HeroSkillTable stActiveSkillInfo = TableManager.instance.GetHeroSkillTableStaticID(AttackCardInfo.GetUnitInfo().iActiveSkill);
 		
-		if (stActiveSkillInfo.iSkillType == (int)HeroSkillManager.SKILL_TYPE.FULL_HEAL ||
-		    stActiveSkillInfo.iSkillType == (int)HeroSkillManager.SKILL_TYPE.ATTACKER_CHANGEON ||
-		    stActiveSkillInfo.iSkillType == (int)HeroSkillManager.SKILL_TYPE.ENEMY_ATTCK_LIGHTNING)
+		if (stActiveSkillInfo.iSkillType == (int)ActiveSkillManager.ACTIVE_SKILL_TYPE.HEAL ||
+		    stActiveSkillInfo.iSkillType == (int)ActiveSkillManager.ACTIVE_SKILL_TYPE.HEAL_CHOICE ||
+		    stActiveSkillInfo.iSkillType == (int)ActiveSkillManager.ACTIVE_SKILL_TYPE.PER_HEAL)
 		{
 			foreach(GameObject Card in CardArray)
 			{
@@ -970,7 +970,7 @@ public class BattleCreateManager : MonoBehaviour
 		BattleManager.MagicBuffInfo stMagicBuffInfo = new BattleManager.MagicBuffInfo();
 		
 		// 히어로가 아니면 리턴한다.
-		if (objTargetCard.GetUnitInfo().iHero != (int)HeroSkillManager.HERO_TYPE.TYPE_HERO)
+		if (objTargetCard.GetUnitInfo().iHero != (int)BattleManager.HERO_TYPE.HERO)
 		{
 			return stMagicBuffInfo;
 		}

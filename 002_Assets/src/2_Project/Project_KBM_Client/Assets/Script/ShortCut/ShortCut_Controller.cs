@@ -449,7 +449,7 @@ public class ShortCut_Controller : MonoBehaviour
 					
 		Game_Ui_Controller.instance.MainBar_Up_Button();
 		
-		if(SettingManager.instance.m_eDRATADEXHub == SettingManager.SWITCH.ON && DRATADEXHub2Manager.instance.IsGuest() == true)
+		if(SettingManager.instance.m_eDRATADEXHub == SettingManager.SWITCH.ON && C2SHub2Manager.instance.IsGuest() == true)
 		{
 			if(GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL)//  메뉴바 열려 있는 상태x일떄만
 			{

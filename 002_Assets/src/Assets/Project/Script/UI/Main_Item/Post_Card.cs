@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 
-using String_Define;
 
 public class Post_Card : MonoBehaviour {
 	public GameObject m_Post_Frame;
@@ -623,43 +622,43 @@ public class Post_Card : MonoBehaviour {
 				LocalizeManager.instance.SetLaocalizeFont(m_Time.gameObject);
 
 				m_Accept_Button.GetComponent<Friend_Present_Get_Button>().SetMailInfo(Mail_info);
-				LocalizeManager.instance.SetLocalTextKey(m_Accept_Button_Text.gameObject, T_String.TB_SOCIAL_ACCEPT);
+				LocalizeManager.instance.SetLocalTextKey(m_Accept_Button_Text.gameObject, String_Define.T_String.TB_SOCIAL_ACCEPT);
 			}
 		}
 	}
 
 	public string GetRewardTitle(string sztext)
 	{
-		string timelog = LocalizeManager.instance.GetLocalTextLanguage(T_String.TB_MONTH_JEWEL_HONORPOINT);
+		string timelog = LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_MONTH_JEWEL_HONORPOINT);
 		string returnstring = string.Empty;
 
 		if (sztext == "c")
 		{
-			returnstring = LocalizeManager.instance.GetLocalTextLanguage(T_String.TB_MENU_COIN);
+			returnstring = LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_MENU_COIN);
 		}
 		if (sztext == "g")
 		{
-			returnstring = LocalizeManager.instance.GetLocalTextLanguage(T_String.TB_MENU_GEM);
+			returnstring = LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_MENU_GEM);
 		}
 		if (sztext == "m")
 		{
-			returnstring = LocalizeManager.instance.GetLocalTextLanguage(T_String.TB_MENU_MANA);
+			returnstring = LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_MENU_MANA);
 		}
 		if (sztext == "e")
 		{
-			returnstring = LocalizeManager.instance.GetLocalTextLanguage(T_String.TB_QUEST_REWARD_EXP);
+			returnstring = LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_QUEST_REWARD_EXP);
 		}
 		if (sztext == "p")
 		{
-			returnstring = LocalizeManager.instance.GetLocalTextLanguage(T_String.TB_MONTH_JEWEL_COUPON);
+			returnstring = LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_MONTH_JEWEL_COUPON);
 		}
 		if (sztext == "f")
 		{
-			returnstring = LocalizeManager.instance.GetLocalTextLanguage(T_String.TB_MONTH_JEWEL_FRIENDPOINT);
+			returnstring = LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_MONTH_JEWEL_FRIENDPOINT);
 		}
 		if (sztext == "h")
 		{
-			returnstring = LocalizeManager.instance.GetLocalTextLanguage(T_String.TB_MONTH_JEWEL_HONORPOINT);
+			returnstring = LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_MONTH_JEWEL_HONORPOINT);
 		}
 		if (sztext == "b")
 		{

@@ -188,7 +188,7 @@ public class TableManager : MonoBehaviour
 	{
         TextAsset textResult;
 
-        if (SettingManager.instance.m_eAllowCDN == eAllowCND.AllowCDN_NONE)
+        if (SettingManager.instance.m_eAllowCDN == SettingManager.SWITCH.OFF)
         {
 			textResult = Resources.Load("AssetBundle/script/" + strCSVName) as TextAsset;
         }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using Consts;
 
 public class Upgrade_Meterial_Card : MonoBehaviour {
 

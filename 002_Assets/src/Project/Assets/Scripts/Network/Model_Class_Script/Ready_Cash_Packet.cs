@@ -90,7 +90,7 @@ public class ReadyCashPodPacket : MonoBehaviour
 
 				ModuleManager.instance.CallC2SInAppSwitchProcess(false);
 				ModuleManager.instance.CallC2SInAppResendProcess(false);
-				SysComManager.instance.ViewAlertFrame((int)SYSCOM_ALERTTIP.EVENTHOTITEM_ERROR_POPUP, SysComManager.ALERTPOPUP_TYPE.ALERTONEBUTTON, SysComManager.ALERTERROR_TYPE.INAPPERROR);
+				SysComManager.instance.ViewAlertFrame((int)String_Define.T_String.TB_INAPP_EVENTTIME_ERROR, SysComManager.ALERTPOPUP_TYPE.ALERTONEBUTTON, SysComManager.ALERTERROR_TYPE.INAPPERROR);
 			} 
 			else 
 			{			
@@ -119,15 +119,15 @@ public class ReadyCashPodPacket : MonoBehaviour
 		
 		if ((READYERRORCODE)ErrorCode == READYERRORCODE.NOT_EXIST_STATIC_CASH_PRODUCT)
 		{
-			SysComManager.instance.ViewAlertFrame((int)SYSCOM_ALERTTIP.NOT_EXIST_STATIC_CASH_PRODUCT, SysComManager.ALERTPOPUP_TYPE.ALERTONEBUTTON, SysComManager.ALERTERROR_TYPE.INAPPERROR);
+			SysComManager.instance.ViewAlertFrame((int)String_Define.T_String.INAPP_NOTSALE_PODUCT, SysComManager.ALERTPOPUP_TYPE.ALERTONEBUTTON, SysComManager.ALERTERROR_TYPE.INAPPERROR);
 		} 
 		else if ((READYERRORCODE)ErrorCode == READYERRORCODE.LIMIT_USER_LEVEL)
 		{
-			SysComManager.instance.ViewAlertFrame((int)SYSCOM_ALERTTIP.LIMIT_USER_LEVEL, SysComManager.ALERTPOPUP_TYPE.ALERTONEBUTTON, SysComManager.ALERTERROR_TYPE.INAPPERROR);
+			SysComManager.instance.ViewAlertFrame((int)String_Define.T_String.INAPP_LIMIT_LEVEL, SysComManager.ALERTPOPUP_TYPE.ALERTONEBUTTON, SysComManager.ALERTERROR_TYPE.INAPPERROR);
 		} 
 		else 
 		{
-			SysComManager.instance.ViewAlertFrame((int)SYSCOM_ALERTTIP.INAPPERROR, SysComManager.ALERTPOPUP_TYPE.ALERTONEBUTTON, SysComManager.ALERTERROR_TYPE.INAPPERROR);
+			SysComManager.instance.ViewAlertFrame((int)String_Define.T_String.INAPP_PURCHASE_FAILED, SysComManager.ALERTPOPUP_TYPE.ALERTONEBUTTON, SysComManager.ALERTERROR_TYPE.INAPPERROR);
 		}
 	}
 	

@@ -174,7 +174,7 @@ public class SearchCashPodPacket : MonoBehaviour
 		
 		if (m_Cash_Mode == default(CashManager.CASH_TAB))
 		{
-			SysComManager.instance.ViewAlertFrame((int)SYSCOM_ALERTTIP.GEM_PACK_MESSAGE_FAIL, SysComManager.ALERTPOPUP_TYPE.ALERTNOTBUTTON, SysComManager.ALERTERROR_TYPE.INAPPERROR);
+			SysComManager.instance.ViewAlertFrame((int)String_Define.T_String.INAPP_PURCHASE_INIT_FAILED, SysComManager.ALERTPOPUP_TYPE.ALERTNOTBUTTON, SysComManager.ALERTERROR_TYPE.INAPPERROR);
 		}
 		else if(m_Cash_Mode == CashManager.CASH_TAB.EVENT_HOT_ITEM_PACK)
 		{
@@ -184,7 +184,7 @@ public class SearchCashPodPacket : MonoBehaviour
 		}
 		else
 		{
-			SysComManager.instance.ViewAlertFrame((int)SYSCOM_ALERTTIP.GEM_PACK_MESSAGE_FAIL, SysComManager.ALERTPOPUP_TYPE.ALERTNOTBUTTON, SysComManager.ALERTERROR_TYPE.INAPPERROR);
+			SysComManager.instance.ViewAlertFrame((int)String_Define.T_String.INAPP_PURCHASE_INIT_FAILED, SysComManager.ALERTPOPUP_TYPE.ALERTNOTBUTTON, SysComManager.ALERTERROR_TYPE.INAPPERROR);
 		}
 	}
 	

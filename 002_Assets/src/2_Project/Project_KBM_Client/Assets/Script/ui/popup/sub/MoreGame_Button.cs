@@ -10,7 +10,7 @@ public class MoreGame_Button : MonoBehaviour
 			
 			if(ModuleManager.instance.GetMoreGameCheck() == true)
 			{
-				DRATADEXHub2Manager.instance.ShowMoreGames();
+				C2SHub2Manager.instance.ShowMoreGames();
 			}
 		}
 	}

@@ -237,7 +237,7 @@ public class RankingPopupInfo : MonoBehaviour
 		}
 		for( int i = 0 ; i < m_TopMenu_Array.Count ; ++i)
 		{
-			if( RankingManager.instance.GetLastRewardHave( (int)( ((GameObject)m_TopMenu_Array[i]).GetComponent<RankingTopMenu_Click>().MenuIdx ) ) == true && RankingManager.instance.GetRankType() == (int)RankingManager.RANKTYPE.BOX)
+			if( RankingManager.instance.GetLastRewardHave( (int)( ((GameObject)m_TopMenu_Array[i]).GetComponent<RankingTopMenu_Click>().MenuIdx ) ) == true && RankingManager.instance.GetRankType() == (int)RankingManager.RANKTYPE.RANKREWARD)
 			{
 				((GameObject)m_TopMenu_Array[i]).GetComponent<RankingTopMenu_Click>().TopMenuAlarmOn();
 			}

@@ -1,0 +1,7 @@
+// 애니메이션이 있는 건물의 tb_building_csv iID
+public enum E_BuildingIndex
+{
+    E_BUILDINGINDEX_DBUSINESSKNIGHTPOINT_01 = 14,
+    E_BUILDINGINDEX_DBUSINESSMAGEPOINT_01 = 15,
+    E_BUILDINGINDEX_TOWERCRISTAL_02 = 16,
+}

@@ -1,0 +1,203 @@
+// Plain stand-in of the Unity engine/player, written for this project from the game's calls; not Unity's code.
+// The player's services: simulated time, application and levels, screen, input, physics queries,
+// caching, device info, coroutine yields and PlayerPrefs.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityHost;
+
+namespace UnityEngine
+{
+    // Time advances by a fixed step each frame (UnityHost.Engine.FrameStep), so runs repeat.
+    public static class Time
+    {
+        internal static float m_timeScale = 1f;
+        public static float time { get { return (float)Engine.time; } }
+        public static float deltaTime { get { return Engine.FrameStep * m_timeScale; } }
+        public static float smoothDeltaTime { get { return deltaTime; } }
+        public static float realtimeSinceStartup { get { return (float)Engine.realtime; } }
+        public static float timeScale { get { return m_timeScale; } set { m_timeScale = Math.Max(0f, value); } }
+    }
+
+    public enum SystemLanguage { English, Korean }
+
+    public static class Application
+    {
+        public static bool isEditor { get { return true; } }
+        public static SystemLanguage systemLanguage { get { return Engine.Language; } }
+        public static int loadedLevel { get { return Engine.loadedLevel; } }
+
+        // Takes effect at the start of the next frame, as in Unity.
+        public static void LoadLevel(int index) { Engine.levelQueue.Add(new KeyValuePair<int, bool>(index, false)); }
+        public static void LoadLevelAdditive(int index) { Engine.levelQueue.Add(new KeyValuePair<int, bool>(index, true)); }
+        public static void OpenURL(string url) { Engine.Log.WriteLine("OpenURL: " + url); }
+        public static void Quit() { Engine.QuitRequested = true; }
+    }
+
+    public static class Screen
+    {
+        internal static int m_width = 960, m_height = 640;
+        public static int width { get { return m_width; } }
+        public static int height { get { return m_height; } }
+        public static float dpi { get { return 160f; } }
+    }
+
+    public enum TouchPhase { Began, Moved, Stationary, Ended }
+
+    public struct Touch
+    {
+        public TouchPhase phase { get; }
+        public Vector2 position { get; }
+        public Vector2 deltaPosition { get; }
+        public float deltaTime { get; }
+    }
+
+    public enum KeyCode { Backspace = 8, Space = 32, Escape = 27, Q = 113, X = 120, UpArrow = 273, DownArrow = 274 }
+
+    // No keys, no touches, no axes. The only input is a tap made by UnityHost.Engine.Tap:
+    // the mouse button goes down on the tap frame and up on the next.
+    public static class Input
+    {
+        public static Vector3 mousePosition
+        {
+            get
+            {
+                GameObject tapped = Engine.TapTarget();
+                Camera cam = Camera.main;
+                if (tapped != null && cam != null) return cam.WorldToScreenPoint(tapped.transform.position);
+                return new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+            }
+        }
+        public static bool GetMouseButtonDown(int button) { return button == 0 && Engine.tapTarget != null && Engine.frameCount == Engine.tapFrame; }
+        public static bool GetMouseButton(int button) { return GetMouseButtonDown(button); }
+        public static bool GetMouseButtonUp(int button) { return button == 0 && Engine.tapTarget != null && Engine.frameCount == Engine.tapFrame + 1; }
+        public static bool GetKeyDown(KeyCode key) { return false; }
+        public static bool GetKeyUp(KeyCode key) { return false; }
+        public static float GetAxis(string axisName) { return 0f; }
+        public static int touchCount { get { return 0; } }
+        public static Touch[] touches { get { return new Touch[0]; } }
+        public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
+    }
+
+    // Nothing is simulated: a ray hits only the object tapped by UnityHost.Engine.Tap, during the tap.
+    public static class Physics
+    {
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
+        {
+            return Hit(out hitInfo);
+        }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask)
+        {
+            return Hit(out hitInfo);
+        }
+        public static RaycastHit[] RaycastAll(Ray ray, float distance)
+        {
+            RaycastHit hit;
+            return Hit(out hit) ? new RaycastHit[] { hit } : new RaycastHit[0];
+        }
+        public static void IgnoreLayerCollision(int layer1, int layer2) { }
+
+        static bool Hit(out RaycastHit hit)
+        {
+            hit = new RaycastHit();
+            GameObject tapped = Engine.TapTarget();
+            if (tapped == null) return false;
+            foreach (Component c in tapped.components)
+            {
+                Collider col = c as Collider;
+                if (col == null || col.destroyed || !col.enabled) continue;
+                hit.m_collider = col;
+                hit.m_point = tapped.transform.position;
+                return true;
+            }
+            return false;
+        }
+    }
+
+    // Remembers what LoadFromCacheOrDownload fetched.
+    public static class Caching
+    {
+        internal static readonly HashSet<string> cached = new HashSet<string>();
+        static long m_space = long.MaxValue;
+        public static bool ready { get { return true; } }
+        public static long maximumAvailableDiskSpace { get { return m_space; } set { m_space = value; } }
+        public static bool CleanCache() { cached.Clear(); return true; }
+        public static bool IsVersionCached(string url, int version) { return cached.Contains(url + "#" + version); }
+    }
+
+    public static class Handheld
+    {
+        public static void Vibrate() { }
+    }
+
+    public enum iPhoneGeneration { Unknown, iPhone3G, iPhone3GS, iPhone4, iPhone4S, iPhone5, iPad1Gen, iPad2Gen, iPad3Gen, iPadUnknown }
+
+    public static class iPhone
+    {
+        public static iPhoneGeneration generation { get { return iPhoneGeneration.Unknown; } }
+    }
+
+    public class YieldInstruction { }
+
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float seconds;
+        public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+
+    // A running coroutine (see Life.StartCoroutine): what it waits on, and whether it has ended.
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal MonoBehaviour owner;
+        internal System.Collections.IEnumerator routine;
+        internal string methodName;
+        internal bool done;
+        internal object waitOn;
+        internal int yieldFrame;
+        internal double waitUntil;
+        internal Coroutine() { }
+    }
+
+    // Kept in memory; UnityHost.Engine.SavePrefs/LoadPrefs write and read them to a file.
+    public static class PlayerPrefs
+    {
+        internal static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+
+        public static bool HasKey(string key) { return values.ContainsKey(key); }
+        public static int GetInt(string key) { return GetInt(key, 0); }
+        public static int GetInt(string key, int defaultValue) { object v; return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
+        public static float GetFloat(string key) { object v; return values.TryGetValue(key, out v) && v is float ? (float)v : 0f; }
+        public static string GetString(string key) { return GetString(key, ""); }
+        public static string GetString(string key, string defaultValue) { object v; return values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
+        public static void SetInt(string key, int value) { values[key] = value; }
+        public static void SetFloat(string key, float value) { values[key] = value; }
+        public static void SetString(string key, string value) { values[key] = value ?? ""; }
+
+        internal static void Save(string file)
+        {
+            List<string> lines = new List<string>();
+            foreach (KeyValuePair<string, object> kv in values)
+            {
+                string kind = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
+                string text = kv.Value is float ? ((float)kv.Value).ToString("R", System.Globalization.CultureInfo.InvariantCulture) : kv.Value.ToString();
+                lines.Add(kind + "\t" + Uri.EscapeDataString(kv.Key) + "\t" + Uri.EscapeDataString(text));
+            }
+            File.WriteAllLines(file, lines);
+        }
+
+        internal static void Load(string file)
+        {
+            values.Clear();
+            if (!File.Exists(file)) return;
+            foreach (string line in File.ReadAllLines(file))
+            {
+                string[] p = line.Split('\t');
+                if (p.Length != 3) continue;
+                string key = Uri.UnescapeDataString(p[1]), text = Uri.UnescapeDataString(p[2]);
+                if (p[0] == "i") values[key] = int.Parse(text);
+                else if (p[0] == "f") values[key] = float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
+                else values[key] = text;
+            }
+        }
+    }
+}
