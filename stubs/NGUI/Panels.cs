@@ -1,6 +1,5 @@
 // Plain stand-in of NGUI 2.x, written for this project from the game's calls (map/gaps.md E.NGUI);
 // it is not NGUI's code. Panels, layout and input widgets keep their values; nothing is drawn.
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>Top of a UI tree: its height in virtual pixels, and the broadcast to the whole UI.</summary>
@@ -11,15 +10,14 @@ public class UIRoot : MonoBehaviour
     /// <summary>Sends the message (if anyone has such a method) to every active object.</summary>
     public static void Broadcast(string funcName, object param)
     {
-        Object[] all = Object.FindObjectsOfType(typeof(Transform));
-        List<GameObject> targets = new List<GameObject>();
+        // Collected first: a receiver may add or remove objects.
+        Object[] all = Object.FindObjectsOfType(typeof(GameObject));
         foreach (Object o in all)
         {
-            Transform t = o as Transform;
-            if (t != null && t.gameObject.activeInHierarchy) targets.Add(t.gameObject);
+            GameObject go = o as GameObject;
+            if (go != null && go.activeInHierarchy)
+                go.SendMessage(funcName, param, SendMessageOptions.DontRequireReceiver);
         }
-        foreach (GameObject go in targets)
-            if (go != null) go.SendMessage(funcName, param, SendMessageOptions.DontRequireReceiver);
     }
 }
 
@@ -33,6 +31,13 @@ public class UIPanel : MonoBehaviour
         get { return mClipRange; }
         set { mClipRange = value; }
     }
+
+    // The game's own additions to its NGUI copy: the scroll position is the clip offset, which moves
+    // against the panel's local position as a drag does.
+    public void Set_Scroll_Pos_X(float x) { mClipRange.x = x; }
+    public void Set_Scroll_Pos_Y(float y) { mClipRange.y = y; }
+    public float Get_Scroll_Pos_X() { return mClipRange.x; }
+    public float Get_Scroll_Pos_Y() { return mClipRange.y; }
 }
 
 /// <summary>A panel the player drags; ResetPosition puts its content back where it started.</summary>

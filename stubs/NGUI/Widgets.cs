@@ -53,6 +53,44 @@ public class UILabel : UIWidget
         set { mEffect = value; }
     }
 
+    // The game's own additions to its NGUI copy (used by the story dialog to cut long lines):
+    // the label wraps its text every LineChars characters and at each '\n'.
+    const int LineChars = 20;
+    const int StoryLines = 4;
+
+    /// <summary>Set for Korean story text; held only.</summary>
+    public bool StoryMode { get; set; }
+
+    /// <summary>The number of lines the text wraps into.</summary>
+    public int GetLineCount()
+    {
+        int lines = 1, column = 0;
+        foreach (char c in mText)
+        {
+            if (c == '\n' || column == LineChars) { lines++; column = 0; if (c == '\n') continue; }
+            column++;
+        }
+        return mText.Length == 0 ? 0 : lines;
+    }
+
+    /// <summary>The index of the last character of the dialog's last line (the fourth), or of the text's end.</summary>
+    public int GetCutPos()
+    {
+        int lines = 1, column = 0;
+        for (int i = 0; i < mText.Length; i++)
+        {
+            char c = mText[i];
+            if (c == '\n' || column == LineChars)
+            {
+                if (lines == StoryLines) return i - 1;
+                lines++; column = 0;
+                if (c == '\n') continue;
+            }
+            column++;
+        }
+        return mText.Length - 1;
+    }
+
     /// <summary>A label draws with its font's material unless one was set.</summary>
     public override Material material
     {

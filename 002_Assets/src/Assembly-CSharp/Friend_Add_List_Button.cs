@@ -23,11 +23,11 @@ public class Friend_Add_List_Button : MonoBehaviour {
 			Invite_List.Add(Invite_Info);	
 		}
 		if(CoHubCount>0) {
-			KontagentManager.instance.CallDRATADEXKontagentEvent(KontagentManager.ST1INDEX.FrieventInvite,
+			KontagentManager.instance.CallC2SKontagentEvent(KontagentManager.ST1INDEX.FrieventInvite,
 					KontagentManager.ST2INDEX.HUB_FRIEND,KontagentManager.instance.GetST2(KontagentManager.ST2INDEX.HUB_FRIEND),CoHubCount);
 		}
 		if(FacebookCount>0) {
-			KontagentManager.instance.CallDRATADEXKontagentEvent(KontagentManager.ST1INDEX.FrieventInvite,
+			KontagentManager.instance.CallC2SKontagentEvent(KontagentManager.ST1INDEX.FrieventInvite,
 					KontagentManager.ST2INDEX.FACEBOOK_FRIEND,KontagentManager.instance.GetST2(KontagentManager.ST2INDEX.FACEBOOK_FRIEND),FacebookCount);
 		}
 		if(Friend_info.Count>0) {

@@ -40,8 +40,8 @@ public class Battle_Cash_Buy_Button : MonoBehaviour
                 WinLose_Controller.instance.Close_Gem_Popup();
 
                 //여기서 부터는 스위치를 돌리는 행동...
-                ModuleManager.instance.CallDRATADEXInAppSwitchProcess(true);
-                ModuleManager.instance.CallDRATADEXInAppResendProcess(true);
+                ModuleManager.instance.CallC2SInAppSwitchProcess(true);
+                ModuleManager.instance.CallC2SInAppResendProcess(true);
 
                 ReadyCashPodPacket.instance.ReadyCashPodPacketSendMessage(m_Cash_Static_ID);
                 WinLose_Controller.instance.m_Battle_Cash_Popup_Frame.gameObject.SetActive(false);

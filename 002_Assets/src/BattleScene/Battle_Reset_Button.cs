@@ -37,7 +37,7 @@ public class Battle_Reset_Button : MonoBehaviour
         
         if(BattleManager.BATTLE_TYPE.BATTLE_TYPE_STAGE == BattleManager.instance.BattleTypeValue)
         {         
-            KontagentManager.instance.CallDRATADEXKontagentEvent(
+            KontagentManager.instance.CallC2SKontagentEvent(
                     KontagentManager.ST1INDEX.Gem_Sink,
                     KontagentManager.ST2INDEX.Scenario_Battle_Continue,
                     KontagentManager.instance.KontagentGetBattleType(BattleManager.BATTLE_TYPE.BATTLE_TYPE_STAGE,m_Stage_Story_Table_Info.iStageIndex,0),
@@ -46,7 +46,7 @@ public class Battle_Reset_Button : MonoBehaviour
         }
         else if (BattleManager.BATTLE_TYPE.BATTLE_TYPE_HERO_BATTLE == BattleManager.instance.BattleTypeValue)
         {
-            KontagentManager.instance.CallDRATADEXKontagentEvent(
+            KontagentManager.instance.CallC2SKontagentEvent(
                     KontagentManager.ST1INDEX.Gem_Sink,
                     KontagentManager.ST2INDEX.Scenario_Battle_Continue,
                     KontagentManager.instance.KontagentGetBattleType(BattleManager.BATTLE_TYPE.BATTLE_TYPE_STAGE,m_Stage_Story_Table_Info.iStageIndex,0),
@@ -55,7 +55,7 @@ public class Battle_Reset_Button : MonoBehaviour
         }
         else if (BattleManager.BATTLE_TYPE.BATTLE_TYPE_STAGE_EVENT == BattleManager.instance.BattleTypeValue)
         {
-            KontagentManager.instance.CallDRATADEXKontagentEvent(
+            KontagentManager.instance.CallC2SKontagentEvent(
                     KontagentManager.ST1INDEX.Gem_Sink,
                     KontagentManager.ST2INDEX.Scenario_Battle_Continue,
                     KontagentManager.instance.KontagentGetBattleType(BattleManager.BATTLE_TYPE.BATTLE_TYPE_STAGE,m_Stage_Story_Table_Info.iStageIndex,0),

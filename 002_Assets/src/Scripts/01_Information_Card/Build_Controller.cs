@@ -13,7 +13,7 @@ public class Build_Controller : MonoBehaviour {
 
 	void Building()
 	{
-		ModuleManager.instance.CallDRATADEXMopubHiddenSize();
+		ModuleManager.instance.CallC2SMopubHiddenSize();
 
 		Popup_UI_Controller.instance.Set_New_Popup(this.gameObject, Popup_UI_Controller.Popup_Mode_Style.MAKE_BUILD,m_iStatic_Building_Number);
 

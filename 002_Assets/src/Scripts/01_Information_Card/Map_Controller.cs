@@ -24,11 +24,11 @@ public class Map_Controller : MonoBehaviour {
 				{
 					Popup_UI_Controller.instance.Set_New_Popup(this.gameObject, Popup_UI_Controller.Popup_Mode_Style.MAP_EXTEND,m_iStaticMapTableNumber);
 					this.transform.localScale = new Vector3(0.0001f,0.0001f,1f);
-					ModuleManager.instance.CallDRATADEXMopubHiddenSize();
+					ModuleManager.instance.CallC2SMopubHiddenSize();
 				}
 				else
 				{	
-					ModuleManager.instance.CallDRATADEXMopubHiddenSize();
+					ModuleManager.instance.CallC2SMopubHiddenSize();
 					Popup_UI_Controller.instance.Set_Popup_Normal(Popup_UI_Controller.Popup_Mode_Style.COIN_SHORTAGE,0);
 				}
 			}

@@ -269,7 +269,7 @@ public class GameLoopManager : MonoBehaviour
         }
 
         //업데이트 이벤트 체크
-        ModuleManager.instance.CallDRATADEXReviewReward();
+        ModuleManager.instance.CallC2SReviewReward();
 
         if(ModuleManager.instance.GetLebiGuestToHubVillage() && C2SHub2Manager.instance.IsGuest())
         {

@@ -730,9 +730,9 @@ public class NetProcManager : MonoBehaviour
                         {
                             if ((Application.loadedLevel != 0) && (ModuleManager.instance.CallDRATADEXGetInAppSwitchFlag() == true))
                             {
-                                ModuleManager.instance.CallDRATADEXInAppResendProcess(false); 
+                                ModuleManager.instance.CallC2SInAppResendProcess(false); 
                                 // 네트워크 연결이 실패해서 어플을 초기화하여 처음부터 시작할 때, 인앱 클래스의 모드도 변경해줌.
-                                ModuleManager.instance.CallDRATADEXInAppSwitchProcess(false);
+                                ModuleManager.instance.CallC2SInAppSwitchProcess(false);
                             }
 
                             SysComManager.instance.ViewErrorCheck(3001);
@@ -741,7 +741,7 @@ public class NetProcManager : MonoBehaviour
 
                             if (Application.loadedLevel >= 1)
                             {
-                                ModuleManager.instance.CallDRATADEXMopubHiddenSize();
+                                ModuleManager.instance.CallC2SMopubHiddenSize();
                             }
                         }
                         else
@@ -750,9 +750,9 @@ public class NetProcManager : MonoBehaviour
                             {
                                 if ((Application.loadedLevel != 0) && (ModuleManager.instance.CallDRATADEXGetInAppSwitchFlag() == true))
                                 {
-                                    ModuleManager.instance.CallDRATADEXInAppResendProcess(false);
+                                    ModuleManager.instance.CallC2SInAppResendProcess(false);
                                     // 네트워크 연결이 실패해서 어플을 초기화하여 처음부터 시작할 때, 인앱 클래스의 모드도 변경해줌.
-                                    ModuleManager.instance.CallDRATADEXInAppSwitchProcess(false);
+                                    ModuleManager.instance.CallC2SInAppSwitchProcess(false);
                                 }
 
                                 SysComManager.instance.ViewErrorCheck(3000);

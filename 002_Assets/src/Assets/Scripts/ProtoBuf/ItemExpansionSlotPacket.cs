@@ -64,7 +64,7 @@ public class ItemExpansionSlotPacket : MonoBehaviour {
 			m_bReceiveSuccessFlag = true;
 			SettingManager.instance.m_iNowMaxItemSlot = NextSlotNumber;
 			Popup_UI_Controller.instance.Set_Notice_Info( Popup_UI_Controller.Popup_Mode_Style.SLOT_PLUS_SUCCESS, 0L );
-			KontagentManager.instance.CallDRATADEXKontagentEvent( KontagentManager.ST1INDEX.Gem_Sink, KontagentManager.ST2INDEX.Slot_Expand, KontagentManager.ST3INDEX.Item_Slot, NextSlotNumber, SettingManager.instance.m_iAddSlotGem * -1 );		//슬롯 확장 시
+			KontagentManager.instance.CallC2SKontagentEvent( KontagentManager.ST1INDEX.Gem_Sink, KontagentManager.ST2INDEX.Slot_Expand, KontagentManager.ST3INDEX.Item_Slot, NextSlotNumber, SettingManager.instance.m_iAddSlotGem * -1 );		//슬롯 확장 시
 		}
 		else
 		{

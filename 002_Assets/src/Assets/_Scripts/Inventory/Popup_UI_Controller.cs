@@ -279,7 +279,7 @@ public partial class Popup_UI_Controller : MonoBehaviour {
 		        } 
 		    }
 
-            ModuleManager.instance.CallC2SMarketCheck(CashManager.CASH_TAB.EVENT_HOT_ITEM_PACK, ModuleManager.LEBICALLINDEX.INGAMEEVENT, CashInfo.iStaticCashProductId);
+            ModuleManager.instance.CallDRATADEXMarketCheck(CashManager.CASH_TAB.EVENT_HOT_ITEM_PACK, ModuleManager.LEBICALLINDEX.INGAMEEVENT, CashInfo.iStaticCashProductId);
         } 
 
     public void Set_EventPopup_ComplexBox_Purchase(CashManager.CashProductDto CashInfo) 

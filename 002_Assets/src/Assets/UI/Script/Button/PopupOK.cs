@@ -62,7 +62,7 @@ public class PopupOK : MonoBehaviour
 
             if (m_Popup_Mode == Popup_UI_Controller.Popup_Mode_Style.GEM_SHORTAGE && GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_GOODS_PRODUCE_SELECT)
             {
-                ModuleManager.instance.CallDRATADEXMopubShowSize();
+                ModuleManager.instance.CallC2SMopubShowSize();
             }
 
             //Confirm button from inviting friend
@@ -90,7 +90,7 @@ public class PopupOK : MonoBehaviour
             {
                 UnitTable tempUnitTable = TableManager.instance.GetUnitTableOnStaticId(UnitUpgradeManager.instance.Get_Equip_Hero_Info().iStaticUnitId, null);
 
-                KontagentManager.instance.CallDRATADEXKontagentEvent(KontagentManager.ST1INDEX.Gold_Sink, KontagentManager.ST2INDEX.Strengthen_Hero, KontagentManager.instance.GetHeroGrade(tempUnitTable)
+                KontagentManager.instance.CallC2SKontagentEvent(KontagentManager.ST1INDEX.Gold_Sink, KontagentManager.ST2INDEX.Strengthen_Hero, KontagentManager.instance.GetHeroGrade(tempUnitTable)
                                                               , KontagentManager.instance.GetHeroName(tempUnitTable), Popup_UI_Controller.instance.GetStaticNumber() * -1);
                 StrengthUnitPacket.instance.StrengthUnitPacketSendMessage(UnitUpgradeManager.instance.Get_Equip_Hero_Info().iUnitId
                                                                         , UnitUpgradeManager.instance.GetUpgradeMaterialList()
@@ -110,7 +110,7 @@ public class PopupOK : MonoBehaviour
                 GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.NORMAL);
 
                 //Call Kontagent Analitics.
-                KontagentManager.instance.CallDRATADEXKontagentEvent(KontagentManager.ST1INDEX.Gem_Source, KontagentManager.ST2INDEX.Create_Account, UserManager.instance.UserInfoValue.iUserLevel, SettingManager.instance.m_iHubLoginBonus);
+                KontagentManager.instance.CallC2SKontagentEvent(KontagentManager.ST1INDEX.Gem_Source, KontagentManager.ST2INDEX.Create_Account, UserManager.instance.UserInfoValue.iUserLevel, SettingManager.instance.m_iHubLoginBonus);
 
                 Hub2LoginPacket.instance.Hub2LoginPacketSendMessage(true);
             }
@@ -725,7 +725,7 @@ public class PopupOK : MonoBehaviour
 
                     if (UserManager.instance.UserInfoValue.iUserExp + Exp_Num < TableManager.instance.GetUserLevelTableList()[iUserLevel - 1].iNeedExp)  // 레벨업 전
                     {
-                        ModuleManager.instance.CallDRATADEXReviewPopup();
+                        ModuleManager.instance.CallC2SReviewPopup();
                     }
                 }
 
@@ -869,7 +869,7 @@ public class PopupOK : MonoBehaviour
                 if (iMyGem >= UseGem)
                 {
                     Game_Ui_Controller.instance.SetMinusGem(UseGem);
-                    KontagentManager.instance.CallDRATADEXKontagentEvent(KontagentManager.ST1INDEX.Gem_Sink, KontagentManager.ST2INDEX.Accelerate_Produce
+                    KontagentManager.instance.CallC2SKontagentEvent(KontagentManager.ST1INDEX.Gem_Sink, KontagentManager.ST2INDEX.Accelerate_Produce
                                                                     , KontagentManager.ST3INDEX.Accelerate_Unit, ArmyObj.GetComponent<ArmyObject>().GetUnitFileName(), UseGem * -1);
                 }
                 else
@@ -894,7 +894,7 @@ public class PopupOK : MonoBehaviour
                 if (iMyGem >= UseGem)
                 {
                     Game_Ui_Controller.instance.SetMinusGem(UseGem);
-                    KontagentManager.instance.CallDRATADEXKontagentEvent(KontagentManager.ST1INDEX.Gem_Sink, KontagentManager.ST2INDEX.Accelerate_Produce
+                    KontagentManager.instance.CallC2SKontagentEvent(KontagentManager.ST1INDEX.Gem_Sink, KontagentManager.ST2INDEX.Accelerate_Produce
                                                                     , KontagentManager.ST3INDEX.Accelerate_Grain, ArmyObj.GetComponent<FarmObject>().GetGrainFileName(), UseGem * -1);
                 }
                 else
@@ -920,7 +920,7 @@ public class PopupOK : MonoBehaviour
                 if (iMyGem >= UseGem)
                 {
                     Game_Ui_Controller.instance.SetMinusGem(UseGem);
-                    KontagentManager.instance.CallDRATADEXKontagentEvent(KontagentManager.ST1INDEX.Gem_Sink, KontagentManager.ST2INDEX.Accelerate_Produce
+                    KontagentManager.instance.CallC2SKontagentEvent(KontagentManager.ST1INDEX.Gem_Sink, KontagentManager.ST2INDEX.Accelerate_Produce
                                                                     , KontagentManager.ST3INDEX.Accelerate_Business, ArmyObj.GetComponent<BizObject>().GetBuildingFileName(), UseGem * -1);
                 }
                 else
@@ -994,7 +994,7 @@ public class PopupOK : MonoBehaviour
                 Game_Ui_Controller.instance.Set_Close_Out_Menu_Bar();
                 Game_Ui_Controller.instance.SetMinusCoin(tempTable.iInvestCoin);
 
-                KontagentManager.instance.CallDRATADEXKontagentEvent(KontagentManager.ST1INDEX.Gold_Sink, KontagentManager.ST2INDEX.Building
+                KontagentManager.instance.CallC2SKontagentEvent(KontagentManager.ST1INDEX.Gold_Sink, KontagentManager.ST2INDEX.Building
                                                               , KontagentManager.ST3INDEX.Begin_Grain, tempTable.szFileName, tempTable.iInvestCoin * -1);
                 Game_Ui_Controller.instance.MainBar_Up_Button();
                 Game_Ui_Controller.instance.LMainBar_View();
@@ -1133,7 +1133,7 @@ public class PopupOK : MonoBehaviour
 
 						if( iTmpCoin > SettingManager.instance.m_iMaxCoin || iTmpGem > SettingManager.instance.m_iMaxGem )
 						{
-							ModuleManager.instance.CallDRATADEXInAppEnd();
+							ModuleManager.instance.CallC2SInAppEnd();
 							SysComManager.instance.ViewAlertFrame(8005, SysComManager.ALERTPOPUP_TYPE.ALERTONEBUTTON, SysComManager.ALERTERROR_TYPE.INAPPERROR);	// 보유량 초과 오류 메시지 추가
 							bBuyTry = false;
 						}
@@ -1142,8 +1142,8 @@ public class PopupOK : MonoBehaviour
 						if (ModuleManager.instance.CallDRATADEXInAppResendCheck() == false && bBuyTry == true)
 						{
 							// 데이터 초기화
-							ModuleManager.instance.CallDRATADEXInAppResendProcess(true);
-							ModuleManager.instance.CallDRATADEXInAppSwitchProcess(true);
+							ModuleManager.instance.CallC2SInAppResendProcess(true);
+							ModuleManager.instance.CallC2SInAppSwitchProcess(true);
 							ReadyCashPodPacket.instance.ReadyCashPodPacketSendMessage(m_iStaticProductID);
 						}
 					}

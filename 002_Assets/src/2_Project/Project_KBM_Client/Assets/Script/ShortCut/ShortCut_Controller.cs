@@ -90,7 +90,7 @@ public class ShortCut_Controller : MonoBehaviour
 		if((TableManager.instance.GetUserLevelTableList()[UserLevel].iRelease == 1) && (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.LEVEL_UP))
 		{
 			m_ShortCutTypeFlag = (SHORTCUTTYPE)TableManager.instance.GetUserLevelTableList()[UserLevel].iShortCutType;
-			if(!ModuleManager.instance.CallDRATADEXGuestHubLoginPopup(UserLevel+1) && !ModuleManager.instance.CallDRATADEXEventPopupCallCheck(UserLevel+1) && !ModuleManager.instance.CallDRATADEXReviewPopupCheck())
+			if(!ModuleManager.instance.CallC2SGuestHubLoginPopup(UserLevel+1) && !ModuleManager.instance.CallDRATADEXEventPopupCallCheck(UserLevel+1) && !ModuleManager.instance.CallDRATADEXReviewPopupCheck())
 			{
 				m_ObjLevelUpPopup.GetComponent<PopLevelUpInfo>().ShowNewContents(GetShortCutStr(UserLevel),TableManager.instance.GetUserLevelTableList()[UserLevel].szNoticeIconFile, true);
 			}

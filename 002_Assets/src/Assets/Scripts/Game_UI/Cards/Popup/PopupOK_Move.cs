@@ -254,7 +254,7 @@ public class PopupOK_Move : MonoBehaviour {
 						}
 						break;
 					}
-					if(!ModuleManager.instance.CallC2SInAppResendCheck()
+					if(!ModuleManager.instance.CallDRATADEXInAppResendCheck()
 							&& purchaseCheck) {
 						ModuleManager.instance.CallC2SInAppResendProcess(true);
 						ModuleManager.instance.CallC2SInAppSwitchProcess(true);

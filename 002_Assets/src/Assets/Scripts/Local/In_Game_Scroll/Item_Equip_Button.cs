@@ -1,0 +1,50 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class Item_Equip_Button : MonoBehaviour {
+
+	private int 						m_iItem_Static_Number;
+	private long 						m_lItem_Server_Unique_Number;
+	
+	void OnClick()
+	{
+		if(GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_ITEM_INVENTORY)
+		{
+			// 레벨이 모자라면 장착할 수 없음.
+			ItemManager.DropItemTable tDropTableInfo = ItemManager.instance.FindDropItemCacheInfo(m_iItem_Static_Number);
+			if(Game_Ui_Controller.instance.GetLevel() < tDropTableInfo.iLevel)
+			{
+				Sound_Effect_Manager_fix.instance.SetEffectandPlay(Sound_Effect_Manager_fix.SOUNDEFFECTINDEX.MENU_WARNING,
+			                                               Sound_Effect_Manager_fix.SOUNDEFFECTCHANNEL.MAINCHANNEL);
+				Popup_UI_Controller.instance.Set_Popup_Normal(Popup_UI_Controller.Popup_Mode_Style.ITEM_NOT_EQUIP_LOW_LEVEL);
+				return;
+			}
+
+			List<ItemManager.ItemDto> m_ItemInfoList = ItemManager.instance.m_AllItemInfoList;
+			for(int i = 0; i < m_ItemInfoList.Count; i++)
+			{
+				if(m_ItemInfoList[i].iItemId == m_lItem_Server_Unique_Number)
+				{
+					Sound_Effect_Manager_fix.instance.SetEffectandPlay(Sound_Effect_Manager_fix.SOUNDEFFECTINDEX.MENU_OBJECT,
+				                                               Sound_Effect_Manager_fix.SOUNDEFFECTCHANNEL.MAINCHANNEL);
+					GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.PUSH_MODE);
+
+					// 장착 팝업 (확인은 PopupOK_Move 에서 장착 패킷을 보낸다)
+					GameObject Card_Frame = NGUITools.FindInParents<Item_Info_Controller>(gameObject).gameObject;
+					Popup_UI_Controller.instance.Set_Item_Popup(Card_Frame, Popup_UI_Controller.Popup_Mode_Style.ITEM_EQUIP, m_ItemInfoList[i]);
+					Card_Frame.transform.localScale = new Vector3(0.0001f, 0.0001f, 1.0f);
+				}
+			}
+		}
+	}
+	
+	public void Set_Item_Equip_Static_Number(int Static_Number)
+	{
+		m_iItem_Static_Number = Static_Number;
+	}
+	
+	public void Set_Item_Equip_Server_Unique_Number(long Unique_Number)
+	{
+		m_lItem_Server_Unique_Number = Unique_Number;
+	}
+}

@@ -1,0 +1,131 @@
+// The start: the Unity player's part and no more. It hands the engine stand-in the level table, points
+// SettingManager's server address at the game-server stand-in, loads level 0 and runs frames paced to
+// the clock, and between frames carries out the lines typed on standard input:
+//   tap <name> [field=value ...]   a touch on that object (made as a blank placeholder if the scene lacks it)
+//   wait <seconds>                 let that much game time pass before the next line
+//   look [name]                    print the active objects (under name) with their labels' text
+//   quit                           end the run (so does the end of input)
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using UnityHost;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        string server = "http://127.0.0.1:18080/";
+        for (int i = 0; i + 1 < args.Length; i++)
+            if (args[i] == "--server") server = args[i + 1];
+
+        BlockingCollection<string> lines = new BlockingCollection<string>();
+        Thread reader = new Thread(() =>
+        {
+            string l;
+            while ((l = Console.In.ReadLine()) != null) lines.Add(l);
+            lines.CompleteAdding();
+        });
+        reader.IsBackground = true;
+        reader.Start();
+
+        Start(server);
+        Stopwatch clock = Stopwatch.StartNew();
+        double waitUntil = 0, gameTime = 0;
+        while (!Engine.QuitRequested)
+        {
+            string line;
+            while (gameTime >= waitUntil && lines.TryTake(out line))
+            {
+                double wait = Command(line);
+                if (wait < 0) { Engine.QuitRequested = true; break; }
+                waitUntil = gameTime + wait;
+            }
+            if (Engine.QuitRequested || (gameTime >= waitUntil && lines.IsCompleted)) break;
+            Engine.Frame();
+            gameTime += Engine.FrameStep;
+            double ahead = gameTime - clock.Elapsed.TotalSeconds;
+            if (ahead > 0) Thread.Sleep(TimeSpan.FromSeconds(ahead));
+        }
+        Engine.Shutdown();
+        Engine.SavePrefs();
+        return Engine.Exceptions.Count == 0 ? 0 : 1;
+    }
+
+    /// <summary>What the player does before the first frame: the level table, the server address, level 0.</summary>
+    public static void Start(string server)
+    {
+        Engine.SetLevels(LevelTable.Levels);
+        Engine.LoadPrefs();
+        SettingManager.instance.m_strServerURL = server;
+        Application.LoadLevel(0);
+    }
+
+    /// <summary>Carries out one typed line; returns the game seconds to wait before the next, or -1 to quit.</summary>
+    public static double Command(string line)
+    {
+        string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return 0;
+        switch (words[0])
+        {
+            case "quit": return -1;
+            case "wait": return words.Length > 1 ? double.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) : 1;
+            case "look": Look(words.Length > 1 ? words[1] : null, Console.Out); return 0;
+            case "tap":
+                if (words.Length < 2) return 0;
+                GameObject target = Find(words[1], words);
+                if (target == null) Console.WriteLine("tap: no object or script named " + words[1]);
+                else Engine.Tap(target);
+                return 0;
+            default:
+                Console.WriteLine("commands: tap <name> [field=value ...], wait <seconds>, look [name], quit");
+                return 0;
+        }
+    }
+
+    /// <summary>The active object of that name, or holding that script; else a blank placeholder holding the script.</summary>
+    public static GameObject Find(string name, string[] words)
+    {
+        GameObject found = Engine.FindActive(name);
+        if (found != null) return found;
+        Type type = typeof(SettingManager).Assembly.GetType(name);
+        if (type == null || !typeof(Component).IsAssignableFrom(type)) return null;
+        return Engine.MakePlaceholder(name, type, c =>
+        {
+            for (int i = 2; i < words.Length; i++)
+            {
+                string[] kv = words[i].Split(new[] { '=' }, 2);
+                if (kv.Length != 2) continue;
+                FieldInfo f = type.GetField(kv[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (f == null) { Console.WriteLine("tap: " + name + " has no field " + kv[0]); continue; }
+                object value = f.FieldType.IsEnum ? Enum.Parse(f.FieldType, kv[1])
+                    : Convert.ChangeType(kv[1], f.FieldType, System.Globalization.CultureInfo.InvariantCulture);
+                f.SetValue(c, value);
+            }
+        });
+    }
+
+    /// <summary>The screen: every active object (under name), indented by depth, with its labels' text.</summary>
+    public static void Look(string name, TextWriter output)
+    {
+        foreach (GameObject go in Engine.AllObjects)
+        {
+            if (!go.activeInHierarchy) continue;
+            if (name == null ? go.transform.parent != null : go.name != name) continue;
+            Print(go, 0, output);
+        }
+    }
+
+    static void Print(GameObject go, int depth, TextWriter output)
+    {
+        string text = "";
+        foreach (UILabel label in go.GetComponents<UILabel>())
+            if (!string.IsNullOrEmpty(label.text)) text += " \"" + label.text.Replace("\n", "\\n") + "\"";
+        output.WriteLine(new string(' ', depth * 2) + go.name + text);
+        foreach (Transform child in go.transform)
+            if (child.gameObject.activeSelf) Print(child.gameObject, depth + 1, output);
+    }
+}
