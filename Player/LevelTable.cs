@@ -22,7 +22,7 @@ public static class LevelTable
         // GAME_INGAME: the town
         { 5, new[] { typeof(GameStateManager), typeof(WorldManager), typeof(BuildResourceManager), typeof(BuildingManager),
                      typeof(MoveManager), typeof(NormalGameManager), typeof(CameraManager), typeof(AvataManager),
-                     typeof(StoryManager), typeof(StoryMapCameraManager) } },
+                     typeof(StoryManager), typeof(StoryMapCameraManager), typeof(StoryMapManager) } },
         // GAME_INGAME_UI, loaded additively with 5: the HUD and menus
         { 6, new[] { typeof(Ui_Link), typeof(Game_Ui_Controller), typeof(Total_Scroll_Manager), typeof(Popup_UI_Controller),
                      typeof(Tutorial), typeof(RankingManager), typeof(FriendManager), typeof(UnitUpgradeManager),

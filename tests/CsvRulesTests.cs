@@ -1,6 +1,9 @@
 using UnityHost;
 using Xunit;
 
+// Every test drives the one engine stand-in (static state): they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 // The CSV rules every table rests on (CSVManager), through the game's own singleton.
 public class CsvRulesTests
 {
