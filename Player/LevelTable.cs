@@ -3,6 +3,8 @@
 // (SettingManager, ModuleManager, the packets, ...) are not listed.
 using System;
 using System.Collections.Generic;
+using UnityEngine;
+using Object = UnityEngine.Object;
 
 public static class LevelTable
 {
@@ -10,7 +12,7 @@ public static class LevelTable
     {
         // INTRO: SysComManager first, its frames in place before NetProcManager reads them.
         { 0, new[] { typeof(SysComManager), typeof(GlobalResourceManager), typeof(Global_Ui_Controller), typeof(IntroManager),
-                     typeof(CDNManager), typeof(NetComManager), typeof(Intro_Controller) } },
+                     typeof(CDNManager), typeof(NetComManager), typeof(Sound_Effect_Manager_fix), typeof(Intro_Controller) } },
         // MODULES, loaded additively: the native-module objects, and System_Controller, which goes on to the title.
         { 1, new[] { typeof(ValrefenModuleManager), typeof(C2SHub2Manager), typeof(ValrefenPushManager),
                      typeof(ValrefenGameCenterManager), typeof(System_Controller) } },
@@ -33,4 +35,46 @@ public static class LevelTable
         // COLLECTION
         { 8, new[] { typeof(HeroCollectionManager), typeof(Collection_Ui_Controller) } },
     };
+
+    /// <summary>Scene content a component type can't say: called as each level is made, before Awake.</summary>
+    public static void Wire(int level)
+    {
+        if (level == 0)
+        {
+            // the effect-sound object holds one AudioSource per channel
+            GameObject sound = Of(typeof(Sound_Effect_Manager_fix)).gameObject;
+            for (int i = 0; i < (int)Sound_Effect_Manager_fix.SOUNDEFFECTCHANNEL.MAX; i++) sound.AddComponent<AudioSource>();
+        }
+        if (level == 5)
+        {
+            // the town's and the story map's camera managers each sit on a camera under a rig (their move dummies go beside them)
+            Of(typeof(CameraManager)).parent = Child(null, "World_Camera_Rig");
+            Of(typeof(StoryMapCameraManager)).parent = Child(null, "StoryMap_Camera_Rig");
+        }
+        if (level == 6)
+        {
+            // the scroll manager finds its panels, grids and menu bars among its children by name
+            Transform scroll = Of(typeof(Total_Scroll_Manager));
+            foreach (string s in ScrollPanels) Child(Child(scroll, s + "_Scroll_Panel"), s + "_Scroll_Grid");
+            foreach (string s in UpgradePanels) Child(Child(scroll, s + "_Panel"), s + "_Grid");
+            foreach (string s in new[] { "In_Menu_Bar", "Out_Menu_Bar", "Friend_Menu_Bar", "Help_Scroll_Panel" }) Child(scroll, s);
+            Child(Child(scroll, "Hornor_bot_ranking_frame"), "hornor_ranking_grid");
+        }
+    }
+
+    // Total_Scroll_Manager.Awake: "<name>_Scroll_Panel" holding "<name>_Scroll_Grid", and "<name>_Panel" holding "<name>_Grid"
+    static readonly string[] ScrollPanels = { "In", "Out", "Friend", "Friend_Invite", "Friend_Invite_Count", "Setting_Friend_Arena",
+        "Setting_Second_Hero_Arena", "Setting_Friend", "Setting_Hero", "Setting_Unit", "Post", "GaCha", "Scenario", "Unit_Inven",
+        "Unit_Make", "Hero", "Item", "Game_Friend", "PVP", "Battle_Hero", "Honor_1" };
+    static readonly string[] UpgradePanels = { "Upgrade_Hero", "Upgrade_Hero_Evolve", "Upgrade_Material", "Upgrade_Evolve" };
+
+    static Transform Of(Type component) { return ((Component)Object.FindObjectOfType(component)).transform; }
+
+    // a blank scene object of that name under parent (null: at the root)
+    static Transform Child(Transform parent, string name)
+    {
+        Transform t = UnityHost.Engine.MakePlaceholder(name, null).transform;
+        t.parent = parent;
+        return t;
+    }
 }

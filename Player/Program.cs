@@ -59,6 +59,7 @@ public static class Program
     public static void Start(string server)
     {
         Engine.SetLevels(LevelTable.Levels);
+        Engine.LevelLoaded += LevelTable.Wire;
         Engine.LoadPrefs();
         SettingManager.instance.m_strServerURL = server;
         Application.LoadLevel(0);

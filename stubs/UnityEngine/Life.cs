@@ -250,11 +250,13 @@ namespace UnityEngine
             }
         }
 
-        // A class that keeps its own instance in a static field or property (the game's "instance" singletons).
+        // A class that keeps its own instance in a static field or property (the game's "instance" singletons;
+        // not an engine type such as Camera, whose static Camera.main is no "instance").
         static bool Singleton(Type type)
         {
             bool yes;
             if (singletons.TryGetValue(type, out yes)) return yes;
+            if (type.Assembly == typeof(Object).Assembly) return singletons[type] = false;
             const BindingFlags statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
             foreach (FieldInfo f in type.GetFields(statics)) if (f.FieldType == type) yes = true;
             foreach (PropertyInfo p in type.GetProperties(statics)) if (p.PropertyType == type) yes = true;

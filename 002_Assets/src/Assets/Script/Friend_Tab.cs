@@ -9,7 +9,7 @@ public class Friend_Tab : MonoBehaviour
 		if(m_Friend_Tab == FriendManager.FRIEND_TAB_NEW.TAB_2_INVITE_FRIEND)
 		{
 			//hub 사용 유무
-			if(SettingManager.instance.m_eC2SHub == SettingManager.SWITCH.ON)
+			if(SettingManager.instance.m_eDRATADEXHub == SettingManager.SWITCH.ON)
 			{
 				//hubid 초기화가 안됐으면
 				if(C2SHub2Manager.instance.IsGuest())

@@ -256,7 +256,7 @@ public class MailFucPacket : MonoBehaviour
 			}
 
 			//C2S 수락한 친구에게 허브에 수락했다는 신호 정보 Open
-			if(SettingManager.instance.m_eC2SHub == SettingManager.SWITCH.ON)
+			if(SettingManager.instance.m_eDRATADEXHub == SettingManager.SWITCH.ON)
 			{
 				if(m_Mail_func == MAIL_FUNC_TYPE.FRIEND_ACCEPT)
 				{

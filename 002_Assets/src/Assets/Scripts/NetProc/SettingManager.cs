@@ -57,9 +57,7 @@ public class SettingManager : MonoBehaviour
 
     // HUB
     public SWITCH           m_eDRATADEXHub      = SWITCH.OFF;
-    public SWITCH           m_eC2SHub           = SWITCH.OFF;
     public C2SHUB_PASS_ID   m_eDRATADEXPassID   = C2SHUB_PASS_ID.NONE;
-    public C2SHUB_PASS_ID   m_eC2SPassID        = C2SHUB_PASS_ID.NONE;
     public long[]           m_lHubUid           = new long[1];
     public string           m_strTestUDID       = "12345";                  // 에디터(에뮬레이터) 로그인 UDID, 숫자
 

@@ -140,7 +140,7 @@ public class C2SHub2Manager : MonoBehaviour
     public long GetHubUIDForNetProcess()
     {
         long lHubUid = 0;
-        if( SettingManager.instance.m_eC2SHub == SettingManager.SWITCH.ON )
+        if( SettingManager.instance.m_eDRATADEXHub == SettingManager.SWITCH.ON )
         {
             if( IsGuest() )
             {
@@ -153,13 +153,13 @@ public class C2SHub2Manager : MonoBehaviour
         }
         else
         {
-            if( SettingManager.instance.m_eC2SPassID == SettingManager.C2SHUB_PASS_ID.NONE )
+            if( SettingManager.instance.m_eDRATADEXPassID == SettingManager.C2SHUB_PASS_ID.NONE )
             {
                 lHubUid = -System.Convert.ToInt64( SettingManager.instance.m_strTestUDID );
             }
             else
             {
-                lHubUid = SettingManager.instance.m_lHubUid[ (int)SettingManager.instance.m_eC2SPassID ];
+                lHubUid = SettingManager.instance.m_lHubUid[ (int)SettingManager.instance.m_eDRATADEXPassID ];
             }
         }
 		return lHubUid;

@@ -99,7 +99,7 @@ public class RequestFriendPacket : MonoBehaviour
 			}
 			
 			//HUB에 친구신청 전송
-			if( SettingManager.instance.m_eC2SHub == SettingManager.SWITCH.ON )
+			if( SettingManager.instance.m_eDRATADEXHub == SettingManager.SWITCH.ON )
 			{
 				C2SHub2Manager.instance.RequestHubFriend( m_lRequestFriendUserId );
 			}

@@ -1,0 +1,82 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityHost;
+using Xunit;
+
+// The boot through the Player's own start (Program.Start, frames, and the lines a player types, carried
+// out by Program.Command), against the server stand-in in this process: level 0 to the town, and the
+// HUD then shows the account's level, coin and gem as the server holds them.
+[Collection("Engine")]
+public class BootTests
+{
+    // The README's session: close the title notice, start the game, let the town load.
+    private static readonly string[] Boot = { "wait 5", "tap Notice_OK_Button", "wait 1", "tap Game_Start_Controller", "wait 5" };
+
+    // What the Player does with typed lines, with frames run as fast as they come.
+    private static void Play(params string[] lines)
+    {
+        foreach (string line in lines)
+        {
+            double wait = Program.Command(line);
+            if (wait > 0) Engine.Run((float)wait);
+        }
+    }
+
+    private static GameServer.Server StartServer()
+    {
+        Engine.Reset();
+        GameServer.Server server = new GameServer.Server { Log = TextWriter.Null };
+        server.Start(0);
+        Program.Start("http://127.0.0.1:" + server.Port + "/");
+        return server;
+    }
+
+    [Fact]
+    public void BootReachesTheTownShowingTheServersLevelCoinAndGem()
+    {
+        GameServer.Server server = StartServer();
+        try
+        {
+            Play(Boot);
+
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(GameLoopManager.INIT_STEP.INGAME, GameLoopManager.instance.GetGameState());
+            Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
+            Assert.Equal((int)GameLoopManager.GAME_SCENE.GAME_INGAME, Application.loadedLevel);
+
+            GameServer.UserDto user = server.Accounts.Single().State.user;
+            StringWriter screen = new StringWriter();
+            Program.Look("Game_Ui_Controller", screen);
+            Assert.Contains("m_N_Level_Text \"" + user.iUserLevel + "\"", screen.ToString());
+            Assert.Contains("m_N_Coin_Text \"" + user.iUserCoin + "\"", screen.ToString());
+            Assert.Contains("m_N_Gem_Text \"" + user.iUserGem + "\"", screen.ToString());
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void MenuTapsInTheTownOpenTheItemInventoryWithTheAccountsItems()
+    {
+        GameServer.Server server = StartServer();
+        try
+        {
+            Play(Boot);
+            Play("tap Menu_Controller m_MenuMode=MENU_1", "wait 1", "tap MenuLR_Controller MenuNumber=MENU_ITEM", "wait 1");
+
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(GameStateManager.GAME_STATE.VIEW_ITEM_INVENTORY, GameStateManager.instance.GetGameState());
+            int item = server.Accounts.Single().State.itemInventory.item_list.Single().iStaticItemId;
+            StringWriter screen = new StringWriter();
+            Program.Look("Item_Scroll_Panel", screen);
+            Assert.Contains("m_Item_Name \"" + ItemManager.instance.FindDropItemCacheInfo(item).szName + "\"", screen.ToString());
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+}
