@@ -44,6 +44,15 @@ public static class LevelTable
             // the effect-sound object holds one AudioSource per channel
             GameObject sound = Of(typeof(Sound_Effect_Manager_fix)).gameObject;
             for (int i = 0; i < (int)Sound_Effect_Manager_fix.SOUNDEFFECTCHANNEL.MAX; i++) sound.AddComponent<AudioSource>();
+            // the alert popup: SysComManager.ViewErrorCheckFrame finds its text, its error code and its buttons by name;
+            // OK_Button's Popup_AlertOK hands an error popup's OK on to SysComManager.ErrorProcess
+            Transform alert = ((SysComManager)Object.FindObjectOfType(typeof(SysComManager))).m_AlertFrame.transform;
+            Child(alert, "_Title_Contents").gameObject.AddComponent<UILabel>();
+            Child(alert, "error_code").gameObject.AddComponent<UILabel>();
+            Child(alert, "Not_Button");
+            GameObject ok = new GameObject("OK_Button");
+            ok.transform.parent = alert;
+            ok.AddComponent<Popup_AlertOK>().m_AlertFrame = alert.gameObject;
         }
         if (level == 5)
         {

@@ -5,6 +5,7 @@
 //   wait <seconds>                 let that much game time pass before the next line
 //   look [name]                    print the active objects (under name) with their labels' text
 //   quit                           end the run (so does the end of input)
+// Options: --server <url> (the game-server stand-in's address), --hub (SettingManager's hub switch on).
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -19,8 +20,12 @@ public static class Program
     public static int Main(string[] args)
     {
         string server = "http://127.0.0.1:18080/";
-        for (int i = 0; i + 1 < args.Length; i++)
-            if (args[i] == "--server") server = args[i + 1];
+        bool hub = false;
+        for (int i = 0; i < args.Length; i++)
+        {
+            if (args[i] == "--server" && i + 1 < args.Length) server = args[i + 1];
+            if (args[i] == "--hub") hub = true;
+        }
 
         BlockingCollection<string> lines = new BlockingCollection<string>();
         Thread reader = new Thread(() =>
@@ -32,7 +37,7 @@ public static class Program
         reader.IsBackground = true;
         reader.Start();
 
-        Start(server);
+        Start(server, hub);
         Stopwatch clock = Stopwatch.StartNew();
         double waitUntil = 0, gameTime = 0;
         while (!Engine.QuitRequested)
@@ -55,13 +60,15 @@ public static class Program
         return Engine.Exceptions.Count == 0 ? 0 : 1;
     }
 
-    /// <summary>What the player does before the first frame: the level table, the server address, level 0.</summary>
-    public static void Start(string server)
+    /// <summary>What the player does before the first frame: the level table, the server address, the hub
+    /// switch (on: the title signs in through the hub plug-in and logs in with hub2_login / hub2_guest_login), level 0.</summary>
+    public static void Start(string server, bool hub = false)
     {
         Engine.SetLevels(LevelTable.Levels);
         Engine.LevelLoaded += LevelTable.Wire;
         Engine.LoadPrefs();
         SettingManager.instance.m_strServerURL = server;
+        SettingManager.instance.m_eDRATADEXHub = hub ? SettingManager.SWITCH.ON : SettingManager.SWITCH.OFF;
         Application.LoadLevel(0);
     }
 

@@ -8,7 +8,8 @@
 //   VKEY: lower-case hex SHA-256 of UTF-8(json + WZTIME); a wrong VKEY is answered with SERVER_HACKING_ERROR.
 // Every answer is HTTP 200 application/json {"command", "echo", "iErrorCode", ...the fields of that
 // command's ReceivePacket}. A resend of a command_idx already answered (per hub_uid) gets the same
-// answer again. One line per request goes to Log: "<command> idx=<n> -> <iErrorCode>".
+// answer again. One line per request goes to Log: "<command> idx=<n> -> <iErrorCode>". While Down is set,
+// nothing is answered (see Down).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -62,6 +63,9 @@ namespace GameServer
         public TextWriter Log = Console.Out;                                // one line per request
         public Func<long> Now = () => DateTimeOffset.UtcNow.ToUnixTimeSeconds();   // iServerTime
         public NoticeDto Notice;                                            // null: made from the request
+        // The game server behind the address is down: each request is read and logged
+        // ("<command> idx=<n> [resend] -> no answer") and gets only HTTP 503 Service Unavailable, no reply.
+        public volatile bool Down;
 
         // seedFile: the new account's state (default: new_account.json beside the assembly).
         public Server(string seedFile = null)
@@ -120,6 +124,13 @@ namespace GameServer
                     Request req = ctx.Request.HttpMethod == "POST"
                         ? FromPost(body, ctx.Request.Headers["WZTIME"], ctx.Request.Headers["VKEY"])
                         : FromQuery(ctx.Request.RawUrl);
+                    if (Down)
+                    {
+                        lock (m_gate) Log.WriteLine((req.Command ?? "(none)") + " idx=" + req.Idx + (req.Resend ? " resend" : "") + " -> no answer");
+                        ctx.Response.StatusCode = 503;
+                        ctx.Response.Close();
+                        continue;
+                    }
                     byte[] answer = Encoding.UTF8.GetBytes(Answer(req));
                     ctx.Response.StatusCode = 200;
                     ctx.Response.ContentType = "application/json";
