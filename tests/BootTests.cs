@@ -58,6 +58,26 @@ public class BootTests
         }
     }
 
+    // The POST mode: each request's body and VKEY made by SecretManager, which the server reads back.
+    [Fact]
+    public void BootInPostModeReachesTheTown()
+    {
+        GameServer.Server server = StartServer();
+        try
+        {
+            SettingManager.instance.m_bPostUse = true;
+            Play(Boot);
+
+            Assert.Empty(Engine.Exceptions);
+            Assert.Equal(GameLoopManager.INIT_STEP.INGAME, GameLoopManager.instance.GetGameState());
+            Assert.Equal(server.Accounts.Single().iAccountId, UserManager.instance.GetAccountKey());
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
     [Fact]
     public void MenuTapsInTheTownOpenTheItemInventoryWithTheAccountsItems()
     {
