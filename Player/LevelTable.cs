@@ -41,9 +41,7 @@ public static class LevelTable
     {
         if (level == 0)
         {
-            // the effect-sound object holds one AudioSource per channel
-            GameObject sound = Of(typeof(Sound_Effect_Manager_fix)).gameObject;
-            for (int i = 0; i < (int)Sound_Effect_Manager_fix.SOUNDEFFECTCHANNEL.MAX; i++) sound.AddComponent<AudioSource>();
+            WireSound(Of(typeof(Sound_Effect_Manager_fix)).gameObject);
             // the alert popup: SysComManager.ViewErrorCheckFrame finds its text, its error code and its buttons by name;
             // OK_Button's Popup_AlertOK hands an error popup's OK on to SysComManager.ErrorProcess
             Transform alert = ((SysComManager)Object.FindObjectOfType(typeof(SysComManager))).m_AlertFrame.transform;
@@ -62,13 +60,23 @@ public static class LevelTable
         }
         if (level == 6)
         {
-            // the scroll manager finds its panels, grids and menu bars among its children by name
-            Transform scroll = Of(typeof(Total_Scroll_Manager));
-            foreach (string s in ScrollPanels) Child(Child(scroll, s + "_Scroll_Panel"), s + "_Scroll_Grid");
-            foreach (string s in UpgradePanels) Child(Child(scroll, s + "_Panel"), s + "_Grid");
-            foreach (string s in new[] { "In_Menu_Bar", "Out_Menu_Bar", "Friend_Menu_Bar", "Help_Scroll_Panel" }) Child(scroll, s);
-            Child(Child(scroll, "Hornor_bot_ranking_frame"), "hornor_ranking_grid");
+            WireScrollManager(Of(typeof(Total_Scroll_Manager)));
         }
+    }
+
+    /// <summary>The effect-sound object holds one AudioSource per channel.</summary>
+    public static void WireSound(GameObject sound)
+    {
+        for (int i = 0; i < (int)Sound_Effect_Manager_fix.SOUNDEFFECTCHANNEL.MAX; i++) sound.AddComponent<AudioSource>();
+    }
+
+    /// <summary>The scroll manager finds its panels, grids and menu bars among its children by name.</summary>
+    public static void WireScrollManager(Transform scroll)
+    {
+        foreach (string s in ScrollPanels) Child(Child(scroll, s + "_Scroll_Panel"), s + "_Scroll_Grid");
+        foreach (string s in UpgradePanels) Child(Child(scroll, s + "_Panel"), s + "_Grid");
+        foreach (string s in new[] { "In_Menu_Bar", "Out_Menu_Bar", "Friend_Menu_Bar", "Help_Scroll_Panel" }) Child(scroll, s);
+        Child(Child(scroll, "Hornor_bot_ranking_frame"), "hornor_ranking_grid");
     }
 
     // Total_Scroll_Manager.Awake: "<name>_Scroll_Panel" holding "<name>_Scroll_Grid", and "<name>_Panel" holding "<name>_Grid"

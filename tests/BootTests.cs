@@ -10,19 +10,6 @@ using Xunit;
 [Collection("Engine")]
 public class BootTests
 {
-    // The README's session: close the title notice, start the game, let the town load.
-    private static readonly string[] Boot = { "wait 5", "tap Notice_OK_Button", "wait 1", "tap Game_Start_Controller", "wait 5" };
-
-    // What the Player does with typed lines, with frames run as fast as they come.
-    private static void Play(params string[] lines)
-    {
-        foreach (string line in lines)
-        {
-            double wait = Program.Command(line);
-            if (wait > 0) Engine.Run((float)wait);
-        }
-    }
-
     private static GameServer.Server StartServer()
     {
         Engine.Reset();
@@ -38,7 +25,7 @@ public class BootTests
         GameServer.Server server = StartServer();
         try
         {
-            Play(Boot);
+            Session.Play(Session.Boot);
 
             Assert.Empty(Engine.Exceptions);
             Assert.Equal(GameLoopManager.INIT_STEP.INGAME, GameLoopManager.instance.GetGameState());
@@ -46,11 +33,10 @@ public class BootTests
             Assert.Equal((int)GameLoopManager.GAME_SCENE.GAME_INGAME, Application.loadedLevel);
 
             GameServer.UserDto user = server.Accounts.Single().State.user;
-            StringWriter screen = new StringWriter();
-            Program.Look("Game_Ui_Controller", screen);
-            Assert.Contains("m_N_Level_Text \"" + user.iUserLevel + "\"", screen.ToString());
-            Assert.Contains("m_N_Coin_Text \"" + user.iUserCoin + "\"", screen.ToString());
-            Assert.Contains("m_N_Gem_Text \"" + user.iUserGem + "\"", screen.ToString());
+            string screen = Session.Screen("Game_Ui_Controller");
+            Assert.Contains("m_N_Level_Text \"" + user.iUserLevel + "\"", screen);
+            Assert.Contains("m_N_Coin_Text \"" + user.iUserCoin + "\"", screen);
+            Assert.Contains("m_N_Gem_Text \"" + user.iUserGem + "\"", screen);
         }
         finally
         {
@@ -66,7 +52,7 @@ public class BootTests
         try
         {
             SettingManager.instance.m_bPostUse = true;
-            Play(Boot);
+            Session.Play(Session.Boot);
 
             Assert.Empty(Engine.Exceptions);
             Assert.Equal(GameLoopManager.INIT_STEP.INGAME, GameLoopManager.instance.GetGameState());
@@ -84,15 +70,14 @@ public class BootTests
         GameServer.Server server = StartServer();
         try
         {
-            Play(Boot);
-            Play("tap Menu_Controller m_MenuMode=MENU_1", "wait 1", "tap MenuLR_Controller MenuNumber=MENU_ITEM", "wait 1");
+            Session.Play(Session.Boot);
+            Session.Play("tap Menu_Controller m_MenuMode=MENU_1", "wait 1", "tap MenuLR_Controller MenuNumber=MENU_ITEM", "wait 1");
 
             Assert.Empty(Engine.Exceptions);
             Assert.Equal(GameStateManager.GAME_STATE.VIEW_ITEM_INVENTORY, GameStateManager.instance.GetGameState());
             int item = server.Accounts.Single().State.itemInventory.item_list.Single().iStaticItemId;
-            StringWriter screen = new StringWriter();
-            Program.Look("Item_Scroll_Panel", screen);
-            Assert.Contains("m_Item_Name \"" + ItemManager.instance.FindDropItemCacheInfo(item).szName + "\"", screen.ToString());
+            string screen = Session.Screen("Item_Scroll_Panel");
+            Assert.Contains("m_Item_Name \"" + ItemManager.instance.FindDropItemCacheInfo(item).szName + "\"", screen);
         }
         finally
         {

@@ -15,22 +15,6 @@ public class HubLoginTests
     private static readonly string[] Title = { "wait 5", "tap Notice_OK_Button", "wait 1" };
     private static readonly string[] GameStart = { "tap Game_Start_Controller", "wait 5" };
 
-    private static void Play(params string[] lines)
-    {
-        foreach (string line in lines)
-        {
-            double wait = Program.Command(line);
-            if (wait > 0) Engine.Run((float)wait);
-        }
-    }
-
-    private static string Screen(string name)
-    {
-        StringWriter screen = new StringWriter();
-        Program.Look(name, screen);
-        return screen.ToString();
-    }
-
     // The device's hub state (a C2SHub), the server in this process, the Player's start with the hub on.
     private static GameServer.Server StartServer(StringWriter log, C2SHub device)
     {
@@ -47,7 +31,7 @@ public class HubLoginTests
         Assert.Empty(Engine.Exceptions);
         Assert.Equal(GameLoopManager.INIT_STEP.INGAME, GameLoopManager.instance.GetGameState());
         Assert.Equal((int)GameLoopManager.GAME_SCENE.GAME_INGAME, Application.loadedLevel);
-        string hud = Screen("Game_Ui_Controller");
+        string hud = Session.Screen("Game_Ui_Controller");
         Assert.Contains("m_N_Level_Text \"" + account.State.user.iUserLevel + "\"", hud);
         Assert.Contains("m_N_Coin_Text \"" + account.State.user.iUserCoin + "\"", hud);
         Assert.Contains("m_N_Gem_Text \"" + account.State.user.iUserGem + "\"", hud);
@@ -60,16 +44,16 @@ public class HubLoginTests
         GameServer.Server server = StartServer(log, new C2SHub());
         try
         {
-            Play(Title);
+            Session.Play(Title);
 
             // device/registered: no; guest/create made a guest, which the game keeps and shows on the start frame
             Assert.True(C2SHub2Manager.instance.IsGuest());
             Assert.True(C2SHub2Manager.instance.GetHubLoggedIn());
             string guest = PlayerPrefs.GetString("Hub20_guestuid");
             Assert.NotEqual("", guest);
-            Assert.Contains("m_Start_ID \"" + guest + "\"", Screen("MainTitle_Controller"));
+            Assert.Contains("m_Start_ID \"" + guest + "\"", Session.Screen("MainTitle_Controller"));
 
-            Play(GameStart);
+            Session.Play(GameStart);
 
             GameServer.Account account = server.Accounts.Single();
             Assert.Equal(long.Parse(guest), account.lHubUid);
@@ -91,11 +75,11 @@ public class HubLoginTests
         try
         {
             PlayerPrefs.SetString("Hub20_guestuid", "5000042");     // kept from an earlier run
-            Play(Title);
+            Session.Play(Title);
             Assert.True(C2SHub2Manager.instance.IsGuest());
             Assert.Equal(5000042L, C2SHub2Manager.instance.GetGuestUID());
-            Assert.Contains("m_Start_ID \"5000042\"", Screen("MainTitle_Controller"));
-            Play(GameStart);
+            Assert.Contains("m_Start_ID \"5000042\"", Session.Screen("MainTitle_Controller"));
+            Session.Play(GameStart);
 
             Assert.Equal(5000042L, server.Accounts.Single().lHubUid);
             AssertInTownWithTheAccountsValues(server.Accounts.Single());
@@ -125,7 +109,7 @@ public class HubLoginTests
         Assert.True(C2SHub2Manager.instance.GetHubLoggedIn());
         Assert.Equal(long.Parse(uid), C2SHub2Manager.instance.GetHubUID());
         Assert.NotNull(C2SHub2Manager.instance.GetSessionKey());
-        Assert.Contains("m_Start_ID \"" + C2SHub2Manager.instance.GetHubUserID() + "\"", Screen("MainTitle_Controller"));
+        Assert.Contains("m_Start_ID \"" + C2SHub2Manager.instance.GetHubUserID() + "\"", Session.Screen("MainTitle_Controller"));
     }
 
     private static void AssertHub2LoginToTheTown(GameServer.Server server, StringWriter log, string uid)
@@ -146,9 +130,9 @@ public class HubLoginTests
         GameServer.Server server = StartServer(log, device);
         try
         {
-            Play(Title);        // device/registered: yes, so Auth and user/me
+            Session.Play(Title);        // device/registered: yes, so Auth and user/me
             AssertSignedInAsHubMember(uid);
-            Play(GameStart);
+            Session.Play(GameStart);
             AssertHub2LoginToTheTown(server, log, uid);
         }
         finally
@@ -166,13 +150,13 @@ public class HubLoginTests
         GameServer.Server server = StartServer(log, device);
         try
         {
-            Play(Title);
-            Play("tap HUB_LogOut_Controller", "wait 1");
+            Session.Play(Title);
+            Session.Play("tap HUB_LogOut_Controller", "wait 1");
             Assert.False(C2SHub2Manager.instance.GetHubLoggedIn());
-            Assert.Contains("m_ID_Text \"ID\"", Screen("MainTitle_Controller"));     // the login frame (LoginSelect)
-            Play("tap HUB_Login_Controller", "wait 1");
+            Assert.Contains("m_ID_Text \"ID\"", Session.Screen("MainTitle_Controller"));     // the login frame (LoginSelect)
+            Session.Play("tap HUB_Login_Controller", "wait 1");
             AssertSignedInAsHubMember(uid);
-            Play(GameStart);
+            Session.Play(GameStart);
             AssertHub2LoginToTheTown(server, log, uid);
         }
         finally

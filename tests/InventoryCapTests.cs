@@ -12,14 +12,7 @@ public class InventoryCapTests
 
     private static GameObject Setup(int heroes, int heroSlots)
     {
-        Engine.Reset();
-        // the scene's sound object holds one AudioSource per channel
-        GameObject sound = new GameObject("Sound_Effect_Manager");
-        for (int i = 0; i < (int)Sound_Effect_Manager_fix.SOUNDEFFECTCHANNEL.MAX; i++) sound.AddComponent<AudioSource>();
-        sound.AddComponent<Sound_Effect_Manager_fix>();
-        foreach (System.Type t in new System.Type[] { typeof(SysComManager), typeof(Ui_Link),
-                 typeof(Popup_UI_Controller), typeof(Game_Ui_Controller), typeof(StoryMapManager), typeof(Total_Scroll_Manager) })
-            Engine.MakePlaceholder(t.Name, t);
+        Scene.Start(typeof(StoryMapManager));
 
         TableManager.instance.GetUnitTableMap()[HeroUnitId] = new UnitTable { iID = HeroUnitId, bHero = 1 };
         List<ArmyManager.UnitDto> units = new List<ArmyManager.UnitDto>();

@@ -11,24 +11,6 @@ using Xunit;
 [Collection("Engine")]
 public class NetworkErrorTests
 {
-    private static readonly string[] Boot = { "wait 5", "tap Notice_OK_Button", "wait 1", "tap Game_Start_Controller", "wait 5" };
-
-    private static void Play(params string[] lines)
-    {
-        foreach (string line in lines)
-        {
-            double wait = Program.Command(line);
-            if (wait > 0) Engine.Run((float)wait);
-        }
-    }
-
-    private static string Screen(string name)
-    {
-        StringWriter screen = new StringWriter();
-        Program.Look(name, screen);
-        return screen.ToString();
-    }
-
     private static string Text(String_Define.T_String key)
     {
         return LocalizeManager.instance.GetLocalTextLanguage(key);
@@ -50,54 +32,54 @@ public class NetworkErrorTests
         Program.Start("http://127.0.0.1:" + server.Port + "/");
         try
         {
-            Play(Boot);
+            Session.Play(Session.Boot);
             Assert.Equal(GameLoopManager.INIT_STEP.INGAME, GameLoopManager.instance.GetGameState());
 
             // The server goes down; the options button asks the server for the push options (an interrupt packet).
             server.Down = true;
             int down = log.ToString().Length;
-            Play("tap Menu_Controller m_MenuMode=MENU_1", "wait 1", "tap MenuLR_Controller MenuNumber=MENU_OPTION", "wait 5");
+            Session.Play("tap Menu_Controller m_MenuMode=MENU_1", "wait 1", "tap MenuLR_Controller MenuNumber=MENU_OPTION", "wait 5");
             SysComManager sys = SysComManager.instance;
             Assert.Single(Requests(log, down, "push_option_info"));
             Assert.False(sys.m_AlertFrame.activeSelf);
             Assert.True(sys.m_DelayFrameNet.activeSelf);
 
             // first resend (10 s later): no popup yet
-            Play("wait 10");
+            Session.Play("wait 10");
             Assert.Equal(2, Requests(log, down, "push_option_info").Length);
             Assert.False(sys.m_AlertFrame.activeSelf);
 
             // second resend: the reconnect popup, without a button
-            Play("wait 10");
+            Session.Play("wait 10");
             Assert.Equal(3, Requests(log, down, "push_option_info").Length);
             Assert.True(sys.m_AlertFrame.activeSelf);
-            string popup = Screen("m_AlertFrame");
+            string popup = Session.Screen("m_AlertFrame");
             Assert.Contains("_Title_Contents \"" + Text(String_Define.T_String.TB_GAMEERROR_NETWORK_RECONNECT) + "\"", popup);
             Assert.Contains("error_code \"3000\"", popup);
             Assert.Contains("Not_Button", popup);
             Assert.DoesNotContain("OK_Button", popup);
 
             // third and fourth resends keep it up; then the count is over: the network-end popup with its OK
-            Play("wait 20");
-            Assert.Contains("error_code \"3000\"", Screen("m_AlertFrame"));
-            Play("wait 10");
+            Session.Play("wait 20");
+            Assert.Contains("error_code \"3000\"", Session.Screen("m_AlertFrame"));
+            Session.Play("wait 10");
             string[] sent = Requests(log, down, "push_option_info");
             Assert.Equal(5, sent.Length);   // one send and four resends of the same command_idx
             Assert.Single(sent.Select(l => l.Split(' ')[1]).Distinct());
             Assert.Equal(4, sent.Count(l => l.Contains(" resend ")));
-            popup = Screen("m_AlertFrame");
+            popup = Session.Screen("m_AlertFrame");
             Assert.Contains("_Title_Contents \"" + Text(String_Define.T_String.TB_GAMEERROR_NETWORK_END) + "\"", popup);
             Assert.Contains("error_code \"3001\"", popup);
             Assert.Contains("OK_Button", popup);
             Assert.DoesNotContain("Not_Button", popup);
 
             // no further resends once the queue is cleared
-            Play("wait 20");
+            Session.Play("wait 20");
             Assert.Equal(5, Requests(log, down, "push_option_info").Length);
             Assert.Empty(Engine.Exceptions);
 
             // OK (SysComManager.ErrorProcess) closes the popup and loads the title
-            Play("tap OK_Button", "wait 1");
+            Session.Play("tap OK_Button", "wait 1");
             Assert.Equal((int)GameLoopManager.GAME_SCENE.GAME_TITLE, Application.loadedLevel);
             Assert.False(sys.m_AlertFrame.activeSelf);
         }

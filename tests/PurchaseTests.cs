@@ -13,13 +13,8 @@ public class PurchaseTests
 
     private static void Setup()
     {
-        Engine.Reset();
+        Scene.Start();
         C2SInAppPlugin.testAnswerPaid = false;
-        GameObject sound = new GameObject("Sound_Effect_Manager");
-        for (int i = 0; i < (int)Sound_Effect_Manager_fix.SOUNDEFFECTCHANNEL.MAX; i++) sound.AddComponent<AudioSource>();
-        sound.AddComponent<Sound_Effect_Manager_fix>();
-        foreach (System.Type t in new System.Type[] { typeof(SysComManager), typeof(Ui_Link), typeof(Popup_UI_Controller), typeof(Game_Ui_Controller) })
-            Engine.MakePlaceholder(t.Name, t);
 
         TableManager.instance.GetUseItemTableMap()[ItemId] = new UseItemTable { iID = ItemId, szName = "Gem Pack" };
         CashManager.CashProductDto product = new CashManager.CashProductDto { iStaticCashProductId = ProductId, iStaticItemId = ItemId, szPid = "gem_pack_1" };

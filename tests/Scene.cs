@@ -14,31 +14,13 @@ static class Scene
     {
         Engine.Reset();
         GameObject sound = new GameObject("Sound_Effect_Manager");
-        for (int i = 0; i < (int)Sound_Effect_Manager_fix.SOUNDEFFECTCHANNEL.MAX; i++) sound.AddComponent<AudioSource>();
+        LevelTable.WireSound(sound);
         sound.AddComponent<Sound_Effect_Manager_fix>();
         List<Type> types = new List<Type> { typeof(SysComManager), typeof(Ui_Link), typeof(Popup_UI_Controller), typeof(Game_Ui_Controller) };
         types.AddRange(more);
         foreach (Type t in types) Engine.MakePlaceholder(t.Name, t);
-        // the scroll manager finds its panels and their grids among its children by name, in its Awake
-        Engine.MakePlaceholder("Total_Scroll_Manager", typeof(Total_Scroll_Manager), c =>
-        {
-            foreach (string s in ScrollPanels) Child(Child(c.transform, s + "_Scroll_Panel"), s + "_Scroll_Grid");
-            foreach (string s in UpgradePanels) Child(Child(c.transform, s + "_Panel"), s + "_Grid");
-            foreach (string s in new[] { "In_Menu_Bar", "Out_Menu_Bar", "Friend_Menu_Bar", "Help_Scroll_Panel" }) Child(c.transform, s);
-        });
+        Engine.MakePlaceholder("Total_Scroll_Manager", typeof(Total_Scroll_Manager), c => LevelTable.WireScrollManager(c.transform));
         NetProcManager.instance.enabled = false;
-    }
-
-    static readonly string[] ScrollPanels = { "In", "Out", "Friend", "Friend_Invite", "Friend_Invite_Count", "Setting_Friend_Arena",
-        "Setting_Second_Hero_Arena", "Setting_Friend", "Setting_Hero", "Setting_Unit", "Post", "GaCha", "Scenario", "Unit_Inven",
-        "Unit_Make", "Hero", "Item", "Game_Friend", "PVP", "Battle_Hero", "Honor_1" };
-    static readonly string[] UpgradePanels = { "Upgrade_Hero", "Upgrade_Hero_Evolve", "Upgrade_Material", "Upgrade_Evolve" };
-
-    static Transform Child(Transform parent, string name)
-    {
-        Transform t = Engine.MakePlaceholder(name, null).transform;
-        t.parent = parent;
-        return t;
     }
 
     /// <summary>The commands queued for the server so far, in order: message type and packet.</summary>

@@ -129,38 +129,28 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 		}
 
 		// 영웅 강화 카드
-		for(int i = 0; i < m_iBefore_Card_Count; i++)
-		{
-			Vector3 Pos = new Vector3(0f, i * (-135f), 0f);
-
-			GameObject Upgrade_Hero_Card;
-
-			Upgrade_Hero_Card = Instantiate(r_Upgrede_Center_Unit_Scroll_Item, new Vector3(0, 0, 0.0001f), Quaternion.Euler(0, 0, 0.0001f)) as GameObject;
-			Upgrade_Hero_Card.transform.parent = m_obj_Upgrade_Hero_Grid.transform;
-			Upgrade_Hero_Card.transform.localPosition = Pos;
-			Upgrade_Hero_Card.transform.localScale = new Vector3(1, 1, 1);
-
-			m_Upgrade_Hero_Array.Add(Upgrade_Hero_Card);
-		}
-
+		Before_Create_Upgrade_Card(m_obj_Upgrade_Hero_Grid, m_Upgrade_Hero_Array);
 		m_obj_Upgrade_Hero_Grid.GetComponent<Upgrade_Hero_Scroll_Grid>().SetArray(m_Upgrade_Hero_Array);
 
 		// 영웅 진화 카드
+		Before_Create_Upgrade_Card(m_obj_Upgrade_Hero_Evolve_Grid, m_Upgrade_Hero_Evolve_Array);
+		m_obj_Upgrade_Hero_Evolve_Grid.GetComponent<Upgrade_Hero_Evolve_Scroll_Grid>().SetArray(m_Upgrade_Hero_Evolve_Array);
+	}
+
+	// 업그레이드 센터 그리드에 영웅 카드를 세로로 만들어 둔다.
+	void Before_Create_Upgrade_Card(GameObject Grid, ArrayList CardList)
+	{
 		for(int i = 0; i < m_iBefore_Card_Count; i++)
 		{
-			Vector3 Pos = new Vector3(0f, i * (-135f), 0f);
-
 			GameObject Upgrade_Hero_Card;
 
 			Upgrade_Hero_Card = Instantiate(r_Upgrede_Center_Unit_Scroll_Item, new Vector3(0, 0, 0.0001f), Quaternion.Euler(0, 0, 0.0001f)) as GameObject;
-			Upgrade_Hero_Card.transform.parent = m_obj_Upgrade_Hero_Evolve_Grid.transform;
-			Upgrade_Hero_Card.transform.localPosition = Pos;
+			Upgrade_Hero_Card.transform.parent = Grid.transform;
+			Upgrade_Hero_Card.transform.localPosition = new Vector3(0f, i * (-135f), 0f);
 			Upgrade_Hero_Card.transform.localScale = new Vector3(1, 1, 1);
 
-			m_Upgrade_Hero_Evolve_Array.Add(Upgrade_Hero_Card);
+			CardList.Add(Upgrade_Hero_Card);
 		}
-
-		m_obj_Upgrade_Hero_Evolve_Grid.GetComponent<Upgrade_Hero_Evolve_Scroll_Grid>().SetArray(m_Upgrade_Hero_Evolve_Array);
 	}
 
 	// 서브 퀘스트 구매 카드 출력
