@@ -10,19 +10,10 @@ using Xunit;
 [Collection("Engine")]
 public class BootTests
 {
-    private static GameServer.Server StartServer()
-    {
-        Engine.Reset();
-        GameServer.Server server = new GameServer.Server { Log = TextWriter.Null };
-        server.Start(0);
-        Program.Start("http://127.0.0.1:" + server.Port + "/");
-        return server;
-    }
-
     [Fact]
     public void BootReachesTheTownShowingTheServersLevelCoinAndGem()
     {
-        GameServer.Server server = StartServer();
+        GameServer.Server server = Session.Start();
         try
         {
             Session.Play(Session.Boot);
@@ -48,7 +39,7 @@ public class BootTests
     [Fact]
     public void BootInPostModeReachesTheTown()
     {
-        GameServer.Server server = StartServer();
+        GameServer.Server server = Session.Start();
         try
         {
             SettingManager.instance.m_bPostUse = true;
@@ -67,7 +58,7 @@ public class BootTests
     [Fact]
     public void MenuTapsInTheTownOpenTheItemInventoryWithTheAccountsItems()
     {
-        GameServer.Server server = StartServer();
+        GameServer.Server server = Session.Start();
         try
         {
             Session.Play(Session.Boot);

@@ -18,12 +18,8 @@ public class HubLoginTests
     // The device's hub state (a C2SHub), the server in this process, the Player's start with the hub on.
     private static GameServer.Server StartServer(StringWriter log, C2SHub device)
     {
-        Engine.Reset();
         C2SHub.plugin = device;
-        GameServer.Server server = new GameServer.Server { Log = log };
-        server.Start(0);
-        Program.Start("http://127.0.0.1:" + server.Port + "/", true);
-        return server;
+        return Session.Start(log, true);
     }
 
     private static void AssertInTownWithTheAccountsValues(GameServer.Account account)

@@ -25,11 +25,8 @@ public class NetworkErrorTests
     [Fact]
     public void ServerNotAnsweringGivesResendsTheReconnectPopupThenTheNetworkEndPopupWhoseOkLoadsTheTitle()
     {
-        Engine.Reset();
         StringWriter log = new StringWriter();
-        GameServer.Server server = new GameServer.Server { Log = log };
-        server.Start(0);
-        Program.Start("http://127.0.0.1:" + server.Port + "/");
+        GameServer.Server server = Session.Start(log);
         try
         {
             Session.Play(Session.Boot);

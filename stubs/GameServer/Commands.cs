@@ -124,7 +124,36 @@ namespace GameServer
                 r["result_list"] = results;
                 r["quest_list"] = Node(acc.State.quest_list);
             };
+
+            // the commands of each area of the game, one file each (Commands.<Area>.cs)
+            RegisterTitle();
+            RegisterTown();
+            RegisterBuilding();
+            RegisterArmy();
+            RegisterItems();
+            RegisterQuests();
+            RegisterShop();
+            RegisterFriends();
+            RegisterStory();
+            RegisterBattle();
+            RegisterArena();
+            RegisterCollection();
+            RegisterSystem();
         }
+
+        partial void RegisterTitle();
+        partial void RegisterTown();
+        partial void RegisterBuilding();
+        partial void RegisterArmy();
+        partial void RegisterItems();
+        partial void RegisterQuests();
+        partial void RegisterShop();
+        partial void RegisterFriends();
+        partial void RegisterStory();
+        partial void RegisterBattle();
+        partial void RegisterArena();
+        partial void RegisterCollection();
+        partial void RegisterSystem();
 
         void LoginReply(long hubUid, JsonObject r)
         {

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 namespace GameServer
 {
     // One account, made at its first login; keyed by its hub uid (the login request's uid).
-    public class Account
+    public partial class Account
     {
         public long lHubUid;
         public long iAccountId;
