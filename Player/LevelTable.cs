@@ -52,6 +52,11 @@ public static class LevelTable
             ok.transform.parent = alert;
             ok.AddComponent<Popup_AlertOK>().m_AlertFrame = alert.gameObject;
         }
+        if (level == 3)
+        {
+            // the title image the title puts back after a game (MainTitle_Controller.AddTitleImage) holds the intro's IntroManager
+            ((GameObject)Resources.Load("Prefab/UI_Prefrb/01_Main_title/IntroTitleImage")).GetComponent<IntroManager>();
+        }
         if (level == 5)
         {
             // the town's and the story map's camera managers each sit on a camera under a rig (their move dummies go beside them)
@@ -61,6 +66,7 @@ public static class LevelTable
         if (level == 6)
         {
             WireScrollManager(Of(typeof(Total_Scroll_Manager)));
+            WireOptionFrame(((Ui_Link)Object.FindObjectOfType(typeof(Ui_Link))).m_Popup_Option);
         }
     }
 
@@ -77,6 +83,18 @@ public static class LevelTable
         foreach (string s in UpgradePanels) Child(Child(scroll, s + "_Panel"), s + "_Grid");
         foreach (string s in new[] { "In_Menu_Bar", "Out_Menu_Bar", "Friend_Menu_Bar", "Help_Scroll_Panel" }) Child(scroll, s);
         Child(Child(scroll, "Hornor_bot_ranking_frame"), "hornor_ranking_grid");
+    }
+
+    /// <summary>The option frame (Ui_Link.m_Popup_Option): its OptionManager's m_ObjOption and its push
+    /// check boxes' m_ObjOptionFrame are the frame itself, set before the check boxes' Awake.</summary>
+    public static void WireOptionFrame(GameObject frame)
+    {
+        OptionManager option = frame.GetComponent<OptionManager>();
+        option.m_ObjOption = frame;
+        GameObject[] boxes = { option.m_ObjCheckPreset, option.m_ObjCheckBattle, option.m_ObjFriend, option.m_objEtc };
+        foreach (GameObject box in boxes) box.SetActive(false);
+        foreach (GameObject box in boxes) box.AddComponent<UICheckBox_Ex>().m_ObjOptionFrame = frame;
+        foreach (GameObject box in boxes) box.SetActive(true);
     }
 
     // Total_Scroll_Manager.Awake: "<name>_Scroll_Panel" holding "<name>_Scroll_Grid", and "<name>_Panel" holding "<name>_Grid"

@@ -922,7 +922,7 @@ public class RankingManager : MonoBehaviour
 
     void Update()
     {
-        if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_RANKING && LoadingCheck)
+        if (LoadingCheck && GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_RANKING)
         {
             if (TimerManager.instance.TimerLimitCheck())
                 ObjRanking.GetComponent<RankingPopupInfo>().ResetCompleteRank(String_Define.T_String.TB_RANKING_REFRESH);
