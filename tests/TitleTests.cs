@@ -52,4 +52,34 @@ public class TitleTests
             server.Stop();
         }
     }
+
+    // Session expiry: the server restarted (it knows no session), so the next command gets error 14; the
+    // error popup's OK goes back to the title, and logging in again reaches the town.
+    [Fact]
+    public void ExpiredSessionGivesTheErrorPopupWhoseOkGoesBackToTheTitleAndLoginWorksAgain()
+    {
+        StringWriter log = new StringWriter();
+        GameServer.Server server = Session.Start(log);
+        try
+        {
+            Session.Play(Session.Boot);
+            int port = server.Port;
+            server.Stop();
+            server = new GameServer.Server { Log = log };
+            server.Start(port);
+            Session.Play(Options);
+
+            Assert.Contains("push_option_info idx=6 -> 14", log.ToString());
+            Assert.Contains("error_code \"14\"", Session.Screen("m_AlertFrame"));
+            Session.Play("tap OK_Button", "wait 3");
+            AssertAtTheTitleWithItsNotice();
+            Session.Play(Session.Boot);
+            AssertInTown();
+            Assert.Single(server.Accounts);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
 }
