@@ -61,6 +61,9 @@ public static class LevelTable
         if (level == 6)
         {
             WireScrollManager(Of(typeof(Total_Scroll_Manager)));
+            // the help lists (Create_Help_Scroll_Frame shows the one asked for)
+            Transform help = ((Ui_Link)Object.FindObjectOfType(typeof(Ui_Link))).m_Help_Scroll_Grid.transform;
+            foreach (string s in new[] { "skill", "unit", "item" }) Child(help, "Popup_Help_info_" + s);
         }
     }
 
@@ -77,6 +80,12 @@ public static class LevelTable
         foreach (string s in UpgradePanels) Child(Child(scroll, s + "_Panel"), s + "_Grid");
         foreach (string s in new[] { "In_Menu_Bar", "Out_Menu_Bar", "Friend_Menu_Bar", "Help_Scroll_Panel" }) Child(scroll, s);
         Child(Child(scroll, "Hornor_bot_ranking_frame"), "hornor_ranking_grid");
+        // the army inventory's team (Create_Inven_Unit_Setting_Equip_Frame): the leader's and three units' slots, the team's attack and HP
+        Transform team = Child(scroll.FindChild("In_Menu_Bar"), "03_unit");
+        for (int i = 1; i <= 4; i++)
+            Child(team, "_slot_" + i).gameObject.AddComponent<Soldier_Selete_Out_Controller>().m_SoiderType =
+                i == 1 ? Soldier_Selete_Out_Controller.SOIDER_EQUIP_TYPE.HERO : Soldier_Selete_Out_Controller.SOIDER_EQUIP_TYPE.UNIT;
+        foreach (string s in new[] { "_Text_(Att)_data", "_Text_(HP)_data" }) Child(team, s).gameObject.AddComponent<UILabel>();
     }
 
     // Total_Scroll_Manager.Awake: "<name>_Scroll_Panel" holding "<name>_Scroll_Grid", and "<name>_Panel" holding "<name>_Grid"
