@@ -8,6 +8,7 @@
 // Options: --server <url> (the game-server stand-in's address), --hub (SettingManager's hub switch on).
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
@@ -94,26 +95,35 @@ public static class Program
         }
     }
 
-    /// <summary>The active object of that name, or holding that script; else a blank placeholder holding the script.</summary>
+    /// <summary>The active object of that name, or holding that script (with the given inspector values, where
+    /// field=value pairs follow: the scene's button of that kind); else a blank placeholder holding the script.</summary>
     public static GameObject Find(string name, string[] words)
     {
-        GameObject found = Engine.FindActive(name);
-        if (found != null) return found;
         Type type = typeof(SettingManager).Assembly.GetType(name);
-        if (type == null || !typeof(Component).IsAssignableFrom(type)) return null;
-        return Engine.MakePlaceholder(name, type, c =>
+        if (type != null && !typeof(Component).IsAssignableFrom(type)) type = null;
+        List<KeyValuePair<FieldInfo, object>> values = new List<KeyValuePair<FieldInfo, object>>();
+        for (int i = 2; type != null && i < words.Length; i++)
         {
-            for (int i = 2; i < words.Length; i++)
-            {
-                string[] kv = words[i].Split(new[] { '=' }, 2);
-                if (kv.Length != 2) continue;
-                FieldInfo f = type.GetField(kv[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                if (f == null) { Console.WriteLine("tap: " + name + " has no field " + kv[0]); continue; }
-                object value = f.FieldType.IsEnum ? Enum.Parse(f.FieldType, kv[1])
-                    : Convert.ChangeType(kv[1], f.FieldType, System.Globalization.CultureInfo.InvariantCulture);
-                f.SetValue(c, value);
-            }
-        });
+            string[] kv = words[i].Split(new[] { '=' }, 2);
+            if (kv.Length != 2) continue;
+            FieldInfo f = type.GetField(kv[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (f == null) { Console.WriteLine("tap: " + name + " has no field " + kv[0]); continue; }
+            values.Add(new KeyValuePair<FieldInfo, object>(f, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, kv[1])
+                : Convert.ChangeType(kv[1], f.FieldType, System.Globalization.CultureInfo.InvariantCulture)));
+        }
+        if (values.Count == 0)
+        {
+            GameObject found = Engine.FindActive(name);
+            if (found != null) return found;
+        }
+        else
+        {
+            foreach (GameObject go in Engine.AllObjects)
+                foreach (Component c in go.GetComponents<Component>())
+                    if (go.activeInHierarchy && type.IsInstanceOfType(c) && values.TrueForAll(v => Equals(v.Key.GetValue(c), v.Value))) return go;
+        }
+        if (type == null) return null;
+        return Engine.MakePlaceholder(name, type, c => values.ForEach(v => v.Key.SetValue(c, v.Value)));
     }
 
     /// <summary>The screen: every active object (under name), indented by depth, with its labels' text.</summary>
