@@ -96,6 +96,106 @@ namespace GameServer
                 acc.State.user.iUserGem -= AddSlotGem;
                 acc.State.unitInventory.iUnitSlotNumber = (int)Long(req.Data, "iNextUnitSlotNumber");
             };
+
+            RegisterUpgradeCenter();
+        }
+
+        void RegisterUpgradeCenter()
+        {
+            // ComeInStrengthPacket: user, itemInventory, unitInventory
+            m_commands["come_in_strengthen_unit"] = (req, acc, r) =>
+            {
+                r["user"] = Node(acc.State.user);
+                r["itemInventory"] = Node(acc.State.itemInventory);
+                r["unitInventory"] = Node(acc.State.unitInventory);
+            };
+
+            // StrengthUnitPacket: iStrengthenResultType, iAddExp, user, unitInventory, itemInventory, quest_list; the
+            // materials' exp (unit and item tables) goes to the hero, who levels up by its hero exp table; iCoinCost is paid
+            m_commands["strengthen_unit"] = (req, acc, r) =>
+            {
+                UnitDto hero = FindUnit(acc, Long(req.Data, "iTargetUnitId"));
+                int cost = (int)Long(req.Data, "iCoinCost"), addExp = 0;
+                if (hero == null) { r["iErrorCode"] = NOT_EXIST_UNIT; return; }
+                if (acc.State.user.iUserCoin < cost) { r["iErrorCode"] = NOT_ENOUGH_COIN; return; }
+                List<MaterialDto> materials = From<List<MaterialDto>>(req.Data["material_list"]);
+                if (!TakeMaterials(acc, materials, true)) { r["iErrorCode"] = NOT_ENOUGH_MATERIAL; return; }
+                foreach (MaterialDto m in materials)
+                {
+                    if (m.iMaterialType == 2) addExp += UnitInt(FindUnit(acc, m.iMaterialObjId).iStaticUnitId, UnitExp) * Math.Max(1, m.iMaterialObjNumber);
+                    else addExp += int.Parse(Rows("tb_item_csv_ENG_1")[FindItem(acc, m.iMaterialObjId).iStaticItemId][4]) * Math.Max(1, m.iMaterialObjNumber);
+                }
+                TakeMaterials(acc, materials, false);
+                Dictionary<int, string[]> exp = Rows("tb_heroexp_csv_" + UnitInt(hero.iStaticUnitId, UnitHeroExpType), 1);
+                Func<int, int> sum = level => level < 1 ? 0 : int.Parse(exp[level][3]);   // exp from level 1 to level + 1
+                int total = sum(hero.iUnitMastery - 1) + hero.iUnitExp + addExp, max = UnitInt(hero.iStaticUnitId, UnitMaxLv);
+                while (hero.iUnitMastery < max && sum(hero.iUnitMastery) <= total) hero.iUnitMastery++;
+                hero.iUnitExp = total - sum(hero.iUnitMastery - 1);
+                acc.State.user.iUserCoin -= cost;
+                r["iStrengthenResultType"] = 0;     // SUCCESS
+                r["iAddExp"] = addExp;
+                r["user"] = Node(acc.State.user);
+                r["unitInventory"] = Node(acc.State.unitInventory);
+                r["itemInventory"] = Node(acc.State.itemInventory);
+                r["quest_list"] = Node(acc.State.quest_list);
+            };
+
+            // ExpMaterialSlotPacket: user; the material slots up to iOpenSlotIdx are open, for iGemCost
+            m_commands["expansion_material_slot"] = (req, acc, r) =>
+            {
+                int gem = (int)Long(req.Data, "iGemCost");
+                if (acc.State.user.iUserGem < gem) { r["iErrorCode"] = NOT_ENOUGH_GEM; return; }
+                acc.State.user.iUserGem -= gem;
+                acc.State.user.iMaterialSlotNumber = Math.Max(acc.State.user.iMaterialSlotNumber, (int)Long(req.Data, "iOpenSlotIdx") + 1);
+                r["user"] = Node(acc.State.user);
+            };
+
+            // EvolveUnitPacket: user, unitInventory, itemInventory, quest_list; the hero becomes its growth row's
+            // iGrowthUnitID for the row's coins and the materials sent
+            m_commands["evolve_unit"] = (req, acc, r) =>
+            {
+                UnitDto hero = FindUnit(acc, Long(req.Data, "iTargetUnitId"));
+                string[] growth;
+                if (hero == null || !Rows("tb_herogrowth_csv").TryGetValue(hero.iStaticUnitId, out growth)) { r["iErrorCode"] = NOT_EXIST_UNIT; return; }
+                int cost = int.Parse(growth[5]);
+                if (acc.State.user.iUserCoin < cost) { r["iErrorCode"] = NOT_ENOUGH_COIN; return; }
+                List<MaterialDto> materials = From<List<MaterialDto>>(req.Data["material_list"]);
+                if (!TakeMaterials(acc, materials, true)) { r["iErrorCode"] = NOT_ENOUGH_MATERIAL; return; }
+                TakeMaterials(acc, materials, false);
+                acc.State.user.iUserCoin -= cost;
+                hero.iStaticUnitId = int.Parse(growth[4]);
+                foreach (EquipUnitSlotDto slot in acc.State.unitInventory.equipUnitSlot_list)
+                    if (slot.iUnitId == hero.iUnitId) slot.iStaticUnitId = hero.iStaticUnitId;
+                r["user"] = Node(acc.State.user);
+                r["unitInventory"] = Node(acc.State.unitInventory);
+                r["itemInventory"] = Node(acc.State.itemInventory);
+                r["quest_list"] = Node(acc.State.quest_list);
+            };
+        }
+
+        static ItemDto FindItem(Account acc, long itemId) { return acc.State.itemInventory.item_list.Find(i => i.iItemId == itemId); }
+
+        // check: whether the account holds every material (a unit, or iMaterialObjNumber of a unit stack or an item);
+        // else they are taken: a hero or an emptied stack leaves the account
+        static bool TakeMaterials(Account acc, List<MaterialDto> materials, bool check)
+        {
+            foreach (MaterialDto m in materials)
+            {
+                int number = Math.Max(1, m.iMaterialObjNumber);
+                if (m.iMaterialType == 2)
+                {
+                    UnitDto unit = FindUnit(acc, m.iMaterialObjId);
+                    if (check) { if (unit == null || unit.iUnitNumber < number) return false; continue; }
+                    if ((unit.iUnitNumber -= number) <= 0 || UnitInt(unit.iStaticUnitId, UnitHeroFlag) == 1) RemoveUnit(acc, unit);
+                }
+                else
+                {
+                    ItemDto item = FindItem(acc, m.iMaterialObjId);
+                    if (check) { if (item == null || item.iItemNumber < number) return false; continue; }
+                    if ((item.iItemNumber -= number) <= 0) acc.State.itemInventory.item_list.Remove(item);
+                }
+            }
+            return true;
         }
 
         static UnitDto FindUnit(Account acc, long unitId) { return acc.State.unitInventory.unit_list.Find(u => u.iUnitId == unitId); }
@@ -123,7 +223,7 @@ namespace GameServer
         }
 
         // The game's data tables the replies need (its CSV rules: no header, quoted fields may hold commas), by first column.
-        const int UnitMaxLv = 4, UnitHeroExpType = 8, UnitSellCoin = 28, UnitExp = 29;
+        const int UnitMaxLv = 4, UnitHeroExpType = 8, UnitSellCoin = 28, UnitExp = 29, UnitHeroFlag = 30;
         static readonly Dictionary<string, Dictionary<int, string[]>> s_tables = new Dictionary<string, Dictionary<int, string[]>>();
 
         static Dictionary<int, string[]> Rows(string table, int keyColumn = 0)
