@@ -70,6 +70,16 @@ public static class LevelTable
             WireOptionFrame(link.m_Popup_Option);
             // the help lists (Create_Help_Scroll_Frame shows the one asked for)
             foreach (string s in new[] { "skill", "unit", "item" }) Child(link.m_Help_Scroll_Grid.transform, "Popup_Help_info_" + s);
+            // found by name: the notice popup's text, the friends frame's count and search card, the mail frame's
+            // counts, the present clock's time (a prefab: the same blank at each load); Ui_Link's friend grid is
+            // the scroll manager's (a friend's card is refreshed through it)
+            link.m_Game_Friend_Scroll_Grid = Of(typeof(Total_Scroll_Manager)).FindChild("Game_Friend_Scroll_Panel/Game_Friend_Scroll_Grid").gameObject;
+            Child(link.m_Popup_Notice_Frame.transform, "_Title_Contents").gameObject.AddComponent<UILabel>();
+            foreach (string s in new[] { "_text(Alliance)", "Search_id" }) Child(link.m_Friend_Frame_New.transform, s).gameObject.AddComponent<UILabel>();
+            Child(link.m_Friend_Frame_New.transform, "Search_Friend_Card").gameObject.SetActive(false);
+            foreach (string s in new[] { "_text(Count_Present)", "_text(Count_Post)" }) Child(link.m_Post_Frame.transform, s).gameObject.AddComponent<UILabel>();
+            Transform time = ((GameObject)Resources.Load("Prefab/UI/Friend/Friend_Time")).transform.FindChild("_Label(Time)2");
+            if (time.GetComponent<UILabel>() == null) time.gameObject.AddComponent<UILabel>();
         }
     }
 

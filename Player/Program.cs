@@ -108,7 +108,7 @@ public static class Program
             if (kv.Length != 2) continue;
             FieldInfo f = type.GetField(kv[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (f == null) { Console.WriteLine("tap: " + name + " has no field " + kv[0]); continue; }
-            values.Add(new KeyValuePair<FieldInfo, object>(f, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, kv[1])
+            values.Add(new KeyValuePair<FieldInfo, object>(f, f.FieldType == typeof(UILabel) ? kv[1] : f.FieldType.IsEnum ? Enum.Parse(f.FieldType, kv[1])
                 : Convert.ChangeType(kv[1], f.FieldType, System.Globalization.CultureInfo.InvariantCulture)));
         }
         if (values.Count == 0)
@@ -120,11 +120,18 @@ public static class Program
         {
             foreach (GameObject go in Engine.AllObjects)
                 foreach (Component c in go.GetComponents<Component>())
-                    if (go.activeInHierarchy && type.IsInstanceOfType(c) && values.TrueForAll(v => Equals(v.Key.GetValue(c), v.Value))) return go;
+                    if (go.activeInHierarchy && type.IsInstanceOfType(c) && values.TrueForAll(v => Equals(Value(v.Key, c), v.Value))) return go;
         }
         if (type == null) return null;
-        return Engine.MakePlaceholder(name, type, c => values.ForEach(v => v.Key.SetValue(c, v.Value)));
+        return Engine.MakePlaceholder(name, type, c => values.ForEach(v =>
+        {
+            if (v.Key.FieldType == typeof(UILabel)) ((UILabel)v.Key.GetValue(c)).text = (string)v.Value;
+            else v.Key.SetValue(c, v.Value);
+        }));
     }
+
+    // A field's value; a label's is its text (field=text is typed into it).
+    static object Value(FieldInfo f, Component c) { object v = f.GetValue(c); return v is UILabel ? ((UILabel)v).text : v; }
 
     /// <summary>The screen: every active object (under name), indented by depth, with its labels' text.</summary>
     public static void Look(string name, TextWriter output)

@@ -261,10 +261,14 @@ namespace GameServer
                 acc = new Account { lHubUid = hubUid, iAccountId = id, iUserId = 10000 + id, State = NewState() };
                 m_byHubUid[hubUid] = acc;
                 m_byAccountId[acc.iAccountId] = acc;
+                NewAccount(acc);
             }
             acc.szLoginKey = Guid.NewGuid().ToString("N");
             return acc;
         }
+
+        // What the other accounts on the server have done to a new one (Commands.Friends.cs).
+        partial void NewAccount(Account acc);
 
         internal static JsonNode Node(object dto) { return JsonSerializer.SerializeToNode(dto, dto.GetType(), Json); }
         internal static T From<T>(JsonNode node) where T : new() { return node == null ? new T() : node.Deserialize<T>(Json); }

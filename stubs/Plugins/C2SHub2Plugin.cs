@@ -7,7 +7,8 @@
 // State, held per instance (assign a new C2SHub to `plugin` for a fresh device):
 // - one device id (did); guest ids made by guest/create and recognised by guest/auth;
 // - hub uids made by GuestAcquireUid; GuestBind ties one to this device, after which
-//   device/registered answers true and Auth answers with that uid and a new session key.
+//   device/registered answers true and Auth answers with that uid and a new session key;
+// - two hub friends who don't play the game (friends/other), for the game's invitations.
 using System.Collections.Generic;
 using System.Text.Json;
 using System.Text.Json.Nodes;
@@ -117,8 +118,9 @@ namespace C2SHub2Plugin
                     if (signedInUid == null) return Error(NotSignedIn, "not signed in", path);
                     return Reply(("uid", signedInUid), ("id", "user" + signedInUid), ("country", "KR"), ("picture", ""), ("fbid", null));
                 case "friends/game":
-                case "friends/other":
                     return Reply(("friend_list", new JsonArray()));
+                case "friends/other":       // the member's hub friends who don't play the game: the ones to invite
+                    return Reply(("friend_list", new JsonArray(HubFriend("7100001", "Gale"), HubFriend("7100002", "Hana"))));
                 case "friends/receive_list":
                     return Reply(("receive_list", new JsonArray()));
                 case "friends/request":
@@ -132,6 +134,11 @@ namespace C2SHub2Plugin
                 if (long.TryParse(other, out id)) return Reply(("uid", other), ("picture", ""));
             }
             return Error(UnknownPath, "unknown request", path);
+        }
+
+        private static JsonObject HubFriend(string uid, string id)
+        {
+            return new JsonObject { ["uid"] = uid, ["id"] = id, ["picture"] = "", ["country"] = "KR" };
         }
 
         private static JsonObject Reply(params (string name, object value)[] fields)

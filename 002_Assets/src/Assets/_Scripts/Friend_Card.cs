@@ -114,6 +114,7 @@ public class Friend_Card : MonoBehaviour
 			
 			
 			m_Friend_Present.GetComponent<Friend_Present_Button>().SetFriendInfo(m_Friend_List);			
+			m_Friend_Present_Time_Frame.GetComponent<Friend_Time_Button>().Friend_Delay_Time(m_Friend_List.iGiftOffExpireDate);
 
 			long v_iTime = m_Friend_List.iGiftOffExpireDate - UserManager.instance.GetCommandTime() ;
 

@@ -112,6 +112,7 @@ public class Post_Card : MonoBehaviour {
 			m_Post_Bt_NO.gameObject.SetActive(true);
 			m_Post_Bt_NO.GetComponent<Post_Read_Button>().MailInfoSetting(Mail_info);
 			m_Post_Bt_NO.GetComponent<Post_Read_Button>().Mail_Func_Type_Setting(MailFucPacket.MAIL_FUNC_TYPE.FRIEND_REJECT);
+			m_Post_Bt_Delete.GetComponent<Friend_Battle_Delete_Button>().MailInfoSetting(Mail_info);
 
 			m_Post_Info.gameObject.SetActive(true);
 			m_Post_Info.GetComponent<Friend_Info_Controller>().SetFriendUserID(Mail_info.iFromUserId);
