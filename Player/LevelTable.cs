@@ -44,7 +44,10 @@ public static class LevelTable
             WireSound(Of(typeof(Sound_Effect_Manager_fix)).gameObject);
             // the alert popup: SysComManager.ViewErrorCheckFrame finds its text, its error code and its buttons by name;
             // OK_Button's Popup_AlertOK hands an error popup's OK on to SysComManager.ErrorProcess
-            Transform alert = ((SysComManager)Object.FindObjectOfType(typeof(SysComManager))).m_AlertFrame.transform;
+            SysComManager sys = (SysComManager)Object.FindObjectOfType(typeof(SysComManager));
+            Transform alert = sys.m_AlertFrame.transform;
+            sys.m_NetErrorFrame.SetActive(false);   // the scene's popups start hidden (nothing shows this one)
+            alert.gameObject.SetActive(false);
             Child(alert, "_Title_Contents").gameObject.AddComponent<UILabel>();
             Child(alert, "error_code").gameObject.AddComponent<UILabel>();
             Child(alert, "Not_Button");
@@ -62,6 +65,18 @@ public static class LevelTable
             // the town's and the story map's camera managers each sit on a camera under a rig (their move dummies go beside them)
             Of(typeof(CameraManager)).parent = Child(null, "World_Camera_Rig");
             Of(typeof(StoryMapCameraManager)).parent = Child(null, "StoryMap_Camera_Rig");
+            // the story dialogue: StoryManager finds the portrait's place, the speaker's name and the line by name
+            StoryManager story = (StoryManager)Object.FindObjectOfType(typeof(StoryManager));
+            foreach (GameObject side in new[] { story.m_Story_Left_Frame, story.m_Story_Right_Frame })
+            {
+                Child(side.transform, "_img");
+                Child(Child(side.transform, "name"), "Right_Name").gameObject.AddComponent<UILabel>();
+            }
+            Child(story.m_Story_Dialog_Frame.transform, "Story").gameObject.AddComponent<UILabel>();
+            // the story map's stage-info and mission-reward popups close on a tap of their own
+            StoryMapManager map = (StoryMapManager)Object.FindObjectOfType(typeof(StoryMapManager));
+            map.r_objStageInfo.AddComponent<StoryInfoBack>();
+            map.r_objStoryReward.AddComponent<StoryRewardOutButton>();
         }
         if (level == 6)
         {
@@ -80,6 +95,11 @@ public static class LevelTable
             foreach (string s in new[] { "_text(Count_Present)", "_text(Count_Post)" }) Child(link.m_Post_Frame.transform, s).gameObject.AddComponent<UILabel>();
             Transform time = ((GameObject)Resources.Load("Prefab/UI/Friend/Friend_Time")).transform.FindChild("_Label(Time)2");
             if (time.GetComponent<UILabel>() == null) time.gameObject.AddComponent<UILabel>();
+            // the story map's Story / Event / Hero tabs, which SetStoryButton marks
+            link.m_SenarioTop_Story.AddComponent<StoryEvent>().m_Type = StoryMapManager.STORY_STAGE_TYPE.STORY_MODE;
+            link.m_SenarioTop_Event.AddComponent<StoryEvent>().m_Type = StoryMapManager.STORY_STAGE_TYPE.EVENT_MODE;
+            link.m_SenarioTop_Hero.AddComponent<StoryEvent>().m_Type = StoryMapManager.STORY_STAGE_TYPE.HERO_MODE;
+            Child(link.m_Popup_Notice_Frame.transform, "_info").gameObject.AddComponent<UILabel>();    // the hero trial's level notice
         }
     }
 

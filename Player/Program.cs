@@ -5,7 +5,9 @@
 //   wait <seconds>                 let that much game time pass before the next line
 //   look [name]                    print the active objects (under name) with their labels' text
 //   quit                           end the run (so does the end of input)
-// Options: --server <url> (the game-server stand-in's address), --hub (SettingManager's hub switch on).
+// Options: --server <url> (the game-server stand-in's address), --hub (SettingManager's hub switch on),
+// --test <stage id> (SettingManager's test mode on: after login ts_mod_user_info gives the account its test
+// values and, unless 0, that story stage).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -22,10 +24,12 @@ public static class Program
     {
         string server = "http://127.0.0.1:18080/";
         bool hub = false;
+        int testStage = -1;
         for (int i = 0; i < args.Length; i++)
         {
             if (args[i] == "--server" && i + 1 < args.Length) server = args[i + 1];
             if (args[i] == "--hub") hub = true;
+            if (args[i] == "--test" && i + 1 < args.Length) testStage = int.Parse(args[i + 1]);
         }
 
         BlockingCollection<string> lines = new BlockingCollection<string>();
@@ -39,6 +43,11 @@ public static class Program
         reader.Start();
 
         Start(server, hub);
+        if (testStage >= 0)
+        {
+            SettingManager.instance.m_eLevelTest = SettingManager.SWITCH.ON;
+            SettingManager.instance.m_iStaticStageId = testStage;
+        }
         Stopwatch clock = Stopwatch.StartNew();
         double waitUntil = 0, gameTime = 0;
         while (!Engine.QuitRequested)

@@ -49,6 +49,8 @@ public class Story_Card : MonoBehaviour
         m_Ani_Frame.GetComponent<StorySelectStage>().SetStageNumber( m_StoryTable.iID );
         m_Ani_Frame.GetComponent<StorySelectStage>().SetStageType( StoryMapManager.STORY_STAGE_TYPE.STORY_MODE );
         m_Ani_Frame.GetComponent<StorySelectStage>().SetMana( m_StoryTable.iManaCost );
+        transform.FindChild( "bt_info" ).GetComponent<StoryStageInfo>().SetStageNum( m_StoryTable.iID );
+        transform.FindChild( "bt_info" ).GetComponent<StoryStageInfo>().SetStageType( StoryMapManager.STORY_STAGE_TYPE.STORY_MODE );
 
         // 타이틀 정리.
         m_Name_Text.gameObject.SetActive( true );
@@ -231,6 +233,9 @@ public class Story_Card : MonoBehaviour
         m_Ani_Frame.GetComponent<StorySelectStage>().SetStageNumber( m_EventInfo.iStaticStageEventId );
         m_Ani_Frame.GetComponent<StorySelectStage>().SetStageType( StoryMapManager.STORY_STAGE_TYPE.EVENT_MODE );
         m_Ani_Frame.GetComponent<StorySelectStage>().SetMana( m_EventInfo.iManaCost );
+        transform.FindChild( "bt_info" ).GetComponent<StoryStageInfo>().SetStageNum( m_EventInfo.iStaticStageEventId );
+        transform.FindChild( "bt_info" ).GetComponent<StoryStageInfo>().SetStageType( StoryMapManager.STORY_STAGE_TYPE.EVENT_MODE );
+        transform.FindChild( "bt_info" ).GetComponent<StoryStageInfo>().SetEventDto( m_EventInfo );
 
         m_New_Frame.gameObject.SetActive( false );
         m_Event_Frame.gameObject.SetActive( true );

@@ -66,6 +66,12 @@ public class StoryMapManager : MonoBehaviour
 		m_objStoryMap.SetActive(true);
 		GameStateManager.instance.m_camWorldMainCamera.enabled = false;
 
+		// 열린 노드 (현재 노드까지) 만 보인다.
+		for(int iNode = 1; iNode <= SettingManager.instance.MaxNodeIndexValue; ++iNode)
+		{
+			GetNodeObject(iNode).SetActive(iNode <= m_iNodeNumber);
+		}
+
 		StoryMapCameraManager.instance.SetCameraMoveToNode(GetNodeObject(m_iNodeNumber).transform.localPosition);
 
 		CreateBalloon();
