@@ -71,8 +71,10 @@ public static class LevelTable
             {
                 Child(side.transform, "_img");
                 Child(Child(side.transform, "name"), "Right_Name").gameObject.AddComponent<UILabel>();
+                side.SetActive(false);
             }
             Child(story.m_Story_Dialog_Frame.transform, "Story").gameObject.AddComponent<UILabel>();
+            story.m_Story_Dialog_Frame.SetActive(false);
             // the story map's stage-info and mission-reward popups close on a tap of their own
             StoryMapManager map = (StoryMapManager)Object.FindObjectOfType(typeof(StoryMapManager));
             map.r_objStageInfo.AddComponent<StoryInfoBack>();
@@ -100,6 +102,11 @@ public static class LevelTable
             link.m_SenarioTop_Event.AddComponent<StoryEvent>().m_Type = StoryMapManager.STORY_STAGE_TYPE.EVENT_MODE;
             link.m_SenarioTop_Hero.AddComponent<StoryEvent>().m_Type = StoryMapManager.STORY_STAGE_TYPE.HERO_MODE;
             Child(link.m_Popup_Notice_Frame.transform, "_info").gameObject.AddComponent<UILabel>();    // the hero trial's level notice
+            Child(link.m_Popup_Normal_Frame.transform, "_Title_Contents").gameObject.AddComponent<UILabel>();   // e.g. too little energy
+            // the team-setting bar: its Battle button and the chosen stage's name
+            Transform setting = ((Game_Ui_Controller)Object.FindObjectOfType(typeof(Game_Ui_Controller))).m_N_Out_Soldier_Setting_Bar.transform;
+            Child(setting, "bt_battle").gameObject.AddComponent<BattleItemClick>();
+            Child(setting, "_name").gameObject.AddComponent<UILabel>();
         }
     }
 

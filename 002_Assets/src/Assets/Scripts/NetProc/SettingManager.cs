@@ -70,7 +70,7 @@ public class SettingManager : MonoBehaviour
     public int      m_iUserGem                      = 1000;
     public int      m_iUserTurn                     = 10;
     public int      m_iStaticQuestId                = 0;
-    public int      m_iStaticLevelQuestId           = 0;
+    public int      m_iStaticLevelQuestId           = 1001;         // tb_questlevel 의 첫 퀘스트 (0 이면 TestModePacket 이 1 로 보낸다)
     public bool     m_bInitPresentRecord            = false;
     public int      m_iStaticStageId                = 0;
     public bool     m_bAcceptAllianceFromFriends    = true;
