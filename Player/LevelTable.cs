@@ -107,6 +107,7 @@ public static class LevelTable
             Transform setting = ((Game_Ui_Controller)Object.FindObjectOfType(typeof(Game_Ui_Controller))).m_N_Out_Soldier_Setting_Bar.transform;
             Child(setting, "bt_battle").gameObject.AddComponent<BattleItemClick>();
             Child(setting, "_name").gameObject.AddComponent<UILabel>();
+            WireItemsAndSkills();
         }
     }
 
@@ -148,6 +149,38 @@ public static class LevelTable
         "Setting_Second_Hero_Arena", "Setting_Friend", "Setting_Hero", "Setting_Unit", "Post", "GaCha", "Scenario", "Unit_Inven",
         "Unit_Make", "Hero", "Item", "Game_Friend", "PVP", "Battle_Hero", "Honor_1" };
     static readonly string[] UpgradePanels = { "Upgrade_Hero", "Upgrade_Hero_Evolve", "Upgrade_Material", "Upgrade_Evolve" };
+
+    /// <summary>The item screen's hero stats, the moving popup's content and the skill tree's frames, found by name.</summary>
+    static void WireItemsAndSkills()
+    {
+        // Item_Equip_State_Setting: the hero's stats with the items worn, under In_Menu_Bar/02_item
+        Transform scroll = Of(typeof(Total_Scroll_Manager));
+        Transform stats = Child(scroll.FindChild("In_Menu_Bar"), "02_item");
+        foreach (string s in new[] { "level", "Att", "SPL", "DEF", "SPD", "RES", "HP" })
+            Child(stats, s == "level" ? "_Text_(level)" : "_Text_(" + s + ")_data").gameObject.AddComponent<UILabel>();
+        // the item bar: its tab buttons (Item_Tab_00 all, 01-05 the equipment kinds, 06 use items) with their highlights,
+        // the tab's name and the "items/slots" count (Set_Item_Button_Setting)
+        Transform bar = ((Game_Ui_Controller)Object.FindObjectOfType(typeof(Game_Ui_Controller))).m_N_In_Item_Bar.transform;
+        Game_Ui_Controller.ITEM_TAB[] tabs = { Game_Ui_Controller.ITEM_TAB.ITEM_TAB_ALL, Game_Ui_Controller.ITEM_TAB.ITEM_TAB_WEAPON,
+            Game_Ui_Controller.ITEM_TAB.ITEM_TAB_HEAD, Game_Ui_Controller.ITEM_TAB.ITEM_TAB_ARMOR, Game_Ui_Controller.ITEM_TAB.ITEM_TAB_FOOTWEAR,
+            Game_Ui_Controller.ITEM_TAB.ITEM_TAB_RING, Game_Ui_Controller.ITEM_TAB.ITEM_TAB_USEITEM };
+        for (int i = 0; i < tabs.Length; i++)
+        {
+            Transform tab = Child(bar, "Item_Tab_0" + i);
+            tab.gameObject.AddComponent<ItemTab_Button_Controller>().TabNumber = tabs[i];
+            Child(tab, "Select_0" + i);
+        }
+        foreach (string s in new[] { "Name_02", "_slot_count" }) Child(bar, s).gameObject.AddComponent<UILabel>();
+        // Ui_Link's item scroll is the scroll manager's (an equipped or sold item's card is redrawn through it)
+        Ui_Link link = (Ui_Link)Object.FindObjectOfType(typeof(Ui_Link));
+        link.m_Item_Scroll_Panel = scroll.FindChild("Item_Scroll_Panel").gameObject;
+        link.m_Item_Scroll_Grid = scroll.FindChild("Item_Scroll_Panel/Item_Scroll_Grid").gameObject;
+        // the moving popup (Popup_UI_Controller.Set_Item_Popup, Set_New_Popup): the card rides on PopUp_moving_case and
+        // the OK button, PopupOK_Move, sits three levels under the popup it closes (the prefab is the same object each load)
+        Transform moving = ((GameObject)Resources.Load("Prefab/UI_Prefrb/[POPUP]Popup/Popup/[Popup]moving_case/Popup_moving_case_Info")).transform;
+        moving.FindChild("PopUp_moving_case");
+        moving.FindChild("Pop_Buttons/Pop_OK/bt_OK").gameObject.GetComponent<PopupOK_Move>();
+    }
 
     static Transform Of(Type component) { return ((Component)Object.FindObjectOfType(component)).transform; }
 

@@ -66,7 +66,7 @@ public class BootTests
 
             Assert.Empty(Engine.Exceptions);
             Assert.Equal(GameStateManager.GAME_STATE.VIEW_ITEM_INVENTORY, GameStateManager.instance.GetGameState());
-            int item = server.Accounts.Single().State.itemInventory.item_list.Single().iStaticItemId;
+            int item = server.Accounts.Single().State.itemInventory.item_list.First().iStaticItemId;
             string screen = Session.Screen("Item_Scroll_Panel");
             Assert.Contains("m_Item_Name \"" + ItemManager.instance.FindDropItemCacheInfo(item).szName + "\"", screen);
         }

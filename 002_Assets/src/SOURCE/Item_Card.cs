@@ -22,6 +22,7 @@ public class Item_Card : MonoBehaviour
 	public GameObject m_Item_Equip;
 	public GameObject m_Item_Equip_Button;
 	public GameObject m_Item_UnEquip_Button;
+	public GameObject m_Item_Sell_Button;
 
 	public ItemManager.ItemDto m_ItemInfoList = new ItemManager.ItemDto();
 
@@ -42,6 +43,7 @@ public class Item_Card : MonoBehaviour
 			m_Item_Equip.gameObject.SetActive(false);
 			m_Item_Equip_Button.gameObject.SetActive(false);
 			m_Item_UnEquip_Button.gameObject.SetActive(false);
+			m_Item_Sell_Button.gameObject.SetActive(false);
 			return;
 		}
 
@@ -62,12 +64,16 @@ public class Item_Card : MonoBehaviour
 		m_Item_Equip.gameObject.SetActive(flag);
 		m_Item_Equip_Button.gameObject.SetActive(!flag);
 		m_Item_UnEquip_Button.gameObject.SetActive(flag);
+		m_Item_Sell_Button.gameObject.SetActive(!flag);
 	}
 
 	void Item_Card_Setting( ItemManager.ItemDto ItemInfo )
 	{
 		int Station_Item_Id = ItemInfo.iStaticItemId;
 		long Server_Item_Id = ItemInfo.iItemId;
+
+		// 판매 버튼 (장착중인 장비는 팔 수 없다)
+		m_Item_Sell_Button.GetComponent<Item_Sell_Button>().Set_Item_Sell_Server_Unique_Number(Server_Item_Id);
 
 		string szName;
 		int ItemRank;
@@ -119,6 +125,7 @@ public class Item_Card : MonoBehaviour
 			m_Item_Equip.gameObject.SetActive(false);
 			m_Item_Equip_Button.gameObject.SetActive(false);
 			m_Item_UnEquip_Button.gameObject.SetActive(false);
+			m_Item_Sell_Button.gameObject.SetActive(true);
 		}
 
 		//강화 수치가 +0이 아닌 아이템의 경우.

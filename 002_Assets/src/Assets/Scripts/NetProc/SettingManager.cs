@@ -102,7 +102,7 @@ public class SettingManager : MonoBehaviour
     public int      m_iAddSlotCnt                   = 5;            // 한번에 늘어나는 슬롯 수
     public int      m_iAddSlotGem                   = 10;           // 슬롯 확장 비용
     public int      m_iAddSlotNumber                = -1;           // 슬롯 추가 카드 표시값
-    public int      m_iAddSlotViewPersent           = 1;            // 보유 수가 (슬롯 * 이 값) 이상이면 슬롯 추가 카드 표시
+    public float    m_iAddSlotViewPersent           = 0.8f;         // 보유 수가 (슬롯 * 이 값) 이상이면 슬롯 추가 카드 표시
 
     // 비용 (tb_manage_csv 가 있으면 ModifyManageSetting 에서 덮어쓴다)
     public int      m_iFriendshipGachaCost          = 200;
