@@ -150,36 +150,67 @@ public static class LevelTable
         "Unit_Make", "Hero", "Item", "Game_Friend", "PVP", "Battle_Hero", "Honor_1" };
     static readonly string[] UpgradePanels = { "Upgrade_Hero", "Upgrade_Hero_Evolve", "Upgrade_Material", "Upgrade_Evolve" };
 
-    /// <summary>The item screen's hero stats, the moving popup's content and the skill tree's frames, found by name.</summary>
+    /// <summary>The item screen's and the skill tree's scene content and the popups they open, found by name.</summary>
     static void WireItemsAndSkills()
     {
-        // Item_Equip_State_Setting: the hero's stats with the items worn, under In_Menu_Bar/02_item
         Transform scroll = Of(typeof(Total_Scroll_Manager));
+        Game_Ui_Controller ui = (Game_Ui_Controller)Object.FindObjectOfType(typeof(Game_Ui_Controller));
+        Ui_Link link = (Ui_Link)Object.FindObjectOfType(typeof(Ui_Link));
+
+        // Item_Equip_State_Setting: the hero's stats with the items worn, under In_Menu_Bar/02_item
         Transform stats = Child(scroll.FindChild("In_Menu_Bar"), "02_item");
-        foreach (string s in new[] { "level", "Att", "SPL", "DEF", "SPD", "RES", "HP" })
-            Child(stats, s == "level" ? "_Text_(level)" : "_Text_(" + s + ")_data").gameObject.AddComponent<UILabel>();
+        foreach (string s in new[] { "_Text_(level)", "_Text_(Att)_data", "_Text_(SPL)_data", "_Text_(DEF)_data", "_Text_(SPD)_data", "_Text_(RES)_data", "_Text_(HP)_data" })
+            Child(stats, s).gameObject.AddComponent<UILabel>();
         // the item bar: its tab buttons (Item_Tab_00 all, 01-05 the equipment kinds, 06 use items) with their highlights,
         // the tab's name and the "items/slots" count (Set_Item_Button_Setting)
-        Transform bar = ((Game_Ui_Controller)Object.FindObjectOfType(typeof(Game_Ui_Controller))).m_N_In_Item_Bar.transform;
-        Game_Ui_Controller.ITEM_TAB[] tabs = { Game_Ui_Controller.ITEM_TAB.ITEM_TAB_ALL, Game_Ui_Controller.ITEM_TAB.ITEM_TAB_WEAPON,
-            Game_Ui_Controller.ITEM_TAB.ITEM_TAB_HEAD, Game_Ui_Controller.ITEM_TAB.ITEM_TAB_ARMOR, Game_Ui_Controller.ITEM_TAB.ITEM_TAB_FOOTWEAR,
-            Game_Ui_Controller.ITEM_TAB.ITEM_TAB_RING, Game_Ui_Controller.ITEM_TAB.ITEM_TAB_USEITEM };
-        for (int i = 0; i < tabs.Length; i++)
+        int[] itemTabs = { 0, 31, 32, 33, 34, 35, 36 };
+        for (int i = 0; i < itemTabs.Length; i++)
         {
-            Transform tab = Child(bar, "Item_Tab_0" + i);
-            tab.gameObject.AddComponent<ItemTab_Button_Controller>().TabNumber = tabs[i];
+            Transform tab = Child(ui.m_N_In_Item_Bar.transform, "Item_Tab_0" + i);
+            tab.gameObject.AddComponent<ItemTab_Button_Controller>().TabNumber = (Game_Ui_Controller.ITEM_TAB)itemTabs[i];
             Child(tab, "Select_0" + i);
         }
-        foreach (string s in new[] { "Name_02", "_slot_count" }) Child(bar, s).gameObject.AddComponent<UILabel>();
+        foreach (string s in new[] { "Name_02", "_slot_count" }) Child(ui.m_N_In_Item_Bar.transform, s).gameObject.AddComponent<UILabel>();
         // Ui_Link's item scroll is the scroll manager's (an equipped or sold item's card is redrawn through it)
-        Ui_Link link = (Ui_Link)Object.FindObjectOfType(typeof(Ui_Link));
         link.m_Item_Scroll_Panel = scroll.FindChild("Item_Scroll_Panel").gameObject;
         link.m_Item_Scroll_Grid = scroll.FindChild("Item_Scroll_Panel/Item_Scroll_Grid").gameObject;
         // the moving popup (Popup_UI_Controller.Set_Item_Popup, Set_New_Popup): the card rides on PopUp_moving_case and
-        // the OK button, PopupOK_Move, sits three levels under the popup it closes (the prefab is the same object each load)
+        // the OK button, PopupOK_Move, sits three levels under the popup it closes. A prefab is the same object at each
+        // load, and a blank one answers FindChild and GetComponent with what it lacks, made once.
         Transform moving = ((GameObject)Resources.Load("Prefab/UI_Prefrb/[POPUP]Popup/Popup/[Popup]moving_case/Popup_moving_case_Info")).transform;
         moving.FindChild("PopUp_moving_case");
         moving.FindChild("Pop_Buttons/Pop_OK/bt_OK").gameObject.GetComponent<PopupOK_Move>();
+
+        // the skill tree (SkillTreeManager, Set_Skill_Button_Setting). Top: the tab's name, the points left and the five
+        // worn skills (each tapped to take it off). Main: per tab (1 magic, 2 heroes, 3 units, 4 economy) its tree of
+        // skill slots; beside it the points spent per tab or the picked skill's details and buttons; the reset button.
+        // Bottom: the tab buttons (Skill_Tab_01 magic, 02 units, 03 heroes, 04 economy) with their highlights.
+        Transform top = ui.m_N_In_Skill_Menu.transform, main = ui.m_N_In_Skill_Main_Menu.transform;
+        foreach (string s in new[] { "Name_02", "_text_point_2" }) Child(top, s).gameObject.AddComponent<UILabel>();
+        for (int i = 1; i <= 5; i++) Child(top, "texture_skill_" + i).gameObject.AddComponent<Skill_UnEquip_Button>().m_Skill_Pos = i;
+        Transform all = Child(main, "about_all"), about = Child(main, "about_skill");
+        for (int t = 1; t <= 4; t++)
+        {
+            Transform tree = Child(main, "0" + t + "_tree_slot");
+            for (int i = 1; i <= 4; i++) Child(tree, t + "_slot_0" + i).gameObject.AddComponent<Skill_Select_Controller>();
+            Child(all, "_text_info_skill_" + t).gameObject.AddComponent<UILabel>();
+        }
+        foreach (string s in new[] { "_text_info", "_text_info2", "_text_extend2" }) Child(about, s).gameObject.AddComponent<UILabel>();
+        Child(about, "_bt_1point").gameObject.AddComponent<Skill_PointPlus_Button>();
+        Child(Child(about, "bt_extend"), "_bt_extend").gameObject.AddComponent<Skill_Upgrade_Button>();
+        Child(main, "_bt_point_reset").gameObject.AddComponent<Skill_Point_Reset_Button>();
+        int[] skillTabs = { 1, 3, 2, 4 };
+        for (int i = 0; i < skillTabs.Length; i++)
+        {
+            Transform tab = Child(ui.m_N_In_Bottom_Skill_Menu.transform, "Skill_Tab_0" + (i + 1));
+            tab.gameObject.AddComponent<SkillTab_Button_Controller>().TabNumber = (Game_Ui_Controller.SKILL_TAB)skillTabs[i];
+            Child(tab, "Background_Select_0" + (i + 1));
+        }
+        // the skill bonus popup (Create_Skill_Upgrade_Setting): its name, bonus and prices, the friend-point and gem buttons
+        Transform extend = ((GameObject)Resources.Load("Prefab/UI_Prefrb/[POPUP]Skill_Extend")).transform;
+        foreach (string s in new[] { "_text_info", "_text_reward", "_Text_FP", "_Text_Gem" }) extend.FindChild(s).gameObject.GetComponent<UILabel>();
+        extend.FindChild("_bt_Use_need").gameObject.GetComponent<Skill_Up_FP_Button>();
+        extend.FindChild("_bt_Use_Gem").gameObject.GetComponent<Skill_Up_Gem_Button>();
     }
 
     static Transform Of(Type component) { return ((Component)Object.FindObjectOfType(component)).transform; }

@@ -1,11 +1,14 @@
+using System.IO;
 using System.Linq;
 using UnityHost;
 using Xunit;
 
-// The item jobs through the Player's own start against the server stand-in in this process: the inventory
-// opened from the town's menu and its tabs, a card's equip, unequip and sell buttons with the moving popup's
-// OK (item_inventory_function, then items_info), the slot "+" card's popup (expansion_item_slot) and the
-// inventory refreshed from the server on leaving the honor shop (items_info).
+// The item and skill jobs through the Player's own start against the server stand-in in this process: the
+// inventory opened from the town's menu and its tabs, a card's equip, unequip and sell buttons with the moving
+// popup's OK (item_inventory_function, then items_info), the slot "+" card's popup (expansion_item_slot), the
+// inventory refreshed from the server on leaving the honor shop (items_info); the skill tree opened from the
+// power-up popup and its tabs, a skill mastered (set_skill), skill slots saved on leaving (set_skill), a skill's
+// bonus bought (invest_add_skill_effect) and the points reset (reset_skill_point).
 [Collection("Engine")]
 public class ItemsTests
 {
@@ -155,6 +158,165 @@ public class ItemsTests
                 "tap Menu_Bar_Back_Button", "wait 3");
 
             Assert.Equal(inventory.item_list.Select(i => i.iItemId), ItemManager.instance.m_AllItemInfoList.Select(i => i.iItemId));
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    // the power-up popup's skill button; the magic tab's slots 1_slot_01 (Rain Rock, learnt and worn) and 1_slot_02 (Lightning Bolt)
+    private static readonly string[] OpenSkills = { "tap PowerUp_Button_Controller m_PowerUp_Type=TYPE_SKILL", "wait 1" };
+    private static readonly string[] MasterLightningBolt = { "tap 1_slot_02", "wait 1", "tap m_Skill_Master_Button", "wait 1", "tap PopupOK", "wait 3" };
+
+    // the skill points the account's level gives, less those spent
+    private static int PointsLeft(GameServer.AccountState state)
+    {
+        return TableManager.instance.GetUserLevelTableList()[state.user.iUserLevel - 1].iUserskillPoint - state.skillInventory.skill_list.Sum(k => k.iSkillPoint);
+    }
+
+    [Fact]
+    public void TheSkillTreeShowsEachTabsSkillsAndTheTabsTheLevelAllows()
+    {
+        GameServer.Server server = Session.Start();
+        try
+        {
+            Session.Play(Session.Boot);
+            Session.Play(OpenSkills);
+            GameServer.AccountState state = server.Accounts.Single().State;
+            Assert.Equal(GameStateManager.GAME_STATE.VIEW_SKILL_PRODUCE_SELECT, GameStateManager.instance.GetGameState());
+            Assert.Contains("_text_point_2 \"" + PointsLeft(state) + "\"", Session.Screen("m_N_In_Skill_Menu"));
+            Assert.Equal(2, Session.Screen("01_tree_slot").Split("skill_tree_case").Length - 1);
+
+            Session.Play("tap Skill_Tab_04", "wait 1");
+            Assert.Equal(2, Session.Screen("04_tree_slot").Split("skill_tree_case").Length - 1);
+            Assert.DoesNotContain("01_tree_slot", Session.Screen("m_N_In_Skill_Main_Menu"));
+
+            Session.Play("tap Skill_Tab_03", "wait 1");
+            Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.SKILL_TAB_OPEN_LOW_LEVEL, Popup_UI_Controller.instance.GetModeStyle());
+            Assert.Contains("04_tree_slot", Session.Screen("m_N_In_Skill_Main_Menu"));
+            Assert.Empty(Engine.Exceptions);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void SavingWithNoSkillPickedShowsItsNoticeAndSendsNothing()
+    {
+        StringWriter log = new StringWriter();
+        GameServer.Server server = Session.Start(log);
+        try
+        {
+            Session.Play(Session.Boot);
+            Session.Play(OpenSkills);
+            Session.Play("tap 1_slot_02", "wait 1", "tap _bt_1point", "tap Skill_Save_Button", "wait 3");
+
+            Assert.Contains("_text_info \"" + TableManager.instance.GetUserSkillTableOnStaticId(5).iNamekor + "\"", Session.Screen("about_skill"));
+            Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.SKILL_SELECT_SAVE_NO_SELECT, Popup_UI_Controller.instance.GetModeStyle());
+            Assert.DoesNotContain("set_skill", log.ToString());
+            Assert.Empty(Engine.Exceptions);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void MasteringASkillSpendsAPointOnIt()
+    {
+        GameServer.Server server = Session.Start();
+        try
+        {
+            Session.Play(Session.Boot);
+            Session.Play(OpenSkills);
+            Session.Play(MasterLightningBolt);
+
+            GameServer.AccountState state = server.Accounts.Single().State;
+            Assert.Equal(1, state.skillInventory.skill_list.Single(k => k.iStaticSkillId == 5).iSkillPoint);
+            Assert.Contains("_text_point_2 \"" + PointsLeft(state) + "\"", Session.Screen("m_N_In_Skill_Menu"));
+            Assert.DoesNotContain("m_Skill_Master_Button", Session.Screen("01_tree_slot"));
+            Assert.Empty(Engine.Exceptions);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void SkillSlotsEquippedAndEmptiedAreSavedOnLeaving()
+    {
+        GameServer.Server server = Session.Start();
+        try
+        {
+            Session.Play(Session.Boot);
+            Session.Play(OpenSkills);
+            Session.Play(MasterLightningBolt);
+            // wear Lightning Bolt (its card's equip frame), take off Rain Rock (the first worn slot), leave
+            Session.Play("tap m_Skill_Equip_Frame", "wait 1", "tap texture_skill_1", "wait 1", "tap Menu_Bar_Back_Button", "wait 3");
+
+            GameServer.SkillInventoryDto skills = server.Accounts.Single().State.skillInventory;
+            Assert.Equal(new[] { 5, -1, -1, -1, -1 }, skills.equipSkillSlot_list.Select(e => e.iStaticSkillId));
+            Assert.Equal(new[] { 5 }, SkillTreeUserManager.instance.GetSkillInventoryInfo().equipSkillSlot_list.Where(e => e.iStaticSkillId > 0).Select(e => e.iStaticSkillId));
+            Assert.Empty(Engine.Exceptions);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void ASkillBonusIsBoughtWithGemsOrFriendPoints()
+    {
+        GameServer.Server server = Session.Start();
+        try
+        {
+            Session.Play(Session.Boot);
+            Session.Play(OpenSkills);
+            GameServer.UserDto user = server.Accounts.Single().State.user;
+            UserSkillTable rainRock = TableManager.instance.GetUserSkillTableOnStaticId(1);
+            user.iFriendshipPoint = rainRock.iCostFP;    // friends' gifts, which the client learns with the gem purchase's user
+            int gem = user.iUserGem, fp = user.iFriendshipPoint;
+
+            Session.Play("tap 1_slot_01", "wait 1", "tap _bt_extend", "wait 1", "tap _bt_Use_Gem", "wait 6", "tap _bt_Use_need", "wait 6");
+
+            Assert.Equal(gem - rainRock.iCostGem, user.iUserGem);
+            Assert.Equal(fp - rainRock.iCostFP, user.iFriendshipPoint);
+            int bonus = server.Accounts.Single().State.skillInventory.skill_list.Single(k => k.iStaticSkillId == 1).iAddSkillEffect;
+            Assert.Contains(bonus, TableManager.instance.GetUserSkillAddTableResultList(rainRock.iAddType).Cast<int>());
+            Assert.Equal(bonus, SkillTreeUserManager.instance.GetSkillStaticInfo(1).iAddSkillEffect);
+            Assert.Contains("_text_extend2 \"+" + bonus + "\"", Session.Screen("about_skill"));
+            Assert.Empty(Engine.Exceptions);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void ResettingTheSkillPointsCostsGemsAndGivesEveryPointBack()
+    {
+        GameServer.Server server = Session.Start();
+        try
+        {
+            Session.Play(Session.Boot);
+            Session.Play(OpenSkills);
+            GameServer.AccountState state = server.Accounts.Single().State;
+            int gem = state.user.iUserGem;
+
+            Session.Play("tap _bt_point_reset", "wait 1", "tap PopupOK", "wait 3");
+
+            Assert.Empty(state.skillInventory.skill_list);
+            Assert.Equal(gem - GameServer.Server.SkillResetGem, state.user.iUserGem);
+            Assert.Contains("_text_point_2 \"" + PointsLeft(state) + "\"", Session.Screen("m_N_In_Skill_Menu"));
+            Assert.Contains("m_N_Gem_Text \"" + state.user.iUserGem + "\"", Session.Screen("Game_Ui_Controller"));
+            Assert.Empty(Engine.Exceptions);
         }
         finally
         {

@@ -15,6 +15,8 @@ namespace GameServer
     {
         // what the client shows as the price (SettingManager.m_iAddSlotGem, m_iSkillPointResetCost)
         public const int ItemSlotGem = 10, SkillResetGem = 30;
+        // the skill bonus rolls, the same from one run to the next (as the engine stand-in's Random)
+        readonly Random m_bonusRolls = new Random(1);
 
         partial void RegisterItems()
         {
@@ -94,7 +96,7 @@ namespace GameServer
                 int cost = int.Parse(row[gem ? SkillCostGem : SkillCostFP]);
                 if ((gem ? u.iUserGem : u.iFriendshipPoint) < cost) { r["iErrorCode"] = gem ? LACK_GEM : LACK_FP; return; }
                 if (gem) u.iUserGem -= cost; else u.iFriendshipPoint -= cost;
-                int roll = Random.Shared.Next(100), result = 0;
+                int roll = m_bonusRolls.Next(100), result = 0;
                 foreach (string[] add in ItemsTable("tb_userskilladd_csv"))
                     if (add[0] == row[SkillAddType] && int.Parse(add[1]) <= roll && roll < int.Parse(add[2])) result = int.Parse(add[3]);
                 skill.iAddSkillEffect = Math.Max(skill.iAddSkillEffect, result);
