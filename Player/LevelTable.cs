@@ -107,6 +107,16 @@ public static class LevelTable
             Transform setting = ((Game_Ui_Controller)Object.FindObjectOfType(typeof(Game_Ui_Controller))).m_N_Out_Soldier_Setting_Bar.transform;
             Child(setting, "bt_battle").gameObject.AddComponent<BattleItemClick>();
             Child(setting, "_name").gameObject.AddComponent<UILabel>();
+            // the moving popup (Popup_UI_Controller.Set_New_Popup): its OK button, three levels down, closes it and goes on
+            GameObject moving = (GameObject)Resources.Load("Prefab/UI_Prefrb/[POPUP]Popup/Popup/[Popup]moving_case/Popup_moving_case_Info");
+            moving.transform.FindChild("Frame/Buttons/bt_OK").GetComponent<PopupOK_Move>();
+            // the two-button popups' OK button (Popup_UI_Controller.SetPushSetting), and the event bundle popup's product
+            // labels and buy button (Set_EventPopup_ComplexBox)
+            link.m_OK_Button.transform.FindChild("Popup_OK_Button").GetComponent<PopupOK>();
+            foreach (string s in new[] { "_Contents_title", "_gem", "_coin", "_mana", "_coupon", "_price" })
+                link.m_Popup_EventComplexBox.transform.FindChild(s).GetComponent<UILabel>();
+            link.m_Popup_EventComplexBox.transform.FindChild("bt_ok").GetComponent<EventComplexBox_Click>();
+            link.m_Popup_Info_Time_Frame.transform.FindChild("_time").GetComponent<UILabel>();   // the honor shop's time to its sale
         }
     }
 

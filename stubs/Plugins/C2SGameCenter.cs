@@ -1,6 +1,6 @@
 // Stands in for C2SGameCenter, the achievements plug-in (ValrefenGameCenterManager). A plain stand-in
 // written for this project from the game's calls: achievement progress in percent is kept in memory
-// (the highest reported, at most 100); 100 is complete. The achievements UI is not shown.
+// (the highest reported, at most 100); 100 is complete. The achievements UI is not shown: its opening goes to the log.
 using System.Collections.Generic;
 
 public class C2SGameCenter
@@ -20,5 +20,8 @@ public class C2SGameCenter
         return progress.TryGetValue(achievementId, out now) && now >= 100f;
     }
 
-    public void ShowAchievementUI() { }
+    public void ShowAchievementUI()
+    {
+        System.Console.WriteLine("[GameCenter] ShowAchievementUI: " + progress.Count + " achievements in progress");
+    }
 }

@@ -154,6 +154,7 @@ public class MainTitle_Controller : MonoBehaviour {
 		m_Start_ID.text = strIdText;
 		
 		ModuleManager.instance.MercuryInit();
+		ValrefenGameCenterManager.instance.CallC2SGameCenterInit();
 		AndroidBackBtnManager.instance.SetBtnIdxInit();
 	}
 

@@ -38,6 +38,7 @@ public class MenuLR_Controller : MonoBehaviour {
                 {
                     Total_Scroll_Manager.instance.Create_Cash_Scroll_Frame(CashManager.CASH_TAB.HOT_ITEM_PACK);
                     Game_Ui_Controller.instance.Set_Cash_Button_Setting(CashManager.CASH_TAB.HOT_ITEM_PACK);
+                    Total_Scroll_Manager.instance.RefreshCashShop(CashManager.CASH_TAB.HOT_ITEM_PACK);
                 }
                 else if (MenuNumber == Game_Ui_Controller.SCROLL_TYPE.MENU_SOILDER)
                 {
