@@ -108,6 +108,13 @@ public static class LevelTable
             Child(setting, "bt_battle").gameObject.AddComponent<BattleItemClick>();
             Child(setting, "_name").gameObject.AddComponent<UILabel>();
             WireItemsAndSkills();
+            // the two-button popups' OK button (Popup_UI_Controller.SetPushSetting), and the event bundle popup's product
+            // labels and buy button (Set_EventPopup_ComplexBox)
+            link.m_OK_Button.transform.FindChild("Popup_OK_Button").GetComponent<PopupOK>();
+            foreach (string s in new[] { "_Contents_title", "_gem", "_coin", "_mana", "_coupon", "_price" })
+                link.m_Popup_EventComplexBox.transform.FindChild(s).GetComponent<UILabel>();
+            link.m_Popup_EventComplexBox.transform.FindChild("bt_ok").GetComponent<EventComplexBox_Click>();
+            link.m_Popup_Info_Time_Frame.transform.FindChild("_time").GetComponent<UILabel>();   // the honor shop's time to its sale
         }
     }
 
