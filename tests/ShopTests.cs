@@ -276,7 +276,7 @@ public class ShopTests
             Session.Play(HonorShop);
             Assert.Contains("\"" + Text(String_Define.T_String.TB_RANKSHOP_READY) + "\"", Session.Screen("m_N_HonorShopTimer_Text"));
 
-            Session.Play("tap Honor_Controller m_iHonor_ID=1", "wait 1", "tap PopupOK_Move", "wait 1");
+            Session.Play("tap Honor_Controller m_iHonor_ID=1", "wait 1", "tap PopupOK_Move", "wait 2");
             Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.RANK_SHOP_TIMER_INFO, Popup_UI_Controller.instance.GetModeStyle());
             Assert.Contains("_time \"" + string.Format(Text(String_Define.T_String.TB_RANKSHOP_SECLEFT), ""), Session.Screen("m_Popup_Info_Time_Frame(Clone)"));
             Assert.Equal(0, Requests(log, "buy_trophy_product"));
