@@ -54,6 +54,7 @@ public static class LevelTable
             GameObject ok = new GameObject("OK_Button");
             ok.transform.parent = alert;
             ok.AddComponent<Popup_AlertOK>().m_AlertFrame = alert.gameObject;
+            WireRewardBox();
         }
         if (level == 3)
         {
@@ -115,7 +116,35 @@ public static class LevelTable
                 link.m_Popup_EventComplexBox.transform.FindChild(s).GetComponent<UILabel>();
             link.m_Popup_EventComplexBox.transform.FindChild("bt_ok").GetComponent<EventComplexBox_Click>();
             link.m_Popup_Info_Time_Frame.transform.FindChild("_time").GetComponent<UILabel>();   // the honor shop's time to its sale
+            // the gacha popup's boxes: their titles are labels
+            foreach (string s in new[] { "Box_01", "Box_02" }) link.m_GaCha_Popup_Frame.transform.FindChild(s + "/_Title").gameObject.AddComponent<UILabel>();
         }
+        if (level == 8)
+        {
+            HeroCollectionManager collection = (HeroCollectionManager)Object.FindObjectOfType(typeof(HeroCollectionManager));
+            collection.m_Collection_Name_01.AddComponent<UILabel>();
+            collection.m_Collection_Name_02.AddComponent<UILabel>();
+            // a collection tab's complete and new marks start hidden
+            Collection_Type_Controller tab = collection.m_Collection_Tab_Button.GetComponent<Collection_Type_Controller>();
+            tab.m_Complete.SetActive(false);
+            tab.m_New.SetActive(false);
+            // a row of the collection list: seven hero slots (Create_Collection_Scroll_Frame finds them by name)
+            for (int i = 1; i <= 7; i++) Child(collection.m_Collection_List.transform, "slot" + i.ToString("d2"));
+            // the hero info popup closes on an info button of its own, which holds no hero
+            Child(collection.m_Collection_Hero_Info_Popup.transform, "Close_Button").gameObject.AddComponent<Collection_Hero_Info_Button>();
+        }
+    }
+
+    /// <summary>The reward box (TreasureManager.SetRewardBox, the prefab is the same object each load): the coin, gem,
+    /// coupon, friendship point, item and unit parts with their labels and icons; and the hero case's picture.</summary>
+    static void WireRewardBox()
+    {
+        Transform box = ((GameObject)Resources.Load("Prefab/UI/Other/Box_Reward")).transform;
+        foreach (string s in new[] { "1_coin/text(coin)", "0_gem/text(gem)", "0_coupon/text(coupon)", "0_FP/text(FP)", "3_item/Label(item)", "4_unit/Label(unit)" })
+            box.FindChild(s).gameObject.AddComponent<UILabel>();
+        box.FindChild("3_item/icon");
+        box.FindChild("4_unit/icon");
+        ((GameObject)Resources.Load("Prefab/UI_Prefrb/[POPUP]Menu_Scroll/In_Menu_Bar/Equip_Soldier_case")).transform.FindChild("texture_img");
     }
 
     /// <summary>The effect-sound object holds one AudioSource per channel.</summary>

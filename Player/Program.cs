@@ -4,6 +4,7 @@
 //   tap <name> [field=value ...]   a touch on that object (made as a blank placeholder if the scene lacks it)
 //   wait <seconds>                 let that much game time pass before the next line
 //   look [name]                    print the active objects (under name) with their labels' text
+//   key <KeyCode>                  a key pressed (key Escape)
 //   quit                           end the run (so does the end of input)
 // Options: --server <url> (the game-server stand-in's address), --hub (SettingManager's hub switch on),
 // --test <stage id> (SettingManager's test mode on: after login ts_mod_user_info gives the account its test
@@ -92,6 +93,11 @@ public static class Program
             case "quit": return -1;
             case "wait": return words.Length > 1 ? double.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) : 1;
             case "look": Look(words.Length > 1 ? words[1] : null, Console.Out); return 0;
+            case "key":
+                KeyCode key;
+                if (words.Length > 1 && Enum.TryParse(words[1], out key)) Engine.Key(key);
+                else Console.WriteLine("key: no key named " + (words.Length > 1 ? words[1] : "") + " (" + string.Join(", ", Enum.GetNames(typeof(KeyCode))) + ")");
+                return 0;
             case "tap":
                 if (words.Length < 2) return 0;
                 GameObject target = Find(words[1], words);
@@ -99,7 +105,7 @@ public static class Program
                 else Engine.Tap(target);
                 return 0;
             default:
-                Console.WriteLine("commands: tap <name> [field=value ...], wait <seconds>, look [name], quit");
+                Console.WriteLine("commands: tap <name> [field=value ...], wait <seconds>, look [name], key <KeyCode>, quit");
                 return 0;
         }
     }

@@ -22,6 +22,8 @@ namespace UnityHost
         internal static int frameCount, loadedLevel;
         internal static GameObject tapTarget;
         internal static int tapFrame = -10;
+        internal static KeyCode key;
+        internal static int keyFrame = -10;
 
         /// <summary>Game time of one frame, before Time.timeScale (default 1/30 s).</summary>
         public static float FrameStep = 1f / 30f;
@@ -166,6 +168,13 @@ namespace UnityHost
             tapFrame = frameCount;
         }
 
+        /// <summary>A key pressed: Input.GetKeyDown(key) is true in the next frame.</summary>
+        public static void Key(KeyCode pressed)
+        {
+            key = pressed;
+            keyFrame = frameCount;
+        }
+
         internal static GameObject TapTarget()
         {
             if (tapTarget == null || frameCount < tapFrame || frameCount > tapFrame + 1 || !tapTarget.activeInHierarchy) return null;
@@ -250,7 +259,7 @@ namespace UnityHost
             FrameStep = 1f / 30f;
             QuitRequested = false;
             tapTarget = null;
-            tapFrame = -10;
+            tapFrame = keyFrame = -10;
             Language = SystemLanguage.English;
             SetScreen(960, 640);
             UnityEngine.Random.rng = new System.Random(UnityEngine.Random.Seed);

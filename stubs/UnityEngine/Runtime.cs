@@ -54,8 +54,8 @@ namespace UnityEngine
 
     public enum KeyCode { Backspace = 8, Space = 32, Escape = 27, Q = 113, X = 120, UpArrow = 273, DownArrow = 274 }
 
-    // No keys, no touches, no axes. The only input is a tap made by UnityHost.Engine.Tap:
-    // the mouse button goes down on the tap frame and up on the next.
+    // No touches, no axes. The only input is a tap made by UnityHost.Engine.Tap: the mouse button goes down on
+    // the tap frame and up on the next; and a key pressed by UnityHost.Engine.Key, down on its frame.
     public static class Input
     {
         public static Vector3 mousePosition
@@ -71,7 +71,7 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return button == 0 && Engine.tapTarget != null && Engine.frameCount == Engine.tapFrame; }
         public static bool GetMouseButton(int button) { return GetMouseButtonDown(button); }
         public static bool GetMouseButtonUp(int button) { return button == 0 && Engine.tapTarget != null && Engine.frameCount == Engine.tapFrame + 1; }
-        public static bool GetKeyDown(KeyCode key) { return false; }
+        public static bool GetKeyDown(KeyCode key) { return key == Engine.key && Engine.frameCount == Engine.keyFrame; }
         public static bool GetKeyUp(KeyCode key) { return false; }
         public static float GetAxis(string axisName) { return 0f; }
         public static int touchCount { get { return 0; } }
