@@ -18,10 +18,18 @@ public class CollectionTests
 
     static StringWriter log;
 
-    static GameServer.Server Boot(params string[] lines)
+    static GameServer.Server Boot(params string[] lines) { return Boot(-1, lines); }
+
+    // testStage >= 0: in the game's test mode at that story stage (as the Player's --test)
+    static GameServer.Server Boot(int testStage, params string[] lines)
     {
         log = new StringWriter();
         GameServer.Server server = Session.Start(log);
+        if (testStage >= 0)
+        {
+            SettingManager.instance.m_eLevelTest = SettingManager.SWITCH.ON;
+            SettingManager.instance.m_iStaticStageId = testStage;
+        }
         Session.Play(Session.Boot);
         Session.Play(lines);
         return server;
@@ -270,6 +278,29 @@ public class CollectionTests
             Assert.Equal(1, Count("info_pack"));
             Assert.Equal("", Session.Screen("m_GaCha_Frame"));
             Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
+            Assert.Empty(Engine.Exceptions);
+        }
+        finally { server.Stop(); }
+    }
+
+    // The Dark Mountain's story (stage 301, a new node) calls the gacha between its lines: a free draw, then the story goes on.
+    [Fact]
+    public void AStoryScriptsGachaCommandOpensTheGachaAndTheStoryGoesOnAfterTheDraw()
+    {
+        GameServer.Server server = Boot(301, "tap MenuMain_Controller MenuNumber=MENU_STORY", "wait 3", "tap m_Story_Dialog_Frame", "wait 1");
+        try
+        {
+            Assert.Contains("_Price \"0\"", Session.Screen("m_GaCha_Popup_Frame(Clone)"));
+            int units = Account(server).State.unitInventory.unit_list.Sum(u => u.iUnitNumber);
+
+            Session.Play("tap Box_01", "wait 6");
+            Assert.Matches("Label\\(unit\\) \"(Swordsman|Archer|Wolf)\"", Session.Screen("m_Popup_GaCha_Frame(Clone)"));
+            Assert.Equal(units + 1, Account(server).State.unitInventory.unit_list.Sum(u => u.iUnitNumber));
+            Assert.True(StoryManager.instance.GetStoryPlay());
+
+            Session.Play("wait 5");                                             // the reward's time, then the popup closes
+            Assert.Equal("", Session.Screen("m_GaCha_Popup_Frame(Clone)"));
+            Assert.Contains("Story \"Welcome to the army!\"", Session.Screen("m_Story_Dialog_Frame"));
             Assert.Empty(Engine.Exceptions);
         }
         finally { server.Stop(); }
