@@ -12,7 +12,7 @@ public static class LevelTable
     {
         // INTRO: SysComManager first, its frames in place before NetProcManager reads them.
         { 0, new[] { typeof(SysComManager), typeof(GlobalResourceManager), typeof(Global_Ui_Controller), typeof(IntroManager),
-                     typeof(CDNManager), typeof(NetComManager), typeof(Sound_Effect_Manager_fix), typeof(Intro_Controller) } },
+                     typeof(CDNManager), typeof(NetComManager), typeof(Sound_Effect_Manager_fix), typeof(Sound_BGM_Manager_fix), typeof(Intro_Controller) } },
         // MODULES, loaded additively: the native-module objects, and System_Controller, which goes on to the title.
         { 1, new[] { typeof(ValrefenModuleManager), typeof(C2SHub2Manager), typeof(ValrefenPushManager),
                      typeof(ValrefenGameCenterManager), typeof(System_Controller) } },
@@ -24,7 +24,7 @@ public static class LevelTable
         // GAME_INGAME: the town
         { 5, new[] { typeof(GameStateManager), typeof(WorldManager), typeof(BuildResourceManager), typeof(BuildingManager),
                      typeof(MoveManager), typeof(NormalGameManager), typeof(CameraManager), typeof(AvataManager),
-                     typeof(StoryManager), typeof(StoryMapCameraManager), typeof(StoryMapManager) } },
+                     typeof(StoryManager), typeof(StoryMapCameraManager), typeof(StoryMapManager), typeof(SuspendManager) } },
         // GAME_INGAME_UI, loaded additively with 5: the HUD and menus
         { 6, new[] { typeof(Ui_Link), typeof(Game_Ui_Controller), typeof(Total_Scroll_Manager), typeof(Popup_UI_Controller),
                      typeof(Tutorial), typeof(RankingManager), typeof(FriendManager), typeof(UnitUpgradeManager),
@@ -42,6 +42,7 @@ public static class LevelTable
         if (level == 0)
         {
             WireSound(Of(typeof(Sound_Effect_Manager_fix)).gameObject);
+            Of(typeof(Sound_BGM_Manager_fix)).gameObject.AddComponent<AudioSource>();   // the music's one channel
             // the alert popup: SysComManager.ViewErrorCheckFrame finds its text, its error code and its buttons by name;
             // OK_Button's Popup_AlertOK hands an error popup's OK on to SysComManager.ErrorProcess
             SysComManager sys = (SysComManager)Object.FindObjectOfType(typeof(SysComManager));
@@ -54,6 +55,12 @@ public static class LevelTable
             GameObject ok = new GameObject("OK_Button");
             ok.transform.parent = alert;
             ok.AddComponent<Popup_AlertOK>().m_AlertFrame = alert.gameObject;
+            // the two-button alert (Two_Button): its OK and its Cancel
+            GameObject two = new GameObject("Two_Button");
+            two.transform.parent = alert;
+            GameObject yes = new GameObject("Two_OK_Button"), no = new GameObject("Two_Cancel_Button");
+            yes.transform.parent = no.transform.parent = two.transform;
+            yes.AddComponent<Popup_AlertOK>().m_AlertFrame = no.AddComponent<Popup_AlertCancel>().m_AlertFrame = alert.gameObject;
             WireRewardBox();
         }
         if (level == 3)
@@ -86,6 +93,11 @@ public static class LevelTable
             WireScrollManager(Of(typeof(Total_Scroll_Manager)));
             Ui_Link link = (Ui_Link)Object.FindObjectOfType(typeof(Ui_Link));
             WireOptionFrame(link.m_Popup_Option);
+            WireTutorial((Tutorial)Object.FindObjectOfType(typeof(Tutorial)), link);
+            // the credits popup (a hidden template, as the option frame's) shows its title and text on labels
+            link.m_Popup_Credit.SetActive(false);
+            CreditInfo credit = link.m_Popup_Credit.AddComponent<CreditInfo>();
+            foreach (GameObject label in new[] { credit.objCreditTitle, credit.objCreditText }) label.AddComponent<UILabel>();
             // the help lists (Create_Help_Scroll_Frame shows the one asked for)
             foreach (string s in new[] { "skill", "unit", "item" }) Child(link.m_Help_Scroll_Grid.transform, "Popup_Help_info_" + s);
             // found by name: the notice popup's text, the friends frame's count and search card, the mail frame's
@@ -178,6 +190,52 @@ public static class LevelTable
         foreach (GameObject box in boxes) box.SetActive(false);
         foreach (GameObject box in boxes) box.AddComponent<UICheckBox_Ex>().m_ObjOptionFrame = frame;
         foreach (GameObject box in boxes) box.SetActive(true);
+        // the sound check boxes: their check sprites' names are the PlayerPrefs keys the sound managers read,
+        // and they are no push boxes (no option frame); the volume sliders tell the frame's OptionManager
+        option.m_CheckEffect = SoundBox(option.m_CheckEffect, "Check_Effect");
+        option.m_CheckBGM = SoundBox(option.m_CheckBGM, "Check_BGM");
+        option.m_objSoundFXVolume.GetComponent<UISlider>().eventReceiver = frame;
+        option.m_objSoundFXVolume.GetComponent<UISlider>().functionName = "SetSoundFXVolume";
+        option.m_objMusicVolume.GetComponent<UISlider>().eventReceiver = frame;
+        option.m_objMusicVolume.GetComponent<UISlider>().functionName = "SetMusicVolume";
+        option.m_LabelAllPushText.AddComponent<UILabel>();
+    }
+
+    /// <summary>The buttons the tutorial points at (Tutorial's fields) are the scene's buttons: each holds its own
+    /// script and a Tutorial_Play of its tutorial step; the main quest's is the HUD's quest icon, a building card
+    /// (a prefab) tells its step too, and the cards it points at are in the scroll manager's grid.</summary>
+    static void WireTutorial(Tutorial tutorial, Ui_Link link)
+    {
+        TutorialButton(tutorial.m_R_Menu_1_Button, Tutorial.TUTORIAL_TYPE.MENU_1, b => b.AddComponent<Menu_Controller>().m_MenuMode = Menu_Controller.MENU_MODE.MENU_1);
+        TutorialButton(tutorial.m_R_1_Build_Button, Tutorial.TUTORIAL_TYPE.BUILDING, b => b.AddComponent<MenuLR_Controller>().MenuNumber = Game_Ui_Controller.SCROLL_TYPE.MENU_BUILD);
+        TutorialButton(tutorial.m_Build_Tab1_Button, Tutorial.TUTORIAL_TYPE.BUILD_TAB_1, b => b.AddComponent<Build_TabBar_Controller>().TabNumber = Game_Ui_Controller.BUILD_TAB.HOUSE_FARM_BUILDING);
+        Object.Destroy(tutorial.m_Main_Quest_Button);
+        tutorial.m_Main_Quest_Button = ((Game_Ui_Controller)Object.FindObjectOfType(typeof(Game_Ui_Controller))).m_Quest_Main;
+        ((GameObject)Resources.Load("Prefab/UI/Card_Prefab/[Card]44_Building")).GetComponent<Tutorial_Play>().m_Tutorial_Type = Tutorial.TUTORIAL_TYPE.BUILDING_CARD;
+        link.m_In_Scroll_Grid = Of(typeof(Total_Scroll_Manager)).FindChild("In_Scroll_Panel/In_Scroll_Grid").gameObject;
+    }
+
+    // The button's own script (set while the button is hidden, before its Awake), then its Tutorial_Play of that step.
+    static void TutorialButton(GameObject button, Tutorial.TUTORIAL_TYPE step, Action<GameObject> script)
+    {
+        button.SetActive(false);
+        script(button);
+        button.AddComponent<Tutorial_Play>().m_Tutorial_Type = step;
+        button.SetActive(true);
+    }
+
+    // A check box in place of the blank one, its check sprite named sprite.
+    static GameObject SoundBox(GameObject blank, string sprite)
+    {
+        GameObject box = new GameObject(blank.name);
+        box.transform.parent = blank.transform.parent;
+        Object.Destroy(blank);
+        box.SetActive(false);
+        GameObject check = new GameObject(sprite);
+        check.transform.parent = box.transform;
+        box.AddComponent<UICheckBox_Ex>().m_SpriteCheck = check.AddComponent<UISprite>();
+        box.SetActive(true);
+        return box;
     }
 
     // Total_Scroll_Manager.Awake: "<name>_Scroll_Panel" holding "<name>_Scroll_Grid", and "<name>_Panel" holding "<name>_Grid"

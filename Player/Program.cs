@@ -5,6 +5,8 @@
 //   wait <seconds>                 let that much game time pass before the next line
 //   look [name]                    print the active objects (under name) with their labels' text
 //   key <KeyCode>                  a key pressed (key Escape)
+//   slide <name> <value>           drag that slider to the value (0 to 1)
+//   pause <seconds>                the app goes to the background for that long, then comes back
 //   quit                           end the run (so does the end of input)
 // Options: --server <url> (the game-server stand-in's address), --hub (SettingManager's hub switch on),
 // --test <stage id> (SettingManager's test mode on: after login ts_mod_user_info gives the account its test
@@ -104,8 +106,16 @@ public static class Program
                 if (target == null) Console.WriteLine("tap: no object or script named " + words[1]);
                 else Engine.Tap(target);
                 return 0;
+            case "slide":
+                GameObject slider = words.Length > 2 ? Engine.FindActive(words[1]) : null;
+                if (slider == null || slider.GetComponent<UISlider>() == null) Console.WriteLine("slide: no slider named " + (words.Length > 1 ? words[1] : ""));
+                else slider.GetComponent<UISlider>().sliderValue = float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture);
+                return 0;
+            case "pause":
+                Engine.Pause(words.Length > 1 ? float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) : 1f);
+                return 0;
             default:
-                Console.WriteLine("commands: tap <name> [field=value ...], wait <seconds>, look [name], key <KeyCode>, quit");
+                Console.WriteLine("commands: tap <name> [field=value ...], wait <seconds>, look [name], key <KeyCode>, slide <name> <value>, pause <seconds>, quit");
                 return 0;
         }
     }

@@ -120,15 +120,25 @@ public class UIInput : MonoBehaviour
     public string defaultText = "";
 }
 
-/// <summary>A progress bar or slider; its value is kept between 0 and 1.</summary>
+/// <summary>A progress bar or slider; its value is kept between 0 and 1. A change is sent to the
+/// inspector's event receiver (eventReceiver.SendMessage(functionName, value)).</summary>
 public class UISlider : MonoBehaviour
 {
     [SerializeField] float mValue = 1f;
+    public GameObject eventReceiver;
+    public string functionName = "OnSliderChange";
 
     public float sliderValue
     {
         get { return mValue; }
-        set { mValue = value < 0f ? 0f : (value > 1f ? 1f : value); }
+        set
+        {
+            float v = value < 0f ? 0f : (value > 1f ? 1f : value);
+            if (v == mValue) return;
+            mValue = v;
+            if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
+                eventReceiver.SendMessage(functionName, v, SendMessageOptions.DontRequireReceiver);
+        }
     }
 }
 

@@ -1,6 +1,7 @@
 // Stands in for DRATADEXPushPlugin and DRATADEXPushCallback, the push-notification plug-in
 // (ValrefenPushManager adds the plug-in as a component). A plain stand-in written for this project from
-// the game's calls: local-push registrations are kept in memory by id, as the device would keep them;
+// the game's calls: local-push registrations are kept in memory by id, as the device would keep them
+// (each one also goes to the log, standard output);
 // there is no GCM here, so the registration id is null (the game then sends the token "token") and
 // no push ever arrives through the callback.
 using System.Collections.Generic;
@@ -30,6 +31,7 @@ public class DRATADEXPushPlugin : MonoBehaviour
     public void registerLocalpush(int pushId, string alert, string message, long time, string sound, string icon)
     {
         localPushes[pushId] = new LocalPush { alert = alert, message = message, time = time, sound = sound, icon = icon };
+        System.Console.WriteLine("[Push] local push " + pushId + " in " + time + " s: " + alert + ": " + message);
     }
 
     public void unRegisterLocalpush(int pushId) { localPushes.Remove(pushId); }

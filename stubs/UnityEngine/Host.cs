@@ -222,6 +222,17 @@ namespace UnityHost
         public static void SavePrefs() { PlayerPrefs.Save(PrefsFile); }
         public static void LoadPrefs() { PlayerPrefs.Load(PrefsFile); }
 
+        /// <summary>The app goes to the background for that many seconds and comes back: every script gets
+        /// OnApplicationPause(true), the real-time clock moves on (no frames run meanwhile), then OnApplicationPause(false).</summary>
+        public static void Pause(float seconds)
+        {
+            foreach (MonoBehaviour b in behaviours.ToArray())
+                if (!b.destroyed && b.awoken) Life.Send(b, "OnApplicationPause", true);
+            realtime += seconds;
+            foreach (MonoBehaviour b in behaviours.ToArray())
+                if (!b.destroyed && b.awoken) Life.Send(b, "OnApplicationPause", false);
+        }
+
         /// <summary>The end of the run: OnApplicationQuit to every script, then everything is destroyed.</summary>
         public static void Shutdown()
         {

@@ -46,6 +46,13 @@ namespace UnityEngine
             return Invoke(b, m, null);
         }
 
+        // A message with one value to one script (OnApplicationPause).
+        internal static void Send(MonoBehaviour b, string name, object value)
+        {
+            MethodInfo m = Method(b.GetType(), name);
+            if (m != null) Invoke(b, m, Args(m, value, true));
+        }
+
         static object Invoke(object target, MethodInfo m, object[] args)
         {
             try { return m.Invoke(target, args); }

@@ -62,6 +62,7 @@ namespace UnityEngine
         internal static Object Blank(string path, Type type)
         {
             string kind;
+            if (type == typeof(Object) && Norm(path).StartsWith("sound/", StringComparison.Ordinal)) type = typeof(AudioClip);   // the game's sounds folder
             if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)) kind = "prefab";
             else if (type == typeof(Texture) || type == typeof(Texture2D)) kind = "texture";
             else if (type == typeof(AudioClip) || type == typeof(Material)) kind = type.Name;
