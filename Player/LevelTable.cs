@@ -54,6 +54,20 @@ public static class LevelTable
             GameObject ok = new GameObject("OK_Button");
             ok.transform.parent = alert;
             ok.AddComponent<Popup_AlertOK>().m_AlertFrame = alert.gameObject;
+            // the new-version window (Intro_Controller) and the download prompt (CDNManager): hidden until
+            // shown, their text set by NewPopupInfo / CDNPopupInfo, an OK button each
+            GameObject update = ((Intro_Controller)Object.FindObjectOfType(typeof(Intro_Controller))).m_ObjNewVersionUI;
+            update.SetActive(false);
+            NewPopupInfo updateText = update.AddComponent<NewPopupInfo>();
+            updateText.objTitle.AddComponent<UILabel>();
+            updateText.objSummary.AddComponent<UILabel>();
+            Button(update, "OK_Button").AddComponent<PopupOK_New>();
+            GameObject download = ((CDNManager)Object.FindObjectOfType(typeof(CDNManager))).m_objDownEnableUI;
+            download.SetActive(false);
+            CDNPopupInfo downloadText = download.AddComponent<CDNPopupInfo>();
+            downloadText.objTitle.AddComponent<UILabel>();
+            downloadText.objSummary.AddComponent<UILabel>();
+            Button(download, "OK_Button").AddComponent<PopupOK_CDN>().m_objDownEnableUI = download;
         }
         if (level == 3)
         {
@@ -221,6 +235,14 @@ public static class LevelTable
     }
 
     static Transform Of(Type component) { return ((Component)Object.FindObjectOfType(component)).transform; }
+
+    // a button of that name under parent: a scene object whose script's inspector values the caller sets
+    static GameObject Button(GameObject parent, string name)
+    {
+        GameObject button = new GameObject(name);
+        button.transform.parent = parent.transform;
+        return button;
+    }
 
     // a blank scene object of that name under parent (null: at the root)
     static Transform Child(Transform parent, string name)

@@ -7,7 +7,8 @@
 //   quit                           end the run (so does the end of input)
 // Options: --server <url> (the game-server stand-in's address), --hub (SettingManager's hub switch on),
 // --test <stage id> (SettingManager's test mode on: after login ts_mod_user_info gives the account its test
-// values and, unless 0, that story stage).
+// values and, unless 0, that story stage),
+// --cdn (SettingManager's CDN switch on: the tables come from the bundles at the address check_ver gives).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -23,13 +24,14 @@ public static class Program
     public static int Main(string[] args)
     {
         string server = "http://127.0.0.1:18080/";
-        bool hub = false;
+        bool hub = false, cdn = false;
         int testStage = -1;
         for (int i = 0; i < args.Length; i++)
         {
             if (args[i] == "--server" && i + 1 < args.Length) server = args[i + 1];
             if (args[i] == "--hub") hub = true;
             if (args[i] == "--test" && i + 1 < args.Length) testStage = int.Parse(args[i + 1]);
+            if (args[i] == "--cdn") cdn = true;
         }
 
         BlockingCollection<string> lines = new BlockingCollection<string>();
@@ -42,7 +44,7 @@ public static class Program
         reader.IsBackground = true;
         reader.Start();
 
-        Start(server, hub);
+        Start(server, hub, cdn);
         if (testStage >= 0)
         {
             SettingManager.instance.m_eLevelTest = SettingManager.SWITCH.ON;
@@ -71,14 +73,16 @@ public static class Program
     }
 
     /// <summary>What the player does before the first frame: the level table, the server address, the hub
-    /// switch (on: the title signs in through the hub plug-in and logs in with hub2_login / hub2_guest_login), level 0.</summary>
-    public static void Start(string server, bool hub = false)
+    /// switch (on: the title signs in through the hub plug-in and logs in with hub2_login / hub2_guest_login),
+    /// the CDN switch (on: CDNManager downloads the bundles the tables load from), level 0.</summary>
+    public static void Start(string server, bool hub = false, bool cdn = false)
     {
         Engine.SetLevels(LevelTable.Levels);
         Engine.LevelLoaded += LevelTable.Wire;
         Engine.LoadPrefs();
         SettingManager.instance.m_strServerURL = server;
         SettingManager.instance.m_eDRATADEXHub = hub ? SettingManager.SWITCH.ON : SettingManager.SWITCH.OFF;
+        SettingManager.instance.m_eAllowCDN = cdn ? SettingManager.SWITCH.ON : SettingManager.SWITCH.OFF;
         Application.LoadLevel(0);
     }
 

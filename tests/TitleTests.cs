@@ -82,4 +82,62 @@ public class TitleTests
             server.Stop();
         }
     }
+
+    // A2: a server whose latest version is newer asks for the update; the new-version window's OK opens the
+    // address check_ver gave, then quits.
+    [Fact]
+    public void ForcedUpdateShowsTheNewVersionWindowWhoseOkOpensTheDownloadAddressAndQuits()
+    {
+        StringWriter log = new StringWriter();
+        GameServer.Server server = Session.Start();
+        server.LatestVersion = "9.9.9";
+        try
+        {
+            Engine.Log = log;
+            Session.Play("wait 3");
+            Assert.Contains("objTitle \"" + LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_NEWVERSION_TITLE) + "\"", Session.Screen("m_ObjNewVersionUI"));
+            Assert.Equal(0, Application.loadedLevel);
+            Session.Play("tap PopupOK_New", "wait 2");
+
+            Assert.True(Engine.QuitRequested);
+            Assert.Contains("OpenURL: " + CheckVerPacket.instance.GetNewAppDownURL(), log.ToString());
+            Assert.StartsWith("http://127.0.0.1:" + server.Port + "/", CheckVerPacket.instance.GetNewAppDownURL());
+            Assert.Empty(Engine.Exceptions);
+        }
+        finally
+        {
+            Engine.Log = System.Console.Out;
+            server.Stop();
+        }
+    }
+
+    // A3: with the CDN switch on, CDNManager reads the list and the bundles at check_ver's address, the
+    // download prompt's OK starts the download, and the tables load from the "script" bundle, not Resources.
+    [Fact]
+    public void CdnDownloadAfterItsPromptLoadsTheTablesFromTheScriptBundleAndReachesTheTown()
+    {
+        StringWriter log = new StringWriter();
+        GameServer.Server server = Session.Start(log);
+        try
+        {
+            SettingManager.instance.m_eAllowCDN = SettingManager.SWITCH.ON;
+            Session.Play("wait 3");
+            Assert.Contains("objTitle \"" + LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_CDN_TITLE) + "\"", Session.Screen("m_objDownEnableUI"));
+            Session.Play("tap PopupOK_CDN", "wait 2");
+            Session.Play(Session.Boot);
+
+            AssertInTown();
+            Assert.Contains("cdn/list_" + SettingManager.instance.m_szQAVersion + ".txt -> 200", log.ToString());
+            Assert.Contains("cdn/script.unity3d -> 200", log.ToString());
+            Assert.NotNull(AssetManager.instance.GetAssetBundle("script"));
+            var cache = (System.Collections.Generic.Dictionary<string, Object>)typeof(Resources)
+                .GetField("cache", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            Assert.DoesNotContain(cache.Keys, k => k.StartsWith("assetbundle/script/"));
+            Assert.Equal(server.Accounts.Single().State.user.iUserLevel, UserManager.instance.UserInfoValue.iUserLevel);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
 }

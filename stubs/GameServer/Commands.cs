@@ -23,15 +23,17 @@ namespace GameServer
             // before any login
             m_noSession.UnionWith(new[] { "check_ver", "notice", "emulator_login", "pass_hub_login", "hub2_guest_login", "hub2_login", "alive" });
 
-            // CheckVerPacket: the client's own version is the latest; no forced update, no download address
+            // CheckVerPacket: a client older than LatestVersion (default: the client's own version) must update;
+            // cdnUrl is this server's CDN folder (Commands.Title.cs)
             m_commands["check_ver"] = (req, acc, r) =>
             {
                 string ver = Str(req.Data, "appVer") ?? "";
-                r["bForceAppUpdate"] = false;
+                string latest = LatestVersion ?? ver;
+                r["bForceAppUpdate"] = latest != ver;
                 r["market"] = Str(req.Data, "market") ?? "";
-                r["latestVer"] = ver;
-                r["cdnUrl"] = "";
-                r["latestResVer"] = ver;
+                r["latestVer"] = latest;
+                r["cdnUrl"] = "http://127.0.0.1:" + Port + "/cdn/";
+                r["latestResVer"] = latest;
             };
 
             // NoticePacket.notice {szDate, szTitle, szMessage}

@@ -1,6 +1,6 @@
 // Stands in for the game's server: its HTTP endpoint and wire format. A plain stand-in written for this
 // project from the client's calls (NetProcManager, SecretManager; ../shared/map/protocol.md section 1),
-// not from any real server. It listens on http://127.0.0.1:<port>/ (any path) and takes
+// not from any real server. It listens on http://127.0.0.1:<port>/ (any path but /cdn/, see ServeCdn) and takes
 // - GET: ?login_key=&account_id=&command=&command_jsondata=<form-escaped JSON>&command_idx=&hub_uid=
 //   [&req_jsondata=]&resend=false[&resend=true]&client_time= (any resend=true makes it a resend);
 // - POST: body = ASCII Base64 of the UTF-8 JSON {login_key, account_id, command, command_jsondata{},
@@ -119,6 +119,11 @@ namespace GameServer
                 catch (Exception) { return; }       // closed by Stop
                 try
                 {
+                    if (ctx.Request.Url.AbsolutePath.StartsWith("/cdn/"))
+                    {
+                        ServeCdn(ctx);      // the CDN's files (Commands.Title.cs)
+                        continue;
+                    }
                     string body;
                     using (StreamReader r = new StreamReader(ctx.Request.InputStream, Encoding.UTF8)) body = r.ReadToEnd();
                     Request req = ctx.Request.HttpMethod == "POST"
@@ -251,13 +256,13 @@ namespace GameServer
             }
         }
 
-        // The account of this hub uid, made from the seed at its first login.
+        // The account of this hub uid, made from the seed at its first login (account ids are never reused).
         Account Login(long hubUid)
         {
             Account acc;
             if (!m_byHubUid.TryGetValue(hubUid, out acc))
             {
-                long id = m_byHubUid.Count + 1;
+                long id = m_byAccountId.Count + 1;
                 acc = new Account { lHubUid = hubUid, iAccountId = id, iUserId = 10000 + id, State = NewState() };
                 m_byHubUid[hubUid] = acc;
                 m_byAccountId[acc.iAccountId] = acc;

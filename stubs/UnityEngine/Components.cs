@@ -328,16 +328,34 @@ namespace UnityEngine
         public string text { get { return m_text; } }
     }
 
-    // A bundle downloaded by WWW: its assets were not shipped, so it hands out blanks (as Resources does).
+    // A bundle downloaded by WWW: a zip archive of text files (the game-server stand-in's CDN makes them),
+    // each loading as a TextAsset under its name without extension; its other assets were not shipped,
+    // so it hands out blanks for them (as Resources does).
     public class AssetBundle : Object
     {
         readonly Dictionary<string, Object> m_loaded = new Dictionary<string, Object>();
+        readonly Dictionary<string, string> m_texts = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+
+        internal AssetBundle(byte[] bytes)
+        {
+            try
+            {
+                using (System.IO.Compression.ZipArchive zip = new System.IO.Compression.ZipArchive(new System.IO.MemoryStream(bytes)))
+                    foreach (System.IO.Compression.ZipArchiveEntry e in zip.Entries)
+                        using (System.IO.StreamReader r = new System.IO.StreamReader(e.Open(), System.Text.Encoding.UTF8))
+                            m_texts[System.IO.Path.GetFileNameWithoutExtension(e.Name)] = r.ReadToEnd();
+            }
+            catch (System.IO.InvalidDataException) { }     // not an archive: nothing but blanks
+        }
+
         public Object Load(string name, Type type)
         {
-            string key = name + "|" + type;
+            string key = name + "|" + type, text;
             Object o;
-            if (!m_loaded.TryGetValue(key, out o)) m_loaded[key] = o = Resources.Blank(name, type);
-            return o;
+            if (m_loaded.TryGetValue(key, out o)) return o;
+            if (type.IsAssignableFrom(typeof(TextAsset)) && m_texts.TryGetValue(name, out text)) o = new TextAsset { m_text = text, name = name };
+            else o = Resources.Blank(name, type);
+            return m_loaded[key] = o;
         }
     }
 }

@@ -131,7 +131,7 @@ namespace UnityEngine
             get
             {
                 if (!m_done || m_error != null) return null;
-                if (m_bundle == null) { m_bundle = new AssetBundle(); m_bundle.name = m_url; }
+                if (m_bundle == null) { m_bundle = new AssetBundle(m_bytes); m_bundle.name = m_url; }
                 return m_bundle;
             }
         }

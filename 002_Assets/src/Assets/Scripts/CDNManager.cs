@@ -62,7 +62,7 @@ public class CDNManager : MonoBehaviour
 		m_bViewAskDownloadUI = false;
 		m_iDownStartCount = 0;
 
-		m_strBundleURL = "https://cdn.game-assets.example/game15/release/apple/";
+		m_strBundleURL = CheckVerPacket.instance.GetNewAppDownURL();
 	}
 	
 	////////////////////////////////////////////////////////////////////////////////////////////////////
