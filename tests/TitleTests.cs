@@ -140,4 +140,113 @@ public class TitleTests
             server.Stop();
         }
     }
+
+    // The server and the Player's start with the hub on, on a new device (a new sign-in stand-in).
+    private static GameServer.Server StartWithHub(StringWriter log = null)
+    {
+        C2SHub2Plugin.C2SHub.plugin = new C2SHub2Plugin.C2SHub();
+        return Session.Start(log, true);
+    }
+
+    // A13: a guest in the town binds to a hub account (HUB_LOGIN_POPUP's OK: check_bind_hub2, bind_hub2, the
+    // sign-in stand-in's GuestBind; HUB_LOGIN_SUCCESS's OK: hub2_login) and gets the hub-login gem bonus. A
+    // second device's guest signing into that same hub account is asked which data to keep, and keeps the hub's.
+    [Fact]
+    public void GuestBindsToAHubAccountWithTheBonusAndASecondGuestSigningIntoItKeepsTheHubsData()
+    {
+        StringWriter log = new StringWriter();
+        GameServer.Server server = StartWithHub(log);
+        string[] bind = { "tap HubWeb_Click", "wait 1", "tap PopupOK", "wait 3" };
+        string[] success = { "tap PopupOK", "wait 5" };
+        try
+        {
+            Session.Play(Session.Boot);
+            long guest = C2SHub2Manager.instance.GetGuestUID();
+            Session.Play(bind);
+            Session.Play(success);
+
+            AssertInTown();
+            long hub = C2SHub2Manager.instance.GetHubUID();
+            Assert.False(C2SHub2Manager.instance.IsGuest());
+            GameServer.Account account = server.FindAccount(hub);
+            Assert.Null(server.FindAccount(guest));
+            Assert.Equal(100 + GameServer.Server.HubLoginBonus, account.State.user.iUserGem);
+            Assert.Contains("m_N_Gem_Text \"" + account.State.user.iUserGem + "\"", Session.Screen("Game_Ui_Controller"));
+            Assert.Contains("hub2_login idx=8 -> 0", log.ToString());
+
+            Engine.Reset();     // a second device, the same server
+            C2SHub2Plugin.C2SHub.plugin = new C2SHub2Plugin.C2SHub();
+            Program.Start("http://127.0.0.1:" + server.Port + "/", true);
+            Session.Play(Session.Boot);
+            long secondGuest = C2SHub2Manager.instance.GetGuestUID();
+            Session.Play(bind);
+            Assert.Contains("m_Popup_GuestLogin_Select_Frame", Session.Screen("m_Popup_Frame"));
+            Session.Play("tap HUB_Guest_Login_Select_Controller m_Type=NOW_HUB_DATA", "wait 1", "tap PopupOK", "wait 3");
+            Session.Play(success);
+
+            AssertInTown();
+            Assert.Equal(hub, C2SHub2Manager.instance.GetHubUID());
+            Assert.Same(account, server.FindAccount(hub));
+            Assert.NotNull(server.FindAccount(secondGuest));
+            Assert.Equal(account.iAccountId, UserManager.instance.GetAccountKey());
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    // A16, R11: the hub's cafe (HubWeb_Click, a hub member), more games and the hub's home page (in the
+    // options) open their pages in the sign-in stand-in.
+    [Fact]
+    public void HubCafeMoreGamesAndHomeButtonsOpenTheirHubPages()
+    {
+        GameServer.Server server = StartWithHub();
+        try
+        {
+            Session.Play(Session.Boot);
+            Session.Play("tap HubWeb_Click", "wait 1", "tap PopupOK", "wait 3", "tap PopupOK", "wait 5");   // now a hub member
+            Session.Play("tap HubWeb_Click", "wait 1", "tap MoreGame_Button", "wait 1");
+            Session.Play(Options);
+            Session.Play("tap GALRAREX_HUB_Button", "wait 1");
+
+            Assert.Equal(new[] { "cafe", "game", "home" }, C2SHub2Plugin.C2SHub.plugin.pagesShown);
+            Assert.Empty(Engine.Exceptions);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    // A7 with the hub on, after a hub member logged out (A12) to the login frame: the guest frame opens and
+    // its No goes back to the login frame; its Yes closes it and waits (the delay frame).
+    [Fact]
+    public void GuestLoginFrameOpensItsNoGoesBackToTheLoginFrameAndItsYesCloses()
+    {
+        GameServer.Server server = StartWithHub();
+        try
+        {
+            Session.Play(Session.Boot);
+            Session.Play("tap HubWeb_Click", "wait 1", "tap PopupOK", "wait 3", "tap PopupOK", "wait 5");   // now a hub member
+            Session.Play(Options);
+            Session.Play("tap Exit_Button", "wait 3", "tap Notice_OK_Button", "wait 1", "tap HUB_LogOut_Controller", "wait 1");
+            MainTitle_Controller title = MainTitle_Controller.instance;
+            Assert.True(title.m_Login_Frame.activeSelf);
+
+            Session.Play("tap Guest_Login_Open_Button", "wait 1");
+            Assert.True(title.m_Guest_Login_Frame.activeSelf);
+            Session.Play("tap Guest_Login_No_Button", "wait 1");
+            Assert.False(title.m_Guest_Login_Frame.activeSelf);
+            Assert.True(title.m_Login_Frame.activeSelf);
+            Session.Play("tap Guest_Login_Open_Button", "wait 1", "tap Guest_Login_Yes_Button", "wait 1");
+            Assert.False(title.m_Guest_Login_Frame.activeSelf);
+            Assert.True(SysComManager.instance.m_DelayFrame.activeSelf);
+            Assert.Empty(Engine.Exceptions);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
 }

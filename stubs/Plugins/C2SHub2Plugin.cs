@@ -64,9 +64,14 @@ namespace C2SHub2Plugin
             Answer(target, callback, Reply());
         }
 
-        // Hub web pages (home, cafe, game, edit/facebook): nothing to show here, so the user "closes" it.
+        // Hub web pages (home, cafe, game, edit/facebook): nothing to show here, so the page opened is recorded
+        // (and logged) and the user "closes" it.
+        public readonly List<string> pagesShown = new List<string>();
+
         public void ShowDialog(string page, GameObject target, string callback)
         {
+            pagesShown.Add(page);
+            System.Console.WriteLine("[Hub] page shown: " + page);
             Answer(target, callback, Error(DialogClosed, "dialog closed"));
         }
 
