@@ -249,4 +249,54 @@ public class TitleTests
             server.Stop();
         }
     }
+
+    // R10: reset from the options (an account of the reset level: the game's test mode gives it at login):
+    // the first popup's Next, a wrong word refused, Cancel back to the options; then the right word: the
+    // check login (echo true), reset_account and the title; the next login gets a fresh account.
+    [Fact]
+    public void ResetRefusesAWrongWordCancelGoesBackAndTheRightWordGivesAFreshAccountAtTheNextLogin()
+    {
+        StringWriter log = new StringWriter();
+        GameServer.Server server = Session.Start(log);
+        try
+        {
+            SettingManager.instance.m_eLevelTest = SettingManager.SWITCH.ON;
+            SettingManager.instance.m_iStaticLevelQuestId = 1001;   // the test mode's level quest: one in the table
+            Session.Play(Session.Boot);
+            GameServer.Account before = server.Accounts.Single();
+            Session.Play(Options);
+            Session.Play("tap Reset_Button", "wait 1", "tap Reset_Next_Button", "wait 1");
+            Assert.Equal(GameStateManager.GAME_STATE.RESET_POPUP, GameStateManager.instance.GetGameState());
+            Type("WRONG");
+            Session.Play("tap Reset_OK_Button", "wait 2");
+            Assert.DoesNotContain("reset_account", log.ToString());
+            Session.Play("tap Reset_Out_Button", "wait 2");
+            Assert.Equal(GameStateManager.GAME_STATE.VIEW_OPTION, GameStateManager.instance.GetGameState());
+
+            Session.Play("tap Reset_Button", "wait 1", "tap Reset_Next_Button", "wait 1");
+            Type("wizard");
+            Session.Play("tap Reset_OK_Button", "wait 3");
+            AssertAtTheTitleWithItsNotice();
+            string[] lines = log.ToString().Split('\n');
+            int reset = System.Array.FindIndex(lines, l => l.StartsWith("reset_account ") && l.EndsWith("-> 0"));
+            Assert.StartsWith("emulator_login ", lines[reset - 1]);     // the check login (echo true)
+            Session.Play(Session.Boot);
+
+            AssertInTown();
+            GameServer.Account after = server.Accounts.Single();
+            Assert.NotEqual(before.iAccountId, after.iAccountId);
+            Assert.Equal(before.lHubUid, after.lHubUid);
+            Assert.Equal(after.iAccountId, UserManager.instance.GetAccountKey());
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    // The word typed into the reset popup's field (the label of the popup's OK button).
+    private static void Type(string word)
+    {
+        Program.Find("Reset_OK_Button", new[] { "tap", "Reset_OK_Button" }).GetComponent<Reset_OK_Button>().m_Wizard_Text.text = word;
+    }
 }
