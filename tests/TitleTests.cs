@@ -267,15 +267,13 @@ public class TitleTests
             Session.Play(Options);
             Session.Play("tap Reset_Button", "wait 1", "tap Reset_Next_Button", "wait 1");
             Assert.Equal(GameStateManager.GAME_STATE.RESET_POPUP, GameStateManager.instance.GetGameState());
-            Type("WRONG");
-            Session.Play("tap Reset_OK_Button", "wait 2");
+            Session.Play("tap Reset_OK_Button m_Wizard_Text=WRONG", "wait 2");     // the word typed, then OK
             Assert.DoesNotContain("reset_account", log.ToString());
             Session.Play("tap Reset_Out_Button", "wait 2");
             Assert.Equal(GameStateManager.GAME_STATE.VIEW_OPTION, GameStateManager.instance.GetGameState());
 
             Session.Play("tap Reset_Button", "wait 1", "tap Reset_Next_Button", "wait 1");
-            Type("wizard");
-            Session.Play("tap Reset_OK_Button", "wait 3");
+            Session.Play("tap Reset_OK_Button m_Wizard_Text=wizard", "wait 3");
             AssertAtTheTitleWithItsNotice();
             string[] lines = log.ToString().Split('\n');
             int reset = System.Array.FindIndex(lines, l => l.StartsWith("reset_account ") && l.EndsWith("-> 0"));
@@ -294,9 +292,4 @@ public class TitleTests
         }
     }
 
-    // The word typed into the reset popup's field (the label of the popup's OK button).
-    private static void Type(string word)
-    {
-        Program.Find("Reset_OK_Button", new[] { "tap", "Reset_OK_Button" }).GetComponent<Reset_OK_Button>().m_Wizard_Text.text = word;
-    }
 }
