@@ -129,6 +129,8 @@ public static class LevelTable
                 link.m_Popup_EventComplexBox.transform.FindChild(s).GetComponent<UILabel>();
             link.m_Popup_EventComplexBox.transform.FindChild("bt_ok").GetComponent<EventComplexBox_Click>();
             link.m_Popup_Info_Time_Frame.transform.FindChild("_time").GetComponent<UILabel>();   // the honor shop's time to its sale
+            // the first-login popup's counts, found by name (Set_Popup_First)
+            foreach (string s in new[] { "_info1_2", "_info2_2", "_FP", "_Trophy" }) Child(link.m_Popup_First_Frame.transform, s).gameObject.AddComponent<UILabel>();
         }
     }
 

@@ -292,4 +292,36 @@ public class TitleTests
         }
     }
 
+
+    // A11: at the first town entry of a session, the battle social points friends brought since the last
+    // (what their battles leave in the account) show in the first-login popup; its OK opens the gacha
+    // (come_in_gacha).
+    [Fact]
+    public void SocialPointsBroughtByFriendsShowInTheFirstLoginPopupWhoseOkOpensTheGacha()
+    {
+        StringWriter log = new StringWriter();
+        GameServer.Server server = Session.Start(log);
+        try
+        {
+            Session.Play(Session.Boot);
+            GameServer.Account account = server.Accounts.Single();
+            account.battleSocialPoint = new GameServer.BattleSocialPointDto { iFriendBattleCount = 2, iUsedCount = 1, iFriendshipPoint = 20, iTrophy = 5 };
+            Session.Play(Options);
+            Session.Play("tap Exit_Button", "wait 3");
+            Session.Play(Session.Boot);
+
+            Assert.Equal(GameStateManager.GAME_STATE.VIEW_FIRST_FRIEND_POINT, GameStateManager.instance.GetGameState());
+            string popup = Session.Screen("m_Popup_First_Frame(Clone)");
+            foreach (string count in new[] { "_info1_2 \"2\"", "_info2_2 \"1\"", "_FP \"20\"", "_Trophy \"5\"" }) Assert.Contains(count, popup);
+            Session.Play("tap PopupOK", "wait 2");
+            Assert.Contains("come_in_gacha idx=", log.ToString());
+            Assert.Equal(GameStateManager.GAME_STATE.VIEW_GAMBLE, GameStateManager.instance.GetGameState());
+            Assert.Equal(20, account.State.user.iFriendshipPoint);
+            AssertInTown();
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
 }
