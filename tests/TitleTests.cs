@@ -261,7 +261,6 @@ public class TitleTests
         try
         {
             SettingManager.instance.m_eLevelTest = SettingManager.SWITCH.ON;
-            SettingManager.instance.m_iStaticLevelQuestId = 1001;   // the test mode's level quest: one in the table
             Session.Play(Session.Boot);
             GameServer.Account before = server.Accounts.Single();
             Session.Play(Options);
