@@ -69,7 +69,7 @@ public class TitleTests
             server.Start(port);
             Session.Play(Options);
 
-            Assert.Contains("push_option_info idx=6 -> 14", log.ToString());
+            Assert.Matches("push_option_info idx=\\d+ -> 14", log.ToString());
             Assert.Contains("error_code \"14\"", Session.Screen("m_AlertFrame"));
             Session.Play("tap OK_Button", "wait 3");
             AssertAtTheTitleWithItsNotice();
@@ -162,6 +162,7 @@ public class TitleTests
         {
             Session.Play(Session.Boot);
             long guest = C2SHub2Manager.instance.GetGuestUID();
+            int gems = server.FindAccount(guest).State.user.iUserGem;
             Session.Play(bind);
             Session.Play(success);
 
@@ -170,9 +171,9 @@ public class TitleTests
             Assert.False(C2SHub2Manager.instance.IsGuest());
             GameServer.Account account = server.FindAccount(hub);
             Assert.Null(server.FindAccount(guest));
-            Assert.Equal(100 + GameServer.Server.HubLoginBonus, account.State.user.iUserGem);
+            Assert.Equal(gems + GameServer.Server.HubLoginBonus, account.State.user.iUserGem);
             Assert.Contains("m_N_Gem_Text \"" + account.State.user.iUserGem + "\"", Session.Screen("Game_Ui_Controller"));
-            Assert.Contains("hub2_login idx=8 -> 0", log.ToString());
+            Assert.Matches("check_bind_hub2 idx=\\d+ -> 0\\s+bind_hub2 idx=\\d+ -> 0\\s+hub2_login idx=\\d+ -> 0", log.ToString());
 
             Engine.Reset();     // a second device, the same server
             C2SHub2Plugin.C2SHub.plugin = new C2SHub2Plugin.C2SHub();
@@ -290,7 +291,6 @@ public class TitleTests
             server.Stop();
         }
     }
-
 
     // A11: at the first town entry of a session, the battle social points friends brought since the last
     // (what their battles leave in the account) show in the first-login popup; its OK opens the gacha

@@ -23,7 +23,7 @@ namespace GameServer
             // before any login
             m_noSession.UnionWith(new[] { "check_ver", "notice", "emulator_login", "pass_hub_login", "hub2_guest_login", "hub2_login", "alive" });
 
-            // CheckVerPacket: a client older than LatestVersion (default: the client's own version) must update;
+            // CheckVerPacket: a client whose appVer is not LatestVersion (default: the client's own) must update;
             // cdnUrl is this server's CDN folder (Commands.Title.cs)
             m_commands["check_ver"] = (req, acc, r) =>
             {

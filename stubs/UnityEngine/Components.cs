@@ -338,14 +338,10 @@ namespace UnityEngine
 
         internal AssetBundle(byte[] bytes)
         {
-            try
-            {
-                using (System.IO.Compression.ZipArchive zip = new System.IO.Compression.ZipArchive(new System.IO.MemoryStream(bytes)))
-                    foreach (System.IO.Compression.ZipArchiveEntry e in zip.Entries)
-                        using (System.IO.StreamReader r = new System.IO.StreamReader(e.Open(), System.Text.Encoding.UTF8))
-                            m_texts[System.IO.Path.GetFileNameWithoutExtension(e.Name)] = r.ReadToEnd();
-            }
-            catch (System.IO.InvalidDataException) { }     // not an archive: nothing but blanks
+            using (System.IO.Compression.ZipArchive zip = new System.IO.Compression.ZipArchive(new System.IO.MemoryStream(bytes)))
+                foreach (System.IO.Compression.ZipArchiveEntry e in zip.Entries)
+                    using (System.IO.StreamReader r = new System.IO.StreamReader(e.Open(), System.Text.Encoding.UTF8))
+                        m_texts[System.IO.Path.GetFileNameWithoutExtension(e.Name)] = r.ReadToEnd();
         }
 
         public Object Load(string name, Type type)
