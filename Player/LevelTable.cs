@@ -62,6 +62,20 @@ public static class LevelTable
             yes.transform.parent = no.transform.parent = two.transform;
             yes.AddComponent<Popup_AlertOK>().m_AlertFrame = no.AddComponent<Popup_AlertCancel>().m_AlertFrame = alert.gameObject;
             WireRewardBox();
+            // the new-version window (Intro_Controller) and the download prompt (CDNManager): hidden until
+            // shown, their text set by NewPopupInfo / CDNPopupInfo, an OK button each
+            GameObject update = ((Intro_Controller)Object.FindObjectOfType(typeof(Intro_Controller))).m_ObjNewVersionUI;
+            update.SetActive(false);
+            NewPopupInfo updateText = update.AddComponent<NewPopupInfo>();
+            updateText.objTitle.AddComponent<UILabel>();
+            updateText.objSummary.AddComponent<UILabel>();
+            Button(update, "OK_Button").AddComponent<PopupOK_New>();
+            GameObject download = ((CDNManager)Object.FindObjectOfType(typeof(CDNManager))).m_objDownEnableUI;
+            download.SetActive(false);
+            CDNPopupInfo downloadText = download.AddComponent<CDNPopupInfo>();
+            downloadText.objTitle.AddComponent<UILabel>();
+            downloadText.objSummary.AddComponent<UILabel>();
+            Button(download, "OK_Button").AddComponent<PopupOK_CDN>().m_objDownEnableUI = download;
         }
         if (level == 3)
         {
@@ -130,6 +144,8 @@ public static class LevelTable
             link.m_Popup_Info_Time_Frame.transform.FindChild("_time").GetComponent<UILabel>();   // the honor shop's time to its sale
             // the gacha popup's boxes: their titles are labels
             foreach (string s in new[] { "Box_01", "Box_02" }) link.m_GaCha_Popup_Frame.transform.FindChild(s + "/_Title").gameObject.AddComponent<UILabel>();
+            // the first-login popup's counts, found by name (Set_Popup_First)
+            foreach (string s in new[] { "_info1_2", "_info2_2", "_FP", "_Trophy" }) Child(link.m_Popup_First_Frame.transform, s).gameObject.AddComponent<UILabel>();
         }
         if (level == 8)
         {
@@ -308,6 +324,14 @@ public static class LevelTable
     }
 
     static Transform Of(Type component) { return ((Component)Object.FindObjectOfType(component)).transform; }
+
+    // a button of that name under parent: a scene object whose script's inspector values the caller sets
+    static GameObject Button(GameObject parent, string name)
+    {
+        GameObject button = new GameObject(name);
+        button.transform.parent = parent.transform;
+        return button;
+    }
 
     // a blank scene object of that name under parent (null: at the root)
     static Transform Child(Transform parent, string name)

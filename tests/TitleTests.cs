@@ -69,13 +69,254 @@ public class TitleTests
             server.Start(port);
             Session.Play(Options);
 
-            Assert.Contains("push_option_info idx=6 -> 14", log.ToString());
+            Assert.Matches("push_option_info idx=\\d+ -> 14", log.ToString());
             Assert.Contains("error_code \"14\"", Session.Screen("m_AlertFrame"));
             Session.Play("tap OK_Button", "wait 3");
             AssertAtTheTitleWithItsNotice();
             Session.Play(Session.Boot);
             AssertInTown();
             Assert.Single(server.Accounts);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    // A2: a server whose latest version is newer asks for the update; the new-version window's OK opens the
+    // address check_ver gave, then quits.
+    [Fact]
+    public void ForcedUpdateShowsTheNewVersionWindowWhoseOkOpensTheDownloadAddressAndQuits()
+    {
+        StringWriter log = new StringWriter();
+        GameServer.Server server = Session.Start();
+        server.LatestVersion = "9.9.9";
+        try
+        {
+            Engine.Log = log;
+            Session.Play("wait 3");
+            Assert.Contains("objTitle \"" + LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_NEWVERSION_TITLE) + "\"", Session.Screen("m_ObjNewVersionUI"));
+            Assert.Equal(0, Application.loadedLevel);
+            Session.Play("tap PopupOK_New", "wait 2");
+
+            Assert.True(Engine.QuitRequested);
+            Assert.Contains("OpenURL: " + CheckVerPacket.instance.GetNewAppDownURL(), log.ToString());
+            Assert.StartsWith("http://127.0.0.1:" + server.Port + "/", CheckVerPacket.instance.GetNewAppDownURL());
+            Assert.Empty(Engine.Exceptions);
+        }
+        finally
+        {
+            Engine.Log = System.Console.Out;
+            server.Stop();
+        }
+    }
+
+    // A3: with the CDN switch on, CDNManager reads the list and the bundles at check_ver's address, the
+    // download prompt's OK starts the download, and the tables load from the "script" bundle, not Resources.
+    [Fact]
+    public void CdnDownloadAfterItsPromptLoadsTheTablesFromTheScriptBundleAndReachesTheTown()
+    {
+        StringWriter log = new StringWriter();
+        GameServer.Server server = Session.Start(log);
+        try
+        {
+            SettingManager.instance.m_eAllowCDN = SettingManager.SWITCH.ON;
+            Session.Play("wait 3");
+            Assert.Contains("objTitle \"" + LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_CDN_TITLE) + "\"", Session.Screen("m_objDownEnableUI"));
+            Session.Play("tap PopupOK_CDN", "wait 2");
+            Session.Play(Session.Boot);
+
+            AssertInTown();
+            Assert.Contains("cdn/list_" + SettingManager.instance.m_szQAVersion + ".txt -> 200", log.ToString());
+            Assert.Contains("cdn/script.unity3d -> 200", log.ToString());
+            Assert.NotNull(AssetManager.instance.GetAssetBundle("script"));
+            var cache = (System.Collections.Generic.Dictionary<string, Object>)typeof(Resources)
+                .GetField("cache", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+            Assert.DoesNotContain(cache.Keys, k => k.StartsWith("assetbundle/script/"));
+            Assert.Equal(server.Accounts.Single().State.user.iUserLevel, UserManager.instance.UserInfoValue.iUserLevel);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    // The server and the Player's start with the hub on, on a new device (a new sign-in stand-in).
+    private static GameServer.Server StartWithHub(StringWriter log = null)
+    {
+        C2SHub2Plugin.C2SHub.plugin = new C2SHub2Plugin.C2SHub();
+        return Session.Start(log, true);
+    }
+
+    // A13: a guest in the town binds to a hub account (HUB_LOGIN_POPUP's OK: check_bind_hub2, bind_hub2, the
+    // sign-in stand-in's GuestBind; HUB_LOGIN_SUCCESS's OK: hub2_login) and gets the hub-login gem bonus. A
+    // second device's guest signing into that same hub account is asked which data to keep, and keeps the hub's.
+    [Fact]
+    public void GuestBindsToAHubAccountWithTheBonusAndASecondGuestSigningIntoItKeepsTheHubsData()
+    {
+        StringWriter log = new StringWriter();
+        GameServer.Server server = StartWithHub(log);
+        string[] bind = { "tap HubWeb_Click", "wait 1", "tap PopupOK", "wait 3" };
+        string[] success = { "tap PopupOK", "wait 5" };
+        try
+        {
+            Session.Play(Session.Boot);
+            long guest = C2SHub2Manager.instance.GetGuestUID();
+            int gems = server.FindAccount(guest).State.user.iUserGem;
+            Session.Play(bind);
+            Session.Play(success);
+
+            AssertInTown();
+            long hub = C2SHub2Manager.instance.GetHubUID();
+            Assert.False(C2SHub2Manager.instance.IsGuest());
+            GameServer.Account account = server.FindAccount(hub);
+            Assert.Null(server.FindAccount(guest));
+            Assert.Equal(gems + GameServer.Server.HubLoginBonus, account.State.user.iUserGem);
+            Assert.Contains("m_N_Gem_Text \"" + account.State.user.iUserGem + "\"", Session.Screen("Game_Ui_Controller"));
+            Assert.Matches("check_bind_hub2 idx=\\d+ -> 0\\s+bind_hub2 idx=\\d+ -> 0\\s+hub2_login idx=\\d+ -> 0", log.ToString());
+
+            Engine.Reset();     // a second device, the same server
+            C2SHub2Plugin.C2SHub.plugin = new C2SHub2Plugin.C2SHub();
+            Program.Start("http://127.0.0.1:" + server.Port + "/", true);
+            Session.Play(Session.Boot);
+            long secondGuest = C2SHub2Manager.instance.GetGuestUID();
+            Session.Play(bind);
+            Assert.Contains("m_Popup_GuestLogin_Select_Frame", Session.Screen("m_Popup_Frame"));
+            Session.Play("tap HUB_Guest_Login_Select_Controller m_Type=NOW_HUB_DATA", "wait 1", "tap PopupOK", "wait 3");
+            Session.Play(success);
+
+            AssertInTown();
+            Assert.Equal(hub, C2SHub2Manager.instance.GetHubUID());
+            Assert.Same(account, server.FindAccount(hub));
+            Assert.NotNull(server.FindAccount(secondGuest));
+            Assert.Equal(account.iAccountId, UserManager.instance.GetAccountKey());
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    // A16, R11: the hub's cafe (HubWeb_Click, a hub member), more games and the hub's home page (in the
+    // options) open their pages in the sign-in stand-in.
+    [Fact]
+    public void HubCafeMoreGamesAndHomeButtonsOpenTheirHubPages()
+    {
+        GameServer.Server server = StartWithHub();
+        try
+        {
+            Session.Play(Session.Boot);
+            Session.Play("tap HubWeb_Click", "wait 1", "tap PopupOK", "wait 3", "tap PopupOK", "wait 5");   // now a hub member
+            Session.Play("tap HubWeb_Click", "wait 1", "tap MoreGame_Button", "wait 1");
+            Session.Play(Options);
+            Session.Play("tap GALRAREX_HUB_Button", "wait 1");
+
+            Assert.Equal(new[] { "cafe", "game", "home" }, C2SHub2Plugin.C2SHub.plugin.pagesShown);
+            Assert.Empty(Engine.Exceptions);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    // A7 with the hub on, after a hub member logged out (A12) to the login frame: the guest frame opens and
+    // its No goes back to the login frame; its Yes closes it and waits (the delay frame).
+    [Fact]
+    public void GuestLoginFrameOpensItsNoGoesBackToTheLoginFrameAndItsYesCloses()
+    {
+        GameServer.Server server = StartWithHub();
+        try
+        {
+            Session.Play(Session.Boot);
+            Session.Play("tap HubWeb_Click", "wait 1", "tap PopupOK", "wait 3", "tap PopupOK", "wait 5");   // now a hub member
+            Session.Play(Options);
+            Session.Play("tap Exit_Button", "wait 3", "tap Notice_OK_Button", "wait 1", "tap HUB_LogOut_Controller", "wait 1");
+            MainTitle_Controller title = MainTitle_Controller.instance;
+            Assert.True(title.m_Login_Frame.activeSelf);
+
+            Session.Play("tap Guest_Login_Open_Button", "wait 1");
+            Assert.True(title.m_Guest_Login_Frame.activeSelf);
+            Session.Play("tap Guest_Login_No_Button", "wait 1");
+            Assert.False(title.m_Guest_Login_Frame.activeSelf);
+            Assert.True(title.m_Login_Frame.activeSelf);
+            Session.Play("tap Guest_Login_Open_Button", "wait 1", "tap Guest_Login_Yes_Button", "wait 1");
+            Assert.False(title.m_Guest_Login_Frame.activeSelf);
+            Assert.True(SysComManager.instance.m_DelayFrame.activeSelf);
+            Assert.Empty(Engine.Exceptions);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    // R10: reset from the options (an account of the reset level: the game's test mode gives it at login):
+    // the first popup's Next, a wrong word refused, Cancel back to the options; then the right word: the
+    // check login (echo true), reset_account and the title; the next login gets a fresh account.
+    [Fact]
+    public void ResetRefusesAWrongWordCancelGoesBackAndTheRightWordGivesAFreshAccountAtTheNextLogin()
+    {
+        StringWriter log = new StringWriter();
+        GameServer.Server server = Session.Start(log);
+        try
+        {
+            SettingManager.instance.m_eLevelTest = SettingManager.SWITCH.ON;
+            Session.Play(Session.Boot);
+            GameServer.Account before = server.Accounts.Single();
+            Session.Play(Options);
+            Session.Play("tap Reset_Button", "wait 1", "tap Reset_Next_Button", "wait 1");
+            Assert.Equal(GameStateManager.GAME_STATE.RESET_POPUP, GameStateManager.instance.GetGameState());
+            Session.Play("tap Reset_OK_Button m_Wizard_Text=WRONG", "wait 2");     // the word typed, then OK
+            Assert.DoesNotContain("reset_account", log.ToString());
+            Session.Play("tap Reset_Out_Button", "wait 2");
+            Assert.Equal(GameStateManager.GAME_STATE.VIEW_OPTION, GameStateManager.instance.GetGameState());
+
+            Session.Play("tap Reset_Button", "wait 1", "tap Reset_Next_Button", "wait 1");
+            Session.Play("tap Reset_OK_Button m_Wizard_Text=wizard", "wait 3");
+            AssertAtTheTitleWithItsNotice();
+            string[] lines = log.ToString().Split('\n');
+            int reset = System.Array.FindIndex(lines, l => l.StartsWith("reset_account ") && l.EndsWith("-> 0"));
+            Assert.StartsWith("emulator_login ", lines[reset - 1]);     // the check login (echo true)
+            Session.Play(Session.Boot);
+
+            AssertInTown();
+            GameServer.Account after = server.Accounts.Single();
+            Assert.NotEqual(before.iAccountId, after.iAccountId);
+            Assert.Equal(before.lHubUid, after.lHubUid);
+            Assert.Equal(after.iAccountId, UserManager.instance.GetAccountKey());
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    // A11: at the first town entry of a session, the battle social points friends brought since the last
+    // (what their battles leave in the account) show in the first-login popup; its OK opens the gacha
+    // (come_in_gacha).
+    [Fact]
+    public void SocialPointsBroughtByFriendsShowInTheFirstLoginPopupWhoseOkOpensTheGacha()
+    {
+        StringWriter log = new StringWriter();
+        GameServer.Server server = Session.Start(log);
+        try
+        {
+            Session.Play(Session.Boot);
+            GameServer.Account account = server.Accounts.Single();
+            account.battleSocialPoint = new GameServer.BattleSocialPointDto { iFriendBattleCount = 2, iUsedCount = 1, iFriendshipPoint = 20, iTrophy = 5 };
+            Session.Play(Options);
+            Session.Play("tap Exit_Button", "wait 3");
+            Session.Play(Session.Boot);
+
+            Assert.Equal(GameStateManager.GAME_STATE.VIEW_FIRST_FRIEND_POINT, GameStateManager.instance.GetGameState());
+            string popup = Session.Screen("m_Popup_First_Frame(Clone)");
+            foreach (string count in new[] { "_info1_2 \"2\"", "_info2_2 \"1\"", "_FP \"20\"", "_Trophy \"5\"" }) Assert.Contains(count, popup);
+            Session.Play("tap PopupOK", "wait 2");
+            Assert.Contains("come_in_gacha idx=", log.ToString());
+            Assert.Equal(GameStateManager.GAME_STATE.VIEW_GAMBLE, GameStateManager.instance.GetGameState());
+            Assert.Equal(20, account.State.user.iFriendshipPoint);
+            AssertInTown();
         }
         finally
         {
