@@ -7,8 +7,9 @@ using Xunit;
 // inventory opened from the town's menu and its tabs, a card's equip, unequip and sell buttons with the moving
 // popup's OK (item_inventory_function, then items_info), the slot "+" card's popup (expansion_item_slot), the
 // inventory refreshed from the server on leaving the honor shop (items_info); the skill tree opened from the
-// power-up popup and its tabs, a skill mastered (set_skill), skill slots saved on leaving (set_skill), a skill's
-// bonus bought (invest_add_skill_effect) and the points reset (reset_skill_point).
+// power-up popup and its tabs, a skill's "+" picks saved (set_skill) or left unsaved after the question, a skill
+// mastered (set_skill), skill slots saved on leaving (set_skill), a skill's bonus bought (invest_add_skill_effect)
+// and the points reset (reset_skill_point).
 [Collection("Engine")]
 public class ItemsTests
 {
@@ -204,7 +205,7 @@ public class ItemsTests
     }
 
     [Fact]
-    public void SavingWithNoSkillPickedShowsItsNoticeAndSendsNothing()
+    public void SavingWithNoSkillPickedShowsItsNoticeAndSavingAPickSpendsItsPoint()
     {
         StringWriter log = new StringWriter();
         GameServer.Server server = Session.Start(log);
@@ -212,11 +213,51 @@ public class ItemsTests
         {
             Session.Play(Session.Boot);
             Session.Play(OpenSkills);
-            Session.Play("tap 1_slot_02", "wait 1", "tap _bt_1point", "tap Skill_Save_Button", "wait 3");
+            Session.Play("tap 1_slot_02", "wait 1", "tap Skill_Save_Button", "wait 3");
 
             Assert.Contains("_text_info \"" + TableManager.instance.GetUserSkillTableOnStaticId(5).iNamekor + "\"", Session.Screen("about_skill"));
             Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.SKILL_SELECT_SAVE_NO_SELECT, Popup_UI_Controller.instance.GetModeStyle());
             Assert.DoesNotContain("set_skill", log.ToString());
+
+            GameServer.AccountState state = server.Accounts.Single().State;
+            int left = PointsLeft(state);
+            Session.Play("tap PopupOK", "wait 1", "tap _bt_1point", "wait 1");
+            Assert.Contains("_text_point_2 \"" + (left - 1) + "\"", Session.Screen("m_N_In_Skill_Menu"));
+
+            Session.Play("tap Skill_Save_Button", "wait 3");
+            Assert.Contains("set_skill", log.ToString());
+            Assert.Equal(1, state.skillInventory.skill_list.Single(k => k.iStaticSkillId == 5).iSkillPoint);
+            Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.SKILL_SELECT_SAVE, Popup_UI_Controller.instance.GetModeStyle());
+            Assert.Contains("_text_point_2 \"" + PointsLeft(state) + "\"", Session.Screen("m_N_In_Skill_Menu"));
+            Assert.Empty(Engine.Exceptions);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void LeavingWithUnsavedPicksAsksFirstAndCancelKeepsThem()
+    {
+        StringWriter log = new StringWriter();
+        GameServer.Server server = Session.Start(log);
+        try
+        {
+            Session.Play(Session.Boot);
+            Session.Play(OpenSkills);
+            Session.Play("tap 1_slot_02", "wait 1", "tap _bt_1point", "wait 1", "tap Menu_Bar_Back_Button", "wait 1");
+            Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.SKILL_SELECT_NO_SAVE_OUT, Popup_UI_Controller.instance.GetModeStyle());
+
+            Session.Play("tap PopupCancel", "wait 1");
+            Assert.Equal(GameStateManager.GAME_STATE.VIEW_SKILL_PRODUCE_SELECT, GameStateManager.instance.GetGameState());
+            Assert.Equal(new[] { 5 }, SkillTreeManager.instance.Get_Select_Upgrade_Skill_List());
+
+            Session.Play("tap Menu_Bar_Back_Button", "wait 1", "tap PopupOK", "wait 1");
+            Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
+            Assert.Empty(SkillTreeManager.instance.Get_Select_Upgrade_Skill_List());
+            Assert.DoesNotContain("set_skill", log.ToString());
+            Assert.DoesNotContain(server.Accounts.Single().State.skillInventory.skill_list, k => k.iStaticSkillId == 5);
             Assert.Empty(Engine.Exceptions);
         }
         finally

@@ -1363,6 +1363,11 @@ public class SkillTreeManager : MonoBehaviour
         UserSkillTable findSkillInfo = TableManager.instance.GetUserSkillTableOnStaticId(Skill_ID);
 
 #endregion      //-----------------------------------------------------
+        if (Value < UserTableValue && UserHaveCount + Count2 < findSkillInfo.iAddMax)   // 남은 포인트가 있고 스킬 최대치 미만일때만 선택
+        {
+            m_Select_Upgrade_Skill_Number.Add(Skill_ID);
+            Refresh_Skill_Slot(m_Skill_TabType);
+        }
     }
 
     public IEnumerator Skill_Up_Effect(int SkillID, int AddEffect)
