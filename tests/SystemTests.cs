@@ -123,21 +123,29 @@ public class SystemTests
         finally { Done(); }
     }
 
-    // R4: the language button goes from English to the next language, Japanese: the labels change at once,
-    // and the tables reload in it when the options close (the item card's name).
+    // R4: the language button cycles the languages the code lists (codes 1, 2, 5, 6, 0 and back to 1): the labels
+    // change at once, and the tables reload in each when the options close (the item card's name).
     [Fact]
-    public void LanguageButtonRelabelsAndTheTablesReloadOnClose()
+    public void LanguageButtonCyclesEveryLanguageAndItsTablesBackToTheFirst()
     {
-        Boot(Options);
+        Boot();
         try
         {
-            Session.Play("tap m_objLanguage", "wait 1");
-            Assert.Equal("JPN", PlayerPrefs.GetString("Languages"));
-            Assert.Contains("m_LabelOptionTitle \"オプション\"", Session.Screen("m_Popup_Frame"));
-            Assert.Contains("m_LabelOptionMultiLanguage \"日本語\"", Session.Screen("m_Popup_Frame"));
+            foreach (string[] language in new[] {
+                new[] { "JPN", "オプション", "日本語", "鉄の剣" }, new[] { "ZHO", "選項", "繁體中文", "鐵劍" },
+                new[] { "CHI", "选项", "简体中文", "铁剑" }, new[] { "KOR", "옵션", "한국어", "철검" },
+                new[] { "ENG", "Option", "English", "Iron Sword" } })
+            {
+                Session.Play(Options);
+                Session.Play("tap m_objLanguage", "wait 1");
+                Assert.Equal(language[0], PlayerPrefs.GetString("Languages"));
+                Assert.Contains("m_LabelOptionTitle \"" + language[1] + "\"", Session.Screen("m_Popup_Frame"));
+                Assert.Contains("m_LabelOptionMultiLanguage \"" + language[2] + "\"", Session.Screen("m_Popup_Frame"));
 
-            Session.Play("tap m_ObjBackBtn", "wait 2", "tap Menu_Controller m_MenuMode=MENU_1", "wait 1", "tap MenuLR_Controller MenuNumber=MENU_ITEM", "wait 2");
-            Assert.Contains("m_Item_Name \"鉄の剣\"", Session.Screen("Item_Scroll_Panel"));
+                Session.Play("tap m_ObjBackBtn", "wait 2", "tap Menu_Controller m_MenuMode=MENU_1", "wait 1", "tap MenuLR_Controller MenuNumber=MENU_ITEM", "wait 2");
+                Assert.Contains("m_Item_Name \"" + language[3] + "\"", Session.Screen("Item_Scroll_Panel"));
+                Session.Play("tap Menu_Bar_Back_Button", "wait 3");
+            }
         }
         finally { Done(); }
     }
