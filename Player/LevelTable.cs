@@ -29,8 +29,8 @@ public static class LevelTable
         { 6, new[] { typeof(Ui_Link), typeof(Game_Ui_Controller), typeof(Total_Scroll_Manager), typeof(Popup_UI_Controller),
                      typeof(Tutorial), typeof(RankingManager), typeof(FriendManager), typeof(UnitUpgradeManager),
                      typeof(UI_Scale_Setting), typeof(Main_Scale_Setting), typeof(BoostTimerUI), typeof(ShortCut_Controller) } },
-        // BATTLE
-        { 7, new[] { typeof(BattlePlayerManager), typeof(WinLose_Controller), typeof(Battle_UI_Scale_Setting),
+        // BATTLE (the round computer first: its Start sets the round limit the battle's Start computes with)
+        { 7, new[] { typeof(BattleCreateManager), typeof(BattlePlayerManager), typeof(WinLose_Controller), typeof(Battle_UI_Scale_Setting),
                      typeof(BattleFieldNumberManager), typeof(FieldNumberManager), typeof(BattleNumberManager) } },
         // COLLECTION
         { 8, new[] { typeof(HeroCollectionManager), typeof(Collection_Ui_Controller) } },
@@ -147,6 +147,17 @@ public static class LevelTable
             // the first-login popup's counts, found by name (Set_Popup_First)
             foreach (string s in new[] { "_info1_2", "_info2_2", "_FP", "_Trophy" }) Child(link.m_Popup_First_Frame.transform, s).gameObject.AddComponent<UILabel>();
         }
+        if (level == 7)
+        {
+            // the battle card (a prefab): CardAniObject finds its frame, first-attack and HP bars and labels by name
+            Transform card = ((GameObject)Resources.Load("Prefab/Battle/Battle_Card_Case")).transform;
+            foreach (string s in new[] { "Card_Case_(FR)", "ProgressBar_FA", "_effect_FA", "ProgressBar", "HP_Bar", "_Name", "info_x_man" }) card.FindChild(s);
+            WireBattleResult((WinLose_Controller)Object.FindObjectOfType(typeof(WinLose_Controller)));
+            // the skip button (its tip hidden until tapped) and the speed button's "Speed_number"
+            BattlePlayerManager battle = (BattlePlayerManager)Object.FindObjectOfType(typeof(BattlePlayerManager));
+            ((WinLose_Controller)Object.FindObjectOfType(typeof(WinLose_Controller))).m_Popup_Skip_Button.AddComponent<BattleSkipClick>();
+            Child(battle.m_Life_Frame.transform, "Speed_number").gameObject.AddComponent<UILabel>();
+        }
         if (level == 8)
         {
             HeroCollectionManager collection = (HeroCollectionManager)Object.FindObjectOfType(typeof(HeroCollectionManager));
@@ -173,6 +184,89 @@ public static class LevelTable
         box.FindChild("3_item/icon");
         box.FindChild("4_unit/icon");
         ((GameObject)Resources.Load("Prefab/UI_Prefrb/[POPUP]Menu_Scroll/In_Menu_Bar/Equip_Soldier_case")).transform.FindChild("texture_img");
+    }
+
+    /// <summary>The battle's result screens (WinLose_Controller): the result frame holds the win, loss and continue
+    /// frames, the reward boxes and the buttons that leave; each screen and popup is hidden until the battle shows it.</summary>
+    static void WireBattleResult(WinLose_Controller w)
+    {
+        Transform result = w.m_Battle_Result_Frame.transform;
+        foreach (GameObject f in new[] { w.m_Battle_Box_Open_Button, w.m_Battle_Arena_Button_Frame, w.m_Battle_Story_Button_Frame, w.m_Battle_Scenario_Info,
+                                         w.m_Battle_Battle_Info, w.m_Battle_Lose_Info, w.m_Battle_Win_Frame, w.m_Battle_Lose_Frame, w.m_Battle_Reset_Frame,
+                                         w.m_Battle_Reward_Box, w.m_FaceBookPost })
+            f.transform.parent = result;
+        foreach (GameObject f in new[] { w.m_Battle_Scenario_Coin_Text, w.m_Battle_Scenario_Exp_Text, w.m_Battle_Wind_Title_Text }) f.transform.parent = w.m_Battle_Scenario_Info.transform;
+        foreach (GameObject f in new[] { w.m_Battle_Battle_Info_Text, w.m_Battle_Arena_FP_Frame }) f.transform.parent = w.m_Battle_Battle_Info.transform;
+        w.m_Battle_Arena_FP_Text.transform.parent = w.m_Battle_Arena_FP_Frame.transform;
+        foreach (GameObject f in new[] { w.m_Battle_Lose_Time_Text, w.m_Battle_Lose_Coin_Text, w.m_Battle_Lose_Exp_Text, w.m_Battle_Lose_Timer_Title })
+            f.transform.parent = w.m_Battle_Lose_Info.transform;
+        foreach (GameObject f in new[] { w.m_Battle_Lose_ReStart_Gem, w.m_Battle_Lose_Continue, w.m_Battle_Lose_ReStart_Text }) f.transform.parent = w.m_Battle_Reset_Frame.transform;
+        // the results popup after a declined continue or a draw (Set_WinLose_Popup_Setting): its win and loss frames for each kind of battle
+        foreach (GameObject f in new[] { w.m_Result_Win_1_PVE_Frame, w.m_Result_Win_2_PVP_Frame, w.m_Result_Win_3_Friend_Frame, w.m_Result_Win_Back_Frame })
+            f.transform.parent = w.m_Result_Win_Frame.transform;
+        w.m_Result_Win_1_PVE_Back_Button.transform.parent = w.m_Result_Win_1_PVE_Frame.transform;
+        foreach (GameObject f in new[] { w.m_Result_Lose_1_Reset_Frame, w.m_Result_Lose_2_PVE_Frame, w.m_Result_Lose_3_Buy_Gem_Frame, w.m_Result_Lose_4_Gem_Popup_Frame })
+            f.transform.parent = w.m_Result_Lose_Frame.transform;
+        foreach (string s in new[] { "title_win", "title_lose" }) Child(w.m_Result_Win_Frame.transform, s);
+        foreach (string s in new[] { "Lose_(Coin)", "_text_(info)1", "_text_(info)2", "Label_(info)" })
+            w.m_Result_Lose_2_PVE_Frame.transform.FindChild("Result/" + s).gameObject.AddComponent<UILabel>();
+        foreach (string s in new[] { "Label_(count)", "Label_(User_jewelcount)", "Label_(Jewel_Title)", "Label_(info)" })
+            w.m_Result_Win_2_PVP_Frame.transform.FindChild("Result_02/" + s).gameObject.AddComponent<UILabel>();
+        w.m_Result_Win_2_PVP_Frame.transform.FindChild("Result_02/jewel_icon");
+        Child(w.m_Result_Win_2_PVP_Frame.transform, "bt_BirthStoneInfo").gameObject.AddComponent<Battle_BirthStoneInfo_Button>();
+        foreach (string s in new[] { "Label_(point)", "Label_(info)" }) w.m_Result_Win_3_Friend_Frame.transform.FindChild("Result_03/" + s).gameObject.AddComponent<UILabel>();
+        // the buttons: open the boxes; continue with gems or not; re-battle, the story map, the arena, home; share
+        w.m_Battle_Box_Open_Button.AddComponent<Battle_Popup_OK_Button>();
+        Child(w.m_Battle_Reset_Frame.transform, "bt_Reset").gameObject.AddComponent<Battle_Reset_Button>();
+        Child(w.m_Battle_Reset_Frame.transform, "bt_NoReset").gameObject.AddComponent<Battle_NoReset_Button>();
+        Button(w.m_Battle_Story_Button_Frame, "bt_ReBattle", typeof(Battle_Out_Go_Story_ReBattle), "_bt_ReBattle", "_ReBattle");
+        Button(w.m_Battle_Story_Button_Frame, "bt_Scenario", typeof(Battle_Out_Go_Story), "_bt_Scenario");
+        Button(w.m_Battle_Story_Button_Frame, "bt_home", typeof(Battle_Out_Go_Home), "_bt_home");
+        Button(w.m_Battle_Arena_Button_Frame, "bt_Arena", typeof(Battle_Out_Go_Battle), "_bt_Arena");
+        Button(w.m_Battle_Arena_Button_Frame, "bt_home", typeof(Battle_Out_Go_Home), "_bt_home");
+        w.m_FaceBookPost.AddComponent<SocialPostBattleStage>();
+        // the reward boxes: "position<n>" holds the places "p<n>_<i>" of n boxes (a box: WireRewardBox)
+        for (int n = 1; n <= 6; n++)
+        {
+            Transform position = Child(w.m_Battle_Reward_Box.transform, "position" + n);
+            for (int i = 1; i <= n; i++) Child(position, "p" + n + "_" + i);
+            position.gameObject.SetActive(false);
+        }
+        // the battle gem shop: five gem packs, and the buy popup with its buy and cancel buttons
+        for (int i = 1; i <= 5; i++) Child(w.m_Battle_Cash_Bar_Frame.transform, "Gem_0" + i);
+        Child(w.m_Battle_Cash_Bar_Frame.transform, "Label_(gem)").gameObject.AddComponent<UILabel>();
+        Child(w.m_Battle_Cash_Popup_Frame.transform, "Gem_Popup");
+        Child(w.m_Battle_Cash_Popup_Frame.transform, "_text_(info)").gameObject.AddComponent<UILabel>();
+        Child(w.m_Battle_Cash_Popup_Frame.transform, "bt_1_Button").gameObject.AddComponent<Battle_Cash_Buy_Button>();
+        Child(w.m_Battle_Cash_Popup_Frame.transform, "bt_Cancel").gameObject.AddComponent<Battle_Cash_Cancel_Button>();
+        // the adventurer popup: its texts, the adventurer's card and the join and cancel buttons
+        foreach (string s in new[] { "text_1title", "text_info", "text_info2", "_Title_Contents" }) Child(w.m_Adverture_Init_Frame.transform, s).gameObject.AddComponent<UILabel>();
+        Child(w.m_Adverture_Init_Frame.transform, "Card");
+        Child(w.m_Adverture_Init_Frame.transform, "Join_Ok_Button").gameObject.AddComponent<Battle_Alliance_Join_Button>();
+        Child(w.m_Adverture_Init_Frame.transform, "Join_Cancel_Button").gameObject.AddComponent<Battle_Alliance_Cancel_Button>();
+        // the new-unit popup: the unit's name and picture, and its OK
+        Child(w.m_Popup_Info.transform, "[Info]_Label_(Name)").gameObject.AddComponent<UILabel>();
+        Child(w.m_Popup_Info.transform, "_Army_Icon");
+        PopupOK_Battle ok = w.m_Popup_Only_Ok_Button.AddComponent<PopupOK_Battle>();
+        ok.m_Popup_Back_Frame = w.m_Popup_Main_Back;
+        ok.m_Popup_Battle_Frame = w.m_Popup_Battle;
+        ok.m_Popup_Button_Frame = w.m_Popup_Button_Frame;
+        ok.m_Popup_Normal_Frame = w.m_Popup_Normal;
+        ok.m_Popup_Info_Frame = w.m_Popup_Info;
+        ok.m_Popup_Info_Back_Frame = w.m_Popup_Info_Back;
+        w.m_Popup_Only_Ok_Button.transform.parent = w.m_Popup_Button_Frame.transform;
+        foreach (GameObject f in new[] { w.m_Battle_Result_Frame, w.m_Battle_Cash_Frame, w.m_Battle_Cash_Popup_Frame, w.m_Result_Win_Frame, w.m_Result_Lose_Frame,
+                                         w.m_Adverture_Init_Frame, w.m_Adverture_Popup_Frame, w.m_Result_Rebirth, w.m_Popup_Main_Back, w.m_Popup_Info_Back,
+                                         w.m_Popup_Normal, w.m_Popup_Battle, w.m_Popup_Info, w.m_Popup_Button_Frame, w.m_Popup_OK_Button, w.m_Popup_NO_Button })
+            f.SetActive(false);
+    }
+
+    // a button of that script under parent, with its labels
+    static void Button(GameObject parent, string name, Type script, params string[] labels)
+    {
+        Transform button = Child(parent.transform, name);
+        button.gameObject.AddComponent(script);
+        foreach (string s in labels) Child(button, s).gameObject.AddComponent<UILabel>();
     }
 
     /// <summary>The effect-sound object holds one AudioSource per channel.</summary>

@@ -1,6 +1,7 @@
 // Plain stand-in of the Unity engine/player, written for this project from the game's calls; not Unity's code.
 // Resources: text files under folders named "Resources" load as TextAsset; anything else that was
-// not shipped (prefabs, textures, sounds) loads as a blank placeholder.
+// not shipped (prefabs, textures, sounds) loads as a blank placeholder. An empty .prefab file stands
+// for a prefab of a folder that LoadAll reads (LoadAll returns their blanks, by name).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,6 +14,7 @@ namespace UnityEngine
         static readonly string[] textExtensions = { ".txt", ".csv", ".bytes", ".json", ".xml", ".html", ".htm", ".yaml" };
         internal static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
         static Dictionary<string, string> index;   // "dir/name" (lower case, no extension) -> file
+        static List<string> prefabs;                // "dir/name" of the empty .prefab files: art that was not shipped, in a folder LoadAll reads
         static string indexedRoots;
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
@@ -39,15 +41,16 @@ namespace UnityEngine
         public static Object[] LoadAll(string path, Type systemTypeInstance)
         {
             List<Object> list = new List<Object>();
-            if (!systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return list.ToArray();  // only text was shipped
+            bool text = systemTypeInstance.IsAssignableFrom(typeof(TextAsset));
             string dir = Norm(path).TrimEnd('/') + "/";
             List<string> names = new List<string>();
-            foreach (string key in Index().Keys)
+            Index();
+            foreach (string key in text ? index.Keys : (IEnumerable<string>)prefabs)     // text, or the blank prefabs that stand for art
                 if (key.StartsWith(dir, StringComparison.Ordinal)) names.Add(key);
             names.Sort(StringComparer.Ordinal);
             foreach (string key in names)
             {
-                list.Add(Load(key, systemTypeInstance));
+                list.Add(text ? Load(key, systemTypeInstance) : Blank(key, systemTypeInstance));
             }
             return list.ToArray();
         }
@@ -103,6 +106,7 @@ namespace UnityEngine
             string roots = string.Join("|", Engine.ResourceRoots);
             if (index != null && roots == indexedRoots) return index;
             index = new Dictionary<string, string>();
+            prefabs = new List<string>();
             indexedRoots = roots;
             foreach (string root in Engine.ResourceRoots)
             {
@@ -113,10 +117,12 @@ namespace UnityEngine
                 foreach (string folder in folders)
                     foreach (string file in Directory.GetFiles(folder, "*", SearchOption.AllDirectories))
                     {
-                        if (Array.IndexOf(textExtensions, Path.GetExtension(file).ToLowerInvariant()) < 0) continue;
+                        string ext = Path.GetExtension(file).ToLowerInvariant();
+                        if (ext != ".prefab" && Array.IndexOf(textExtensions, ext) < 0) continue;
                         string rel = Path.GetRelativePath(folder, file);
                         rel = rel.Substring(0, rel.Length - Path.GetExtension(rel).Length);
                         string key = Norm(rel);
+                        if (ext == ".prefab") { prefabs.Add(key); continue; }
                         if (!index.ContainsKey(key)) index[key] = file;
                     }
             }
