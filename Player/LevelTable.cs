@@ -76,6 +76,7 @@ public static class LevelTable
             downloadText.objTitle.AddComponent<UILabel>();
             downloadText.objSummary.AddComponent<UILabel>();
             Button(download, "OK_Button").AddComponent<PopupOK_CDN>().m_objDownEnableUI = download;
+            ((SysComManager)Object.FindObjectOfType(typeof(SysComManager))).m_camSysCamera.cullingMask = 1;
         }
         if (level == 3)
         {
@@ -101,6 +102,7 @@ public static class LevelTable
             StoryMapManager map = (StoryMapManager)Object.FindObjectOfType(typeof(StoryMapManager));
             map.r_objStageInfo.AddComponent<StoryInfoBack>();
             map.r_objStoryReward.AddComponent<StoryRewardOutButton>();
+            WireTown();
         }
         if (level == 6)
         {
@@ -146,6 +148,7 @@ public static class LevelTable
             foreach (string s in new[] { "Box_01", "Box_02" }) link.m_GaCha_Popup_Frame.transform.FindChild(s + "/_Title").gameObject.AddComponent<UILabel>();
             // the first-login popup's counts, found by name (Set_Popup_First)
             foreach (string s in new[] { "_info1_2", "_info2_2", "_FP", "_Trophy" }) Child(link.m_Popup_First_Frame.transform, s).gameObject.AddComponent<UILabel>();
+            Of(typeof(Game_Ui_Controller)).GetComponent<Game_Ui_Controller>().m_UI_Camera.cullingMask = 1;   // the UI: the default layer
         }
         if (level == 7)
         {
@@ -267,6 +270,55 @@ public static class LevelTable
         Transform button = Child(parent.transform, name);
         button.gameObject.AddComponent(script);
         foreach (string s in labels) Child(button, s).gameObject.AddComponent<UILabel>();
+    }
+
+    // The town's layers: the parts of a building a touch lands on, and the ground the build and move cursors are
+    // dragged over. The town managers' masks point at them; the UI cameras draw the default layer only.
+    public const int BuildLayer = 11, GroundLayer = 12;
+
+    /// <summary>The town's prefabs (the building, its grid, cursor, balloons and edit buttons; the progress bars) and
+    /// the ground, with the tags, layers and colliders the town managers' rays look for.</summary>
+    static void WireTown()
+    {
+        BuildResourceManager r = (BuildResourceManager)Object.FindObjectOfType(typeof(BuildResourceManager));
+        r.r_BaseObject.name = r.r_BaseObject.tag = "BaseBuild";
+        foreach (GameObject grid in new[] { r.r_Grid_11, r.r_Grid_22, r.r_Grid_33 }) Touchable(grid, "Grid", BuildLayer);
+        foreach (GameObject balloon in new[] { r.r_Balloon_Default, r.r_Balloon_Default_ZZZ, r.r_Farm_Finish }) Touchable(balloon, "Icon", BuildLayer);
+        Touchable(r.r_Corsor_Col, "Corsor_Col", GroundLayer).name = "Corsor_Col";
+        Touchable(r.r_Building_Box.transform.FindChild("Edit_Ok_Button").gameObject, "Edit_Ok", BuildLayer);
+        Touchable(r.r_Building_Box.transform.FindChild("Edit_Cancel_Button").gameObject, "Edit_Cancel", BuildLayer);
+        foreach (string edit in new[] { "Ok", "Sell", "Back" })
+            Touchable(r.r_Move_Box.transform.FindChild("Edit_" + edit + "_Button").gameObject, "Edit_" + edit, BuildLayer);
+        Touchable(((WorldManager)Object.FindObjectOfType(typeof(WorldManager))).m_objCheckCenterFloor, "Untagged", GroundLayer);
+        // the info bar (its gem icon finishes the work at once), the harvest bar and the house's mini bar
+        GameObject bar = Touchable((GameObject)Resources.Load("Prefab/UI/harvest_InfoBar/GageBar"), "UseGem", BuildLayer);
+        foreach (GameObject b in new[] { bar, (GameObject)Resources.Load("Prefab/UI/harvest_InfoBar/GageBar_Harvest") })
+        {
+            b.transform.FindChild("Progress_Bar").gameObject.AddComponent<UISlider>();
+            b.transform.FindChild("State_Text").gameObject.AddComponent<UILabel>();
+            b.transform.FindChild("_icon");
+        }
+        GameObject mini = (GameObject)Resources.Load("Prefab/UI/harvest_InfoBar/MiniBar");
+        mini.transform.FindChild("Number").gameObject.AddComponent<UILabel>();
+        mini.transform.FindChild("_icon");
+
+        LayerMask build = new LayerMask { value = 1 << BuildLayer }, ground = new LayerMask { value = 1 << GroundLayer };
+        ((NormalGameManager)Object.FindObjectOfType(typeof(NormalGameManager))).m_lEventLayer = build;
+        BuildingManager bm = (BuildingManager)Object.FindObjectOfType(typeof(BuildingManager));
+        bm.m_lEventLayer = build;
+        bm.m_lCorsorLayer = bm.m_lCenterCheckLayer = ground;
+        MoveManager mm = (MoveManager)Object.FindObjectOfType(typeof(MoveManager));
+        mm.m_lEventLayer = build;
+        mm.m_lCorsorLayer = ground;
+        ((CameraManager)Object.FindObjectOfType(typeof(CameraManager))).m_lCenterCheckLayer = ground;
+    }
+
+    static GameObject Touchable(GameObject go, string tag, int layer)
+    {
+        go.tag = tag;
+        go.layer = layer;
+        go.AddComponent<BoxCollider>();
+        return go;
     }
 
     /// <summary>The effect-sound object holds one AudioSource per channel.</summary>

@@ -2,6 +2,7 @@
 // SettingManager's server address at the game-server stand-in, loads level 0 and runs frames paced to
 // the clock, and between frames carries out the lines typed on standard input:
 //   tap <name> [field=value ...]   a touch on that object (made as a blank placeholder if the scene lacks it)
+//   drag <name> <x> <z>            a touch on that object whose pointer moves to the town's ground point (x, 0, z)
 //   wait <seconds>                 let that much game time pass before the next line
 //   look [name]                    print the active objects (under name) with their labels' text
 //   key <KeyCode>                  a key pressed (key Escape)
@@ -118,8 +119,14 @@ public static class Program
             case "pause":
                 Engine.Pause(words.Length > 1 ? float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) : 1f);
                 return 0;
+            case "drag":
+                GameObject dragged = words.Length < 4 ? null : Engine.FindActive(words[1]);
+                if (dragged == null) Console.WriteLine("drag: no active object named " + (words.Length > 1 ? words[1] : "") + " (drag <name> <x> <z>)");
+                else Engine.Drag(dragged, new Vector3(float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture), 0f,
+                                                      float.Parse(words[3], System.Globalization.CultureInfo.InvariantCulture)));
+                return 0;
             default:
-                Console.WriteLine("commands: tap <name> [field=value ...], wait <seconds>, look [name], key <KeyCode>, slide <name> <value>, pause <seconds>, quit");
+                Console.WriteLine("commands: tap <name> [field=value ...], drag <name> <x> <z>, wait <seconds>, look [name], key <KeyCode>, slide <name> <value>, pause <seconds>, quit");
                 return 0;
         }
     }

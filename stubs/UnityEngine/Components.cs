@@ -183,7 +183,7 @@ namespace UnityEngine
         {
             float k = PixelsPerUnit;
             Vector3 local = new Vector3((position.x - Screen.width / 2f) / k, (position.y - Screen.height / 2f) / k, 0f);
-            return new Ray(transform.position + transform.rotation * local, transform.rotation * Vector3.forward);
+            return new Ray(transform.position + transform.rotation * local, transform.rotation * Vector3.forward, this);
         }
     }
 

@@ -1,5 +1,5 @@
 // Plain stand-in of the Unity engine/player, written for this project from the game's calls; not Unity's code.
-// GameObject: name, tag, active state and the components it holds.
+// GameObject: name, tag, layer, active state and the components it holds.
 using System;
 using System.Collections.Generic;
 using UnityHost;
@@ -19,6 +19,7 @@ namespace UnityEngine
         internal bool dontDestroy;
         internal int fillDepth;       // how many placeholder fills led to this object
         string m_tag = "Untagged";
+        int m_layer;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
@@ -42,6 +43,7 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
         public Transform transform { get { return m_transform; } }
         public string tag { get { return m_tag; } set { m_tag = value; } }
+        public int layer { get { return m_layer; } set { m_layer = value; } }
 
         public bool activeSelf { get { return m_activeSelf; } }
         public bool activeInHierarchy

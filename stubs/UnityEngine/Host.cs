@@ -21,7 +21,8 @@ namespace UnityHost
         internal static double time, realtime;
         internal static int frameCount, loadedLevel;
         internal static GameObject tapTarget;
-        internal static int tapFrame = -10;
+        internal static int tapFrame = -10, tapUpFrame = -9;
+        internal static Vector3 dragTo;
         internal static KeyCode key;
         internal static int keyFrame = -10;
 
@@ -158,14 +159,27 @@ namespace UnityHost
         public static void Tap(GameObject target)
         {
             if (target == null) return;
-            bool hasCollider = false;
-            foreach (Component c in target.components) if (c is Collider && !c.destroyed) hasCollider = true;
-            if (!hasCollider) target.AddComponent<BoxCollider>();
+            Touch(target, target.transform.position, 1);
+            Life.Send(target, "OnClick", null, false);
+        }
+
+        /// <summary>A drag: the mouse button goes down on the target in the next frame and stays down while the pointer
+        /// moves, frame by frame, to the world point to (rays meet the target there), then goes up.</summary>
+        public static void Drag(GameObject target, Vector3 to, int frames = 10)
+        {
+            if (target == null) return;
+            Touch(target, to, Math.Max(1, frames));
+        }
+
+        static void Touch(GameObject target, Vector3 to, int frames)
+        {
+            if (Colliders(target).Count == 0) target.AddComponent<BoxCollider>();
             Life.Send(target, "OnPress", true, true);
             Life.Send(target, "OnPress", false, true);
-            Life.Send(target, "OnClick", null, false);
             tapTarget = target;
             tapFrame = frameCount;
+            tapUpFrame = frameCount + frames;
+            dragTo = to;
         }
 
         /// <summary>A key pressed: Input.GetKeyDown(key) is true in the next frame.</summary>
@@ -177,8 +191,34 @@ namespace UnityHost
 
         internal static GameObject TapTarget()
         {
-            if (tapTarget == null || frameCount < tapFrame || frameCount > tapFrame + 1 || !tapTarget.activeInHierarchy) return null;
+            if (tapTarget == null || frameCount < tapFrame || frameCount > tapUpFrame || !tapTarget.activeInHierarchy) return null;
             return tapTarget;
+        }
+
+        // Where the pointer is: from the touched object to the drag's end, there on its last frame down and after.
+        internal static Vector3 Pointer()
+        {
+            Vector3 from = tapTarget.transform.position;
+            float k = tapUpFrame - tapFrame <= 1 ? 1f : Math.Min(1f, (frameCount - tapFrame) / (float)(tapUpFrame - tapFrame - 1));
+            return from + (dragTo - from) * k;
+        }
+
+        // The colliders a touch on the object meets: its own, else those in the nearest whole it belongs to
+        // (its children, else its parent's, ...).
+        internal static List<Collider> Colliders(GameObject target)
+        {
+            List<Collider> found = new List<Collider>();
+            AddColliders(target, found);
+            for (Transform t = target.transform; t != null && found.Count == 0; t = t.m_parent)
+                foreach (GameObject go in Life.Tree(t.m_gameObject)) AddColliders(go, found);
+            return found;
+        }
+
+        static void AddColliders(GameObject go, List<Collider> found)
+        {
+            if (!go.activeInHierarchy) return;
+            foreach (Component c in go.components)
+                if (c is Collider && !c.destroyed && ((Collider)c).enabled) found.Add((Collider)c);
         }
 
         /// <summary>The newest active scene object of that name, else the newest holding a component of that type name.</summary>
@@ -271,6 +311,7 @@ namespace UnityHost
             QuitRequested = false;
             tapTarget = null;
             tapFrame = keyFrame = -10;
+            tapUpFrame = -9;
             Language = SystemLanguage.English;
             SetScreen(960, 640);
             UnityEngine.Random.rng = new System.Random(UnityEngine.Random.Seed);

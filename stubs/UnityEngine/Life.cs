@@ -316,6 +316,7 @@ namespace UnityEngine
         {
             GameObject dst = new GameObject(src.name, false);
             dst.tag = src.tag;
+            dst.layer = src.layer;
             dst.m_activeSelf = src.m_activeSelf;
             dst.isPlaceholder = src.isPlaceholder;
             dst.fillDepth = src.fillDepth;

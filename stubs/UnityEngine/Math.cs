@@ -214,7 +214,8 @@ namespace UnityEngine
     public struct Ray
     {
         internal Vector3 origin, direction;
-        internal Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = Vector3.Normalize(direction); }
+        internal Camera camera;     // the camera whose screen point it goes through (see Physics)
+        internal Ray(Vector3 origin, Vector3 direction, Camera camera = null) { this.origin = origin; this.direction = Vector3.Normalize(direction); this.camera = camera; }
     }
 
     public struct RaycastHit

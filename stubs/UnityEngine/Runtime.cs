@@ -54,23 +54,24 @@ namespace UnityEngine
 
     public enum KeyCode { Backspace = 8, Space = 32, Escape = 27, Q = 113, X = 120, UpArrow = 273, DownArrow = 274 }
 
-    // No touches, no axes. The only input is a tap made by UnityHost.Engine.Tap: the mouse button goes down on
-    // the tap frame and up on the next; and a key pressed by UnityHost.Engine.Key, down on its frame.
+    // No touches, no axes. The only input is a tap or a drag made by UnityHost.Engine: a touch, which presses both
+    // mouse buttons (the game's editor code reads the right one in its build and move modes), down on its first frame
+    // and up after its last, the pointer over the touched object or where the drag has got to; and a key pressed by
+    // UnityHost.Engine.Key, down on its frame.
     public static class Input
     {
         public static Vector3 mousePosition
         {
             get
             {
-                GameObject tapped = Engine.TapTarget();
                 Camera cam = Camera.main;
-                if (tapped != null && cam != null) return cam.WorldToScreenPoint(tapped.transform.position);
+                if (Engine.TapTarget() != null && cam != null) return cam.WorldToScreenPoint(Engine.Pointer());
                 return new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
             }
         }
-        public static bool GetMouseButtonDown(int button) { return button == 0 && Engine.tapTarget != null && Engine.frameCount == Engine.tapFrame; }
-        public static bool GetMouseButton(int button) { return GetMouseButtonDown(button); }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && Engine.tapTarget != null && Engine.frameCount == Engine.tapFrame + 1; }
+        public static bool GetMouseButtonDown(int button) { return button <= 1 && Engine.tapTarget != null && Engine.frameCount == Engine.tapFrame; }
+        public static bool GetMouseButton(int button) { return button <= 1 && Engine.tapTarget != null && Engine.frameCount >= Engine.tapFrame && Engine.frameCount < Engine.tapUpFrame; }
+        public static bool GetMouseButtonUp(int button) { return button <= 1 && Engine.tapTarget != null && Engine.frameCount == Engine.tapUpFrame; }
         public static bool GetKeyDown(KeyCode key) { return key == Engine.key && Engine.frameCount == Engine.keyFrame; }
         public static bool GetKeyUp(KeyCode key) { return false; }
         public static float GetAxis(string axisName) { return 0f; }
@@ -79,35 +80,38 @@ namespace UnityEngine
         public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
     }
 
-    // Nothing is simulated: a ray hits only the object tapped by UnityHost.Engine.Tap, during the tap.
+    // Nothing is simulated: a ray meets only the object touched by UnityHost.Engine, during the touch: its collider,
+    // or, when it has none, the first one in the nearest whole it belongs to (a building's art is touched through
+    // the grid under it), at the pointer. A collider is met when it is active and enabled, the mask holds its
+    // object's layer, and the camera whose ray it is draws that layer (a UI camera's ray meets no town building).
     public static class Physics
     {
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
         {
-            return Hit(out hitInfo);
+            return Hit(ray.camera, layerMask, out hitInfo);
         }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask)
         {
-            return Hit(out hitInfo);
+            return Hit(null, layerMask, out hitInfo);
         }
         public static RaycastHit[] RaycastAll(Ray ray, float distance)
         {
             RaycastHit hit;
-            return Hit(out hit) ? new RaycastHit[] { hit } : new RaycastHit[0];
+            return Hit(ray.camera, -1, out hit) ? new RaycastHit[] { hit } : new RaycastHit[0];
         }
         public static void IgnoreLayerCollision(int layer1, int layer2) { }
 
-        static bool Hit(out RaycastHit hit)
+        static bool Hit(Camera camera, int layerMask, out RaycastHit hit)
         {
             hit = new RaycastHit();
             GameObject tapped = Engine.TapTarget();
             if (tapped == null) return false;
-            foreach (Component c in tapped.components)
+            foreach (Collider col in Engine.Colliders(tapped))
             {
-                Collider col = c as Collider;
-                if (col == null || col.destroyed || !col.enabled) continue;
+                int layer = 1 << col.m_gameObject.layer;
+                if ((layerMask & layer) == 0 || (camera != null && (camera.cullingMask & layer) == 0)) continue;
                 hit.m_collider = col;
-                hit.m_point = tapped.transform.position;
+                hit.m_point = Engine.Pointer();
                 return true;
             }
             return false;
