@@ -21,10 +21,10 @@ public static class LevelTable
         { 3, new[] { typeof(MainTitle_Controller), typeof(Main_Title_Logo) } },
         // GAME_LOADING
         { 4, new[] { typeof(Loading_Controller) } },
-        // GAME_INGAME: the town
+        // GAME_INGAME: the town (its harvests' numbers float up through FieldNumberManager, as in battle)
         { 5, new[] { typeof(GameStateManager), typeof(WorldManager), typeof(BuildResourceManager), typeof(BuildingManager),
                      typeof(MoveManager), typeof(NormalGameManager), typeof(CameraManager), typeof(AvataManager),
-                     typeof(StoryManager), typeof(StoryMapCameraManager), typeof(StoryMapManager), typeof(SuspendManager) } },
+                     typeof(StoryManager), typeof(StoryMapCameraManager), typeof(StoryMapManager), typeof(SuspendManager), typeof(FieldNumberManager) } },
         // GAME_INGAME_UI, loaded additively with 5: the HUD and menus
         { 6, new[] { typeof(Ui_Link), typeof(Game_Ui_Controller), typeof(Total_Scroll_Manager), typeof(Popup_UI_Controller),
                      typeof(Tutorial), typeof(RankingManager), typeof(FriendManager), typeof(UnitUpgradeManager),

@@ -26,6 +26,18 @@ public class BuildingTests : IDisposable
 
     static GameStateManager.GAME_STATE State { get { return GameStateManager.instance.GetGameState(); } }
 
+    static int Coin { get { return Game_Ui_Controller.instance.GetCoin(); } }
+
+    // The build menu's tab, and a tap on the card of that building (cards of one tab share their name).
+    static void OpenBuildCard(string tab, int building)
+    {
+        Session.Play("tap Menu_Controller m_MenuMode=MENU_1", "wait 1", "tap MenuLR_Controller MenuNumber=MENU_BUILD", "wait 1",
+                     "tap Build_TabBar_Controller TabNumber=" + tab, "wait 1");
+        foreach (GameObject card in Total_Scroll_Manager.instance.m_Card_Array)
+            if (card.GetComponent<Build_Controller>().Get_Static_Building_Number() == building) Engine.Tap(card);
+        Session.Play("wait 1");
+    }
+
     [Fact]
     public void EachBuildMenuTabListsAtLeastTwoBuildings()
     {
@@ -51,6 +63,51 @@ public class BuildingTests : IDisposable
         Session.Play("tap Menu_Bar_Back_Button", "wait 1", "tap UpgradeCenter_01(Clone)", "wait 3");
         Assert.Contains("come_in_strengthen_unit idx=", m_log.ToString());
         Assert.Equal(GameStateManager.GAME_STATE.VIEW_UPGRADE_CENTER, State);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void PlacingABuildingPaysForItAndSendsItInAPack()
+    {
+        const int Fountain = 20;
+        OpenBuildCard("DECORATION_BUILDING", Fountain);
+        Session.Play("tap PopupOK_Move", "wait 1", "drag Corsor_Col(Clone) 3 5", "wait 1", "tap Edit_Ok_Button", "wait 3");
+
+        Assert.Equal(5000 - 40, Coin);
+        Assert.Contains("pack idx=", m_log.ToString());
+        GameServer.BuildingDto built = Account.building_list.Single(b => b.iStaticBuildingId == Fountain);
+        Assert.Equal(new[] { 13, 15 }, new[] { built.iPosX, built.iPosY });
+        Assert.True(built.bBuildComplete);
+        Assert.Equal(5000 - 40, Account.user.iUserCoin);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void ABuildingDearerThanTheCoinsIsRefused()
+    {
+        const int Statue = 21;
+        OpenBuildCard("DECORATION_BUILDING", Statue);
+        Session.Play("tap PopupOK_Move", "wait 3");
+
+        Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.COIN_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
+        Assert.DoesNotContain("pack idx=", m_log.ToString());
+        Assert.DoesNotContain(Account.building_list, b => b.iStaticBuildingId == Statue);
+        Assert.Equal(5000, Coin);
+    }
+
+    [Fact]
+    public void TappingABuildingSiteSpendsEnergyForExpAndAdvancesItsBuildSteps()
+    {
+        Session.Play("tap r_BuildStep1_22(Clone)", "wait 3");
+        Assert.Contains("m_N_Mana_Text \"19/" + UserManager.instance.GetUserMaxEnergy() + "\"", Session.Screen("m_N_Mana_Text"));
+        GameServer.BuildingDto site = Account.building_list.Single(b => b.iClientBuildingId == 10);
+        Assert.Equal(1, site.iBuildStep);
+        Assert.Equal(new[] { 19, 1 }, new[] { Account.user.iUserEnergy, Account.user.iUserExp });
+
+        Session.Play("tap r_BuildStep2_22(Clone)", "wait 4");
+        Assert.True(site.bBuildComplete);
+        Assert.Equal(new[] { 18, 2 }, new[] { Account.user.iUserEnergy, Account.user.iUserExp });
+        Assert.Equal(NormalGameManager.BUILD_STATE.WAITING, Engine.FindActive("House_01(Clone)").transform.parent.GetComponent<BaseBuildObject>().GetBuildState());
         Assert.Empty(Engine.Exceptions);
     }
 }
