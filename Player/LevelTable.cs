@@ -148,7 +148,9 @@ public static class LevelTable
             foreach (string s in new[] { "Box_01", "Box_02" }) link.m_GaCha_Popup_Frame.transform.FindChild(s + "/_Title").gameObject.AddComponent<UILabel>();
             // the first-login popup's counts, found by name (Set_Popup_First)
             foreach (string s in new[] { "_info1_2", "_info2_2", "_FP", "_Trophy" }) Child(link.m_Popup_First_Frame.transform, s).gameObject.AddComponent<UILabel>();
-            Of(typeof(Game_Ui_Controller)).GetComponent<Game_Ui_Controller>().m_UI_Camera.cullingMask = 1;   // the UI: the default layer
+            Game_Ui_Controller ui = Of(typeof(Game_Ui_Controller)).GetComponent<Game_Ui_Controller>();
+            ui.m_UI_Camera.cullingMask = 1;   // the UI: the default layer
+            ui.m_N_MoveBar_Hiden_Button.AddComponent<MoveBar_Hiden_Button>();
         }
         if (level == 7)
         {

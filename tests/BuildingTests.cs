@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityHost;
 using Xunit;
@@ -35,6 +36,16 @@ public class BuildingTests : IDisposable
                      "tap Build_TabBar_Controller TabNumber=" + tab, "wait 1");
         foreach (GameObject card in Total_Scroll_Manager.instance.m_Card_Array)
             if (card.GetComponent<Build_Controller>().Get_Static_Building_Number() == building) Engine.Tap(card);
+        Session.Play("wait 1");
+    }
+
+    // Redesign mode, entered as the level-up shortcut's REDESIGN target enters it (ShortCut_Controller.GoToShortCutType).
+    static void EnterRedesign()
+    {
+        ShortCut_Controller shortcut = (ShortCut_Controller)UnityEngine.Object.FindObjectOfType(typeof(ShortCut_Controller));
+        const BindingFlags own = BindingFlags.NonPublic | BindingFlags.Instance;
+        typeof(ShortCut_Controller).GetField("m_ShortCutTypeFlag", own).SetValue(shortcut, ShortCut_Controller.SHORTCUTTYPE.REDESIGN);
+        typeof(ShortCut_Controller).GetMethod("GoToShortCutType", own).Invoke(shortcut, null);
         Session.Play("wait 1");
     }
 
@@ -108,6 +119,38 @@ public class BuildingTests : IDisposable
         Assert.True(site.bBuildComplete);
         Assert.Equal(new[] { 18, 2 }, new[] { Account.user.iUserEnergy, Account.user.iUserExp });
         Assert.Equal(NormalGameManager.BUILD_STATE.WAITING, Engine.FindActive("House_01(Clone)").transform.parent.GetComponent<BaseBuildObject>().GetBuildState());
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void RedesignModeIsLeftByTheMoveBarsHideButton()
+    {
+        EnterRedesign();
+        Assert.Equal(GameStateManager.GAME_STATE.MODIFY, State);
+        Session.Play("tap m_N_MoveBar_Hiden_Button", "wait 1");
+        Assert.Equal(GameStateManager.GAME_STATE.NORMAL, State);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void InRedesignModeABuildingIsMovedToWhereItsCursorIsDragged()
+    {
+        EnterRedesign();
+        Session.Play("tap GoldenEgg_01(Clone)", "wait 1", "drag Corsor_Col(Clone) 3.5 3.5", "wait 1", "tap Edit_Ok_Button", "wait 3");
+        GameServer.BuildingDto shop = Account.building_list.Single(b => b.iClientBuildingId == 8);
+        Assert.Equal(new[] { 13, 13 }, new[] { shop.iPosX, shop.iPosY });
+        Assert.Contains("pack idx=", m_log.ToString());
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void InRedesignModeSellingABuildingGivesItsPriceBack()
+    {
+        EnterRedesign();
+        Session.Play("tap GoldenEgg_01(Clone)", "wait 1", "tap Edit_Sell_Button", "wait 3");
+        Assert.Equal(5000 + 50, Coin);
+        Assert.DoesNotContain(Account.building_list, b => b.iClientBuildingId == 8);
+        Assert.Equal(5000 + 50, Account.user.iUserCoin);
         Assert.Empty(Engine.Exceptions);
     }
 }

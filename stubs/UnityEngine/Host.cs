@@ -21,8 +21,9 @@ namespace UnityHost
         internal static double time, realtime;
         internal static int frameCount, loadedLevel;
         internal static GameObject tapTarget;
+        internal static List<Collider> tapColliders = new List<Collider>();
         internal static int tapFrame = -10, tapUpFrame = -9;
-        internal static Vector3 dragTo;
+        internal static Vector3 dragFrom, dragTo;
         internal static KeyCode key;
         internal static int keyFrame = -10;
 
@@ -173,12 +174,14 @@ namespace UnityHost
 
         static void Touch(GameObject target, Vector3 to, int frames)
         {
-            if (Colliders(target).Count == 0) target.AddComponent<BoxCollider>();
+            tapColliders = Colliders(target);
+            if (tapColliders.Count == 0) tapColliders.Add(target.AddComponent<BoxCollider>());
             Life.Send(target, "OnPress", true, true);
             Life.Send(target, "OnPress", false, true);
             tapTarget = target;
             tapFrame = frameCount;
             tapUpFrame = frameCount + frames;
+            dragFrom = target.transform.position;
             dragTo = to;
         }
 
@@ -198,14 +201,13 @@ namespace UnityHost
         // Where the pointer is: from the touched object to the drag's end, there on its last frame down and after.
         internal static Vector3 Pointer()
         {
-            Vector3 from = tapTarget.transform.position;
             float k = tapUpFrame - tapFrame <= 1 ? 1f : Math.Min(1f, (frameCount - tapFrame) / (float)(tapUpFrame - tapFrame - 1));
-            return from + (dragTo - from) * k;
+            return dragFrom + (dragTo - dragFrom) * k;
         }
 
-        // The colliders a touch on the object meets: its own, else those in the nearest whole it belongs to
-        // (its children, else its parent's, ...).
-        internal static List<Collider> Colliders(GameObject target)
+        // The colliders a touch on the object meets (those active as it begins): its own, else those in the nearest
+        // whole it belongs to (its children, else its parent's, ...).
+        static List<Collider> Colliders(GameObject target)
         {
             List<Collider> found = new List<Collider>();
             AddColliders(target, found);
@@ -310,6 +312,7 @@ namespace UnityHost
             FrameStep = 1f / 30f;
             QuitRequested = false;
             tapTarget = null;
+            tapColliders.Clear();
             tapFrame = keyFrame = -10;
             tapUpFrame = -9;
             Language = SystemLanguage.English;

@@ -82,8 +82,9 @@ namespace UnityEngine
 
     // Nothing is simulated: a ray meets only the object touched by UnityHost.Engine, during the touch: its collider,
     // or, when it has none, the first one in the nearest whole it belongs to (a building's art is touched through
-    // the grid under it), at the pointer. A collider is met when it is active and enabled, the mask holds its
-    // object's layer, and the camera whose ray it is draws that layer (a UI camera's ray meets no town building).
+    // the grid under it), as they were when the touch began, at the pointer. A collider is met while it is active and
+    // enabled, if the mask holds its object's layer and the camera whose ray it is draws that layer (a UI camera's
+    // ray meets no town building).
     public static class Physics
     {
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
@@ -106,9 +107,10 @@ namespace UnityEngine
             hit = new RaycastHit();
             GameObject tapped = Engine.TapTarget();
             if (tapped == null) return false;
-            foreach (Collider col in Engine.Colliders(tapped))
+            foreach (Collider col in Engine.tapColliders)
             {
                 int layer = 1 << col.m_gameObject.layer;
+                if (col.destroyed || !col.enabled || !col.m_gameObject.activeInHierarchy) continue;
                 if ((layerMask & layer) == 0 || (camera != null && (camera.cullingMask & layer) == 0)) continue;
                 hit.m_collider = col;
                 hit.m_point = Engine.Pointer();
