@@ -151,6 +151,9 @@ public static class LevelTable
             Game_Ui_Controller ui = Of(typeof(Game_Ui_Controller)).GetComponent<Game_Ui_Controller>();
             ui.m_UI_Camera.cullingMask = 1;   // the UI: the default layer
             ui.m_N_MoveBar_Hiden_Button.AddComponent<MoveBar_Hiden_Button>();
+            // the land card (build menu, map tab) shows its name, price and note in labels it finds by name
+            Transform land = ((GameObject)Resources.Load("Prefab/UI/Card_Prefab/[Card]45_Map")).transform;
+            foreach (string label in new[] { "Label(Name)", "Label(Money)", "Label(info)" }) land.FindChild(label).gameObject.AddComponent<UILabel>();
         }
         if (level == 7)
         {

@@ -1,7 +1,8 @@
 // The start: the Unity player's part and no more. It hands the engine stand-in the level table, points
 // SettingManager's server address at the game-server stand-in, loads level 0 and runs frames paced to
 // the clock, and between frames carries out the lines typed on standard input:
-//   tap <name> [field=value ...]   a touch on that object (made as a blank placeholder if the scene lacks it)
+//   tap <name> [field=value ...]   a touch on that object (made as a blank placeholder if the scene lacks it);
+//                                  <name>#<k>: the k-th of the active objects of that name (oldest first), as look lists them
 //   drag <name> <x> <z>            a touch on that object whose pointer moves to the town's ground point (x, 0, z)
 //   wait <seconds>                 let that much game time pass before the next line
 //   look [name]                    print the active objects (under name) with their labels' text
@@ -120,7 +121,7 @@ public static class Program
                 Engine.Pause(words.Length > 1 ? float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) : 1f);
                 return 0;
             case "drag":
-                GameObject dragged = words.Length < 4 ? null : Engine.FindActive(words[1]);
+                GameObject dragged = words.Length < 4 ? null : Active(words[1]);
                 if (dragged == null) Console.WriteLine("drag: no active object named " + (words.Length > 1 ? words[1] : "") + " (drag <name> <x> <z>)");
                 else Engine.Drag(dragged, new Vector3(float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture), 0f,
                                                       float.Parse(words[3], System.Globalization.CultureInfo.InvariantCulture)));
@@ -149,7 +150,7 @@ public static class Program
         }
         if (values.Count == 0)
         {
-            GameObject found = Engine.FindActive(name);
+            GameObject found = Active(name);
             if (found != null) return found;
         }
         else
@@ -168,6 +169,15 @@ public static class Program
 
     // A field's value; a label's is its text (field=text is typed into it).
     static object Value(FieldInfo f, Component c) { object v = f.GetValue(c); return v is UILabel ? ((UILabel)v).text : v; }
+
+    // The newest active object of that name or holding that script; name#k: the k-th active one of that name (from 1).
+    static GameObject Active(string name)
+    {
+        int hash = name.LastIndexOf('#'), k;
+        if (hash < 0 || !int.TryParse(name.Substring(hash + 1), out k)) return Engine.FindActive(name);
+        GameObject[] named = Array.FindAll(Engine.AllObjects, g => g.activeInHierarchy && g.name == name.Substring(0, hash));
+        return k >= 1 && k <= named.Length ? named[k - 1] : null;
+    }
 
     /// <summary>The screen: every active object (under name), indented by depth, with its labels' text.</summary>
     public static void Look(string name, TextWriter output)

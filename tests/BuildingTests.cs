@@ -153,4 +153,19 @@ public class BuildingTests : IDisposable
         Assert.Equal(5000 + 50, Account.user.iUserCoin);
         Assert.Empty(Engine.Exceptions);
     }
+
+    [Fact]
+    public void TheMapTabsLandCardBuysTheNextLandAndTheMapGrows()
+    {
+        Session.Play("tap Menu_Controller m_MenuMode=MENU_1", "wait 1", "tap MenuLR_Controller MenuNumber=MENU_BUILD", "wait 1",
+                     "tap Build_TabBar_Controller TabNumber=MAP_EXPANSION_BUILDING", "wait 1", "tap [Card]45_Map(Clone)#1", "wait 1",
+                     "tap PopupOK_Move", "wait 3");
+
+        Assert.Contains("expansion_field idx=", m_log.ToString());
+        Assert.Equal(1, Account.user.iUserExpansionCount);
+        Assert.Equal(5000 - 500, Account.user.iUserCoin);
+        Assert.Equal(5000 - 500, Coin);
+        Assert.Equal(14, WorldManager.instance.GetMapInfo().iMapSize);
+        Assert.Empty(Engine.Exceptions);
+    }
 }
