@@ -151,9 +151,11 @@ public static class LevelTable
             Game_Ui_Controller ui = Of(typeof(Game_Ui_Controller)).GetComponent<Game_Ui_Controller>();
             ui.m_UI_Camera.cullingMask = 1;   // the UI: the default layer
             ui.m_N_MoveBar_Hiden_Button.AddComponent<MoveBar_Hiden_Button>();
-            // the land card (build menu, map tab) shows its name, price and note in labels it finds by name
-            Transform land = ((GameObject)Resources.Load("Prefab/UI/Card_Prefab/[Card]45_Map")).transform;
-            foreach (string label in new[] { "Label(Name)", "Label(Money)", "Label(info)" }) land.FindChild(label).gameObject.AddComponent<UILabel>();
+            // the land card (build menu, map tab) and the crop card (a farm's menu) show their name, price, time or note
+            // and level in labels they find by name
+            foreach (string card in new[] { "[Card]45_Map", "[Card]32_Corp" })
+                foreach (string label in new[] { "Label(Name)", "Label(Money)", "Label(info)", "Label(level)" })
+                    ((GameObject)Resources.Load("Prefab/UI/Card_Prefab/" + card)).transform.FindChild(label).gameObject.AddComponent<UILabel>();
         }
         if (level == 7)
         {
@@ -303,6 +305,11 @@ public static class LevelTable
             b.transform.FindChild("State_Text").gameObject.AddComponent<UILabel>();
             b.transform.FindChild("_icon");
         }
+        // a crop's first growing steps: inspector fields of type Object, which blank placeholders don't fill (each crop's
+        // ripe art, balloon and card are the empty .prefab files of the folders BuildResourceManager loads whole)
+        r.r_Crop0 = Child(r.transform, "r_Crop0").gameObject;
+        r.r_Crop1 = Child(r.transform, "r_Crop1").gameObject;
+        r.r_Crop2 = Child(r.transform, "r_Crop2").gameObject;
         GameObject mini = (GameObject)Resources.Load("Prefab/UI/harvest_InfoBar/MiniBar");
         mini.transform.FindChild("Number").gameObject.AddComponent<UILabel>();
         mini.transform.FindChild("_icon");

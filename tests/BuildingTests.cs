@@ -39,6 +39,27 @@ public class BuildingTests : IDisposable
         Session.Play("wait 1");
     }
 
+    // A tap on one of the account's town buildings (the new account's: 6 and 7 farms, 8 a business, 9 a crystal
+    // tower, 5 a barracks), as the Player taps its art: the ray meets the building's grid.
+    static void TapBuilding(long clientId)
+    {
+        foreach (BaseBuildObject b in UnityEngine.Object.FindObjectsOfType(typeof(BaseBuildObject)))
+            if (b.GetClientBuildId() == clientId && b.transform.parent != null) Engine.Tap(b.gameObject);
+    }
+
+    // The Make button of a unit's card in a barracks' menu.
+    static void TapMake(int unit)
+    {
+        foreach (MakeSoldier_Controller make in UnityEngine.Object.FindObjectsOfType(typeof(MakeSoldier_Controller)))
+            if (make.Get_MakeSoldier_Static_Number() == unit) Engine.Tap(make.gameObject);
+    }
+
+    GameServer.BuildingDto Building(long clientId) { return Account.building_list.Single(b => b.iClientBuildingId == clientId); }
+
+    int Packs { get { return m_log.ToString().Split('\n').Count(l => l.StartsWith("pack idx=")); } }
+
+    static string Screen(string name) { return Session.Screen(name); }
+
     // Redesign mode, entered as the level-up shortcut's REDESIGN target enters it (ShortCut_Controller.GoToShortCutType).
     static void EnterRedesign()
     {
@@ -166,6 +187,150 @@ public class BuildingTests : IDisposable
         Assert.Equal(5000 - 500, Account.user.iUserCoin);
         Assert.Equal(5000 - 500, Coin);
         Assert.Equal(14, WorldManager.instance.GetMapInfo().iMapSize);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // D1, D2: a crop on an idle farm; a tap on the other farm within 1.5 s plants the same crop again.
+    [Fact]
+    public void ACropIsPlantedOnAnIdleFarmAndRepeatedOnTheNextFarmTapped()
+    {
+        TapBuilding(6);
+        Session.Play("wait 1", "tap [Card]32_Corp(Clone)#1", "wait 1", "tap PopupOK_Move", "wait 1");
+        TapBuilding(7);
+        Session.Play("wait 3");
+
+        Assert.Equal(5000 - 2 * 10, Coin);
+        foreach (long farm in new long[] { 6, 7 })
+        {
+            Assert.Equal(new[] { 3, 1, 60 }, new[] { Building(farm).iBuildingStatus, Building(farm).iBuildingProductId, Building(farm).iBuildingEndTime - Building(farm).iBuildingBeginTime });
+        }
+        Assert.Equal(5000 - 2 * 10, Account.user.iUserCoin);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // D3
+    [Fact]
+    public void ARipeCropIsHarvestedForCoinsAndExp()
+    {
+        TapBuilding(6);
+        Session.Play("wait 1", "tap [Card]32_Corp(Clone)#1", "wait 1", "tap PopupOK_Move", "wait 61");
+        TapBuilding(6);
+        Session.Play("wait 3");
+
+        Assert.Equal(5000 - 10 + 20, Coin);
+        Assert.Equal(new[] { 5000 - 10 + 20, 19, 1 }, new[] { Account.user.iUserCoin, Account.user.iUserEnergy, Account.user.iUserExp });
+        Assert.Equal(0, Building(6).iBuildingStatus);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // D4
+    [Fact]
+    public void ABusinesssIncomeIsCollectedAndItProducesAgain()
+    {
+        TapBuilding(8);
+        Session.Play("wait 3");
+
+        Assert.Equal(5000 + 30, Coin);
+        Assert.Equal(new[] { 5000 + 30, 19, 1 }, new[] { Account.user.iUserCoin, Account.user.iUserEnergy, Account.user.iUserExp });
+        Assert.Equal(new[] { 3, 60 }, new[] { Building(8).iBuildingStatus, Building(8).iBuildingEndTime - Building(8).iBuildingBeginTime });
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // D5: the mana up to the energy limit (30 at level 5); past it the tower keeps its mana
+    [Fact]
+    public void ACrystalTowersManaIsCollectedUpToTheEnergyLimit()
+    {
+        TapBuilding(9);
+        Session.Play("wait 3");
+        Assert.Equal(20 + 5, Account.user.iUserEnergy);
+        Session.Play("wait 121");
+        TapBuilding(9);
+        Session.Play("wait 3");
+        Assert.Contains("m_N_Mana_Text \"30/30\"", Screen("m_N_Mana_Text"));
+        Assert.Equal(30, Account.user.iUserEnergy);
+        int packs = Packs;
+
+        Session.Play("wait 121");
+        TapBuilding(9);
+        Session.Play("wait 3");
+        Assert.Contains("m_N_Mana_Text \"30/30\"", Screen("m_N_Mana_Text"));
+        Assert.Equal(packs, Packs);
+        Assert.Equal(NormalGameManager.BUILD_STATE.PRODUCE_COMPLETE, Engine.FindActive("TowerCristal_02(Clone)").transform.parent.GetComponent<BaseBuildObject>().GetBuildState());
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // D6
+    [Fact]
+    public void ABarracksTrainsABatchOfSoldiers()
+    {
+        TapBuilding(5);
+        Session.Play("wait 1");
+        foreach (string unit in new[] { "Swordsman", "Archer", "Wolf" }) Assert.Contains("m_Unit_Name \"" + unit + "\"", Screen("Unit_Make_Scroll_Grid"));
+        TapMake(100);
+        Session.Play("wait 3");
+
+        Assert.Equal(5000 - 5 * 20, Coin);
+        Assert.Equal(new[] { 3, 100, 5 * 30 }, new[] { Building(5).iBuildingStatus, Building(5).iBuildingProductId, Building(5).iBuildingEndTime - Building(5).iBuildingBeginTime });
+        Assert.Equal(5000 - 5 * 20, Account.user.iUserCoin);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // D7: the soldiers join the army; a batch past the unit's own limit (10 swordsmen), or past the population limit
+    // (10 once the house is sold), stays in the barracks
+    [Fact]
+    public void TrainedSoldiersAreCollectedUpToTheUnitAndPopulationLimits()
+    {
+        TapBuilding(5);
+        Session.Play("wait 1");
+        TapMake(100);
+        Session.Play("wait 151");
+        TapBuilding(5);
+        Session.Play("wait 3");
+        Assert.Contains("m_N_Human_Text \"7/20\"", Screen("m_N_Human_Text"));
+        Assert.Equal(6, Account.unitInventory.unit_list.Single(u => u.iStaticUnitId == 100).iUnitNumber);
+        Assert.Equal(7, Account.user.iTotalUnitsNumber);
+
+        TapBuilding(5);
+        Session.Play("wait 1");
+        TapMake(100);
+        Session.Play("wait 151");
+        TapBuilding(5);
+        Session.Play("wait 1");
+        Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.NO_MAKE_MAX_UNIT, Popup_UI_Controller.instance.GetModeStyle());
+
+        Session.Play("tap PopupOK", "wait 1");
+        EnterRedesign();
+        Session.Play("tap House_01(Clone)", "wait 1", "tap Edit_Sell_Button", "wait 1", "tap m_N_MoveBar_Hiden_Button", "wait 1");
+        TapBuilding(5);
+        Session.Play("wait 1");
+        Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.HUMAN_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
+        Assert.Equal(6, Account.unitInventory.unit_list.Single(u => u.iStaticUnitId == 100).iUnitNumber);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // D8, D9: a producing farm's info bar shows the time left; its gem icon finishes it for a gem a minute
+    [Fact]
+    public void AProducingBuildingsInfoBarShowsItsTimeAndGemsFinishItAtOnce()
+    {
+        TapBuilding(6);
+        Session.Play("wait 1", "tap [Card]32_Corp(Clone)#1", "wait 1", "tap PopupOK_Move", "wait 3");
+        TapBuilding(6);
+        Session.Play("wait 1");
+        Assert.Matches("State_Text \"00:00:5\\d\"", Screen("GageBar(Clone)"));
+
+        Session.Play("tap GageBar(Clone)", "wait 1", "tap PopupOK", "wait 3");
+        Assert.Equal(100 - 1, Game_Ui_Controller.instance.GetGem());
+        Assert.Equal(100 - 1, Account.user.iUserGem);
+        Assert.Equal(NormalGameManager.BUILD_STATE.PRODUCE_COMPLETE, Engine.FindActive("farm_01(Clone)").transform.parent.GetComponent<BaseBuildObject>().GetBuildState());
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // D9: a house's mini bar shows the population it brings
+    [Fact]
+    public void AHousesMiniBarShowsItsPopulation()
+    {
+        Session.Play("tap House_01(Clone)", "wait 1");
+        Assert.Contains("Number \"+10\"", Screen("MiniBar(Clone)"));
         Assert.Empty(Engine.Exceptions);
     }
 }
