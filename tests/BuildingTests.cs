@@ -29,14 +29,11 @@ public class BuildingTests : IDisposable
 
     static int Coin { get { return Game_Ui_Controller.instance.GetCoin(); } }
 
-    // The build menu's tab, and a tap on the card of that building (cards of one tab share their name).
+    // The build menu's tab, and a tap on the card of that building.
     static void OpenBuildCard(string tab, int building)
     {
         Session.Play("tap Menu_Controller m_MenuMode=MENU_1", "wait 1", "tap MenuLR_Controller MenuNumber=MENU_BUILD", "wait 1",
-                     "tap Build_TabBar_Controller TabNumber=" + tab, "wait 1");
-        foreach (GameObject card in Total_Scroll_Manager.instance.m_Card_Array)
-            if (card.GetComponent<Build_Controller>().Get_Static_Building_Number() == building) Engine.Tap(card);
-        Session.Play("wait 1");
+                     "tap Build_TabBar_Controller TabNumber=" + tab, "wait 1", "tap Build_Controller m_iStatic_Building_Number=" + building, "wait 1");
     }
 
     // A tap on one of the account's town buildings (the new account's: 6 and 7 farms, 8 a business, 9 a crystal
