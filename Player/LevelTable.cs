@@ -137,6 +137,7 @@ public static class LevelTable
             Child(setting, "bt_battle").gameObject.AddComponent<BattleItemClick>();
             Child(setting, "_name").gameObject.AddComponent<UILabel>();
             WireItemsAndSkills();
+            WireArena();
             // the two-button popups' OK button (Popup_UI_Controller.SetPushSetting), and the event bundle popup's product
             // labels and buy button (Set_EventPopup_ComplexBox)
             link.m_OK_Button.transform.FindChild("Popup_OK_Button").GetComponent<PopupOK>();
@@ -479,6 +480,42 @@ public static class LevelTable
         foreach (string s in new[] { "_text_info", "_text_reward", "_Text_FP", "_Text_Gem" }) extend.FindChild(s).gameObject.GetComponent<UILabel>();
         extend.FindChild("_bt_Use_need").gameObject.GetComponent<Skill_Up_FP_Button>();
         extend.FindChild("_bt_Use_Gem").gameObject.GetComponent<Skill_Up_Gem_Button>();
+    }
+
+    /// <summary>The arena's and the ranking's scene content and the cards they make, found by name.</summary>
+    static void WireArena()
+    {
+        Game_Ui_Controller ui = (Game_Ui_Controller)Object.FindObjectOfType(typeof(Game_Ui_Controller));
+        // an arena's card (Create_Battle_Arena_Scroll_Frame): its title, the player's rank there and its class
+        Transform arena = ((GameObject)Resources.Load("Prefab/UI_Prefrb/05_PVP/[PVP]_card_list")).transform;
+        foreach (string s in new[] { "_title_1", "ranking", "rankingtext" }) arena.FindChild(s).GetComponent<UILabel>();
+        arena.FindChild("class");
+        // the arena menu's record (Hero_Battle_Setting), the lobby's header (ViewArenaLobby_Manager: the arena's kind, name and
+        // the player's rank there) and its tab labels (BattleTabButton), the battle bar's attack, HP and rank points
+        Hero_Battle_Setting record = ui.m_N_In_PVP_Menu.GetComponent<Hero_Battle_Setting>();
+        foreach (GameObject o in new[] { record.m_Battle_Season_WinLose, record.m_Battle_Trophy, record.m_Battle_Winning }) o.GetComponent<UILabel>();
+        foreach (string s in new[] { "_title", "_title2", "_rank" }) Child(ui.m_N_In_Battle_Arena.transform, s).gameObject.AddComponent<UILabel>();
+        foreach (string s in new[] { "_Text_(grade)", "_Text_(WinPoint)", "_Text_(Rank)", "_Text_(point)" }) Child(ui.m_N_In_Main_Menu.transform, s).gameObject.AddComponent<UILabel>();
+        foreach (string s in new[] { "_Text_(Att)_data", "_Text_(HP)_data", "_Text_(RP)_data" }) Child(ui.m_N_In_Bottom_Battle_Menu.transform, s).gameObject.AddComponent<UILabel>();
+        // an opponent's card in the lobby (Battle_User_Card): the spy button (the lock frame) with its price, and the
+        // opponent's attack and HP under the frame the spying opens
+        Battle_User_Card opponent = ((GameObject)Resources.Load("Prefab/UI/Card_Prefab/[Card]51_Battle_friend")).GetComponent<Battle_User_Card>();
+        foreach (GameObject o in new[] { opponent.m_User_Info_Lock_Info_Text, opponent.m_User_Info_Lock_Coin_Text }) o.transform.parent = opponent.m_User_Info_Lock_Frame.transform;
+        foreach (GameObject o in new[] { opponent.m_User_Info_View_Attack_Text, opponent.m_User_Info_View_Attack_Value_Text, opponent.m_User_Info_View_Hp_Text, opponent.m_User_Info_View_Hp_Value_Text })
+            o.transform.parent = opponent.m_User_Info_View_Frame.transform;
+        foreach (GameObject o in new[] { opponent.m_User_Info_Lock_Info_Text, opponent.m_User_Info_View_Attack_Text, opponent.m_User_Info_View_Hp_Text }) o.GetComponent<UILabel>();
+
+        // the ranking popup: RankingManager draws into the scroll manager's ranking frame (its RankingPopupInfo); the
+        // ranking's time left and its notice are labels; each list's grid sits in its scroll frame
+        RankingManager.instance.ObjRanking = Of(typeof(Total_Scroll_Manager)).GetComponent<Total_Scroll_Manager>().m_obj_Ranking_Frame;
+        RankingPopupInfo ranking = RankingManager.instance.ObjRanking.GetComponent<RankingPopupInfo>();
+        foreach (GameObject o in new[] { ranking.ObjInfoLabel, ranking.ObjRankNoticeText }) o.GetComponent<UILabel>();
+        ranking.ObjRankingListGrid.transform.parent = ranking.ObjRankingListFrame.transform;
+        ranking.ObjRankRewardGrid_Taren.transform.parent = ranking.ObjRankRewardFrame_Taren.transform;
+        ranking.ObjRankRewardGrid_Lorensia.transform.parent = ranking.ObjRankRewardFrame_Lorensia.transform;
+        // a rank class's row of the reward list: its three reward slots
+        HonorListInfo honor = ((GameObject)Resources.Load("Prefab/UI/Card_Prefab/[Card]66_honor_list")).GetComponent<HonorListInfo>();
+        for (int i = 0; i < honor.m_ArrObjRewardSlot.Length; i++) honor.m_ArrObjRewardSlot[i] = honor.transform.FindChild("_slot_" + (i + 1)).gameObject;
     }
 
     static Transform Of(Type component) { return ((Component)Object.FindObjectOfType(component)).transform; }

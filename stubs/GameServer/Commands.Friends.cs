@@ -114,7 +114,7 @@ namespace GameServer
                 r["reward_list"] = Node(rewards);
             };
 
-            // BattleRecordPacket: the account's profile, its leading hero, its equipped items and arena record
+            // BattleRecordPacket: the account's profile, its leading hero, its equipped items, arena record and rankings (Commands.Arena.cs)
             m_commands["battle_record"] = (req, acc, r) =>
             {
                 Account other = FindUser(Long(req.Data, "iRequestUserId"));
@@ -127,6 +127,7 @@ namespace GameServer
                     iWinCountInArena = other.iWinCountInArena, iLoseCountInArena = other.iLoseCountInArena, unit = Leader(other),
                     enemyItem_list = other.State.itemInventory.item_list.Where(i => i.bItemEquip)
                         .Select(i => new EnemyItemDto { iStaticItemId = i.iStaticItemId, iItemMastery = i.iItemMastery }).ToList(),
+                    userRanking_list = RankedArenas.Select(a => Standing(other, a)).ToList(),
                 });
             };
 

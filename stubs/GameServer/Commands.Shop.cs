@@ -15,7 +15,7 @@ namespace GameServer
     {
         const int LACK_GEM = 10002, INGAME_ILLEGAL_ARGUMENT = 10010, LACK_TROPHY = 10014, NOT_EXIST_STATIC_CASH_PRODUCT = 10215,
             FAIL_BUY_CASH_ITEM = 12600, ALREADY_BUY_CASH_ITEM = 12601, NOT_EXIST_PRODUCT_ID = 20002, NOT_EXIST_RECEIPT = 20006;
-        const int EventTab = 6, RankingWeek = 7 * 24 * 3600;
+        const int EventTab = 6;
 
         // The cash products (tabs: 1 hot items, 2 gems, 3 coins, 4 mana, 5 boost, 6 the event bundle popup);
         // a real-money product has a price, a gem product a gem cost.
@@ -40,15 +40,8 @@ namespace GameServer
             new TrophyProductDto { iStaticTrophyProductId = 2, iStaticItemId = 4000003, iTrophyPrice = 80, iCategory = 61 },
         };
 
-        // The ranking weeks (the honor shop's sale): the first begins when the server starts; each week's
-        // first RankingReadySeconds are its tally, when the shop is open but does not sell yet.
-        public long RankingStart;
-        public int RankingReadySeconds = 60;
-
         partial void RegisterShop()
         {
-            RankingStart = Now();
-
             // SearchCashPodPacket: cashProduct_list, every product of the shop; with iStaticCashProductId (the
             // event bundle popup) that product alone
             m_commands["search_cash_product"] = (req, acc, r) =>
@@ -116,20 +109,6 @@ namespace GameServer
                 items.Add(new ItemDto { iItemId = items.Count == 0 ? 1 : items.Max(i => i.iItemId) + 1, iStaticItemId = p.iStaticItemId, iItemNumber = 1 });
                 r["user"] = Node(acc.State.user);
             };
-
-            // ComeInBattlePacket (sent as the honor shop opens): user, rankingTimer; no arena rankings are kept here
-            // owned by issue 20
-            m_commands["come_in_battle"] = (req, acc, r) =>
-            {
-                r["iStraightVictoriesInArena"] = 0;
-                r["iAtt"] = 0;
-                r["iHp"] = 0;
-                r["iFreeBattleCoupon"] = 0;
-                r["bExistRankReward"] = false;
-                r["userRanking_list"] = new JsonArray();
-                r["user"] = Node(acc.State.user);
-                r["rankingTimer"] = Node(RankingTimer());
-            };
         }
 
         static CashProductDto CashProduct(JsonObject data)
@@ -148,17 +127,6 @@ namespace GameServer
             if (p.iGoodsTap != 5) return;
             if (p.iRealGiveBoost == 0) u.bBattleBoostInfinite = true;
             else u.iBattleBoostExpireTime = (int)(Math.Max(Now(), u.iBattleBoostExpireTime) + p.iRealGiveBoost * 3600L);
-        }
-
-        // This ranking week: [from, to), selling from from + RankingReadySeconds.
-        RankingTimerDto RankingTimer()
-        {
-            long week = Math.Max(0, Now() - RankingStart) / RankingWeek, from = RankingStart + week * RankingWeek;
-            return new RankingTimerDto
-            {
-                iRankingTimerId = week + 1, iBeforeRankingTimerId = week,
-                iRankingDateFrom = (int)from, iSaleDateFrom = (int)(from + RankingReadySeconds), iRankingDateTo = (int)(from + RankingWeek),
-            };
         }
     }
 }

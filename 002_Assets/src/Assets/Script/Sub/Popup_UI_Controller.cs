@@ -348,6 +348,10 @@ public partial class Popup_UI_Controller : MonoBehaviour
                     {
                         LocalizeManager.instance.SetLocalTextKey(temp.gameObject, String_Define.T_String.TB_RANKINGREWARD_LORENSIA, lID);
                     }
+                    else if (Popup_Mode == Popup_Mode_Style.RANKINGREWARD_ALREADY)
+                    {
+                        LocalizeManager.instance.SetLocalTextKey(temp.gameObject, String_Define.T_String.TB_RANKINGREWARD_ALREADY);
+                    }
                     else if (Popup_Mode == Popup_Mode_Style.RANKINGREWARDING)
                     {
                         LocalizeManager.instance.SetLocalTextKey(temp.gameObject, String_Define.T_String.TB_RANKINGREWARDING);

@@ -1434,7 +1434,7 @@ public class ArmyManager : MonoBehaviour
 		{
 			if ( m_Battle_Enemy_InfoList[i].EnemyInfo.iEnemyUserId == UserID )
 			{
-				int tempCoin = m_Battle_Enemy_InfoList[i].EnemyInfo.iUserLevel * SettingManager.instance.m_iOpenUserCoin;
+				int tempCoin = UserManager.instance.UserInfoValue.iUserLevel * SettingManager.instance.m_iOpenUserCoin;
 				Game_Ui_Controller.instance.SetMinusCoin(tempCoin);
 				KontagentManager.instance.CallC2SKontagentEvent(KontagentManager.ST1INDEX.Gold_Sink, KontagentManager.ST2INDEX.Hidden_Enemy_Info, KontagentManager.instance.GetArenaTitle(ArenaID), tempCoin * -1);
 				
