@@ -157,6 +157,7 @@ public static class LevelTable
             foreach (string card in new[] { "[Card]45_Map", "[Card]32_Corp" })
                 foreach (string label in new[] { "Label(Name)", "Label(Money)", "Label(info)", "Label(level)" })
                     ((GameObject)Resources.Load("Prefab/UI/Card_Prefab/" + card)).transform.FindChild(label).gameObject.AddComponent<UILabel>();
+            WireArmy();
         }
         if (level == 7)
         {
@@ -516,6 +517,42 @@ public static class LevelTable
         // a rank class's row of the reward list: its three reward slots
         HonorListInfo honor = ((GameObject)Resources.Load("Prefab/UI/Card_Prefab/[Card]66_honor_list")).GetComponent<HonorListInfo>();
         for (int i = 0; i < honor.m_ArrObjRewardSlot.Length; i++) honor.m_ArrObjRewardSlot[i] = honor.transform.FindChild("_slot_" + (i + 1)).gameObject;
+    }
+
+    /// <summary>The army's and the upgrade center's scene parts: the unit card's sell button, the moving popup's info part, the
+    /// upgrade frame's buttons, tabs and material slots (found by name), each holding its script.</summary>
+    static void WireArmy()
+    {
+        // the unit card (a prefab): its sell button sits in the card's inventory frame, two levels under the card that
+        // Soldier_Delete_Button lifts into the dismiss popup
+        Unit_Card unit = ((GameObject)Resources.Load("Prefab/UI/Card_Prefab/[Card]43_Unit_(fix)")).GetComponent<Unit_Card>();
+        unit.m_Unit_Inven_Sell_Button.transform.parent = unit.m_Unit_Inven_Frame.transform;
+        // the moving popup's info part (Set_Unit_Popup): the card's tooltip, or the dismiss question and its coins
+        string moving = "Prefab/UI_Prefrb/[POPUP]Popup/Popup/[Popup]moving_case/";
+        ((GameObject)Resources.Load(moving + "Popup_moving_case_Info")).transform.FindChild("Pop_Info");
+        ((GameObject)Resources.Load(moving + "00_Info_scroll")).transform.FindChild("_text_(temp)").GetComponent<UILabel>();
+        foreach (string s in new[] { "_text_(info2)", "_use_coin" })
+            ((GameObject)Resources.Load(moving + "03_Soldier_sell")).transform.FindChild(s).GetComponent<UILabel>();
+
+        // the upgrade center (Ui_Link's template of UpGrade_Frame): the hero's select, upgrade, evolve and OK buttons, the
+        // button back to the heroes, the upgrade and evolve tabs, and the eight material slots with their lock, labels and case
+        UpGrade_Frame frame = ((Ui_Link)Object.FindObjectOfType(typeof(Ui_Link))).m_UpgradeCenter_Frame.GetComponent<UpGrade_Frame>();
+        frame.m_Upgrade_Script_Select.AddComponent<UpGrade_Hero_Select_Button>();
+        frame.m_Upgrade_Script_Upgrade.AddComponent<UpGrade_Button>();
+        frame.m_Upgrade_Script_Evolve.AddComponent<UpGrade_Evolve_Button>();
+        frame.m_Upgrade_Script_OK.AddComponent<UpGrade_Finish_Button>();
+        frame.m_Upgrade_Main_Back_Button.AddComponent<UpGrade_Unit_Back>();
+        frame.m_Upgrade_Tab_01.AddComponent<UpGrade_Tab>().m_Tab = UnitUpgradeManager.UPGRADE_TYPE.HERO_UPGRADE;
+        frame.m_Upgrade_Tab_02.AddComponent<UpGrade_Tab>().m_Tab = UnitUpgradeManager.UPGRADE_TYPE.HERO_EVOLVE;
+        for (int i = 1; i <= 8; i++)
+        {
+            Transform slot = Child(frame.m_Upgrade_Item_Slot.transform, "slot_0" + i);
+            slot.gameObject.AddComponent<UpGrade_Material_UnEquip>().SlotNumber = i;
+            foreach (string s in new[] { "_text_info_0", "_text_count_0" }) Child(slot, s + i).gameObject.AddComponent<UILabel>();
+            foreach (string s in new[] { "_icon_lock_0", "_Select_Mark_0", "case_0" }) Child(slot, s + i);
+        }
+        // the upgrade's effect (a prefab): its success part holds the effect that shows the result and ends it
+        ((GameObject)Resources.Load("Prefab/UI_Prefrb/06_Upgrade_Center/Upgrade_effect")).transform.FindChild("effect_success");
     }
 
     static Transform Of(Type component) { return ((Component)Object.FindObjectOfType(component)).transform; }

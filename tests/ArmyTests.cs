@@ -169,4 +169,151 @@ public class ArmyTests
         }
         finally { server.Stop(); }
     }
+
+    // E4: the team setting of story stage 2-1 (an ally's, a hero's and a unit's card): each info icon moves its card into the
+    // popup beside the card's tooltip.
+    [Fact]
+    public void TheTeamSettingCardsInfoIconsShowTheirTooltips()
+    {
+        GameServer.Server server = Session.Start();
+        try
+        {
+            Session.Play(Session.Boot);
+            Session.Play("tap MenuMain_Controller MenuNumber=MENU_STORY", "wait 3", "tap m_SenarioTop_Story", "wait 1", "tap StorySelectStage", "wait 3",
+                         "tap m_Info_Setting_Friend", "wait 1");
+            Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.SETTING_FRIEND_INFO, Popup_UI_Controller.instance.GetModeStyle());
+            Assert.Contains("Knight\\n", Session.Screen("Pop_Info"));
+            Session.Play("tap PopupCencel_Move", "wait 2", "tap SettingTab_Button_Controller m_SettingTab=TAB_HERO", "wait 1", "tap m_Info_Setting_Hero", "wait 1");
+            Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.SETTING_HERO_INFO, Popup_UI_Controller.instance.GetModeStyle());
+            Assert.Contains("Sorceress\\n", Session.Screen("Pop_Info"));
+            Session.Play("tap PopupCencel_Move", "wait 2", "tap SettingTab_Button_Controller m_SettingTab=TAB_UNIT", "wait 1", "tap m_Info_Setting_Unit", "wait 1");
+            Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.UNIT_SETTING_INFO, Popup_UI_Controller.instance.GetModeStyle());
+            Assert.Contains("Holds the line with a long spear.", Session.Screen("Pop_Info"));
+            Assert.Empty(Engine.Exceptions);
+        }
+        finally { server.Stop(); }
+    }
+
+    // E5: the Archers are sold from their card's popup (sell_unit, 3 x 7 coins); the Spearmen are let go from the static
+    // popup's OK (remove_unit, for nothing).
+    [Fact]
+    public void DismissedUnitsLeaveTheListAndSoldOnesPayTheirCoins()
+    {
+        GameServer.Server server = Open();
+        try
+        {
+            Session.Play("tap Hero_Unit_Tab_Controller TabNumber=UNIT_7_TAB", "wait 1", "tap m_Unit_Inven_Sell_Button#1", "wait 1");
+            Assert.Contains("_use_coin \"21\"", Session.Screen("Pop_Info"));
+            Session.Play("tap bt_OK", "wait 4");
+            Assert.Contains("m_N_Coin_Text \"5021\"", Session.Screen("m_N_Coin_Text"));
+            Assert.Equal(5021, State(server).user.iUserCoin);
+            Assert.DoesNotContain("Archer", Session.Screen("Unit_Inven_Scroll_Panel"));
+
+            Session.Play("tap m_Unit_Inven_Sell_Button", "wait 1", "tap PopupOK", "wait 4");
+            Assert.DoesNotContain("Spearman", Session.Screen("Unit_Inven_Scroll_Panel"));
+            Assert.Equal(new[] { 200, 100, 201 }, State(server).unitInventory.unit_list.Select(u => u.iStaticUnitId));
+            Assert.Equal(5021, State(server).user.iUserCoin);
+            Assert.Empty(Engine.Exceptions);
+        }
+        finally { server.Stop(); }
+    }
+
+    // the town's upgrade center (come_in_strengthen_unit)
+    static GameServer.Server OpenUpgradeCenter()
+    {
+        GameServer.Server server = Session.Start();
+        Session.Play(Session.Boot);
+        Session.Play("tap UpgradeCenter_01(Clone)", "wait 3");
+        return server;
+    }
+
+    // E11: the heroes to strengthen (the Knight, the Sorceress); the Knight's materials: the ten items and the Sorceress.
+    [Fact]
+    public void TheUpgradeCenterListsTheHeroesThenTheChosenHerosMaterials()
+    {
+        GameServer.Server server = OpenUpgradeCenter();
+        try
+        {
+            Assert.Equal(GameStateManager.GAME_STATE.VIEW_UPGRADE_CENTER, GameStateManager.instance.GetGameState());
+            Assert.Equal(new[] { 200, 201 }, ArmyManager.instance.GetUpgradeHeroList().Select(u => u.iStaticUnitId));
+            Assert.Equal(2, Session.Screen("Upgrade_Hero_Grid").Split('\n').Count(l => l.Contains("_Level \"1&\"")));
+
+            Session.Play("tap m_Upgrade_Slot_1#1", "wait 1", "tap m_Upgrade_Script_Select", "wait 1");
+            Assert.Contains("m_Upgrade_Center_Name \"Knight\"", Session.Screen("m_Upgrade_Center_Name"));
+            string materials = Session.Screen("Upgrade_Material_Grid");
+            Assert.Equal(10, materials.Split('\n').Count(l => l.Contains("_Item_Level_Text \"@")));
+            Assert.Contains("m_Slot2_Level \"1&\"", materials);
+            Assert.Empty(Engine.Exceptions);
+        }
+        finally { server.Stop(); }
+    }
+
+    // E12: the Iron Sword's 10 exp take the Knight to level 2 (his hero exp row), for level 1's 50 coins a material.
+    [Fact]
+    public void StrengtheningAHeroSpendsItsMaterialAndCoinsForExpAndALevel()
+    {
+        GameServer.Server server = OpenUpgradeCenter();
+        try
+        {
+            Session.Play("tap m_Upgrade_Slot_1#1", "wait 1", "tap m_Upgrade_Script_Select", "wait 1", "tap m_Upgrade_Slot_1#1", "wait 1",
+                         "tap m_Upgrade_Script_Upgrade", "wait 6");
+            Assert.Contains("m_Upgrade_Center_Level \"2\"", Session.Screen("m_Upgrade_Center_Level"));
+            Assert.Contains("m_Up_Lv_UP_Text \"+1\"", Session.Screen("ef_success(Clone)"));
+            Assert.Equal(2, State(server).unitInventory.unit_list.Single(u => u.iStaticUnitId == 200).iUnitMastery);
+            Assert.DoesNotContain(State(server).itemInventory.item_list, i => i.iStaticItemId == 4000001);
+            Assert.Equal(4950, State(server).user.iUserCoin);
+            Assert.Empty(Engine.Exceptions);
+        }
+        finally { server.Stop(); }
+    }
+
+    // E13: the locked second slot opens for its upgrade-center slot row's 5 gems.
+    [Fact]
+    public void ALockedMaterialSlotOpensForGems()
+    {
+        GameServer.Server server = OpenUpgradeCenter();
+        try
+        {
+            Assert.Contains("_icon_lock_02", Session.Screen("m_UpgradeCenter_Frame(Clone)"));
+            Session.Play("tap slot_02", "wait 1", "tap PopupOK", "wait 4");
+            Assert.Equal(new[] { 2, 95 }, new[] { State(server).user.iMaterialSlotNumber, State(server).user.iUserGem });
+            Assert.DoesNotContain("_icon_lock_02", Session.Screen("m_UpgradeCenter_Frame(Clone)"));
+            Assert.Empty(Engine.Exceptions);
+        }
+        finally { server.Stop(); }
+    }
+
+    // E14: the Knight evolves (growth row: a Hero Emblem and 1000 coins) into the Paladin only at his top level (2, after an
+    // Iron Sword's strengthening) and with the emblem (the Sorceress's disassembly); each shortfall shows its notice.
+    [Fact]
+    public void AHeroEvolvesAtItsTopLevelWithItsGrowthMaterialsElseANoticeSaysWhatIsShort()
+    {
+        string[] evolve = { "tap m_Upgrade_Tab_02", "wait 1", "tap m_Upgrade_Slot_1#1", "wait 1", "tap m_Upgrade_Script_Evolve", "wait 1" };
+        GameServer.Server server = OpenUpgradeCenter();
+        try
+        {
+            Session.Play(evolve);
+            Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.UC_EVOLVE_LEVEL_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
+            Assert.Contains("evolve low level", Session.Screen("m_Popup_Frame"));
+
+            Session.Play("tap PopupOK", "wait 1", "tap m_Upgrade_Tab_01", "wait 1", "tap m_Upgrade_Slot_1#1", "wait 1", "tap m_Upgrade_Script_Select", "wait 1",
+                         "tap m_Upgrade_Slot_1#1", "wait 1", "tap m_Upgrade_Script_Upgrade", "wait 6", "tap m_Upgrade_Script_Select", "wait 1",
+                         "tap m_Upgrade_Script_Evolve", "wait 1");
+            Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.UC_EVOLVE_ITEM_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
+            Assert.Contains("evolve item shortage", Session.Screen("m_Popup_Frame"));
+
+            Session.Play("tap PopupOK", "wait 1", "tap UpGrade_Back_Button", "wait 1");
+            Session.Play(OpenArmy);
+            Session.Play("tap m_Hero_Sell_Button", "wait 1", "tap DisassembleBtn", "wait 4", "tap zBack", "wait 2", "tap Menu_Bar_Back_Button", "wait 4",
+                         "tap UpgradeCenter_01(Clone)", "wait 3");
+            Session.Play(evolve);
+            Session.Play("wait 5");
+            Assert.Contains("m_Upgrade_Center_Name \"Paladin\"", Session.Screen("m_Upgrade_Center_Name"));
+            Assert.Equal(202, State(server).unitInventory.unit_list.Single(u => u.iUnitId == 1).iStaticUnitId);
+            Assert.DoesNotContain(State(server).itemInventory.item_list, i => i.iStaticItemId == 3000001);
+            Assert.Equal(3950, State(server).user.iUserCoin);
+            Assert.Empty(Engine.Exceptions);
+        }
+        finally { server.Stop(); }
+    }
 }

@@ -774,7 +774,7 @@ public class PopupOK : MonoBehaviour
             if (m_Popup_Mode == Popup_UI_Controller.Popup_Mode_Style.UNIT_DELETE ||
                 m_Popup_Mode == Popup_UI_Controller.Popup_Mode_Style.HERO_DELETE)
             {
-                RemoveArmyPacket.instance.RemoveArmyPacketSendMessage(Popup_UI_Controller.instance.GetStaticNumber());
+                RemoveArmyPacket.instance.RemoveArmyPacketSendMessage(Popup_UI_Controller.instance.GetUnitInfo().iUnitId);
             }
 
             //When HUMAN is not enough
