@@ -157,6 +157,7 @@ public static class LevelTable
             foreach (string card in new[] { "[Card]45_Map", "[Card]32_Corp" })
                 foreach (string label in new[] { "Label(Name)", "Label(Money)", "Label(info)", "Label(level)" })
                     ((GameObject)Resources.Load("Prefab/UI/Card_Prefab/" + card)).transform.FindChild(label).gameObject.AddComponent<UILabel>();
+            WireQuests();
         }
         if (level == 7)
         {
@@ -516,6 +517,35 @@ public static class LevelTable
         // a rank class's row of the reward list: its three reward slots
         HonorListInfo honor = ((GameObject)Resources.Load("Prefab/UI/Card_Prefab/[Card]66_honor_list")).GetComponent<HonorListInfo>();
         for (int i = 0; i < honor.m_ArrObjRewardSlot.Length; i++) honor.m_ArrObjRewardSlot[i] = honor.transform.FindChild("_slot_" + (i + 1)).gameObject;
+    }
+
+    /// <summary>The quests' scene content: the HUD's quest icons (each a Quest_Select_Controller of its slot of QuestManager's
+    /// list: the main quest 0, the level quest 1, the sub quests 2-4), the main quest's story frame (hidden until shown; a
+    /// tap on it goes on to the start popup) holding the NPC, the quest's title and words, the quest popup's labels found
+    /// by name, its finish button, an active sub quest's delete button, which asks its PopupOK to cancel the quest, and
+    /// the sub-quest board's cards and refresh.</summary>
+    static void WireQuests()
+    {
+        Game_Ui_Controller ui = (Game_Ui_Controller)Object.FindObjectOfType(typeof(Game_Ui_Controller));
+        GameObject[] icons = { ui.m_Quest_Main, ui.m_Quest_Level, ui.m_Quest_Sub_01, ui.m_Quest_Sub_02, ui.m_Quest_Sub_03 };
+        for (int i = 0; i < icons.Length; i++) icons[i].AddComponent<Quest_Select_Controller>().QuestNumber = i;
+        Popup_UI_Controller popup = (Popup_UI_Controller)Object.FindObjectOfType(typeof(Popup_UI_Controller));
+        StoryTouch touch = popup.m_Story_Frame.AddComponent<StoryTouch>();
+        Object.Destroy(touch.StoryFrame);
+        touch.StoryFrame = popup.m_Story_Frame;
+        foreach (GameObject part in new[] { popup.m_Story_Left_Frame, popup.m_Story_Center_Frame, popup.m_Story_Right_Frame }) part.transform.parent = popup.m_Story_Frame.transform;
+        foreach (string s in new[] { "Name", "Story" }) Child(popup.m_Story_Center_Frame.transform, s).gameObject.AddComponent<UILabel>();
+        Child(popup.m_Story_Left_Frame.transform, "_img");
+        popup.m_Story_Frame.SetActive(false);
+        Ui_Link link = (Ui_Link)Object.FindObjectOfType(typeof(Ui_Link));
+        foreach (string s in new[] { "_Title", "_Contents", "_Count" }) Child(link.m_Popup_Quest_Frame.transform, s).gameObject.AddComponent<UILabel>();
+        link.m_Quest_Finish_Button.AddComponent<PopupOK>();
+        link.m_Quest_Delete_Button.AddComponent<Quest_Delete_Button>();
+        link.m_Quest_Delete_Button.AddComponent<PopupOK>();
+        // the sub-quest board: a card's name, price and goal, and the quest bar's refresh button
+        foreach (string label in new[] { "Label(Name)", "Label(Money)", "Label(info)" })
+            ((GameObject)Resources.Load("Prefab/UI/Card_Prefab/[Card]35_Quest")).transform.FindChild(label).gameObject.AddComponent<UILabel>();
+        Child(ui.m_N_Out_Quest_Bar.transform, "Sub_Quest_Refresh_Button").gameObject.AddComponent<Sub_Quest_Refresh_Controller>();
     }
 
     static Transform Of(Type component) { return ((Component)Object.FindObjectOfType(component)).transform; }

@@ -184,7 +184,7 @@ public class SystemTests
     }
 
     // S1: the new account's main quest (2, build a farm): before it starts the arrow is on the HUD's quest icon;
-    // started (the town loads again after a long pause), the arrow goes from the menu button to Build, the
+    // started (the icon's story frame, then its start popup's OK), the arrow goes from the menu button to Build, the
     // first tab and the farm's card, each tap moving it on, and after the last row there is none.
     [Fact]
     public void TutorialLeadsThroughItsRowsForTheNewAccountsMainQuest()
@@ -193,8 +193,8 @@ public class SystemTests
         try
         {
             Assert.Contains("tutorial_point(Clone)", Session.Screen("m_Quest_Main"));
-            Me.State.quest_list.Single(q => q.iQuestCategory == 0).iQuestStep = 1;
-            Session.Play("pause 70", "wait 10");
+            Session.Play("tap m_Quest_Main", "wait 1", "tap StoryTouch", "wait 1", "tap PopupOK", "wait 2");
+            Assert.Equal(1, Me.State.quest_list.Single(q => q.iQuestCategory == 0).iQuestStep);
             Assert.DoesNotContain("tutorial_point(Clone)", Session.Screen("m_Quest_Main"));
             Assert.Contains("tutorial_point(Clone)", Session.Screen("m_R_Menu_1_Button"));
 

@@ -245,7 +245,7 @@ namespace GameServer
                         if (acc == null) reply["iErrorCode"] = SESSION_KEY_EXPIRE;             // no such account (server restarted?)
                         else if (acc.szLoginKey != req.LoginKey) reply["iErrorCode"] = SESSION_KEY_UNBOUND;   // a later login took over
                     }
-                    if ((int)reply["iErrorCode"] == SUCCESS) handler(req, acc, reply);
+                    if ((int)reply["iErrorCode"] == SUCCESS) AnswerCountingQuests(req, acc, reply, handler);   // Commands.Quests.cs
                 }
 
                 string text = reply.ToJsonString(Json);

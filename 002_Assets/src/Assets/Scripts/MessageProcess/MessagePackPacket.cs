@@ -54,6 +54,7 @@ public class PackPacket : MonoBehaviour
 			if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL)
 			{
 				Game_Ui_Controller.instance.RefreshQuest();
+				QuestManager.instance.CheckFinishQuest();
 			}
 
 			if (Tutorial.instance.Tutorial_Mode_Flag() == true)

@@ -227,7 +227,7 @@ public partial class Popup_UI_Controller : MonoBehaviour
                 {
                     if (child2.name == "_Count")
                     {
-                        child2.GetComponent<UILabel>().text = Bs.iCount + " / " + As.iCount;
+                        child2.GetComponent<UILabel>().text = "0" + " / " + As.iCount;
                     }
                     if (child2.name == "_Main_title_complete")
                     {

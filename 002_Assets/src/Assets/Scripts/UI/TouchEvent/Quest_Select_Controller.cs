@@ -7,6 +7,9 @@ public class Quest_Select_Controller : MonoBehaviour
 
 	private void OnClick()
 	{
+		if( GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.NORMAL)
+			GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.PUSH_MODE);
+
 		if( GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.PUSH_MODE)
 		{
 			List<QuestManager.QuestDto> Temp_Quest_Dto = QuestManager.instance.GetQuestInfo();
