@@ -168,7 +168,9 @@ public static class LevelTable
             WireBattleResult((WinLose_Controller)Object.FindObjectOfType(typeof(WinLose_Controller)));
             // the skip button (its tip hidden until tapped) and the speed button's "Speed_number"
             BattlePlayerManager battle = (BattlePlayerManager)Object.FindObjectOfType(typeof(BattlePlayerManager));
-            ((WinLose_Controller)Object.FindObjectOfType(typeof(WinLose_Controller))).m_Popup_Skip_Button.AddComponent<BattleSkipClick>();
+            BattleSkipClick skip = ((WinLose_Controller)Object.FindObjectOfType(typeof(WinLose_Controller))).m_Popup_Skip_Button.AddComponent<BattleSkipClick>();
+            skip.objTipText.transform.parent = skip.objTip.transform;
+            skip.objTipText.AddComponent<UILabel>();
             Child(battle.m_Life_Frame.transform, "Speed_number").gameObject.AddComponent<UILabel>();
         }
         if (level == 8)
@@ -245,22 +247,29 @@ public static class LevelTable
             for (int i = 1; i <= n; i++) Child(position, "p" + n + "_" + i);
             position.gameObject.SetActive(false);
         }
-        // the battle gem shop: five gem packs, and the buy popup with its buy and cancel buttons
-        for (int i = 1; i <= 5; i++) Child(w.m_Battle_Cash_Bar_Frame.transform, "Gem_0" + i);
+        // the battle gem shop: a place for each of the shop's gem packs (two), and the buy popup with its buy and cancel buttons
+        w.m_Battle_Cash_Bar_Frame.transform.parent = w.m_Battle_Cash_Frame.transform;
+        for (int i = 1; i <= 2; i++) Child(w.m_Battle_Cash_Bar_Frame.transform, "Gem_0" + i);
         Child(w.m_Battle_Cash_Bar_Frame.transform, "Label_(gem)").gameObject.AddComponent<UILabel>();
         Child(w.m_Battle_Cash_Popup_Frame.transform, "Gem_Popup");
         Child(w.m_Battle_Cash_Popup_Frame.transform, "_text_(info)").gameObject.AddComponent<UILabel>();
         Child(w.m_Battle_Cash_Popup_Frame.transform, "bt_1_Button").gameObject.AddComponent<Battle_Cash_Buy_Button>();
         Child(w.m_Battle_Cash_Popup_Frame.transform, "bt_Cancel").gameObject.AddComponent<Battle_Cash_Cancel_Button>();
-        // the adventurer popup: its texts, the adventurer's card and the join and cancel buttons
-        foreach (string s in new[] { "text_1title", "text_info", "text_info2", "_Title_Contents" }) Child(w.m_Adverture_Init_Frame.transform, s).gameObject.AddComponent<UILabel>();
-        Child(w.m_Adverture_Init_Frame.transform, "Card");
-        Child(w.m_Adverture_Init_Frame.transform, "Join_Ok_Button").gameObject.AddComponent<Battle_Alliance_Join_Button>();
-        Child(w.m_Adverture_Init_Frame.transform, "Join_Cancel_Button").gameObject.AddComponent<Battle_Alliance_Cancel_Button>();
+        // the adventurer popup: the invitation (its texts, the adventurer's card, join and cancel) and the join's result
+        // (its text and the OK that leaves)
+        Transform invite = Child(w.m_Adverture_Init_Frame.transform, "Pop_invite_alliance");
+        foreach (string s in new[] { "text_1title", "text_info", "text_info2" }) Child(invite, s).gameObject.AddComponent<UILabel>();
+        Child(invite, "Card");
+        Child(invite, "Join_Ok_Button").gameObject.AddComponent<Battle_Alliance_Join_Button>();
+        Child(invite, "Join_Cancel_Button").gameObject.AddComponent<Battle_Alliance_Cancel_Button>();
+        w.m_Adverture_Popup_Frame.transform.parent = w.m_Adverture_Init_Frame.transform;
+        Child(w.m_Adverture_Popup_Frame.transform, "_Title_Contents").gameObject.AddComponent<UILabel>();
+        Child(w.m_Adverture_Popup_Frame.transform, "OK_Button").gameObject.AddComponent<Battle_Alliance_Cancel_Button>();
         // the new-unit popup: the unit's name and picture, and its OK
         Child(w.m_Popup_Info.transform, "[Info]_Label_(Name)").gameObject.AddComponent<UILabel>();
         Child(w.m_Popup_Info.transform, "_Army_Icon");
         PopupOK_Battle ok = w.m_Popup_Only_Ok_Button.AddComponent<PopupOK_Battle>();
+        foreach (Transform blank in ok.transform) Object.Destroy(blank.gameObject);     // its frames are the popup's own
         ok.m_Popup_Back_Frame = w.m_Popup_Main_Back;
         ok.m_Popup_Battle_Frame = w.m_Popup_Battle;
         ok.m_Popup_Button_Frame = w.m_Popup_Button_Frame;

@@ -18,6 +18,16 @@ public class BattleTests
                                        "tap Unit_Inven_Equip_Controller bSoldier_Equip=True", "wait 1",
                                        "tap Unit_Inven_Equip_Controller bSoldier_Equip=True", "wait 1" };
     static readonly string[] Fight = { "tap bt_battle", "wait 60" };
+    static readonly string[] Win = Lines(Team, Units, Fight);
+    static readonly string[] Lose = Lines(Team, Fight);
+    static readonly string[] Boxes = { "tap Battle_Popup_OK_Button", "wait 10" };
+    // the cash shop's gem products: a coin pack for 50 gems twice spends the new account's 100; the boost pack (1 hour)
+    static readonly string[] Shop = { "tap Menu_Controller m_MenuMode=MENU_1", "wait 1", "tap MenuLR_Controller MenuNumber=MENU_COIN", "wait 1" };
+    static readonly string[] SpendGems = Lines(Shop, new[] { "tap GoodTab_Button_Controller TabNumber=COIN_PACK", "wait 1",
+        "tap Cash_Controller m_iCash_Static_Product=6", "wait 1", "tap PopupOK_Move", "wait 2", "tap OK_Button", "wait 1",
+        "tap Cash_Controller m_iCash_Static_Product=6", "wait 1", "tap PopupOK_Move", "wait 2", "tap OK_Button", "wait 1", "tap Menu_Bar_Back_Button", "wait 1" });
+    static readonly string[] Boost = Lines(Shop, new[] { "tap GoodTab_Button_Controller TabNumber=BOOST_PACK", "wait 1",
+        "tap Cash_Controller m_iCash_Static_Product=4", "wait 1", "tap PopupOK_Move", "wait 2", "tap OK_Button", "wait 1", "tap Menu_Bar_Back_Button", "wait 1" });
 
     static string[] Lines(params string[][] parts) { return parts.SelectMany(p => p).ToArray(); }
 
@@ -101,6 +111,195 @@ public class BattleTests
             Assert.Contains("m_Battle_Lose_ReStart_Gem \"*5\"", result);
             Assert.Equal(5000, acc.State.user.iUserCoin);
             Assert.Equal(1, Knights(acc));
+        });
+    }
+
+    [Fact]
+    public void M4_TheSpeedButtonStepsTheBattleSpeed()
+    {
+        Run(new StringWriter(), Lines(Team, new[] { "tap bt_battle", "wait 8" }), (server, acc) =>
+        {
+            Assert.Contains("Speed_number \"*1\"", Session.Screen("m_Life_Frame"));
+            Session.Play("tap BattleSpeedClick", "wait 0.1");
+            Assert.Contains("Speed_number \"*2\"", Session.Screen("m_Life_Frame"));
+            Assert.Equal(1, PlayerPrefs.GetInt("BattleSpeedStep"));
+        });
+    }
+
+    [Fact]
+    public void M5_SkipWithoutABoostItemShowsTheTip()
+    {
+        Run(new StringWriter(), Lines(Team, new[] { "tap bt_battle", "wait 8", "tap BattleSkipClick", "wait 0.1" }), (server, acc) =>
+        {
+            Assert.Contains("objTipText \"Battle boost item tip\"", Session.Screen("m_Popup_Skip_Button"));
+            Assert.False(Boost_Item_Manager.instance.GetUseBoostItemSwitch());
+        });
+    }
+
+    [Fact]
+    public void M5_SkipWithTheBoostBoughtSpeedsTheBattleUp()
+    {
+        Run(new StringWriter(), Lines(Boost, Team, new[] { "tap bt_battle", "wait 8", "tap BattleSkipClick", "wait 0.1" }), (server, acc) =>
+        {
+            Assert.True(Boost_Item_Manager.instance.GetUseBoostItemSwitch());
+            Assert.Equal(SettingManager.instance.m_fSkipBattleSpeed, Time.timeScale);
+            Assert.Equal("", Session.Screen("m_BoostOnOff"));
+            Assert.DoesNotContain("objTip", Session.Screen("m_Popup_Skip_Button"));
+        });
+    }
+
+    [Fact]
+    public void M7_ContinueForGemsReplaysTheLastWaveAndWins()
+    {
+        StringWriter log = new StringWriter();
+        Run(log, Lines(Lose, new[] { "tap Battle_Reset_Button", "wait 60" }), (server, acc) =>
+        {
+            Assert.Equal(1, Count(log, "scenario_battle_continue"));
+            Assert.Equal(95, acc.State.user.iUserGem);
+            Assert.Equal(2, Count(log, "battle_result"));
+            Assert.Contains("m_Battle_Win_Frame", Session.Screen("m_Battle_Result_Frame"));
+            Assert.Contains("m_User_Gem_Text \"95\"", Session.Screen("m_User_Gem_Text"));
+        });
+    }
+
+    [Fact]
+    public void M8_DeclineShowsTheLossThenTheAdventurerPopup()
+    {
+        Run(new StringWriter(), Lines(Lose, new[] { "tap Battle_NoReset_Button", "wait 1" }), (server, acc) =>
+        {
+            Assert.Contains("Label_(info) \"Battle lose timer title\"", Session.Screen("m_Result_Lose_Frame"));
+            Assert.Equal("", Session.Screen("m_Battle_Result_Frame"));
+            Session.Play("wait 12");
+            Assert.Contains("m_Hero_User_Name \"Cora\"", Session.Screen("m_Adverture_Init_Frame"));
+        });
+    }
+
+    // Too few gems to continue: the battle gem shop lists the shop's gem packs; buying one asks the billing
+    // stand-in, which answers not paid.
+    [Fact]
+    public void M9_TheBattleGemShopSellsGemPacksAndThePurchaseIsNotPaid()
+    {
+        StringWriter log = new StringWriter();
+        Run(log, Lines(SpendGems, Lose, new[] { "tap Battle_Reset_Button", "wait 2" }), (server, acc) =>
+        {
+            string shop = Session.Screen("m_Battle_Cash_Frame");
+            Assert.Contains("PriceInfo \"55Menu gem\"", shop);
+            Assert.Contains("PriceInfo \"10Menu gem\"", shop);
+
+            Session.Play("tap Battle_Buy_Gem_Controller", "wait 1");
+            Assert.Contains("$0.99", Session.Screen("m_Battle_Cash_Popup_Frame"));
+            Session.Play("tap Battle_Cash_Buy_Button", "wait 3");
+            Assert.Equal(1, Count(log, "ready_buy_cash_product"));
+            Assert.Equal(0, Count(log, "buy_cash_product"));
+            Assert.Contains("_Title_Contents \"The purchase failed.\"", Session.Screen("m_AlertFrame"));
+            Assert.Equal(0, acc.State.user.iUserGem);
+            Assert.Equal(0, Count(log, "scenario_battle_continue"));
+        });
+    }
+
+    [Fact]
+    public void M10_TheBoxesShowTheRewardsThatAreInTheAccountBackInTown()
+    {
+        Run(new StringWriter(), Lines(Win, Boxes), (server, acc) =>
+        {
+            string boxes = Session.Screen("m_Battle_Reward_Box");
+            Assert.Contains("Label(item) \"[09B600]Ruby Ring\"", boxes);
+            Assert.Contains("Label(unit) \"Knight\"", boxes);
+            Assert.Contains("Label(unit) \"Wolf\"", boxes);
+
+            Session.Play("tap PopupOK_Battle", "wait 1", "tap PopupOK_Battle", "wait 1", "tap Battle_Out_Go_Home", "wait 2",
+                         "tap Battle_Alliance_Cancel_Button", "wait 8");
+            Assert.Equal(5, Application.loadedLevel);
+            Assert.Contains("m_N_Coin_Text \"5060\"", Session.Screen("m_N_Coin_Text"));
+            Assert.Equal(2, ArmyManager.instance.GetHeroList().Count(u => u.iStaticUnitId == 200));
+        });
+    }
+
+    [Fact]
+    public void E16_TheNewUnitsPopupsStepThroughTheUnitsWon()
+    {
+        Run(new StringWriter(), Lines(Win, Boxes), (server, acc) =>
+        {
+            Assert.Contains("[Info]_Label_(Name) \"+1 Knight\"", Session.Screen("m_Popup_Info"));
+            Session.Play("tap PopupOK_Battle", "wait 1");
+            Assert.Contains("[Info]_Label_(Name) \"Wolf\"", Session.Screen("m_Popup_Info"));
+            Session.Play("tap PopupOK_Battle", "wait 1");
+            Assert.Equal("", Session.Screen("m_Popup_Info"));
+        });
+    }
+
+    // Leaving through the result asks to add the adventurer ally; joining sends the friend request.
+    [Fact]
+    public void M11_JoiningTheAdventurerSendsAFriendRequest()
+    {
+        StringWriter log = new StringWriter();
+        Run(log, Lines(Lose, new[] { "tap Battle_NoReset_Button", "wait 12", "tap Battle_Alliance_Join_Button", "wait 3" }), (server, acc) =>
+        {
+            Assert.Equal(1, Count(log, "request_friend"));
+            Assert.Contains("_Title_Contents \"Alliance join success\"", Session.Screen("m_Adverture_Popup_Frame"));
+            Session.Play("tap Battle_Alliance_Cancel_Button", "wait 8");
+            Assert.Equal(5, Application.loadedLevel);
+        });
+    }
+
+    [Fact]
+    public void M12_LeavingToTheStoryMapOpensItInTown()
+    {
+        Run(new StringWriter(), Lines(Win, Boxes, new[] { "tap PopupOK_Battle", "wait 1", "tap PopupOK_Battle", "wait 1",
+                                                          "tap Battle_Out_Go_Story", "wait 2", "tap Battle_Alliance_Cancel_Button", "wait 8" }), (server, acc) =>
+        {
+            Assert.Equal(GameStateManager.GAME_STATE.VIEW_STORYMAP_MODE, GameStateManager.instance.GetGameState());
+            Assert.Contains("Node_2", Session.Screen("m_objStoryMap"));
+        });
+    }
+
+    [Fact]
+    public void M13_ReBattleOpensTheSameStagesTeamSettingAndFightsItAgain()
+    {
+        StringWriter log = new StringWriter();
+        Run(log, Lines(Win, Boxes, new[] { "tap PopupOK_Battle", "wait 1", "tap PopupOK_Battle", "wait 1", "tap Battle_Out_Go_Story_ReBattle", "wait 2",
+                                           "tap Battle_Alliance_Cancel_Button", "wait 8" }), (server, acc) =>
+        {
+            Assert.Contains("_name \"2-1  Misty Lake\"", Session.Screen("m_N_Out_Soldier_Setting_Bar"));
+            Session.Play("tap m_Script_Setting_Friend", "wait 1", "tap bt_battle", "wait 3");
+            Assert.Equal(2, Count(log, "battle_start"));
+            Assert.Equal(7, Application.loadedLevel);
+            Assert.Equal(201, BattleManager.instance.GetReStartBattleInfo().iStaticStageId);
+        });
+    }
+
+    [Fact]
+    public void M15_TheDeveloperNoButtonDeclinesWithoutThrowing()
+    {
+        Run(new StringWriter(), Lines(Lose, new[] { "tap Test_NO_Button", "wait 1" }), (server, acc) =>
+        {
+            Assert.Contains("m_Result_Lose_2_PVE_Frame", Session.Screen("m_Result_Lose_Frame"));
+        });
+    }
+
+    // B7 (issue 11): back in town after a lost battle the power-up popup shows.
+    [Fact]
+    public void B7_ThePowerUpPopupFollowsALostBattle()
+    {
+        Run(new StringWriter(), Lines(Lose, new[] { "tap Battle_NoReset_Button", "wait 12", "tap Battle_Alliance_Cancel_Button", "wait 8" }), (server, acc) =>
+        {
+            Assert.Contains("m_Popup_Power_Up_Frame(Clone)", Session.Screen("m_Popup_Frame"));
+        });
+    }
+
+    // L8 (issue 18): stage 2-2 is the account's stage, at its beginning: its start scene is told in the battle,
+    // and losing it tells its lose scene.
+    [Fact]
+    public void L8_TheStagesDialoguesAreToldBeforeAndAfterItsBattle()
+    {
+        string[] select = { "tap MenuMain_Controller MenuNumber=MENU_STORY", "wait 3", "tap m_SenarioTop_Story", "wait 1",
+                            "tap StorySelectStage m_StageNumber=202", "wait 3", "tap m_Script_Setting_Friend", "wait 1", "tap bt_battle", "wait 3" };
+        Run(new StringWriter(), select, (server, acc) =>
+        {
+            Assert.Equal(7, Application.loadedLevel);
+            Assert.Contains("Story \"The Drowned King waits in the ruins.\"", Session.Screen("m_Story_Dialog_Frame"));
+            Session.Play("tap m_Story_Dialog_Frame", "wait 1", "tap m_Story_Dialog_Frame", "wait 60");
+            Assert.Contains("Story \"The Drowned King is too strong. Fall back!\"", Session.Screen("m_Story_Dialog_Frame"));
         });
     }
 }

@@ -1290,6 +1290,12 @@ public class WinLose_Controller : MonoBehaviour
 			}
 			
 			m_Battle_Story_Button_Frame.gameObject.SetActive(true);
+			
+			// 획득한 유닛 팝업 (다음 유닛은 PopupOK_Battle)
+			if(m_UnsealUnitInfo.Count > 0)
+			{
+				Set_Battle_Unit_Popup(BATTLE_POPUP_MODE.UNIT_NEW_HERO, m_UnsealUnitInfo[0]);
+			}
 		}
 	}
 	

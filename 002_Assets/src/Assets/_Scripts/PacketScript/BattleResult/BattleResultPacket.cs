@@ -109,6 +109,9 @@ public class BattleResultPacket : MonoBehaviour
                                                            receiveData.iStraightVictoriesInArena,
                                                            receiveData.iCntOfAddBonusStraightVictories);
 
+            //獲得したユニットの封印解除演出
+            WinLose_Controller.instance.Set_Battle_UnSeal(receiveData.battleReward_list.FindAll(r => r.iRewardType == (int)TreasureManager.REWARDTYPE.REWARD_UNIT).ConvertAll(r => r.unit));
+
         }
         else
         {
