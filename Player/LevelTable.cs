@@ -172,6 +172,11 @@ public static class LevelTable
             skip.objTipText.transform.parent = skip.objTip.transform;
             skip.objTipText.AddComponent<UILabel>();
             Child(battle.m_Life_Frame.transform, "Speed_number").gameObject.AddComponent<UILabel>();
+            // what a fallen enemy drops (a prefab): its icon is picked by a touch ("Money_Ani" on the battle's event layer)
+            Transform drop = ((GameObject)Resources.Load("Prefab/UI/harvest_Icon/Battle/harvest_Battle_jump")).transform;
+            foreach (string s in new[] { "harvest_icon_jump", "Rotation", "position" }) drop.FindChild(s);
+            Touchable(drop.FindChild("bt_icon").gameObject, "Money_Ani", 0);
+            battle.m_lEventLayer = new LayerMask { value = 1 };
         }
         if (level == 8)
         {
@@ -210,6 +215,9 @@ public static class LevelTable
                                          w.m_Battle_Battle_Info, w.m_Battle_Lose_Info, w.m_Battle_Win_Frame, w.m_Battle_Lose_Frame, w.m_Battle_Reset_Frame,
                                          w.m_Battle_Reward_Box, w.m_FaceBookPost })
             f.transform.parent = result;
+        foreach (GameObject f in new[] { w.m_Battle_Wind_Title_Text, w.m_Battle_Battle_Info_Text, w.m_Battle_Lose_Continue, w.m_Battle_Lose_ReStart_Text,
+                                         w.m_Battle_Lose_Timer_Title })
+            f.AddComponent<UILabel>();      // texts the game localizes
         foreach (GameObject f in new[] { w.m_Battle_Scenario_Coin_Text, w.m_Battle_Scenario_Exp_Text, w.m_Battle_Wind_Title_Text }) f.transform.parent = w.m_Battle_Scenario_Info.transform;
         foreach (GameObject f in new[] { w.m_Battle_Battle_Info_Text, w.m_Battle_Arena_FP_Frame }) f.transform.parent = w.m_Battle_Battle_Info.transform;
         w.m_Battle_Arena_FP_Text.transform.parent = w.m_Battle_Arena_FP_Frame.transform;

@@ -302,4 +302,79 @@ public class BattleTests
             Assert.Contains("Story \"The Drowned King is too strong. Fall back!\"", Session.Screen("m_Story_Dialog_Frame"));
         });
     }
+
+    [Fact]
+    public void M2_WithoutAnAllyTheBattleButtonAsksForOne()
+    {
+        StringWriter log = new StringWriter();
+        Run(log, Lines(Team.Take(Team.Length - 2).ToArray(), new[] { "tap bt_battle", "wait 2" }), (server, acc) =>
+        {
+            Assert.Contains("_Title_Contents \"Alliance equip slot error\"", Session.Screen("m_Popup_Frame"));
+            Assert.Equal(0, Count(log, "battle_start"));
+        });
+    }
+
+    [Fact]
+    public void M2_AStageEventsBattleIsFoughtAgainstItsWaves()
+    {
+        StringWriter log = new StringWriter();
+        string[] select = { "tap MenuMain_Controller MenuNumber=MENU_STORY", "wait 3", "tap m_SenarioTop_Event", "wait 1",
+                            "tap StorySelectStage m_StageNumber=1", "wait 3", "tap m_Script_Setting_Friend", "wait 1" };
+        Run(log, Lines(select, Fight), (server, acc) =>
+        {
+            Assert.Equal(BattleManager.BATTLE_TYPE.BATTLE_TYPE_STAGE_EVENT, BattleManager.instance.BattleTypeValue);
+            Assert.Equal(3, BattleManager.instance.GetBattleEnemyInfo().iTotalWave);
+            Assert.Equal(18, acc.State.user.iUserEnergy);      // the Weekend Treasure Hunt costs 2
+            Assert.Contains("m_Battle_Win_Frame", Session.Screen("m_Battle_Result_Frame"));
+        });
+    }
+
+    // J11 (issue 17) ends here: a friend's battle is fought against the friend's team and won for friendship points.
+    [Fact]
+    public void M2_AFriendBattleIsFoughtAgainstTheFriendsTeam()
+    {
+        string[] friend = { "tap Friend_Controller", "wait 3", "tap m_Friend_Battle", "wait 2", "tap m_Script_Setting_Friend", "wait 1" };
+        Run(new StringWriter(), Lines(friend, Fight), (server, acc) =>
+        {
+            Assert.Equal(20002, BattleManager.instance.GetBattleEnemyInfo().stEnemyUserInfo.iEnemyUserId);     // Bram
+            Assert.Contains("text(FP) \"+5\"", Session.Screen("m_Battle_Reward_Box"));
+            Assert.Equal(5, acc.State.user.iFriendshipPoint);
+        });
+    }
+
+    // The coins a fallen enemy drops are picked by a touch.
+    [Fact]
+    public void M10_AnEnemysDropIsPickedDuringTheBattle()
+    {
+        Run(new StringWriter(), Lines(Team, Units, new[] { "tap bt_battle" }), (server, acc) =>
+        {
+            for (int i = 0; i < 40 && Session.Screen("bt_icon") == ""; i++) Session.Play("wait 1");
+            Session.Play("tap bt_icon", "wait 0.2");
+            Assert.Contains("ef_harvest_star(Clone)", Session.Screen("bt_icon"));
+            Assert.Equal(100, BattlePlayerManager.instance.GetBounsGem());
+        });
+    }
+
+    // A hub member (Facebook linked on the hub) who clears a boss stage shares it through the sign-in stand-in.
+    [Fact]
+    public void M14_ABossStagesClearIsSharedThroughTheHub()
+    {
+        C2SHub2Plugin.C2SHub.plugin = new C2SHub2Plugin.C2SHub();
+        GameServer.Server server = Session.Start(new StringWriter(), true);
+        try
+        {
+            Session.Play(Session.Boot);
+            Session.Play("tap HubWeb_Click", "wait 1", "tap PopupOK", "wait 3", "tap PopupOK", "wait 5");
+            Session.Play(Win);
+            Assert.Contains("m_FaceBookPost", Session.Screen("m_Battle_Result_Frame"));
+            Session.Play("tap SocialPostBattleStage", "wait 2");
+            Assert.Contains("I beat the Lake Spirit!", C2SHub2Plugin.C2SHub.plugin.shares.Single());
+            Assert.Empty(Engine.Exceptions);
+        }
+        finally
+        {
+            server.Stop();
+            C2SHub2Plugin.C2SHub.plugin = new C2SHub2Plugin.C2SHub();
+        }
+    }
 }

@@ -8,7 +8,9 @@
 // - one device id (did); guest ids made by guest/create and recognised by guest/auth;
 // - hub uids made by GuestAcquireUid; GuestBind ties one to this device, after which
 //   device/registered answers true and Auth answers with that uid and a new session key;
-// - two hub friends who don't play the game (friends/other), for the game's invitations.
+// - two hub friends who don't play the game (friends/other), for the game's invitations;
+// - a hub member (not a guest) has linked Facebook on the hub (user/me names its fbid); what the game
+//   shares there (social/share_app_activity) is recorded and logged.
 using System.Collections.Generic;
 using System.Text.Json;
 using System.Text.Json.Nodes;
@@ -80,14 +82,20 @@ namespace C2SHub2Plugin
             Answer(target, callback, Request(path ?? string.Empty, body));
         }
 
-        // Facebook through the hub: no Facebook friends here; invitations go to the ids the game names.
+        // Facebook through the hub: no Facebook friends here; invitations go to the ids the game names; shares are kept.
+        public readonly List<string> shares = new List<string>();
+
         public void SocialRequest(string provider, string path, string body, GameObject target, string callback)
         {
             JsonObject reply;
             switch (path)
             {
                 case "social/request_invitation_list": reply = Reply(("users", new JsonArray())); break;
-                case "social/share_app_activity": reply = Reply(); break;
+                case "social/share_app_activity":
+                    shares.Add(body);
+                    System.Console.WriteLine("[Hub] shared on " + provider + ": " + Field(ParseBody(body), "description"));
+                    reply = Reply();
+                    break;
                 case "social/send_app_invitation":
                     var receivers = new JsonArray();
                     var to = Field(ParseBody(body), "to");
@@ -121,7 +129,8 @@ namespace C2SHub2Plugin
                     return Reply(("guest_uid", uid), ("did", did));
                 case "user/me":
                     if (signedInUid == null) return Error(NotSignedIn, "not signed in", path);
-                    return Reply(("uid", signedInUid), ("id", "user" + signedInUid), ("country", "KR"), ("picture", ""), ("fbid", null));
+                    return Reply(("uid", signedInUid), ("id", "user" + signedInUid), ("country", "KR"), ("picture", ""),
+                                 ("fbid", guestUids.Contains(signedInUid) ? null : "fb" + signedInUid));
                 case "friends/game":
                     return Reply(("friend_list", new JsonArray()));
                 case "friends/other":       // the member's hub friends who don't play the game: the ones to invite
