@@ -55,15 +55,22 @@ public class BattleTests
 
     static int Knights(GameServer.Account acc) { return acc.State.unitInventory.unit_list.Count(u => u.iStaticUnitId == 200); }
 
+    // An ally, two more units and another leader; leaving the team setting keeps the team (equip_unit).
     [Fact]
-    public void M1_TheTeamSettingTakesAnAllyAndUnitsBesideTheLeader()
+    public void M1_TheTeamSettingTakesAnAllyUnitsAndALeaderAndKeepsThem()
     {
-        Run(new StringWriter(), Lines(Team, Units), (server, acc) =>
+        StringWriter log = new StringWriter();
+        Run(log, Lines(Team, Units, new[] { "tap SettingTab_Button_Controller m_SettingTab=TAB_HERO", "wait 1", "tap m_Script_Setting_Hero#2", "wait 1" }), (server, acc) =>
         {
             Assert.Equal(20003, Total_Scroll_Manager.instance.GetAllianceEquipInfo().lAllies_User_Id);
-            Assert.Equal(200, Total_Scroll_Manager.instance.GetHeroEquipInfo().UnitInfo.iStaticUnitId);
+            Assert.Equal(201, Total_Scroll_Manager.instance.GetHeroEquipInfo().UnitInfo.iStaticUnitId);
             Assert.Equal(new[] { 100, 101, 104 }, Total_Scroll_Manager.instance.GetUnitEquipList().Select(u => u.UnitInfo.iStaticUnitId));
-            Assert.Contains("m_Unit_Equip", Session.Screen("Setting_Unit_Scroll_Grid"));
+            string sorceress = Session.Screen("Setting_Hero_Scroll_Grid").Split(new[] { "[Card]" }, StringSplitOptions.None).Single(c => c.Contains("Sorceress"));
+            Assert.Contains("m_Hero_Equip", sorceress);
+
+            Session.Play("tap Menu_Bar_Back_Button", "wait 3");
+            Assert.Equal(1, Count(log, "equip_unit"));
+            Assert.Equal(new[] { 201, 100, 101, 104 }, acc.State.unitInventory.equipUnitSlot_list.Select(u => u.iStaticUnitId));
         });
     }
 
@@ -268,11 +275,15 @@ public class BattleTests
         });
     }
 
+    // The developer buttons: OK continues the lost battle, NO declines (here after the continued battle's win).
     [Fact]
-    public void M15_TheDeveloperNoButtonDeclinesWithoutThrowing()
+    public void M15_TheDeveloperButtonsContinueAndDeclineWithoutThrowing()
     {
-        Run(new StringWriter(), Lines(Lose, new[] { "tap Test_NO_Button", "wait 1" }), (server, acc) =>
+        StringWriter log = new StringWriter();
+        Run(log, Lines(Lose, new[] { "tap Test_OK_Button", "wait 60" }), (server, acc) =>
         {
+            Assert.Equal(1, Count(log, "scenario_battle_continue"));
+            Session.Play("tap Test_NO_Button", "wait 1");
             Assert.Contains("m_Result_Lose_2_PVE_Frame", Session.Screen("m_Result_Lose_Frame"));
         });
     }
@@ -375,6 +386,33 @@ public class BattleTests
         {
             server.Stop();
             C2SHub2Plugin.C2SHub.plugin = new C2SHub2Plugin.C2SHub();
+        }
+    }
+
+    // The prologue's intro (node 0, in the game's test mode at stage 1) ends in the first stage's battle, whose win
+    // goes straight back to the town with the first node open and its story to tell.
+    [Fact]
+    public void M2_ThePrologueEndsInTheFirstBattleWhoseWinOpensTheFirstNode()
+    {
+        StringWriter log = new StringWriter();
+        GameServer.Server server = Session.Start(log);
+        try
+        {
+            SettingManager.instance.m_eLevelTest = SettingManager.SWITCH.ON;
+            SettingManager.instance.m_iStaticStageId = 1;
+            Session.Play(Session.Boot);
+            Session.Play("tap m_Story_Dialog_Frame", "wait 1", "tap m_Story_Dialog_Frame", "wait 1", "tap m_Story_Dialog_Frame", "wait 60");
+            Assert.Equal(1, Count(log, "battle_start"));
+            Assert.Equal(1, Count(log, "battle_result"));
+            Assert.Equal(5, Application.loadedLevel);
+            GameServer.ScenarioDto scenario = server.Accounts.Single().State.scenario;
+            Assert.Equal(101, scenario.iStaticStageId);
+            Assert.True(scenario.bNewNode);
+            Assert.Empty(Engine.Exceptions);
+        }
+        finally
+        {
+            server.Stop();
         }
     }
 }
