@@ -282,8 +282,8 @@ public class ShopTests
             Assert.Equal(0, Requests(log, "buy_trophy_product"));
 
             Session.Play("tap PopupOK", "wait 1");
-            // the client's clock (whole seconds from the login's server time) is the wall clock
-            Thread.Sleep((int)Math.Max(0, server.RankingStart + server.RankingReadySeconds - server.Now()) * 1000 + 1500);
+            // the client's clock (whole seconds from the login's server time, itself whole seconds) is the wall clock, up to 2 s behind
+            Thread.Sleep((int)Math.Max(0, server.RankingStart + server.RankingReadySeconds - server.Now()) * 1000 + 3000);
             Session.Play("wait 2");
             Assert.Contains("\"" + Text(String_Define.T_String.TB_RANKSHOP_PURCHASE) + "\"", Session.Screen("m_N_HonorShopTimer_Text"));
             Session.Play("tap Honor_Controller m_iHonor_ID=1", "wait 1", "tap PopupOK_Move", "wait 2");
