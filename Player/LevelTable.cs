@@ -85,6 +85,9 @@ public static class LevelTable
         }
         if (level == 5)
         {
+            // the town camera looks down on the town; the ray from its centre must meet the town's ground (its bounds)
+            Of(typeof(CameraManager)).localPosition = new Vector3(0f, 10f, 0f);
+            Of(typeof(CameraManager)).localRotation = Quaternion.Euler(90f, 0f, 0f);
             // the town's and the story map's camera managers each sit on a camera under a rig (their move dummies go beside them)
             Of(typeof(CameraManager)).parent = Child(null, "World_Camera_Rig");
             Of(typeof(StoryMapCameraManager)).parent = Child(null, "StoryMap_Camera_Rig");
@@ -159,6 +162,13 @@ public static class LevelTable
                     ((GameObject)Resources.Load("Prefab/UI/Card_Prefab/" + card)).transform.FindChild(label).gameObject.AddComponent<UILabel>();
             WireArmy();
             WireQuests();
+            // the level-up popup: the labels Game_Ui_Controller.LevelUp finds by name (the gift's gems, the new level),
+            // its new-contents part holding the "Go" shortcut button, and its back button, which closes it
+            GameObject levelUp = link.m_Level_Up_Frame;
+            foreach (string s in new[] { "Label(info)", "congratulation", "text_gem", "_num" }) Child(levelUp.transform, s).gameObject.AddComponent<UILabel>();
+            PopLevelUpInfo info = levelUp.AddComponent<PopLevelUpInfo>();
+            info.m_ObjShortCutBtn.AddComponent<ShortCut_Button>().transform.parent = info.m_ObjNewContents.transform;
+            Child(levelUp.transform, "Level_Up_Back_Button").gameObject.AddComponent<Level_Up_Back_Button>().m_LevelUp_Back_Frame = levelUp;
         }
         if (level == 7)
         {
@@ -343,6 +353,7 @@ public static class LevelTable
         mm.m_lEventLayer = build;
         mm.m_lCorsorLayer = ground;
         ((CameraManager)Object.FindObjectOfType(typeof(CameraManager))).m_lCenterCheckLayer = ground;
+        ((AvataManager)Object.FindObjectOfType(typeof(AvataManager))).m_lCollisionLayer = ground;   // the avatars walk on the ground
     }
 
     static GameObject Touchable(GameObject go, string tag, int layer)

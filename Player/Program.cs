@@ -9,11 +9,13 @@
 //   key <KeyCode>                  a key pressed (key Escape)
 //   slide <name> <value>           drag that slider to the value (0 to 1)
 //   pause <seconds>                the app goes to the background for that long, then comes back
+//   wheel <n>                      the mouse wheel turned n notches (forward: n > 0; the editor's pinch)
 //   quit                           end the run (so does the end of input)
 // Options: --server <url> (the game-server stand-in's address), --hub (SettingManager's hub switch on),
 // --test <stage id> (SettingManager's test mode on: after login ts_mod_user_info gives the account its test
 // values and, unless 0, that story stage),
-// --cdn (SettingManager's CDN switch on: the tables come from the bundles at the address check_ver gives).
+// --cdn (SettingManager's CDN switch on: the tables come from the bundles at the address check_ver gives),
+// --avatar (SettingManager's avatar switch on).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -29,7 +31,7 @@ public static class Program
     public static int Main(string[] args)
     {
         string server = "http://127.0.0.1:18080/";
-        bool hub = false, cdn = false;
+        bool hub = false, cdn = false, avatar = false;
         int testStage = -1;
         for (int i = 0; i < args.Length; i++)
         {
@@ -37,6 +39,7 @@ public static class Program
             if (args[i] == "--hub") hub = true;
             if (args[i] == "--test" && i + 1 < args.Length) testStage = int.Parse(args[i + 1]);
             if (args[i] == "--cdn") cdn = true;
+            if (args[i] == "--avatar") avatar = true;
         }
 
         BlockingCollection<string> lines = new BlockingCollection<string>();
@@ -55,6 +58,7 @@ public static class Program
             SettingManager.instance.m_eLevelTest = SettingManager.SWITCH.ON;
             SettingManager.instance.m_iStaticStageId = testStage;
         }
+        if (avatar) SettingManager.instance.m_eViewAvata = SettingManager.SWITCH.ON;   // the town avatars walk where the town is tapped
         Stopwatch clock = Stopwatch.StartNew();
         double waitUntil = 0, gameTime = 0;
         while (!Engine.QuitRequested)
@@ -106,6 +110,9 @@ public static class Program
                 if (words.Length > 1 && Enum.TryParse(words[1], out key)) Engine.Key(key);
                 else Console.WriteLine("key: no key named " + (words.Length > 1 ? words[1] : "") + " (" + string.Join(", ", Enum.GetNames(typeof(KeyCode))) + ")");
                 return 0;
+            case "wheel":
+                if (words.Length > 1) Engine.Wheel(int.Parse(words[1]));
+                return 0;
             case "tap":
                 if (words.Length < 2) return 0;
                 GameObject target = Find(words[1], words);
@@ -127,7 +134,7 @@ public static class Program
                                                       float.Parse(words[3], System.Globalization.CultureInfo.InvariantCulture)));
                 return 0;
             default:
-                Console.WriteLine("commands: tap <name> [field=value ...], drag <name> <x> <z>, wait <seconds>, look [name], key <KeyCode>, slide <name> <value>, pause <seconds>, quit");
+                Console.WriteLine("commands: tap <name> [field=value ...], drag <name> <x> <z>, wait <seconds>, look [name], key <KeyCode>, slide <name> <value>, pause <seconds>, wheel <n>, quit");
                 return 0;
         }
     }

@@ -19,22 +19,6 @@ namespace GameServer
             // ArmiesInfoPacket: unitInventory
             m_commands["units_info"] = (req, acc, r) => r["unitInventory"] = Node(acc.State.unitInventory);
 
-            // UserInfoPacket: user
-            // owned by issue 11
-            m_commands["user_info"] = (req, acc, r) => r["user"] = Node(acc.State.user);
-
-            // InfoPackPacket: what infoType_bitSet asks for (1 user, 2 items, 4 units), bCompleteCollection, bNewCollectionUnit
-            // owned by issue 11
-            m_commands["info_pack"] = (req, acc, r) =>
-            {
-                long bits = Long(req.Data, "infoType_bitSet");
-                r["bCompleteCollection"] = acc.State.bCompleteCollection;
-                r["bNewCollectionUnit"] = acc.State.bNewCollectionUnit;
-                if ((bits & 1) != 0) r["user"] = Node(acc.State.user);
-                if ((bits & 2) != 0) r["itemInventory"] = Node(acc.State.itemInventory);
-                if ((bits & 4) != 0) r["unitInventory"] = Node(acc.State.unitInventory);
-            };
-
             // EquipUnitPacket: the team becomes equipUnitSlot_list; quest_list
             m_commands["equip_unit"] = (req, acc, r) =>
             {

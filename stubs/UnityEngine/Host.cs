@@ -1,6 +1,7 @@
 // Plain stand-in of the Unity engine/player, written for this project; not Unity's code.
 // UnityHost.Engine: the player's side of the stand-in, for the Player program and the tests. It runs
-// frames in Unity's order, loads the levels from the table it is given, and makes taps.
+// frames in Unity's order, loads the levels from the table it is given, and makes taps and
+// mouse-wheel turns.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,6 +27,8 @@ namespace UnityHost
         internal static Vector3 dragFrom, dragTo;
         internal static KeyCode key;
         internal static int keyFrame = -10;
+        internal static int wheelFrame = -10, wheelFrames;
+        internal static float wheel;
 
         /// <summary>Game time of one frame, before Time.timeScale (default 1/30 s).</summary>
         public static float FrameStep = 1f / 30f;
@@ -192,6 +195,14 @@ namespace UnityHost
             keyFrame = frameCount;
         }
 
+        /// <summary>The mouse wheel turned that many notches, one a frame from the next (forward: notches > 0).</summary>
+        public static void Wheel(int notches)
+        {
+            wheel = notches > 0 ? 0.1f : -0.1f;
+            wheelFrame = frameCount;
+            wheelFrames = Math.Abs(notches);
+        }
+
         internal static GameObject TapTarget()
         {
             if (tapTarget == null || frameCount < tapFrame || frameCount > tapUpFrame || !tapTarget.activeInHierarchy) return null;
@@ -315,6 +326,8 @@ namespace UnityHost
             tapColliders.Clear();
             tapFrame = keyFrame = -10;
             tapUpFrame = -9;
+            wheelFrame = -10;
+            wheelFrames = 0;
             Language = SystemLanguage.English;
             SetScreen(960, 640);
             UnityEngine.Random.rng = new System.Random(UnityEngine.Random.Seed);

@@ -54,10 +54,10 @@ namespace UnityEngine
 
     public enum KeyCode { Backspace = 8, Space = 32, Escape = 27, Q = 113, X = 120, UpArrow = 273, DownArrow = 274 }
 
-    // No touches, no axes. The only input is a tap or a drag made by UnityHost.Engine: a touch, which presses both
+    // No touches. The input is a tap or a drag made by UnityHost.Engine: a touch, which presses both
     // mouse buttons (the game's editor code reads the right one in its build and move modes), down on its first frame
     // and up after its last, the pointer over the touched object or where the drag has got to; and a key pressed by
-    // UnityHost.Engine.Key, down on its frame.
+    // UnityHost.Engine.Key, down on its frame; and the mouse wheel, turned by UnityHost.Engine.Wheel.
     public static class Input
     {
         public static Vector3 mousePosition
@@ -74,7 +74,11 @@ namespace UnityEngine
         public static bool GetMouseButtonUp(int button) { return button <= 1 && Engine.tapTarget != null && Engine.frameCount == Engine.tapUpFrame; }
         public static bool GetKeyDown(KeyCode key) { return key == Engine.key && Engine.frameCount == Engine.keyFrame; }
         public static bool GetKeyUp(KeyCode key) { return false; }
-        public static float GetAxis(string axisName) { return 0f; }
+        public static float GetAxis(string axisName)
+        {
+            bool turning = Engine.frameCount >= Engine.wheelFrame && Engine.frameCount < Engine.wheelFrame + Engine.wheelFrames;
+            return axisName == "Mouse ScrollWheel" && turning ? Engine.wheel : 0f;
+        }
         public static int touchCount { get { return 0; } }
         public static Touch[] touches { get { return new Touch[0]; } }
         public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
@@ -84,7 +88,9 @@ namespace UnityEngine
     // or, when it has none, the first one in the nearest whole it belongs to (a building's art is touched through
     // the grid under it), as they were when the touch began, at the pointer. A collider is met while it is active and
     // enabled, if the mask holds its object's layer and the camera whose ray it is draws that layer (a UI camera's
-    // ray meets no town building).
+    // ray meets no town building). A ray cast from a point (the game's only one keeps its town camera over the town's
+    // ground) meets the nearest box collider on the mask's layers that it crosses, the box being its object's
+    // position and scale (no rotation).
     public static class Physics
     {
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
@@ -93,7 +99,40 @@ namespace UnityEngine
         }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask)
         {
-            return Hit(null, layerMask, out hitInfo);
+            hitInfo = new RaycastHit();
+            float nearest = distance;
+            foreach (GameObject go in Engine.scene)
+            {
+                if (go.destroyed || !go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0) continue;
+                foreach (Component c in go.components)
+                {
+                    BoxCollider box = c as BoxCollider;
+                    float t;
+                    if (box == null || box.destroyed || !box.enabled || !Crosses(origin, direction, go.transform.position,
+                        Vector3.Scale(go.transform.lossyScale, box.size) * 0.5f, out t) || t > nearest) continue;
+                    nearest = t;
+                    hitInfo.m_collider = box;
+                    hitInfo.m_point = origin + direction * t;
+                }
+            }
+            return hitInfo.m_collider != null;
+        }
+
+        // Whether the ray crosses the axis-aligned box (centre, half extents), and at which distance (slab test).
+        static bool Crosses(Vector3 o, Vector3 d, Vector3 centre, Vector3 half, out float t)
+        {
+            float near = 0f, far = float.PositiveInfinity;
+            float[] os = { o.x, o.y, o.z }, ds = { d.x, d.y, d.z }, cs = { centre.x, centre.y, centre.z }, hs = { Math.Abs(half.x), Math.Abs(half.y), Math.Abs(half.z) };
+            for (int i = 0; i < 3; i++)
+            {
+                float lo = cs[i] - hs[i], hi = cs[i] + hs[i];
+                if (Math.Abs(ds[i]) < 1e-6f) { if (os[i] < lo || os[i] > hi) { t = 0f; return false; } continue; }
+                float a = (lo - os[i]) / ds[i], b = (hi - os[i]) / ds[i];
+                near = Math.Max(near, Math.Min(a, b));
+                far = Math.Min(far, Math.Max(a, b));
+            }
+            t = near;
+            return near <= far;
         }
         public static RaycastHit[] RaycastAll(Ray ray, float distance)
         {

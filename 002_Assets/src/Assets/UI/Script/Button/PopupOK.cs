@@ -1113,6 +1113,11 @@ public class PopupOK : MonoBehaviour
                 AndroidBackBtnManager.instance.AndroidGameExit();
             }
 
+            if (m_Popup_Mode == Popup_UI_Controller.Popup_Mode_Style.GAME_EXIT)
+            {
+                Application.Quit();
+            }
+
 			if (Popup_UI_Controller.instance.GetModeStyle() == Popup_UI_Controller.Popup_Mode_Style.EVENT_COMPLEXBOX_PURCHASE)
             {
 				// Try to buy item
