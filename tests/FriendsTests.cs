@@ -123,21 +123,17 @@ public class FriendsTests
         finally { Done(); }
     }
 
-    // The hub friends come from the sign-in stand-in; the device was bound to a hub account before (as the
-    // title's bind would do), so the invite tab lists them.
+    // The hub friends come from the sign-in stand-in; the guest binds to a hub account in the town (HubWeb_Click,
+    // the hub-login popup's OK, then the success popup's), so the invite tab lists them.
     [Fact]
     public void InviteHubFriendsAndGetTheInviteReward()
     {
-        C2SHub device = new C2SHub();
-        Engine.Reset();
-        HubReply reply = new GameObject("HubReply").AddComponent<HubReply>();
-        device.GuestAcquireUid(reply.gameObject, "Answer");
-        device.GuestBind("0", new JSONObject(reply.json).GetField("uid").str, reply.gameObject, "Answer");
-        C2SHub.plugin = device;
+        C2SHub.plugin = new C2SHub();
         server = Session.Start(log, true);
         try
         {
             Session.Play(Session.Boot);
+            Session.Play("tap HubWeb_Click", "wait 1", "tap PopupOK", "wait 3", "tap PopupOK", "wait 5");
             Session.Play(OpenFriends);
             Session.Play("tap Friend_Tab m_Friend_Tab=TAB_2_INVITE_FRIEND", "wait 2", "tap m_Friend_Slot1", "tap m_Friend_Slot2",
                 "tap Friend_Add_List_Button", "wait 3");
@@ -211,8 +207,11 @@ public class FriendsTests
         finally { Done(); }
     }
 
+    // J11 from the friend's card through the battle: the team setting lists friends and adventurers (the sort turns
+    // them), the battle against the friend's team is won for friendship points, and leaving the result (the
+    // adventurer ally's popup declined) goes back to the town.
     [Fact]
-    public void BattleAFriendOpensTheTeamSettingWithFriendsAndAdventurersAndTheSortTurnsThem()
+    public void BattleAFriendFromTheTeamSettingThroughTheBattleAndItsResultBackToTheTown()
     {
         Boot(OpenFriends);
         try
@@ -228,6 +227,16 @@ public class FriendsTests
 
             Session.Play("tap AdvenSorting", "wait 1");
             Assert.Equal(new[] { "Elle", "Dain", "Cora", "Bram", "Aria" }, Allies());
+
+            Session.Play("tap bt_battle", "wait 60");
+            Assert.Contains("m_Battle_Battle_Info_Text \"Friend battle win: Bram\"", Session.Screen("m_Battle_Result_Frame"));
+            Assert.Equal(5, Me.State.user.iFriendshipPoint);
+            Session.Play("tap Battle_Popup_OK_Button", "wait 2");
+            Assert.Contains("m_Hero_User_Name \"Cora\"", Session.Screen("m_Adverture_Init_Frame"));
+            Session.Play("tap Battle_Alliance_Cancel_Button", "wait 8");
+            Assert.Equal(5, Application.loadedLevel);
+            Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
+            Assert.Equal(5, UserManager.instance.UserInfoValue.iFriendshipPoint);     // from full_synchronize
         }
         finally { Done(); }
     }
