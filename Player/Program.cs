@@ -15,7 +15,8 @@
 // --test <stage id> (SettingManager's test mode on: after login ts_mod_user_info gives the account its test
 // values and, unless 0, that story stage),
 // --cdn (SettingManager's CDN switch on: the tables come from the bundles at the address check_ver gives),
-// --avatar (SettingManager's avatar switch on).
+// --avatar (SettingManager's avatar switch on), --udid <digits> (SettingManager.m_strTestUDID: the device id the
+// editor login sends, so another device logs in to another account).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -33,6 +34,7 @@ public static class Program
         string server = "http://127.0.0.1:18080/";
         bool hub = false, cdn = false, avatar = false;
         int testStage = -1;
+        string udid = null;
         for (int i = 0; i < args.Length; i++)
         {
             if (args[i] == "--server" && i + 1 < args.Length) server = args[i + 1];
@@ -40,6 +42,7 @@ public static class Program
             if (args[i] == "--test" && i + 1 < args.Length) testStage = int.Parse(args[i + 1]);
             if (args[i] == "--cdn") cdn = true;
             if (args[i] == "--avatar") avatar = true;
+            if (args[i] == "--udid" && i + 1 < args.Length) udid = args[i + 1];
         }
 
         BlockingCollection<string> lines = new BlockingCollection<string>();
@@ -52,7 +55,7 @@ public static class Program
         reader.IsBackground = true;
         reader.Start();
 
-        Start(server, hub, cdn);
+        Start(server, hub, cdn, udid);
         if (testStage >= 0)
         {
             SettingManager.instance.m_eLevelTest = SettingManager.SWITCH.ON;
@@ -83,8 +86,9 @@ public static class Program
 
     /// <summary>What the player does before the first frame: the level table, the server address, the hub
     /// switch (on: the title signs in through the hub plug-in and logs in with hub2_login / hub2_guest_login),
-    /// the CDN switch (on: CDNManager downloads the bundles the tables load from), level 0.</summary>
-    public static void Start(string server, bool hub = false, bool cdn = false)
+    /// the CDN switch (on: CDNManager downloads the bundles the tables load from), the device id (null: the
+    /// setting's own), level 0.</summary>
+    public static void Start(string server, bool hub = false, bool cdn = false, string udid = null)
     {
         Engine.SetLevels(LevelTable.Levels);
         Engine.LevelLoaded += LevelTable.Wire;
@@ -92,6 +96,7 @@ public static class Program
         SettingManager.instance.m_strServerURL = server;
         SettingManager.instance.m_eDRATADEXHub = hub ? SettingManager.SWITCH.ON : SettingManager.SWITCH.OFF;
         SettingManager.instance.m_eAllowCDN = cdn ? SettingManager.SWITCH.ON : SettingManager.SWITCH.OFF;
+        if (udid != null) SettingManager.instance.m_strTestUDID = udid;
         Application.LoadLevel(0);
     }
 

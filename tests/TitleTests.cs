@@ -292,11 +292,12 @@ public class TitleTests
         }
     }
 
-    // A11: at the first town entry of a session, the battle social points friends brought since the last
-    // (what their battles leave in the account) show in the first-login popup; its OK opens the gacha
-    // (come_in_gacha).
+    // A11: another device's account takes this account's hero as its ally (the adventurer slot of the team setting)
+    // and starts the battle; at this account's next login the first-login popup tells what that brought it (one
+    // use, the hire and honor points), and its OK opens the gacha (come_in_gacha). A device id holds for a run
+    // (GameLoopManager reads it when made), so each login is a start of its own against the same server.
     [Fact]
-    public void SocialPointsBroughtByFriendsShowInTheFirstLoginPopupWhoseOkOpensTheGacha()
+    public void AnotherAccountsUseOfTheHeroShowsInTheFirstLoginPopupWhoseOkOpensTheGacha()
     {
         StringWriter log = new StringWriter();
         GameServer.Server server = Session.Start(log);
@@ -304,23 +305,34 @@ public class TitleTests
         {
             Session.Play(Session.Boot);
             GameServer.Account account = server.Accounts.Single();
-            account.battleSocialPoint = new GameServer.BattleSocialPointDto { iFriendBattleCount = 2, iUsedCount = 1, iFriendshipPoint = 20, iTrophy = 5 };
-            Session.Play(Options);
-            Session.Play("tap Exit_Button", "wait 3");
+            StartOn(server, "67890");
+            Session.Play(Session.Boot);
+            Session.Play("tap MenuMain_Controller MenuNumber=MENU_STORY", "wait 3", "tap m_SenarioTop_Story", "wait 1", "tap StorySelectStage", "wait 3",
+                         "tap m_Script_Setting_Friend#6", "wait 1");
+            Assert.Equal(account.iUserId, Total_Scroll_Manager.instance.GetAllianceEquipInfo().lAllies_User_Id);
+            Session.Play("tap bt_battle", "wait 3");
+            StartOn(server, "12345");
             Session.Play(Session.Boot);
 
             Assert.Equal(GameStateManager.GAME_STATE.VIEW_FIRST_FRIEND_POINT, GameStateManager.instance.GetGameState());
             string popup = Session.Screen("m_Popup_First_Frame(Clone)");
-            foreach (string count in new[] { "_info1_2 \"2\"", "_info2_2 \"1\"", "_FP \"20\"", "_Trophy \"5\"" }) Assert.Contains(count, popup);
+            foreach (string count in new[] { "_info1_2 \"0\"", "_info2_2 \"1\"", "_FP \"5\"", "_Trophy \"5\"" }) Assert.Contains(count, popup);
             Session.Play("tap PopupOK", "wait 2");
             Assert.Contains("come_in_gacha idx=", log.ToString());
             Assert.Equal(GameStateManager.GAME_STATE.VIEW_GAMBLE, GameStateManager.instance.GetGameState());
-            Assert.Equal(20, account.State.user.iFriendshipPoint);
+            Assert.Equal(5, account.State.user.iFriendshipPoint);
             AssertInTown();
         }
         finally
         {
             server.Stop();
         }
+    }
+
+    // The Player's start again, on the device with this id, against the same server.
+    private static void StartOn(GameServer.Server server, string udid)
+    {
+        Engine.Reset();
+        Program.Start("http://127.0.0.1:" + server.Port + "/", udid: udid);
     }
 }

@@ -3,7 +3,9 @@
 // ReceivePacket it answers), not from any real server. The client computes the battle itself; the server
 // hands it the enemy army (a stage's or event's waves below, or the opponent account's team) and what the
 // waves hold, and on the result adds to the account what was won: the drop list's rewards, the stage's exp
-// (the game's tables beside the server) and the next stage.
+// (the game's tables beside the server) and the next stage. What a battle brings other accounts waits in their
+// battleSocialPoint for take_battle_social_point: an ally's account counts the use of its hero, a friend
+// battle's opponent the battle.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,6 +20,8 @@ namespace GameServer
         const int BATTLE_GROUND = 0, BATTLE_ARENA = 1, BATTLE_STAGE = 2, BATTLE_FRIEND = 3, BATTLE_STAGE_EVENT = 4;
         const int ReviveGem = 5;                // the client's continue cost (SettingManager.m_iReviveGem)
         const int WaveCoin = 10, FriendBattlePoint = 5;
+        // what an ally's account gets for its hero's use (tb_manage_csv FriendHirePt, RandomHirePt, iGiveHonorPointAlliance)
+        const int FriendHirePoint = 10, AdventurerHirePoint = 5, AllianceHonorPoint = 5;
 
         // The enemy army of each stage and stage event: one string a wave, "<static unit id>x<number>@<level>" a slot.
         static readonly Dictionary<int, string[]> StageWaves = new Dictionary<int, string[]>
@@ -84,6 +88,8 @@ namespace GameServer
                 }
                 acc.State.user.iUserEnergy = Math.Max(0, acc.State.user.iUserEnergy - energy);
                 acc.battle = b;
+                foreach (string part in new[] { "battleGround", "battleArena", "battleScenario", "battleFriend", "battleStageEvent" })
+                    CountAllies(acc, req.Data[part] as JsonObject);
                 r["enemy"] = Node(enemy);
                 r["wave_list"] = Node(waves);
                 RewardListForEachWaveDto drops = new RewardListForEachWaveDto { rewardListForEachWave = b.rewardListForEachWave };
@@ -130,6 +136,13 @@ namespace GameServer
                     }
                     else result.Add(new RewardDto { iRewardType = 30, iBirthstoneMonth = b.iBirthstoneType, iBirthstoneNumber = 1 });
                 }
+                if (b.iBattleType == BATTLE_FRIEND)
+                {
+                    BattleSocialPointDto told = FindUser(b.iEnemyUserId).battleSocialPoint;    // the opponent's side of it
+                    told.iFriendBattleCount++;
+                    if (Bool(req.Data, "bWin")) told.iFriendBattleLoseCount++;
+                    else told.iFriendBattleWinCount++;
+                }
                 r["iRewardRankPoint"] = 0;
                 r["iStraightVictoriesInArena"] = 0;
                 r["iCntOfAddBonusStraightVictories"] = 0;
@@ -145,6 +158,21 @@ namespace GameServer
                 if (acc.State.user.iUserGem < ReviveGem) { r["iErrorCode"] = NOT_ENOUGH_GEM; return; }
                 acc.State.user.iUserGem -= ReviveGem;
             };
+        }
+
+        // The heroes of other accounts in the battle's team (the team setting's friend or adventurer slot): each
+        // account counts one more use and gets the hire and honor points.
+        void CountAllies(Account acc, JsonObject part)
+        {
+            foreach (KeyValuePair<string, JsonNode> slot in part == null ? new JsonObject() : part["alliesUnit_map"] as JsonObject ?? new JsonObject())
+            {
+                long friendId = Long(slot.Value as JsonObject, "iFriendUserId");
+                Account ally = FindUser(friendId != 0 ? friendId : Long(slot.Value as JsonObject, "iAdventurerUserId"));
+                if (ally == null || ally == acc) continue;
+                ally.battleSocialPoint.iUsedCount++;
+                ally.battleSocialPoint.iFriendshipPoint += friendId != 0 ? FriendHirePoint : AdventurerHirePoint;
+                ally.battleSocialPoint.iTrophy += AllianceHonorPoint;
+            }
         }
 
         // Columns of the game's tables the battle reads (tb_stage_csv, tb_arena_csv).

@@ -97,8 +97,8 @@ namespace GameServer
                 acc.szLanguage = Str(req.Data, "language") ?? acc.szLanguage;
             };
 
-            // TakePointPacket: user, battleSocialPoint (what friends' battles brought since the last take;
-            // its points are the user's from now on)
+            // TakePointPacket: user, battleSocialPoint (what other accounts' battles brought since the last take,
+            // Commands.Battle.cs; its points are the user's from now on)
             m_commands["take_battle_social_point"] = (req, acc, r) =>
             {
                 BattleSocialPointDto p = acc.battleSocialPoint;
