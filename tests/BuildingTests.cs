@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityHost;
 using Xunit;
@@ -57,14 +56,28 @@ public class BuildingTests : IDisposable
 
     static string Screen(string name) { return Session.Screen(name); }
 
-    // Redesign mode, entered as the level-up shortcut's REDESIGN target enters it (ShortCut_Controller.GoToShortCutType).
-    static void EnterRedesign()
+    // Battles of story stage 2-1 won (30 exp each, and the units of its drops) up to the level's maximum, back in the
+    // town: the level-up popup.
+    void WinUpToTheNextLevel()
     {
-        ShortCut_Controller shortcut = (ShortCut_Controller)UnityEngine.Object.FindObjectOfType(typeof(ShortCut_Controller));
-        const BindingFlags own = BindingFlags.NonPublic | BindingFlags.Instance;
-        typeof(ShortCut_Controller).GetField("m_ShortCutTypeFlag", own).SetValue(shortcut, ShortCut_Controller.SHORTCUTTYPE.REDESIGN);
-        typeof(ShortCut_Controller).GetMethod("GoToShortCutType", own).Invoke(shortcut, null);
-        Session.Play("wait 1");
+        int level = Account.user.iUserLevel;
+        for (int i = 0; i < 20 && Account.user.iUserLevel == level; i++)
+            Session.Play("tap MenuMain_Controller MenuNumber=MENU_STORY", "wait 3", "tap m_SenarioTop_Story", "wait 1", "tap StorySelectStage", "wait 3",
+                         "tap m_Script_Setting_Friend", "wait 1", "tap SettingTab_Button_Controller m_SettingTab=TAB_UNIT", "wait 1",
+                         "tap Unit_Inven_Equip_Controller bSoldier_Equip=True", "wait 1", "tap Unit_Inven_Equip_Controller bSoldier_Equip=True", "wait 1",
+                         "tap bt_battle", "wait 60", "tap Battle_Out_Go_Home", "wait 2", "tap Battle_Alliance_Cancel_Button", "wait 5");
+    }
+
+    // Redesign mode (C4) as the player enters it: the level-up to 6, then the popup's Go to the level's new contents,
+    // the redesign. The account has reviewed the game (else the review alert, not the Go button, follows its first
+    // level-up).
+    void EnterRedesign()
+    {
+        Account.bReview = true;
+        WinUpToTheNextLevel();
+        Assert.Contains("m_ObjShortCutBtn", Screen("m_Level_Up_Frame(Clone)"));
+        Session.Play("tap ShortCut_Button", "wait 1");
+        Assert.Equal(GameStateManager.GAME_STATE.MODIFY, State);
     }
 
     [Fact]
@@ -140,35 +153,30 @@ public class BuildingTests : IDisposable
         Assert.Empty(Engine.Exceptions);
     }
 
+    // C4, C5: in redesign mode a building goes where its cursor is dragged; the move bar's hide button leaves the mode
     [Fact]
-    public void RedesignModeIsLeftByTheMoveBarsHideButton()
-    {
-        EnterRedesign();
-        Assert.Equal(GameStateManager.GAME_STATE.MODIFY, State);
-        Session.Play("tap m_N_MoveBar_Hiden_Button", "wait 1");
-        Assert.Equal(GameStateManager.GAME_STATE.NORMAL, State);
-        Assert.Empty(Engine.Exceptions);
-    }
-
-    [Fact]
-    public void InRedesignModeABuildingIsMovedToWhereItsCursorIsDragged()
+    public void InRedesignModeABuildingIsMovedToWhereItsCursorIsDraggedAndTheMoveBarsHideButtonLeavesIt()
     {
         EnterRedesign();
         Session.Play("tap GoldenEgg_01(Clone)", "wait 1", "drag Corsor_Col(Clone) 3.5 3.5", "wait 1", "tap Edit_Ok_Button", "wait 3");
         GameServer.BuildingDto shop = Account.building_list.Single(b => b.iClientBuildingId == 8);
         Assert.Equal(new[] { 13, 13 }, new[] { shop.iPosX, shop.iPosY });
         Assert.Contains("pack idx=", m_log.ToString());
+        Session.Play("tap m_N_MoveBar_Hiden_Button", "wait 1");
+        Assert.Equal(GameStateManager.GAME_STATE.NORMAL, State);
         Assert.Empty(Engine.Exceptions);
     }
 
+    // C6
     [Fact]
     public void InRedesignModeSellingABuildingGivesItsPriceBack()
     {
         EnterRedesign();
+        int coin = Coin;
         Session.Play("tap GoldenEgg_01(Clone)", "wait 1", "tap Edit_Sell_Button", "wait 3");
-        Assert.Equal(5000 + 50, Coin);
+        Assert.Equal(coin + 50, Coin);
         Assert.DoesNotContain(Account.building_list, b => b.iClientBuildingId == 8);
-        Assert.Equal(5000 + 50, Account.user.iUserCoin);
+        Assert.Equal(coin + 50, Account.user.iUserCoin);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -273,7 +281,7 @@ public class BuildingTests : IDisposable
     }
 
     // D7: the soldiers join the army; a batch past the unit's own limit (10 swordsmen), or past the population limit
-    // (10 once the house is sold), stays in the barracks
+    // (20, which the units won in battles fill), stays in the barracks
     [Fact]
     public void TrainedSoldiersAreCollectedUpToTheUnitAndPopulationLimits()
     {
@@ -296,8 +304,9 @@ public class BuildingTests : IDisposable
         Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.NO_MAKE_MAX_UNIT, Popup_UI_Controller.instance.GetModeStyle());
 
         Session.Play("tap PopupOK", "wait 1");
-        EnterRedesign();
-        Session.Play("tap House_01(Clone)", "wait 1", "tap Edit_Sell_Button", "wait 1", "tap m_N_MoveBar_Hiden_Button", "wait 1");
+        WinUpToTheNextLevel();
+        // the town's clock, taken again from the server's (the wall clock) at the battles' sync, is behind the test's game time
+        Session.Play("tap Level_Up_Back_Button", "wait 151");
         TapBuilding(5);
         Session.Play("wait 1");
         Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.HUMAN_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());

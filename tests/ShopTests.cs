@@ -157,8 +157,9 @@ public class ShopTests
         }
     }
 
-    // OK on the coin and energy shortage popups (raised in the town) and on the gem shortage popup (in the shop)
-    // opens the shop on the coin, mana and gem tab.
+    // OK on the coin shortage popup (the build menu's Golden Statue, dearer than the coins), the energy shortage
+    // popup (a stage dearer than the mana) and the gem shortage popup (in the shop) opens the shop on the coin, mana
+    // and gem tab.
     [Fact]
     public void ShortagePopupsOkOpensTheirShopTab()
     {
@@ -167,7 +168,10 @@ public class ShopTests
         try
         {
             Session.Play(Session.Boot);
-            Popup_UI_Controller.instance.Set_Popup_Normal(Popup_UI_Controller.Popup_Mode_Style.COIN_SHORTAGE, 0);   // as building, farming or a sub quest does
+            Session.Play("tap Menu_Controller m_MenuMode=MENU_1", "wait 1", "tap MenuLR_Controller MenuNumber=MENU_BUILD", "wait 1",
+                         "tap Build_TabBar_Controller TabNumber=DECORATION_BUILDING", "wait 1", "tap Build_Controller m_iStatic_Building_Number=21", "wait 1",
+                         "tap PopupOK_Move", "wait 1");
+            Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.COIN_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
             Session.Play("tap PopupOK", "wait 1");
             Assert.Equal(1, Requests(log, "search_cash_product"));
             Assert.Equal(2, Count(Session.Screen("In_Scroll_Grid"), "m_LabelName \"Coin Sack\""));

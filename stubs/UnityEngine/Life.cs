@@ -434,7 +434,7 @@ namespace UnityEngine
         {
             c.destroyed = true;
             MonoBehaviour b = c as MonoBehaviour;
-            if (b != null) { b.live = false; StopCoroutines(b, null); }
+            if (!ReferenceEquals(b, null)) { b.live = false; StopCoroutines(b, null); }     // b compares equal to null now
         }
 
         // ---- coroutines -----------------------------------------------------------------------------
