@@ -22,8 +22,7 @@ public class ArenaTests
     // Boots (in the game's test mode, level 10, when levelTen), then plays the lines.
     void Boot(bool levelTen, params string[] lines)
     {
-        server = Session.Start(log);
-        if (levelTen) SettingManager.instance.m_eLevelTest = SettingManager.SWITCH.ON;
+        server = Session.Start(log, testStage: levelTen ? 0 : -1);
         Session.Play(Session.Boot);
         Session.Play(lines);
     }
@@ -33,10 +32,6 @@ public class ArenaTests
         Assert.Empty(Engine.Exceptions);
         server.Stop();
     }
-
-    int Sent(string command) { return log.ToString().Split('\n').Count(l => l.StartsWith(command + " idx=")); }
-
-    static GameStateManager.GAME_STATE State { get { return GameStateManager.instance.GetGameState(); } }
 
     [Fact]
     public void N1_TheArenaListsTheArenasWithTheAccountsRankThere()
@@ -49,8 +44,8 @@ public class ArenaTests
             Assert.Contains("ranking \"6\"", cards);
             Assert.Contains("_title_1 \"Hero War\\nLorensia Arena\"", cards);
             Assert.Contains("m_Battle_Trophy \"Arena rank trophy: 0\"", Session.Screen("m_N_In_PVP_Menu"));
-            Assert.Equal(GameStateManager.GAME_STATE.VIEW_BATTLE_ARENA, State);
-            Assert.Equal(1, Sent("come_in_battle"));
+            Assert.Equal(GameStateManager.GAME_STATE.VIEW_BATTLE_ARENA, GameStateManager.instance.GetGameState());
+            Assert.Equal(1, Session.Logged(log, "come_in_battle").Length);
         }
         finally { Done(); }
     }
@@ -62,7 +57,7 @@ public class ArenaTests
         try
         {
             Assert.Contains("_Title_Contents \"PVP in level low\"", Session.Screen("m_Popup_Frame"));
-            Assert.Equal(0, Sent("come_in_battle"));
+            Assert.Equal(0, Session.Logged(log, "come_in_battle").Length);
         }
         finally { Done(); }
     }
@@ -80,7 +75,7 @@ public class ArenaTests
             Assert.Contains("m_User_Info_Lock_Coin_Text \"1000\"", lobby);
             Assert.Contains("_title2 \"Taren Arena\"", Session.Screen("m_N_In_Battle_Arena"));
             Assert.Contains("_Text_(Att)_data \"42\"", Session.Screen("m_N_In_Bottom_Battle_Menu"));     // the player's team
-            Assert.Equal(GameStateManager.GAME_STATE.VIEW_BATTLE_LOBBY, State);
+            Assert.Equal(GameStateManager.GAME_STATE.VIEW_BATTLE_LOBBY, GameStateManager.instance.GetGameState());
         }
         finally { Done(); }
     }
@@ -111,7 +106,7 @@ public class ArenaTests
             Assert.Contains("m_User_Info_View_Hp_Value_Text \"260\"", dain);
             Assert.Equal(99000, Me.State.user.iUserCoin);                            // level 10 x 100 coins
             Assert.Contains("\"99000\"", Session.Screen("m_N_Coin_Text"));
-            Assert.Equal(1, Sent("hidden_enemy_info"));
+            Assert.Equal(1, Session.Logged(log, "hidden_enemy_info").Length);
         }
         finally { Done(); }
     }
@@ -122,7 +117,7 @@ public class ArenaTests
         Boot(true, Lobby.Concat(new[] { "tap m_User_Battle_Button#1", "wait 2" }).ToArray());
         try
         {
-            Assert.Equal(GameStateManager.GAME_STATE.VIEW_FRIEND_ARENA_UNIT_SETTTING, State);
+            Assert.Equal(GameStateManager.GAME_STATE.VIEW_FRIEND_ARENA_UNIT_SETTTING, GameStateManager.instance.GetGameState());
             Assert.Equal(20004, FriendManager.instance.GetEnemyUserInfo().iEnemyUserId);    // Dain
             Assert.Contains("m_Hero_User_Name \"Aria\"", Session.Screen("Setting_Friend_Arena_Scroll_Grid"));
             // an ally, a second hero (Taren's ground war takes one) and the Battle button
@@ -131,7 +126,7 @@ public class ArenaTests
             Assert.Equal(7, Application.loadedLevel);
             Assert.Contains("battle_start idx=10 -> 0", log.ToString());
             Assert.Equal(BattleManager.BATTLE_TYPE.BATTLE_TYPE_ARENA, BattleManager.instance.BattleTypeValue);
-            Assert.Equal(1, Sent("battle_result"));
+            Assert.Equal(1, Session.Logged(log, "battle_result").Length);
         }
         finally { Done(); }
     }
@@ -143,7 +138,7 @@ public class ArenaTests
         try
         {
             Assert.DoesNotContain("[Card]51_Battle_friend", Session.Screen("Battle_Hero_Scroll_Grid"));
-            Assert.Equal(1, Sent("search_battle_enemys"));
+            Assert.Equal(1, Session.Logged(log, "search_battle_enemys").Length);
         }
         finally { Done(); }
     }
@@ -154,7 +149,7 @@ public class ArenaTests
         Boot(false, "tap Menu_Controller m_MenuMode=MENU_1", "wait 1", "tap MenuLR_Controller MenuNumber=MENU_BATTLE", "wait 2");
         try
         {
-            Assert.Equal(GameStateManager.GAME_STATE.VIEW_BATTLE_LOBBY, State);
+            Assert.Equal(GameStateManager.GAME_STATE.VIEW_BATTLE_LOBBY, GameStateManager.instance.GetGameState());
             Assert.NotEqual("", Session.Screen("m_N_In_BattleWait_Bar"));
         }
         finally { Done(); }
@@ -174,8 +169,8 @@ public class ArenaTests
             Assert.Contains("ObjUserNickName \"Player\"", list);
             Assert.Contains("ObjWinNumber \"50\"", list);
             Assert.Single(list.Split('\n'), l => l.Trim() == "ObjMyRankBack");
-            Assert.Equal(GameStateManager.GAME_STATE.VIEW_RANKING, State);
-            Assert.Equal(1, Sent("ranking"));
+            Assert.Equal(GameStateManager.GAME_STATE.VIEW_RANKING, GameStateManager.instance.GetGameState());
+            Assert.Equal(1, Session.Logged(log, "ranking").Length);
         }
         finally { Done(); }
     }
@@ -192,7 +187,7 @@ public class ArenaTests
             Session.Play("tap RankingBottomMenu RankingBottomIdx=GLOBALRANKING", "wait 2");
             Assert.Equal(RankingManager.RANKINGRELEASE.MYRANKINGRORENSIAGLOBAL, RankingManager.instance.GetNowRankingRelease());
             Assert.Contains("ObjUserNickName \"Dain\"", Session.Screen("ObjRankingListGrid"));
-            Assert.Equal(3, Sent("ranking"));
+            Assert.Equal(3, Session.Logged(log, "ranking").Length);
         }
         finally { Done(); }
     }
@@ -206,7 +201,7 @@ public class ArenaTests
             string profile = Session.Screen("Popup_Friend(Clone)");
             Assert.Contains("ObjHubID \"Aria\"", profile);
             Assert.Contains("ObjTarenRank \"1\"", profile);
-            Assert.Equal(1, Sent("battle_record"));
+            Assert.Equal(1, Session.Logged(log, "battle_record").Length);
         }
         finally { Done(); }
     }
@@ -222,7 +217,7 @@ public class ArenaTests
             Assert.Contains("ObjListPercent \"2~10\"", rewards);
             Assert.Contains("ObjRewardItem \"5000 coins\\n50 gems\"\n        mFont\n      ObjRewardMyBack", rewards.Replace("\r", ""));
             Assert.Contains("ObjUserRank \"4\"", Session.Screen("ObjUserRank"));
-            Assert.Equal(1, Sent("come_in_rank_reward"));
+            Assert.Equal(1, Session.Logged(log, "come_in_rank_reward").Length);
         }
         finally { Done(); }
     }
@@ -258,7 +253,7 @@ public class ArenaTests
             Assert.Equal("", Session.Screen("ObjRankRewardFrame_Taren"));
             Session.Play("tap RankingBack_Click", "wait 1");
             Assert.Equal("", Session.Screen("m_obj_Ranking_Frame"));
-            Assert.Equal(GameStateManager.GAME_STATE.NORMAL, State);
+            Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
         }
         finally { Done(); }
     }

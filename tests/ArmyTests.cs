@@ -18,8 +18,6 @@ public class ArmyTests
         return server;
     }
 
-    static GameServer.AccountState State(GameServer.Server server) { return server.Accounts.Single().State; }
-
     [Fact]
     public void TheArmyInventoryListsTheAccountsHeroesThenItsUnitsAndEachSpecies()
     {
@@ -59,7 +57,7 @@ public class ArmyTests
             Assert.Contains("_Text_(Att)_data \"38\"", Session.Screen("03_unit"));   // Sorceress 10 + 2 Spearmen 28
 
             Session.Play("tap Menu_Bar_Back_Button", "wait 5");
-            Assert.Equal(new long[] { 3, 5 }, State(server).unitInventory.equipUnitSlot_list.Select(s => s.iUnitId));
+            Assert.Equal(new long[] { 3, 5 }, server.Accounts.Single().State.unitInventory.equipUnitSlot_list.Select(s => s.iUnitId));
 
             Session.Play(OpenArmy);
             Assert.Contains("_Text_(HP)_data \"290\"", Session.Screen("03_unit"));
@@ -101,8 +99,8 @@ public class ArmyTests
 
             Session.Play("tap DisassembleBtn", "wait 4");
             Assert.Contains("HeroName \"Hero Emblem\"", Session.Screen("m_Popup_Frame"));
-            Assert.DoesNotContain(State(server).unitInventory.unit_list, u => u.iStaticUnitId == 201);
-            Assert.Contains(State(server).itemInventory.item_list, i => i.iStaticItemId == 3000001);
+            Assert.DoesNotContain(server.Accounts.Single().State.unitInventory.unit_list, u => u.iStaticUnitId == 201);
+            Assert.Contains(server.Accounts.Single().State.itemInventory.item_list, i => i.iStaticItemId == 3000001);
 
             Session.Play("tap zBack", "wait 2");
             Assert.DoesNotContain("Sorceress", Session.Screen("Hero_Scroll_Panel"));
@@ -118,14 +116,14 @@ public class ArmyTests
         try
         {
             Session.Play("tap Unit_Slot_Plus", "wait 1", "tap PopupOK", "wait 4");
-            Assert.Equal(25, State(server).unitInventory.iUnitSlotNumber);
-            Assert.Equal(90, State(server).user.iUserGem);
+            Assert.Equal(25, server.Accounts.Single().State.unitInventory.iUnitSlotNumber);
+            Assert.Equal(90, server.Accounts.Single().State.user.iUserGem);
             Assert.Equal(25, SettingManager.instance.m_iNowMaxUnitSlot);
             Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.SLOT_PLUS_SUCCESS, Popup_UI_Controller.instance.GetModeStyle());
 
-            State(server).user.iUserGem = 5;
+            server.Accounts.Single().State.user.iUserGem = 5;
             Session.Play("tap PopupOK", "wait 1", "tap Unit_Slot_Plus", "wait 1", "tap PopupOK", "wait 4");
-            Assert.Equal(25, State(server).unitInventory.iUnitSlotNumber);
+            Assert.Equal(25, server.Accounts.Single().State.unitInventory.iUnitSlotNumber);
             Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.GEM_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
             Assert.Empty(Engine.Exceptions);
         }
@@ -206,13 +204,13 @@ public class ArmyTests
             Assert.Contains("_use_coin \"21\"", Session.Screen("Pop_Info"));
             Session.Play("tap bt_OK", "wait 4");
             Assert.Contains("m_N_Coin_Text \"5021\"", Session.Screen("m_N_Coin_Text"));
-            Assert.Equal(5021, State(server).user.iUserCoin);
+            Assert.Equal(5021, server.Accounts.Single().State.user.iUserCoin);
             Assert.DoesNotContain("Archer", Session.Screen("Unit_Inven_Scroll_Panel"));
 
             Session.Play("tap m_Unit_Inven_Sell_Button", "wait 1", "tap PopupOK", "wait 4");
             Assert.DoesNotContain("Spearman", Session.Screen("Unit_Inven_Scroll_Panel"));
-            Assert.Equal(new[] { 200, 100, 201 }, State(server).unitInventory.unit_list.Select(u => u.iStaticUnitId));
-            Assert.Equal(5021, State(server).user.iUserCoin);
+            Assert.Equal(new[] { 200, 100, 201 }, server.Accounts.Single().State.unitInventory.unit_list.Select(u => u.iStaticUnitId));
+            Assert.Equal(5021, server.Accounts.Single().State.user.iUserCoin);
             Assert.Empty(Engine.Exceptions);
         }
         finally { server.Stop(); }
@@ -259,9 +257,9 @@ public class ArmyTests
                          "tap m_Upgrade_Script_Upgrade", "wait 6");
             Assert.Contains("m_Upgrade_Center_Level \"2\"", Session.Screen("m_Upgrade_Center_Level"));
             Assert.Contains("m_Up_Lv_UP_Text \"+1\"", Session.Screen("ef_success(Clone)"));
-            Assert.Equal(2, State(server).unitInventory.unit_list.Single(u => u.iStaticUnitId == 200).iUnitMastery);
-            Assert.DoesNotContain(State(server).itemInventory.item_list, i => i.iStaticItemId == 4000001);
-            Assert.Equal(4950, State(server).user.iUserCoin);
+            Assert.Equal(2, server.Accounts.Single().State.unitInventory.unit_list.Single(u => u.iStaticUnitId == 200).iUnitMastery);
+            Assert.DoesNotContain(server.Accounts.Single().State.itemInventory.item_list, i => i.iStaticItemId == 4000001);
+            Assert.Equal(4950, server.Accounts.Single().State.user.iUserCoin);
             Assert.Empty(Engine.Exceptions);
         }
         finally { server.Stop(); }
@@ -276,7 +274,7 @@ public class ArmyTests
         {
             Assert.Contains("_icon_lock_02", Session.Screen("m_UpgradeCenter_Frame(Clone)"));
             Session.Play("tap slot_02", "wait 1", "tap PopupOK", "wait 4");
-            Assert.Equal(new[] { 2, 95 }, new[] { State(server).user.iMaterialSlotNumber, State(server).user.iUserGem });
+            Assert.Equal(new[] { 2, 95 }, new[] { server.Accounts.Single().State.user.iMaterialSlotNumber, server.Accounts.Single().State.user.iUserGem });
             Assert.DoesNotContain("_icon_lock_02", Session.Screen("m_UpgradeCenter_Frame(Clone)"));
             Assert.Empty(Engine.Exceptions);
         }
@@ -309,9 +307,9 @@ public class ArmyTests
             Session.Play(evolve);
             Session.Play("wait 5");
             Assert.Contains("m_Upgrade_Center_Name \"Paladin\"", Session.Screen("m_Upgrade_Center_Name"));
-            Assert.Equal(202, State(server).unitInventory.unit_list.Single(u => u.iUnitId == 1).iStaticUnitId);
-            Assert.DoesNotContain(State(server).itemInventory.item_list, i => i.iStaticItemId == 3000001);
-            Assert.Equal(3950, State(server).user.iUserCoin);
+            Assert.Equal(202, server.Accounts.Single().State.unitInventory.unit_list.Single(u => u.iUnitId == 1).iStaticUnitId);
+            Assert.DoesNotContain(server.Accounts.Single().State.itemInventory.item_list, i => i.iStaticItemId == 3000001);
+            Assert.Equal(3950, server.Accounts.Single().State.user.iUserCoin);
             Assert.Empty(Engine.Exceptions);
         }
         finally { server.Stop(); }

@@ -22,11 +22,10 @@ public class BattleTests
     static readonly string[] Lose = Lines(Team, Fight);
     static readonly string[] Boxes = { "tap Battle_Popup_OK_Button", "wait 10" };
     // the cash shop's gem products: a coin pack for 50 gems twice spends the new account's 100; the boost pack (1 hour)
-    static readonly string[] Shop = { "tap Menu_Controller m_MenuMode=MENU_1", "wait 1", "tap MenuLR_Controller MenuNumber=MENU_COIN", "wait 1" };
-    static readonly string[] SpendGems = Lines(Shop, new[] { "tap GoodTab_Button_Controller TabNumber=COIN_PACK", "wait 1",
+    static readonly string[] SpendGems = Lines(Session.CashShop, new[] { "tap GoodTab_Button_Controller TabNumber=COIN_PACK", "wait 1",
         "tap Cash_Controller m_iCash_Static_Product=6", "wait 1", "tap PopupOK_Move", "wait 2", "tap OK_Button", "wait 1",
         "tap Cash_Controller m_iCash_Static_Product=6", "wait 1", "tap PopupOK_Move", "wait 2", "tap OK_Button", "wait 1", "tap Menu_Bar_Back_Button", "wait 1" });
-    static readonly string[] Boost = Lines(Shop, new[] { "tap GoodTab_Button_Controller TabNumber=BOOST_PACK", "wait 1",
+    static readonly string[] Boost = Lines(Session.CashShop, new[] { "tap GoodTab_Button_Controller TabNumber=BOOST_PACK", "wait 1",
         "tap Cash_Controller m_iCash_Static_Product=4", "wait 1", "tap PopupOK_Move", "wait 2", "tap OK_Button", "wait 1", "tap Menu_Bar_Back_Button", "wait 1" });
 
     static string[] Lines(params string[][] parts) { return parts.SelectMany(p => p).ToArray(); }
@@ -48,11 +47,6 @@ public class BattleTests
         }
     }
 
-    static int Count(StringWriter log, string command)
-    {
-        return log.ToString().Split('\n').Count(l => l.StartsWith(command + " ") && l.Trim().EndsWith("-> 0"));
-    }
-
     static int Knights(GameServer.Account acc) { return acc.State.unitInventory.unit_list.Count(u => u.iStaticUnitId == 200); }
 
     // An ally, two more units and another leader; leaving the team setting keeps the team (equip_unit).
@@ -69,7 +63,7 @@ public class BattleTests
             Assert.Contains("m_Hero_Equip", sorceress);
 
             Session.Play("tap Menu_Bar_Back_Button", "wait 3");
-            Assert.Equal(1, Count(log, "equip_unit"));
+            Assert.Equal(1, Session.Succeeded(log, "equip_unit"));
             Assert.Equal(new[] { 201, 100, 101, 104 }, acc.State.unitInventory.equipUnitSlot_list.Select(u => u.iStaticUnitId));
         });
     }
@@ -80,7 +74,7 @@ public class BattleTests
         StringWriter log = new StringWriter();
         Run(log, Lines(Team, new[] { "tap bt_battle", "wait 3" }), (server, acc) =>
         {
-            Assert.Equal(1, Count(log, "battle_start"));
+            Assert.Equal(1, Session.Succeeded(log, "battle_start"));
             Assert.Equal(7, Application.loadedLevel);
             Assert.Equal(3, BattleManager.instance.GetBattleEnemyInfo().iTotalWave);
             Assert.Equal(18, acc.State.user.iUserEnergy);      // stage 2-1 costs 2
@@ -95,7 +89,7 @@ public class BattleTests
         Run(log, Lines(Team, Units, Fight), (server, acc) =>
         {
             Assert.True(BattleManager.instance.GetBattleWin());
-            Assert.Equal(3, Count(log, "alive"));
+            Assert.Equal(3, Session.Succeeded(log, "alive"));
             string result = Session.Screen("m_Battle_Result_Frame");
             Assert.Contains("m_Battle_Win_Frame", result);
             Assert.Contains("m_Battle_Scenario_Coin_Text \"60\"", result);
@@ -112,7 +106,7 @@ public class BattleTests
         Run(log, Lines(Team, Fight), (server, acc) =>
         {
             Assert.False(BattleManager.instance.GetBattleWin());
-            Assert.Equal(1, Count(log, "battle_result"));
+            Assert.Equal(1, Session.Succeeded(log, "battle_result"));
             string result = Session.Screen("m_Battle_Result_Frame");
             Assert.Contains("m_Battle_Lose_Frame", result);
             Assert.Contains("m_Battle_Lose_ReStart_Gem \"*5\"", result);
@@ -161,9 +155,9 @@ public class BattleTests
         StringWriter log = new StringWriter();
         Run(log, Lines(Lose, new[] { "tap Battle_Reset_Button", "wait 60" }), (server, acc) =>
         {
-            Assert.Equal(1, Count(log, "scenario_battle_continue"));
+            Assert.Equal(1, Session.Succeeded(log, "scenario_battle_continue"));
             Assert.Equal(95, acc.State.user.iUserGem);
-            Assert.Equal(2, Count(log, "battle_result"));
+            Assert.Equal(2, Session.Succeeded(log, "battle_result"));
             Assert.Contains("m_Battle_Win_Frame", Session.Screen("m_Battle_Result_Frame"));
             Assert.Contains("m_User_Gem_Text \"95\"", Session.Screen("m_User_Gem_Text"));
         });
@@ -196,11 +190,11 @@ public class BattleTests
             Session.Play("tap Battle_Buy_Gem_Controller", "wait 1");
             Assert.Contains("$0.99", Session.Screen("m_Battle_Cash_Popup_Frame"));
             Session.Play("tap Battle_Cash_Buy_Button", "wait 3");
-            Assert.Equal(1, Count(log, "ready_buy_cash_product"));
-            Assert.Equal(0, Count(log, "buy_cash_product"));
+            Assert.Equal(1, Session.Succeeded(log, "ready_buy_cash_product"));
+            Assert.Equal(0, Session.Succeeded(log, "buy_cash_product"));
             Assert.Contains("_Title_Contents \"The purchase failed.\"", Session.Screen("m_AlertFrame"));
             Assert.Equal(0, acc.State.user.iUserGem);
-            Assert.Equal(0, Count(log, "scenario_battle_continue"));
+            Assert.Equal(0, Session.Succeeded(log, "scenario_battle_continue"));
         });
     }
 
@@ -242,7 +236,7 @@ public class BattleTests
         StringWriter log = new StringWriter();
         Run(log, Lines(Lose, new[] { "tap Battle_NoReset_Button", "wait 12", "tap Battle_Alliance_Join_Button", "wait 3" }), (server, acc) =>
         {
-            Assert.Equal(1, Count(log, "request_friend"));
+            Assert.Equal(1, Session.Succeeded(log, "request_friend"));
             Assert.Contains("_Title_Contents \"Alliance join success\"", Session.Screen("m_Adverture_Popup_Frame"));
             Session.Play("tap Battle_Alliance_Cancel_Button", "wait 8");
             Assert.Equal(5, Application.loadedLevel);
@@ -269,7 +263,7 @@ public class BattleTests
         {
             Assert.Contains("_name \"2-1  Misty Lake\"", Session.Screen("m_N_Out_Soldier_Setting_Bar"));
             Session.Play("tap m_Script_Setting_Friend", "wait 1", "tap bt_battle", "wait 3");
-            Assert.Equal(2, Count(log, "battle_start"));
+            Assert.Equal(2, Session.Succeeded(log, "battle_start"));
             Assert.Equal(7, Application.loadedLevel);
             Assert.Equal(201, BattleManager.instance.GetReStartBattleInfo().iStaticStageId);
         });
@@ -282,7 +276,7 @@ public class BattleTests
         StringWriter log = new StringWriter();
         Run(log, Lines(Lose, new[] { "tap Test_OK_Button", "wait 60" }), (server, acc) =>
         {
-            Assert.Equal(1, Count(log, "scenario_battle_continue"));
+            Assert.Equal(1, Session.Succeeded(log, "scenario_battle_continue"));
             Session.Play("tap Test_NO_Button", "wait 1");
             Assert.Contains("m_Result_Lose_2_PVE_Frame", Session.Screen("m_Result_Lose_Frame"));
         });
@@ -321,7 +315,7 @@ public class BattleTests
         Run(log, Lines(Team.Take(Team.Length - 2).ToArray(), new[] { "tap bt_battle", "wait 2" }), (server, acc) =>
         {
             Assert.Contains("_Title_Contents \"Alliance equip slot error\"", Session.Screen("m_Popup_Frame"));
-            Assert.Equal(0, Count(log, "battle_start"));
+            Assert.Equal(0, Session.Succeeded(log, "battle_start"));
         });
     }
 
@@ -370,8 +364,7 @@ public class BattleTests
     [Fact]
     public void M14_ABossStagesClearIsSharedThroughTheHub()
     {
-        C2SHub2Plugin.C2SHub.plugin = new C2SHub2Plugin.C2SHub();
-        GameServer.Server server = Session.Start(new StringWriter(), true);
+        GameServer.Server server = Session.Start(new StringWriter(), new C2SHub2Plugin.C2SHub());
         try
         {
             Session.Play(Session.Boot);
@@ -395,15 +388,13 @@ public class BattleTests
     public void M2_ThePrologueEndsInTheFirstBattleWhoseWinOpensTheFirstNode()
     {
         StringWriter log = new StringWriter();
-        GameServer.Server server = Session.Start(log);
+        GameServer.Server server = Session.Start(log, testStage: 1);
         try
         {
-            SettingManager.instance.m_eLevelTest = SettingManager.SWITCH.ON;
-            SettingManager.instance.m_iStaticStageId = 1;
             Session.Play(Session.Boot);
             Session.Play("tap m_Story_Dialog_Frame", "wait 1", "tap m_Story_Dialog_Frame", "wait 1", "tap m_Story_Dialog_Frame", "wait 60");
-            Assert.Equal(1, Count(log, "battle_start"));
-            Assert.Equal(1, Count(log, "battle_result"));
+            Assert.Equal(1, Session.Succeeded(log, "battle_start"));
+            Assert.Equal(1, Session.Succeeded(log, "battle_result"));
             Assert.Equal(5, Application.loadedLevel);
             GameServer.ScenarioDto scenario = server.Accounts.Single().State.scenario;
             Assert.Equal(101, scenario.iStaticStageId);

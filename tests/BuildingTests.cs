@@ -24,8 +24,6 @@ public class BuildingTests : IDisposable
 
     GameServer.AccountState Account { get { return m_server.Accounts.Single().State; } }
 
-    static GameStateManager.GAME_STATE State { get { return GameStateManager.instance.GetGameState(); } }
-
     static int Coin { get { return Game_Ui_Controller.instance.GetCoin(); } }
 
     // The build menu's tab, and a tap on the card of that building.
@@ -52,20 +50,12 @@ public class BuildingTests : IDisposable
 
     GameServer.BuildingDto Building(long clientId) { return Account.building_list.Single(b => b.iClientBuildingId == clientId); }
 
-    int Packs { get { return m_log.ToString().Split('\n').Count(l => l.StartsWith("pack idx=")); } }
-
-    static string Screen(string name) { return Session.Screen(name); }
-
     // Battles of story stage 2-1 won (30 exp each, and the units of its drops) up to the level's maximum, back in the
     // town: the level-up popup.
     void WinUpToTheNextLevel()
     {
         int level = Account.user.iUserLevel;
-        for (int i = 0; i < 20 && Account.user.iUserLevel == level; i++)
-            Session.Play("tap MenuMain_Controller MenuNumber=MENU_STORY", "wait 3", "tap m_SenarioTop_Story", "wait 1", "tap StorySelectStage", "wait 3",
-                         "tap m_Script_Setting_Friend", "wait 1", "tap SettingTab_Button_Controller m_SettingTab=TAB_UNIT", "wait 1",
-                         "tap Unit_Inven_Equip_Controller bSoldier_Equip=True", "wait 1", "tap Unit_Inven_Equip_Controller bSoldier_Equip=True", "wait 1",
-                         "tap bt_battle", "wait 60", "tap Battle_Out_Go_Home", "wait 2", "tap Battle_Alliance_Cancel_Button", "wait 5");
+        for (int i = 0; i < 20 && Account.user.iUserLevel == level; i++) Session.BattleOfStoryStage21(true);
     }
 
     // Redesign mode (C4) as the player enters it: the level-up to 6, then the popup's Go to the level's new contents,
@@ -75,9 +65,9 @@ public class BuildingTests : IDisposable
     {
         Account.bReview = true;
         WinUpToTheNextLevel();
-        Assert.Contains("m_ObjShortCutBtn", Screen("m_Level_Up_Frame(Clone)"));
+        Assert.Contains("m_ObjShortCutBtn", Session.Screen("m_Level_Up_Frame(Clone)"));
         Session.Play("tap ShortCut_Button", "wait 1");
-        Assert.Equal(GameStateManager.GAME_STATE.MODIFY, State);
+        Assert.Equal(GameStateManager.GAME_STATE.MODIFY, GameStateManager.instance.GetGameState());
     }
 
     [Fact]
@@ -97,14 +87,14 @@ public class BuildingTests : IDisposable
     public void TheMageTowerUpgradeCenterAndTrainingCenterTapsReachTheirScreens()
     {
         Session.Play("tap TrainingCenter_01(Clone)", "wait 1");      // its handler is empty
-        Assert.Equal(GameStateManager.GAME_STATE.NORMAL, State);
+        Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
 
         Session.Play("tap MageTower_01(Clone)", "wait 1");
-        Assert.Equal(GameStateManager.GAME_STATE.VIEW_SKILL_PRODUCE_SELECT, State);
+        Assert.Equal(GameStateManager.GAME_STATE.VIEW_SKILL_PRODUCE_SELECT, GameStateManager.instance.GetGameState());
 
         Session.Play("tap Menu_Bar_Back_Button", "wait 1", "tap UpgradeCenter_01(Clone)", "wait 3");
         Assert.Contains("come_in_strengthen_unit idx=", m_log.ToString());
-        Assert.Equal(GameStateManager.GAME_STATE.VIEW_UPGRADE_CENTER, State);
+        Assert.Equal(GameStateManager.GAME_STATE.VIEW_UPGRADE_CENTER, GameStateManager.instance.GetGameState());
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -163,7 +153,7 @@ public class BuildingTests : IDisposable
         Assert.Equal(new[] { 13, 13 }, new[] { shop.iPosX, shop.iPosY });
         Assert.Contains("pack idx=", m_log.ToString());
         Session.Play("tap m_N_MoveBar_Hiden_Button", "wait 1");
-        Assert.Equal(GameStateManager.GAME_STATE.NORMAL, State);
+        Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -251,15 +241,15 @@ public class BuildingTests : IDisposable
         Session.Play("wait 121");
         TapBuilding(9);
         Session.Play("wait 3");
-        Assert.Contains("m_N_Mana_Text \"30/30\"", Screen("m_N_Mana_Text"));
+        Assert.Contains("m_N_Mana_Text \"30/30\"", Session.Screen("m_N_Mana_Text"));
         Assert.Equal(30, Account.user.iUserEnergy);
-        int packs = Packs;
+        int packs = Session.Logged(m_log, "pack").Length;
 
         Session.Play("wait 121");
         TapBuilding(9);
         Session.Play("wait 3");
-        Assert.Contains("m_N_Mana_Text \"30/30\"", Screen("m_N_Mana_Text"));
-        Assert.Equal(packs, Packs);
+        Assert.Contains("m_N_Mana_Text \"30/30\"", Session.Screen("m_N_Mana_Text"));
+        Assert.Equal(packs, Session.Logged(m_log, "pack").Length);
         Assert.Equal(NormalGameManager.BUILD_STATE.PRODUCE_COMPLETE, Engine.FindActive("TowerCristal_02(Clone)").transform.parent.GetComponent<BaseBuildObject>().GetBuildState());
         Assert.Empty(Engine.Exceptions);
     }
@@ -270,7 +260,7 @@ public class BuildingTests : IDisposable
     {
         TapBuilding(5);
         Session.Play("wait 1");
-        foreach (string unit in new[] { "Swordsman", "Archer", "Wolf" }) Assert.Contains("m_Unit_Name \"" + unit + "\"", Screen("Unit_Make_Scroll_Grid"));
+        foreach (string unit in new[] { "Swordsman", "Archer", "Wolf" }) Assert.Contains("m_Unit_Name \"" + unit + "\"", Session.Screen("Unit_Make_Scroll_Grid"));
         TapMake(100);
         Session.Play("wait 3");
 
@@ -291,7 +281,7 @@ public class BuildingTests : IDisposable
         Session.Play("wait 151");
         TapBuilding(5);
         Session.Play("wait 3");
-        Assert.Contains("m_N_Human_Text \"7/20\"", Screen("m_N_Human_Text"));
+        Assert.Contains("m_N_Human_Text \"7/20\"", Session.Screen("m_N_Human_Text"));
         Assert.Equal(6, Account.unitInventory.unit_list.Single(u => u.iStaticUnitId == 100).iUnitNumber);
         Assert.Equal(7, Account.user.iTotalUnitsNumber);
 
@@ -322,7 +312,7 @@ public class BuildingTests : IDisposable
         Session.Play("wait 1", "tap [Card]32_Corp(Clone)#1", "wait 1", "tap PopupOK_Move", "wait 3");
         TapBuilding(6);
         Session.Play("wait 1");
-        Assert.Matches("State_Text \"00:00:5\\d\"", Screen("GageBar(Clone)"));
+        Assert.Matches("State_Text \"00:00:5\\d\"", Session.Screen("GageBar(Clone)"));
 
         Session.Play("tap GageBar(Clone)", "wait 1", "tap PopupOK", "wait 3");
         Assert.Equal(100 - 1, Game_Ui_Controller.instance.GetGem());
@@ -336,7 +326,7 @@ public class BuildingTests : IDisposable
     public void AHousesMiniBarShowsItsPopulation()
     {
         Session.Play("tap House_01(Clone)", "wait 1");
-        Assert.Contains("Number \"+10\"", Screen("MiniBar(Clone)"));
+        Assert.Contains("Number \"+10\"", Session.Screen("MiniBar(Clone)"));
         Assert.Empty(Engine.Exceptions);
     }
 }

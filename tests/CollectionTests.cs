@@ -24,22 +24,11 @@ public class CollectionTests
     static GameServer.Server Boot(int testStage, params string[] lines)
     {
         log = new StringWriter();
-        GameServer.Server server = Session.Start(log);
-        if (testStage >= 0)
-        {
-            SettingManager.instance.m_eLevelTest = SettingManager.SWITCH.ON;
-            SettingManager.instance.m_iStaticStageId = testStage;
-        }
+        GameServer.Server server = Session.Start(log, testStage: testStage);
         Session.Play(Session.Boot);
         Session.Play(lines);
         return server;
     }
-
-    static GameServer.Account Account(GameServer.Server server) { return server.Accounts.Single(); }
-
-    static int Count(string command) { return log.ToString().Split('\n').Count(l => l.StartsWith(command + " ")); }
-
-    static string Text(String_Define.T_String key) { return LocalizeManager.instance.GetLocalTextLanguage(key); }
 
     // the hero picture of the collection's hero info popup (grey: a hero not had)
     static Color Picture() { return Engine.FindActive("m_Hero_Img").GetComponent<UITexture>().color; }
@@ -50,14 +39,14 @@ public class CollectionTests
         GameServer.Server server = Boot(OpenCollection);
         try
         {
-            Assert.Equal(1, Count("come_in_collection"));
+            Assert.Equal(1, Session.Logged(log, "come_in_collection").Length);
             string tabs = Session.Screen("m_Collection_Tab_Grid");
             Assert.Contains("m_Icon_01_Name \"Human\"", tabs);
             Assert.Contains("m_Icon_Persent_Text \"[FFE400]50%[-]\"", tabs);
             Assert.Contains("m_Icon_02_Name \"Elf\"", tabs);
             Assert.Contains("m_Icon_Persent_Text \"[00B700]MAX[-]\"", tabs);
             Assert.Contains("m_Collection_Tab_Name \"Human Heroes\"", Session.Screen("m_Collection_Tab_Name"));
-            Assert.Equal(new[] { 200, 201 }, Account(server).collectionUnit_list.Select(c => c.iStaticUnitId));
+            Assert.Equal(new[] { 200, 201 }, server.Accounts.Single().collectionUnit_list.Select(c => c.iStaticUnitId));
             Assert.Empty(Engine.Exceptions);
         }
         finally { server.Stop(); }
@@ -96,20 +85,20 @@ public class CollectionTests
         try
         {
             Session.Play("tap m_Reward_Button", "wait 1");                       // the Human collection: not complete
-            Assert.Equal(0, Count("take_collection_reward"));
+            Assert.Equal(0, Session.Logged(log, "take_collection_reward").Length);
 
             Session.Play("tap Collection_Type_Controller m_CollectionID=2", "wait 1");
             Assert.NotEqual("", Session.Screen("m_Reward_On"));
             Session.Play("tap m_Reward_Button", "wait 2");
             Assert.Contains("take_collection_reward idx=", log.ToString());
-            Assert.Equal(5500, Account(server).State.user.iUserCoin);
-            Assert.Equal(200, Account(server).State.user.iFriendshipPoint);
-            Assert.Equal(1, Account(server).State.user.iCoupon);
+            Assert.Equal(5500, server.Accounts.Single().State.user.iUserCoin);
+            Assert.Equal(200, server.Accounts.Single().State.user.iFriendshipPoint);
+            Assert.Equal(1, server.Accounts.Single().State.user.iCoupon);
             Assert.Equal("", Session.Screen("m_Reward_On"));
             Assert.NotEqual("", Session.Screen("m_Reward_Complete"));
 
             Session.Play("tap m_Reward_Button", "wait 1");                       // done: not again
-            Assert.Equal(1, Count("take_collection_reward"));
+            Assert.Equal(1, Session.Logged(log, "take_collection_reward").Length);
             Session.Play("tap Collection_Back_Button", "wait 5");
             Assert.Contains("m_N_Coin_Text \"5500\"", Session.Screen("m_N_Coin_Text"));
             Assert.Empty(Engine.Exceptions);
@@ -147,13 +136,13 @@ public class CollectionTests
         try
         {
             Session.Play("tap Collection_Back_Button", "wait 5");
-            Assert.Equal(2, Count("full_synchronize"));
+            Assert.Equal(2, Session.Logged(log, "full_synchronize").Length);
             Assert.Equal(5, Application.loadedLevel);
-            Assert.Contains("m_N_Level_Text \"" + Account(server).State.user.iUserLevel + "\"", Session.Screen("m_N_Level_Text"));
+            Assert.Contains("m_N_Level_Text \"" + server.Accounts.Single().State.user.iUserLevel + "\"", Session.Screen("m_N_Level_Text"));
 
             Session.Play(OpenCollection);
             Session.Play("key Escape", "wait 5");
-            Assert.Equal(3, Count("full_synchronize"));
+            Assert.Equal(3, Session.Logged(log, "full_synchronize").Length);
             Assert.Equal(5, Application.loadedLevel);
             Assert.Empty(Engine.Exceptions);
         }
@@ -172,11 +161,11 @@ public class CollectionTests
             Assert.Equal(GameStateManager.GAME_STATE.VIEW_GAMBLE, GameStateManager.instance.GetGameState());
 
             Session.Play("tap GaCha_Back_Button", "wait 2");
-            GameServer.ItemInventoryDto items = Account(server).State.itemInventory;
+            GameServer.ItemInventoryDto items = server.Accounts.Single().State.itemInventory;
             items.iItemSlotNumber = items.item_list.Count;
             Session.Play(OpenGacha);
             Assert.Matches("come_in_gacha idx=\\d+ -> 12301", log.ToString());
-            Assert.Contains("_Title_Contents \"" + Text(String_Define.T_String.TB_ITEM_SLOT_MAX_TEXT) + "\"", Session.Screen("m_Popup_Normal_Frame(Clone)"));
+            Assert.Contains("_Title_Contents \"" + Session.Text(String_Define.T_String.TB_ITEM_SLOT_MAX_TEXT) + "\"", Session.Screen("m_Popup_Normal_Frame(Clone)"));
             Assert.Equal("", Session.Screen("m_GaCha_Frame"));
             Assert.Empty(Engine.Exceptions);
         }
@@ -192,8 +181,8 @@ public class CollectionTests
             Session.Play(OpenGacha);
             Session.Play("tap GaCha_TapBar_Controller GaCha_Type=GACHA_HERO_SUMMONS", "wait 1");
             string boxes = Session.Screen("m_GaCha_Popup_Frame(Clone)");
-            Assert.Contains("_Title \"" + Text(String_Define.T_String.TB_RARE_GACHA) + "\"\n      mFont\n    _Price \"1\"", boxes);    // a coupon
-            Assert.Contains("_Title \"" + Text(String_Define.T_String.TB_RARE_TEN_GACHA) + "\"\n      mFont\n    _Price \"270\"", boxes);
+            Assert.Contains("_Title \"" + Session.Text(String_Define.T_String.TB_RARE_GACHA) + "\"\n      mFont\n    _Price \"1\"", boxes);    // a coupon
+            Assert.Contains("_Title \"" + Session.Text(String_Define.T_String.TB_RARE_TEN_GACHA) + "\"\n      mFont\n    _Price \"270\"", boxes);
             Assert.Equal("", Session.Screen("m_GaCha_Frame"));
 
             Session.Play("tap GaCha_Popup_Back_Button", "wait 1", "tap GaCha_TapBar_Controller GaCha_Type=GACHA_ITEM_SUMMONS", "wait 1");
@@ -203,7 +192,7 @@ public class CollectionTests
 
             Session.Play("tap GaCha_Popup_Back_Button", "wait 1", "tap GaCha_TapBar_Controller GaCha_Type=GACHA_FP_SUMMONS", "wait 1");
             boxes = Session.Screen("m_GaCha_Popup_Frame(Clone)");
-            Assert.Contains("_Title \"" + Text(String_Define.T_String.TB_FB_GACHA) + "\"\n      mFont\n    _Price \"200\"", boxes);
+            Assert.Contains("_Title \"" + Session.Text(String_Define.T_String.TB_FB_GACHA) + "\"\n      mFont\n    _Price \"200\"", boxes);
             Assert.DoesNotContain("Box_02", boxes);
             Assert.Empty(Engine.Exceptions);
         }
@@ -217,7 +206,7 @@ public class CollectionTests
         try
         {
             Session.Play(OpenGacha);
-            GameServer.AccountState state = Account(server).State;
+            GameServer.AccountState state = server.Accounts.Single().State;
             int items = state.itemInventory.item_list.Count, gems = state.user.iUserGem;
             Session.Play("tap GaCha_TapBar_Controller GaCha_Type=GACHA_HERO_SUMMONS", "wait 1", "tap Box_01", "wait 6");    // a coupon
             string hero = TableManager.instance.GetUnitTableMap()[state.unitInventory.unit_list.Last().iStaticUnitId].szName;
@@ -254,11 +243,11 @@ public class CollectionTests
         try
         {
             Session.Play("tap GaCha_TapBar_Controller GaCha_Type=GACHA_ITEM_SUMMONS", "wait 1", "tap Box_02", "wait 1");    // ten: 270 gems
-            Assert.Contains("_Title_Contents \"" + Text(String_Define.T_String.TB_POPUP_GEM_SHORTAGE_CONTENTS) + "\"", Session.Screen("m_Popup_Normal_Frame(Clone)"));
+            Assert.Contains("_Title_Contents \"" + Session.Text(String_Define.T_String.TB_POPUP_GEM_SHORTAGE_CONTENTS) + "\"", Session.Screen("m_Popup_Normal_Frame(Clone)"));
             Session.Play("tap PopupCancel", "wait 1", "tap GaCha_Popup_Back_Button", "wait 1");
             Session.Play("tap GaCha_TapBar_Controller GaCha_Type=GACHA_FP_SUMMONS", "wait 1", "tap Box_01", "wait 1");
-            Assert.Contains("_Title_Contents \"" + Text(String_Define.T_String.TB_FRIEND_POINT_SHORTAGE) + "\"", Session.Screen("m_Popup_Normal_Frame(Clone)"));
-            Assert.Equal(0, Count("gacha"));
+            Assert.Contains("_Title_Contents \"" + Session.Text(String_Define.T_String.TB_FRIEND_POINT_SHORTAGE) + "\"", Session.Screen("m_Popup_Normal_Frame(Clone)"));
+            Assert.Equal(0, Session.Logged(log, "gacha").Length);
             Assert.Empty(Engine.Exceptions);
         }
         finally { server.Stop(); }
@@ -275,7 +264,7 @@ public class CollectionTests
             Assert.Contains("_Title \"Gacha\"", Session.Screen("m_GaCha_Frame"));
 
             Session.Play("tap GaCha_Back_Button", "wait 2");
-            Assert.Equal(1, Count("info_pack"));
+            Assert.Equal(1, Session.Logged(log, "info_pack").Length);
             Assert.Equal("", Session.Screen("m_GaCha_Frame"));
             Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
             Assert.Empty(Engine.Exceptions);
@@ -291,11 +280,11 @@ public class CollectionTests
         try
         {
             Assert.Contains("_Price \"0\"", Session.Screen("m_GaCha_Popup_Frame(Clone)"));
-            int units = Account(server).State.unitInventory.unit_list.Sum(u => u.iUnitNumber);
+            int units = server.Accounts.Single().State.unitInventory.unit_list.Sum(u => u.iUnitNumber);
 
             Session.Play("tap Box_01", "wait 6");
             Assert.Matches("Label\\(unit\\) \"(Swordsman|Archer|Wolf)\"", Session.Screen("m_Popup_GaCha_Frame(Clone)"));
-            Assert.Equal(units + 1, Account(server).State.unitInventory.unit_list.Sum(u => u.iUnitNumber));
+            Assert.Equal(units + 1, server.Accounts.Single().State.unitInventory.unit_list.Sum(u => u.iUnitNumber));
             Assert.True(StoryManager.instance.GetStoryPlay());
 
             Session.Play("wait 5");                                             // the reward's time, then the popup closes

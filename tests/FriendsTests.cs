@@ -73,8 +73,7 @@ public class FriendsTests
     [Fact]
     public void InviteTabAsAHubGuestShowsTheHubLoginPopup()
     {
-        C2SHub.plugin = new C2SHub();
-        server = Session.Start(log, true);
+        server = Session.Start(log, new C2SHub());
         try
         {
             Session.Play(Session.Boot);
@@ -128,8 +127,7 @@ public class FriendsTests
     [Fact]
     public void InviteHubFriendsAndGetTheInviteReward()
     {
-        C2SHub.plugin = new C2SHub();
-        server = Session.Start(log, true);
+        server = Session.Start(log, new C2SHub());
         try
         {
             Session.Play(Session.Boot);

@@ -15,13 +15,6 @@ public class HubLoginTests
     private static readonly string[] Title = { "wait 5", "tap Notice_OK_Button", "wait 1" };
     private static readonly string[] GameStart = { "tap Game_Start_Controller", "wait 5" };
 
-    // The device's hub state (a C2SHub), the server in this process, the Player's start with the hub on.
-    private static GameServer.Server StartServer(StringWriter log, C2SHub device)
-    {
-        C2SHub.plugin = device;
-        return Session.Start(log, true);
-    }
-
     private static void AssertInTownWithTheAccountsValues(GameServer.Account account)
     {
         Assert.Empty(Engine.Exceptions);
@@ -37,7 +30,7 @@ public class HubLoginTests
     public void GuestOnANewDeviceIsCreatedByTheHubAndLogsInWithHub2GuestLoginToTheTown()
     {
         StringWriter log = new StringWriter();
-        GameServer.Server server = StartServer(log, new C2SHub());
+        GameServer.Server server = Session.Start(log, new C2SHub());
         try
         {
             Session.Play(Title);
@@ -67,7 +60,7 @@ public class HubLoginTests
     public void ReturningGuestIsSignedInWithGuestAuthAndLogsIntoTheSameAccount()
     {
         StringWriter log = new StringWriter();
-        GameServer.Server server = StartServer(log, new C2SHub());
+        GameServer.Server server = Session.Start(log, new C2SHub());
         try
         {
             PlayerPrefs.SetString("Hub20_guestuid", "5000042");     // kept from an earlier run
@@ -123,7 +116,7 @@ public class HubLoginTests
         C2SHub device = new C2SHub();
         string uid = BindDevice(device);
         StringWriter log = new StringWriter();
-        GameServer.Server server = StartServer(log, device);
+        GameServer.Server server = Session.Start(log, device);
         try
         {
             Session.Play(Title);        // device/registered: yes, so Auth and user/me
@@ -143,7 +136,7 @@ public class HubLoginTests
         C2SHub device = new C2SHub();
         string uid = BindDevice(device);
         StringWriter log = new StringWriter();
-        GameServer.Server server = StartServer(log, device);
+        GameServer.Server server = Session.Start(log, device);
         try
         {
             Session.Play(Title);

@@ -11,17 +11,6 @@ using Xunit;
 [Collection("Engine")]
 public class NetworkErrorTests
 {
-    private static string Text(String_Define.T_String key)
-    {
-        return LocalizeManager.instance.GetLocalTextLanguage(key);
-    }
-
-    // the server's log lines of that command since the server went down
-    private static string[] Requests(StringWriter log, int since, string command)
-    {
-        return log.ToString().Substring(since).Split('\n').Where(l => l.StartsWith(command + " ")).Select(l => l.Trim()).ToArray();
-    }
-
     [Fact]
     public void ServerNotAnsweringGivesResendsTheReconnectPopupThenTheNetworkEndPopupWhoseOkLoadsTheTitle()
     {
@@ -37,21 +26,21 @@ public class NetworkErrorTests
             int down = log.ToString().Length;
             Session.Play("tap Menu_Controller m_MenuMode=MENU_1", "wait 1", "tap MenuLR_Controller MenuNumber=MENU_OPTION", "wait 5");
             SysComManager sys = SysComManager.instance;
-            Assert.Single(Requests(log, down, "push_option_info"));
+            Assert.Single(Session.Logged(log, "push_option_info", down));
             Assert.False(sys.m_AlertFrame.activeSelf);
             Assert.True(sys.m_DelayFrameNet.activeSelf);
 
             // first resend (10 s later): no popup yet
             Session.Play("wait 10");
-            Assert.Equal(2, Requests(log, down, "push_option_info").Length);
+            Assert.Equal(2, Session.Logged(log, "push_option_info", down).Length);
             Assert.False(sys.m_AlertFrame.activeSelf);
 
             // second resend: the reconnect popup, without a button
             Session.Play("wait 10");
-            Assert.Equal(3, Requests(log, down, "push_option_info").Length);
+            Assert.Equal(3, Session.Logged(log, "push_option_info", down).Length);
             Assert.True(sys.m_AlertFrame.activeSelf);
             string popup = Session.Screen("m_AlertFrame");
-            Assert.Contains("_Title_Contents \"" + Text(String_Define.T_String.TB_GAMEERROR_NETWORK_RECONNECT) + "\"", popup);
+            Assert.Contains("_Title_Contents \"" + Session.Text(String_Define.T_String.TB_GAMEERROR_NETWORK_RECONNECT) + "\"", popup);
             Assert.Contains("error_code \"3000\"", popup);
             Assert.Contains("Not_Button", popup);
             Assert.DoesNotContain("OK_Button", popup);
@@ -60,19 +49,19 @@ public class NetworkErrorTests
             Session.Play("wait 20");
             Assert.Contains("error_code \"3000\"", Session.Screen("m_AlertFrame"));
             Session.Play("wait 10");
-            string[] sent = Requests(log, down, "push_option_info");
+            string[] sent = Session.Logged(log, "push_option_info", down);
             Assert.Equal(5, sent.Length);   // one send and four resends of the same command_idx
             Assert.Single(sent.Select(l => l.Split(' ')[1]).Distinct());
             Assert.Equal(4, sent.Count(l => l.Contains(" resend ")));
             popup = Session.Screen("m_AlertFrame");
-            Assert.Contains("_Title_Contents \"" + Text(String_Define.T_String.TB_GAMEERROR_NETWORK_END) + "\"", popup);
+            Assert.Contains("_Title_Contents \"" + Session.Text(String_Define.T_String.TB_GAMEERROR_NETWORK_END) + "\"", popup);
             Assert.Contains("error_code \"3001\"", popup);
             Assert.Contains("OK_Button", popup);
             Assert.DoesNotContain("Not_Button", popup);
 
             // no further resends once the queue is cleared
             Session.Play("wait 20");
-            Assert.Equal(5, Requests(log, down, "push_option_info").Length);
+            Assert.Equal(5, Session.Logged(log, "push_option_info", down).Length);
             Assert.Empty(Engine.Exceptions);
 
             // OK (SysComManager.ErrorProcess) closes the popup and loads the title

@@ -27,8 +27,6 @@ public class QuestsTests : IDisposable
 
     GameServer.QuestDto Quest(int id) { return Account.quest_list.SingleOrDefault(q => q.iStaticQuestId == id); }
 
-    static GameStateManager.GAME_STATE State { get { return GameStateManager.instance.GetGameState(); } }
-
     static readonly string[] Board = { "tap Menu_Controller m_MenuMode=MENU_1", "wait 1", "tap MenuLR_Controller MenuNumber=MENU_QUEST", "wait 2" };
 
     // The board's first card bought: its popup's OK, then the "bought" popup's OK.
@@ -72,7 +70,7 @@ public class QuestsTests : IDisposable
         string frame = Session.Screen("m_Story_Frame");
         Assert.Contains("Name \"A Growing Town\"", frame);
         Assert.Contains("Story \"Your people need food. Build a farm.\"", frame);
-        Assert.Equal(GameStateManager.GAME_STATE.QUEST_POPUP, State);
+        Assert.Equal(GameStateManager.GAME_STATE.QUEST_POPUP, GameStateManager.instance.GetGameState());
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -87,7 +85,7 @@ public class QuestsTests : IDisposable
         Assert.Contains("start_quest idx=6 -> 0", m_log.ToString());
         Assert.Equal(1, Quest(1001).iQuestStep);
         Assert.DoesNotContain("quest_new(Clone)", Session.Screen("m_Quest_Level"));
-        Assert.Equal(GameStateManager.GAME_STATE.NORMAL, State);
+        Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -123,7 +121,7 @@ public class QuestsTests : IDisposable
         string board = Session.Screen("Out_Scroll_Grid");
         foreach (string name in new[] { "Soldier Training", "Wheat Harvest", "Shopkeeper" }) Assert.Contains("Label(Name) \"" + name + "\"", board);
         Assert.Contains("Label(Money) \"200\"", board);
-        Assert.Equal(GameStateManager.GAME_STATE.QUEST_BUY, State);
+        Assert.Equal(GameStateManager.GAME_STATE.QUEST_BUY, GameStateManager.instance.GetGameState());
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -144,7 +142,7 @@ public class QuestsTests : IDisposable
         Assert.Contains("Label(Name) \"Town Builder\"", Session.Screen("Out_Scroll_Grid"));
         Session.Play("tap [Card]35_Quest(Clone)#1", "wait 1");
         Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.SUB_QUEST_NO_BUY, Popup_UI_Controller.instance.GetModeStyle());
-        Assert.Equal(3, m_log.ToString().Split('\n').Count(l => l.StartsWith("buy_sub_quest idx=")));
+        Assert.Equal(3, Session.Logged(m_log, "buy_sub_quest").Length);
         Assert.Equal(3, Account.quest_list.Count(q => q.iQuestCategory == 1));
         Assert.Empty(Engine.Exceptions);
     }
@@ -180,7 +178,7 @@ public class QuestsTests : IDisposable
         Assert.Contains("cancel_sub_quest idx=", m_log.ToString());
         Assert.Null(Quest(5001));
         Assert.DoesNotContain("quest_unit(Clone)", Session.Screen(null));
-        Assert.Equal(GameStateManager.GAME_STATE.NORMAL, State);
+        Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
         Assert.Empty(Engine.Exceptions);
     }
 }

@@ -12,26 +12,9 @@ using Xunit;
 [Collection("Engine")]
 public class ShopTests
 {
-    private static readonly string[] CashShop = { "tap Menu_Controller m_MenuMode=MENU_1", "wait 1", "tap MenuLR_Controller MenuNumber=MENU_COIN", "wait 1" };
     private static readonly string[] HonorShop = { "tap Menu_Controller m_MenuMode=MENU_1", "wait 1", "tap MenuLR_Controller MenuNumber=MENU_HONOR_SHOP", "wait 1" };
 
-    private static string Text(String_Define.T_String key) { return LocalizeManager.instance.GetLocalTextLanguage(key); }
-    private static string Text(int key) { return LocalizeManager.instance.GetLocalTextLanguage(key); }
-
-    private static GameServer.UserDto User(GameServer.Server server) { return server.Accounts.Single().State.user; }
-
     private static int Count(string text, string part) { return text.Split(new[] { part }, StringSplitOptions.None).Length - 1; }
-
-    // The server's log lines of that command.
-    private static int Requests(StringWriter log, string command)
-    {
-        return log.ToString().Split('\n').Count(l => l.StartsWith(command + " idx="));
-    }
-
-    private static string Last(StringWriter log, string command)
-    {
-        return log.ToString().Split('\n').Last(l => l.StartsWith(command + " idx=")).Trim();
-    }
 
     private static void AssertAlert(string text)
     {
@@ -47,9 +30,9 @@ public class ShopTests
         try
         {
             Session.Play(Session.Boot);
-            Session.Play(CashShop);
+            Session.Play(Session.CashShop);
 
-            Assert.Equal(1, Requests(log, "search_cash_product"));
+            Assert.Equal(1, Session.Logged(log, "search_cash_product").Length);
             Assert.Equal(GameStateManager.GAME_STATE.VIEW_GOODS_PRODUCE_SELECT, GameStateManager.instance.GetGameState());
             foreach (string tab in new[] { "HOT_ITEM_PACK", "GEM_PACK", "COIN_PACK", "ENERGY_PACK", "BOOST_PACK" })
             {
@@ -66,7 +49,7 @@ public class ShopTests
                     Assert.Contains("m_LabelPrice \"" + (p.fPrice > 0 ? p.fPrice.ToString() : p.iBuyGem.ToString()) + "\"", grid);
                 }
             }
-            Assert.Equal(1, Requests(log, "search_cash_product"));
+            Assert.Equal(1, Session.Logged(log, "search_cash_product").Length);
             Assert.Empty(Engine.Exceptions);
         }
         finally
@@ -87,20 +70,20 @@ public class ShopTests
         try
         {
             Session.Play(Session.Boot);
-            Session.Play(CashShop);
+            Session.Play(Session.CashShop);
             Session.Play("tap GoodTab_Button_Controller TabNumber=GEM_PACK", "wait 1", "tap Cash_Controller m_iCash_Static_Product=1", "wait 1",
                 "tap PopupOK_Move", "wait 2");
 
-            Assert.Equal(1, Requests(log, "ready_buy_cash_product"));
-            Assert.Equal(0, Requests(log, "buy_cash_product"));
-            AssertAlert(Text(String_Define.T_String.INAPP_PURCHASE_FAILED));
-            Assert.Equal(100, User(server).iUserGem);
+            Assert.Equal(1, Session.Logged(log, "ready_buy_cash_product").Length);
+            Assert.Equal(0, Session.Logged(log, "buy_cash_product").Length);
+            AssertAlert(Session.Text(String_Define.T_String.INAPP_PURCHASE_FAILED));
+            Assert.Equal(100, server.Accounts.Single().State.user.iUserGem);
             Assert.Contains("m_N_Gem_Text \"100\"", Session.Screen("Game_Ui_Controller"));
 
             // the BUY_CASH popup's PopupOK sends buy_cash_product with no ticket and no receipt
             Session.Play("tap OK_Button", "wait 1", "tap Cash_Controller m_iCash_Static_Product=1", "wait 1", "tap PopupOK", "wait 2");
-            Assert.EndsWith("-> 12600", Last(log, "buy_cash_product"));
-            Assert.Equal(100, User(server).iUserGem);
+            Assert.EndsWith("-> 12600", Session.Logged(log, "buy_cash_product").Last());
+            Assert.Equal(100, server.Accounts.Single().State.user.iUserGem);
 
             C2SInAppPlugin.testAnswerPaid = true;
             try
@@ -108,9 +91,9 @@ public class ShopTests
                 Session.Play("tap OK_Button", "wait 1", "tap Cash_Controller m_iCash_Static_Product=1", "wait 1", "tap PopupOK_Move", "wait 2");
             }
             finally { C2SInAppPlugin.testAnswerPaid = false; }
-            Assert.EndsWith("-> 0", Last(log, "buy_cash_product"));
-            Assert.Equal(110, User(server).iUserGem);
-            AssertAlert(Text(8002));
+            Assert.EndsWith("-> 0", Session.Logged(log, "buy_cash_product").Last());
+            Assert.Equal(110, server.Accounts.Single().State.user.iUserGem);
+            AssertAlert(Session.Text(8002));
             Assert.Contains("m_N_Gem_Text \"110\"", Session.Screen("Game_Ui_Controller"));
             Assert.Empty(Engine.Exceptions);
         }
@@ -131,14 +114,14 @@ public class ShopTests
         try
         {
             Session.Play(Session.Boot);
-            Session.Play(CashShop);
+            Session.Play(Session.CashShop);
             Session.Play("tap GoodTab_Button_Controller TabNumber=COIN_PACK", "wait 1", "tap Cash_Controller m_iCash_Static_Product=2", "wait 1",
                 "tap PopupOK_Move", "wait 2");
 
-            Assert.Equal(1, Requests(log, "buy_gem_product"));
-            Assert.Equal(90, User(server).iUserGem);
-            Assert.Equal(6000, User(server).iUserCoin);
-            AssertAlert(Text(8002));
+            Assert.Equal(1, Session.Logged(log, "buy_gem_product").Length);
+            Assert.Equal(90, server.Accounts.Single().State.user.iUserGem);
+            Assert.Equal(6000, server.Accounts.Single().State.user.iUserCoin);
+            AssertAlert(Session.Text(8002));
             string hud = Session.Screen("Game_Ui_Controller");
             Assert.Contains("m_N_Gem_Text \"90\"", hud);
             Assert.Contains("m_N_Coin_Text \"6000\"", hud);
@@ -147,8 +130,8 @@ public class ShopTests
             Session.Play("tap OK_Button", "wait 1", "tap GoodTab_Button_Controller TabNumber=BOOST_PACK", "wait 1", "tap Cash_Controller m_iCash_Static_Product=8", "wait 1");
             Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.GEM_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
             Assert.Contains("m_OK_Button(Clone)", Session.Screen("m_Popup_Frame"));
-            Assert.Equal(1, Requests(log, "buy_gem_product"));
-            Assert.False(User(server).bBattleBoostInfinite);
+            Assert.Equal(1, Session.Logged(log, "buy_gem_product").Length);
+            Assert.False(server.Accounts.Single().State.user.bBattleBoostInfinite);
             Assert.Empty(Engine.Exceptions);
         }
         finally
@@ -173,13 +156,13 @@ public class ShopTests
                          "tap PopupOK_Move", "wait 1");
             Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.COIN_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
             Session.Play("tap PopupOK", "wait 1");
-            Assert.Equal(1, Requests(log, "search_cash_product"));
+            Assert.Equal(1, Session.Logged(log, "search_cash_product").Length);
             Assert.Equal(2, Count(Session.Screen("In_Scroll_Grid"), "m_LabelName \"Coin Sack\""));
 
             Session.Play("tap Menu_Bar_Back_Button", "wait 1", "tap StorySelectStage m_Mana=999", "wait 1");
             Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.ENERGY_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
             Session.Play("tap PopupOK", "wait 1");
-            Assert.Equal(2, Requests(log, "search_cash_product"));
+            Assert.Equal(2, Session.Logged(log, "search_cash_product").Length);
             Assert.Equal(2, Count(Session.Screen("In_Scroll_Grid"), "m_LabelName \"Mana Potion\""));
 
             Session.Play("tap GoodTab_Button_Controller TabNumber=BOOST_PACK", "wait 1", "tap Cash_Controller m_iCash_Static_Product=8", "wait 1", "tap PopupOK", "wait 1");
@@ -209,11 +192,11 @@ public class ShopTests
             Assert.Contains("search_cash_product idx=6 -> 0", log.ToString());
 
             Session.Play("tap bt_ok", "wait 1", "tap Popup_OK_Button", "wait 2");
-            Assert.Equal(1, Requests(log, "ready_buy_cash_product"));
-            Assert.Equal(0, Requests(log, "buy_cash_product"));
-            AssertAlert(Text(String_Define.T_String.INAPP_PURCHASE_FAILED));
+            Assert.Equal(1, Session.Logged(log, "ready_buy_cash_product").Length);
+            Assert.Equal(0, Session.Logged(log, "buy_cash_product").Length);
+            AssertAlert(Session.Text(String_Define.T_String.INAPP_PURCHASE_FAILED));
             Assert.Equal("", Session.Screen("m_Popup_EventComplexBox(Clone)"));
-            Assert.Equal(100, User(server).iUserGem);
+            Assert.Equal(100, server.Accounts.Single().State.user.iUserGem);
 
             Session.Play("tap OK_Button", "wait 1", "tap Level_Up_Back_Button", "wait 1");
             Assert.NotEqual("", Session.Screen("m_Popup_EventComplexBox(Clone)"));
@@ -244,19 +227,19 @@ public class ShopTests
             Assert.Equal(2, Count(shop, "[Card]42_Item_honor(Clone)"));
             Assert.Contains("m_Honor_Price \"30\"", shop);
             Assert.Contains("m_Honor_Price \"[FF0000]80\"", shop);   // more than the 50 trophies the player has
-            Assert.Contains("m_N_HonorShopTimer_Text \"" + Text(String_Define.T_String.TB_RANKSHOP_PURCHASE) + "\"", Session.Screen("m_N_HonorShopTimer_Text"));
+            Assert.Contains("m_N_HonorShopTimer_Text \"" + Session.Text(String_Define.T_String.TB_RANKSHOP_PURCHASE) + "\"", Session.Screen("m_N_HonorShopTimer_Text"));
 
             Session.Play("tap Honor_Controller m_iHonor_ID=1", "wait 1", "tap PopupOK_Move", "wait 2");
-            Assert.Equal(1, Requests(log, "buy_trophy_product"));
-            AssertAlert(Text(5202));
-            Assert.Equal(20, User(server).iTrophy);
+            Assert.Equal(1, Session.Logged(log, "buy_trophy_product").Length);
+            AssertAlert(Session.Text(5202));
+            Assert.Equal(20, server.Accounts.Single().State.user.iTrophy);
             Assert.Contains(server.Accounts.Single().State.itemInventory.item_list, i => i.iStaticItemId == 4000002);
             Assert.Contains("m_N_Menu_Arena_Trophy_Text \"20\"", Session.Screen("m_N_Menu_Arena_Trophy_Text"));
 
             Session.Play("tap OK_Button", "wait 1", "tap Honor_Controller m_iHonor_ID=2", "wait 1", "tap PopupOK_Move", "wait 2");
-            Assert.Equal(1, Requests(log, "buy_trophy_product"));
+            Assert.Equal(1, Session.Logged(log, "buy_trophy_product").Length);
             Assert.Equal(5203, SysComManager.instance.GetAlertErrorCode());
-            Assert.Equal(20, User(server).iTrophy);
+            Assert.Equal(20, server.Accounts.Single().State.user.iTrophy);
             Assert.Empty(Engine.Exceptions);
         }
         finally
@@ -278,21 +261,21 @@ public class ShopTests
             server.RankingStart = server.Now() - 3;   // the week began 3 s ago; it sells 8 s from now
             server.RankingReadySeconds = 11;
             Session.Play(HonorShop);
-            Assert.Contains("\"" + Text(String_Define.T_String.TB_RANKSHOP_READY) + "\"", Session.Screen("m_N_HonorShopTimer_Text"));
+            Assert.Contains("\"" + Session.Text(String_Define.T_String.TB_RANKSHOP_READY) + "\"", Session.Screen("m_N_HonorShopTimer_Text"));
 
             Session.Play("tap Honor_Controller m_iHonor_ID=1", "wait 1", "tap PopupOK_Move", "wait 2");
             Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.RANK_SHOP_TIMER_INFO, Popup_UI_Controller.instance.GetModeStyle());
-            Assert.Contains("_time \"" + string.Format(Text(String_Define.T_String.TB_RANKSHOP_SECLEFT), ""), Session.Screen("m_Popup_Info_Time_Frame(Clone)"));
-            Assert.Equal(0, Requests(log, "buy_trophy_product"));
+            Assert.Contains("_time \"" + string.Format(Session.Text(String_Define.T_String.TB_RANKSHOP_SECLEFT), ""), Session.Screen("m_Popup_Info_Time_Frame(Clone)"));
+            Assert.Equal(0, Session.Logged(log, "buy_trophy_product").Length);
 
             Session.Play("tap PopupOK", "wait 1");
             // the client's clock (whole seconds from the login's server time, itself whole seconds) is the wall clock, up to 2 s behind
             Thread.Sleep((int)Math.Max(0, server.RankingStart + server.RankingReadySeconds - server.Now()) * 1000 + 3000);
             Session.Play("wait 2");
-            Assert.Contains("\"" + Text(String_Define.T_String.TB_RANKSHOP_PURCHASE) + "\"", Session.Screen("m_N_HonorShopTimer_Text"));
+            Assert.Contains("\"" + Session.Text(String_Define.T_String.TB_RANKSHOP_PURCHASE) + "\"", Session.Screen("m_N_HonorShopTimer_Text"));
             Session.Play("tap Honor_Controller m_iHonor_ID=1", "wait 1", "tap PopupOK_Move", "wait 2");
-            Assert.Equal(1, Requests(log, "buy_trophy_product"));
-            Assert.Equal(20, User(server).iTrophy);
+            Assert.Equal(1, Session.Logged(log, "buy_trophy_product").Length);
+            Assert.Equal(20, server.Accounts.Single().State.user.iTrophy);
             Assert.Empty(Engine.Exceptions);
         }
         finally

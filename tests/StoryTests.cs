@@ -15,14 +15,9 @@ public class StoryTests
     // Boots (in the game's test mode at that stage when testStage >= 0), opens the story map, then plays lines.
     static void Run(StringWriter log, int testStage, string[] lines, Action<GameServer.Server> check)
     {
-        GameServer.Server server = Session.Start(log);
+        GameServer.Server server = Session.Start(log, testStage: testStage);
         try
         {
-            if (testStage >= 0)
-            {
-                SettingManager.instance.m_eLevelTest = SettingManager.SWITCH.ON;
-                SettingManager.instance.m_iStaticStageId = testStage;
-            }
             Session.Play(Session.Boot);
             Session.Play(lines);
             Assert.Empty(Engine.Exceptions);
@@ -32,11 +27,6 @@ public class StoryTests
         {
             server.Stop();
         }
-    }
-
-    static int Count(StringWriter log, string command)
-    {
-        return log.ToString().Split('\n').Count(l => l.StartsWith(command + " ") && l.EndsWith("-> 0"));
     }
 
     static string[] Then(params string[] lines) { return OpenMap.Concat(lines).ToArray(); }
@@ -52,7 +42,7 @@ public class StoryTests
             string map = Session.Screen("m_objStoryMap");
             Assert.Contains("Node_1", map);
             Assert.Contains("Node_2\n    r_objNodeBalloon(Clone)", map.Replace("\r", ""));
-            Assert.Equal(1, Count(log, "stage_event_info"));
+            Assert.Equal(1, Session.Succeeded(log, "stage_event_info"));
         });
     }
 
@@ -63,7 +53,7 @@ public class StoryTests
         Run(log, 101, Then(), server =>
         {
             Assert.Contains("The road leads into the Green Forest.", Session.Screen("m_Story_Dialog_Frame"));
-            Assert.Equal(0, Count(log, "enter_node"));
+            Assert.Equal(0, Session.Succeeded(log, "enter_node"));
 
             Session.Play("tap m_Story_Dialog_Frame", "wait 1", "tap m_Story_Dialog_Frame", "wait 3");
             Session.Play("tap Story_Map_Back_Button", "wait 1", "tap MenuMain_Controller MenuNumber=MENU_STORY", "wait 3");
@@ -126,7 +116,7 @@ public class StoryTests
         StringWriter log = new StringWriter();
         Run(log, -1, Then("tap m_SenarioTop_Story", "wait 1", "tap StorySelectStage", "wait 3"), server =>
         {
-            Assert.Equal(1, Count(log, "friend_list"));
+            Assert.Equal(1, Session.Succeeded(log, "friend_list"));
             Assert.Equal(201, StoryManager.instance.GetSelectStageNumber());
             Assert.Equal(GameStateManager.GAME_STATE.VIEW_FRIEND_UNIT_SETTING, GameStateManager.instance.GetGameState());
             Assert.Contains("_name \"2-1  Misty Lake\"", Session.Screen("m_N_Out_Soldier_Setting_Bar"));
@@ -141,10 +131,10 @@ public class StoryTests
         Run(log, -1, Then("tap m_SenarioTop_Event", "wait 1", "tap StorySelectStage", "wait 1"), server =>
         {
             Assert.Contains("_Title_Contents \"This stage cannot be played now.\"", Session.Screen("m_AlertFrame"));
-            Assert.Equal(0, Count(log, "friend_list"));
+            Assert.Equal(0, Session.Succeeded(log, "friend_list"));
 
             Session.Play("tap OK_Button", "wait 3");
-            Assert.Equal(2, Count(log, "stage_event_info"));
+            Assert.Equal(2, Session.Succeeded(log, "stage_event_info"));
             Assert.Equal(GameStateManager.GAME_STATE.VIEW_STORYMAP_SCROLL_MODE, GameStateManager.instance.GetGameState());
             Assert.Contains("\"Goblin Raid\"", Session.Screen("Scenario_Scroll_Grid"));
         });
@@ -164,7 +154,7 @@ public class StoryTests
             Session.Play("tap StorySelectStage", "wait 1");
             Assert.Contains("_Title_Contents \"Energy shortage\"", Session.Screen("m_Popup_Frame"));
             Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.ENERGY_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
-            Assert.Equal(0, Count(log, "friend_list"));
+            Assert.Equal(0, Session.Succeeded(log, "friend_list"));
         });
     }
 

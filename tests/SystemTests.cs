@@ -11,8 +11,6 @@ using Xunit;
 [Collection("Engine")]
 public class SystemTests
 {
-    static readonly string[] Options = { "tap Menu_Controller m_MenuMode=MENU_1", "wait 1", "tap MenuLR_Controller MenuNumber=MENU_OPTION", "wait 2" };
-
     readonly StringWriter log = new StringWriter();
     GameServer.Server server;
 
@@ -29,9 +27,7 @@ public class SystemTests
     // event bundle is offered as the level-up popup closes, so the review is asked for.
     void BootAtTheTestLevel(params string[] lines)
     {
-        server = Session.Start(log);
-        SettingManager.instance.m_eLevelTest = SettingManager.SWITCH.ON;
-        SettingManager.instance.m_iStaticStageId = 0;
+        server = Session.Start(log, testStage: 0);
         Session.Play(Session.Boot);
         Session.Play(lines);
     }
@@ -65,7 +61,7 @@ public class SystemTests
         try
         {
             Me.pushOption.bAbleToBattleMessage = false;
-            Session.Play(Options);
+            Session.Play(Session.Options);
 
             string screen = Session.Screen("m_Popup_Frame");
             Assert.Contains("m_LabelOptionTitle \"Option\"", screen);
@@ -84,7 +80,7 @@ public class SystemTests
     [Fact]
     public void SoundCheckBoxAndSliderSetTheVolumesAndAreKept()
     {
-        Boot(Options);
+        Boot(Session.Options);
         try
         {
             Session.Play("tap m_CheckEffect", "slide m_objMusicVolume 0.4", "tap m_ObjBackBtn", "wait 1");
@@ -93,7 +89,7 @@ public class SystemTests
             Assert.Equal(0.4f, Music.volume);
             Assert.Equal(0, PlayerPrefs.GetInt("Check_Effect"));
             Assert.Equal(0.4f, PlayerPrefs.GetFloat("MusicVolume"));
-            Session.Play(Options);
+            Session.Play(Session.Options);
             Assert.False(Checked("m_CheckEffect"));
             Assert.Equal(0.4f, Engine.FindActive("m_objMusicVolume").GetComponent<UISlider>().sliderValue);
         }
@@ -107,7 +103,7 @@ public class SystemTests
     [InlineData(false)]
     public void ClosingTheOptionsSendsChangedPushOptions(bool allOff)
     {
-        Boot(Options);
+        Boot(Session.Options);
         try
         {
             Session.Play(allOff ? "tap m_ObjSwitchPush" : "tap FileCheck_Button");
@@ -136,7 +132,7 @@ public class SystemTests
                 new[] { "CHI", "选项", "简体中文", "铁剑" }, new[] { "KOR", "옵션", "한국어", "철검" },
                 new[] { "ENG", "Option", "English", "Iron Sword" } })
             {
-                Session.Play(Options);
+                Session.Play(Session.Options);
                 Session.Play("tap m_objLanguage", "wait 1");
                 Assert.Equal(language[0], PlayerPrefs.GetString("Languages"));
                 Assert.Contains("m_LabelOptionTitle \"" + language[1] + "\"", Session.Screen("m_Popup_Frame"));
@@ -154,7 +150,7 @@ public class SystemTests
     [Fact]
     public void CreditsOpenOverTheOptionsAndCloseBackToThem()
     {
-        Boot(Options);
+        Boot(Session.Options);
         try
         {
             Session.Play("tap m_objCreditBtn", "wait 1");
@@ -175,7 +171,7 @@ public class SystemTests
     [Fact]
     public void TermsOpenThroughTheModulePlugin()
     {
-        Boot(Options);
+        Boot(Session.Options);
         try
         {
             Assert.Contains("[Module] the terms and conditions page", Console("tap Terms_Conditions_Button", "wait 1"));
@@ -223,7 +219,7 @@ public class SystemTests
             using (System.Net.Http.HttpClient other = new System.Net.Http.HttpClient())
                 other.GetStringAsync("http://127.0.0.1:" + server.Port + "/?command=emulator_login&command_idx=0&command_jsondata="
                     + Uri.EscapeDataString("{\"emulator_udid\":\"" + SettingManager.instance.m_strTestUDID + "\"}")).Wait();
-            Session.Play(Options);
+            Session.Play(Session.Options);
             Assert.Contains("push_option_info idx=6 -> 13", log.ToString());
             Assert.Contains("error_code \"13\"", Session.Screen("m_AlertFrame"));
 
@@ -294,7 +290,7 @@ public class SystemTests
     [Fact]
     public void EveryLocalizedLabelShowsItsString()
     {
-        Boot(Options);
+        Boot(Session.Options);
         try
         {
             UILocalize_ex[] labels = Engine.AllObjects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<UILocalize_ex>()).ToArray();
@@ -334,7 +330,7 @@ public class SystemTests
     [Fact]
     public void TheBackKeyDoesNothingInTheTown()
     {
-        Boot(Options);
+        Boot(Session.Options);
         try
         {
             Session.Play("key Escape", "wait 1");

@@ -9,8 +9,6 @@ using Xunit;
 [Collection("Engine")]
 public class TitleTests
 {
-    private static readonly string[] Options = { "tap Menu_Controller m_MenuMode=MENU_1", "wait 1", "tap MenuLR_Controller MenuNumber=MENU_OPTION", "wait 2" };
-
     private static void AssertAtTheTitleWithItsNotice()
     {
         Assert.Equal((int)GameLoopManager.GAME_SCENE.GAME_TITLE, Application.loadedLevel);
@@ -36,7 +34,7 @@ public class TitleTests
         try
         {
             Session.Play(Session.Boot);
-            Session.Play(Options);
+            Session.Play(Session.Options);
             if (pushChanged) Session.Play("tap m_ObjCheckBattle");
             Session.Play("tap Exit_Button", "wait 3");
 
@@ -45,7 +43,7 @@ public class TitleTests
             Assert.Equal(!pushChanged, server.Accounts.Single().pushOption.bAbleToBattleMessage);
             Session.Play(Session.Boot);
             AssertInTown();
-            Assert.Equal(2, log.ToString().Split('\n').Count(l => l.StartsWith("full_synchronize ")));
+            Assert.Equal(2, Session.Logged(log, "full_synchronize").Length);
         }
         finally
         {
@@ -67,7 +65,7 @@ public class TitleTests
             server.Stop();
             server = new GameServer.Server { Log = log };
             server.Start(port);
-            Session.Play(Options);
+            Session.Play(Session.Options);
 
             Assert.Matches("push_option_info idx=\\d+ -> 14", log.ToString());
             Assert.Contains("error_code \"14\"", Session.Screen("m_AlertFrame"));
@@ -95,7 +93,7 @@ public class TitleTests
         {
             Engine.Log = log;
             Session.Play("wait 3");
-            Assert.Contains("objTitle \"" + LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_NEWVERSION_TITLE) + "\"", Session.Screen("m_ObjNewVersionUI"));
+            Assert.Contains("objTitle \"" + Session.Text(String_Define.T_String.TB_NEWVERSION_TITLE) + "\"", Session.Screen("m_ObjNewVersionUI"));
             Assert.Equal(0, Application.loadedLevel);
             Session.Play("tap PopupOK_New", "wait 2");
 
@@ -122,7 +120,7 @@ public class TitleTests
         {
             SettingManager.instance.m_eAllowCDN = SettingManager.SWITCH.ON;
             Session.Play("wait 3");
-            Assert.Contains("objTitle \"" + LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_CDN_TITLE) + "\"", Session.Screen("m_objDownEnableUI"));
+            Assert.Contains("objTitle \"" + Session.Text(String_Define.T_String.TB_CDN_TITLE) + "\"", Session.Screen("m_objDownEnableUI"));
             Session.Play("tap PopupOK_CDN", "wait 2");
             Session.Play(Session.Boot);
 
@@ -141,13 +139,6 @@ public class TitleTests
         }
     }
 
-    // The server and the Player's start with the hub on, on a new device (a new sign-in stand-in).
-    private static GameServer.Server StartWithHub(StringWriter log = null)
-    {
-        C2SHub2Plugin.C2SHub.plugin = new C2SHub2Plugin.C2SHub();
-        return Session.Start(log, true);
-    }
-
     // A13: a guest in the town binds to a hub account (HUB_LOGIN_POPUP's OK: check_bind_hub2, bind_hub2, the
     // sign-in stand-in's GuestBind; HUB_LOGIN_SUCCESS's OK: hub2_login) and gets the hub-login gem bonus. A
     // second device's guest signing into that same hub account is asked which data to keep, and keeps the hub's.
@@ -155,7 +146,7 @@ public class TitleTests
     public void GuestBindsToAHubAccountWithTheBonusAndASecondGuestSigningIntoItKeepsTheHubsData()
     {
         StringWriter log = new StringWriter();
-        GameServer.Server server = StartWithHub(log);
+        GameServer.Server server = Session.Start(log, new C2SHub2Plugin.C2SHub());
         string[] bind = { "tap HubWeb_Click", "wait 1", "tap PopupOK", "wait 3" };
         string[] success = { "tap PopupOK", "wait 5" };
         try
@@ -175,9 +166,7 @@ public class TitleTests
             Assert.Contains("m_N_Gem_Text \"" + account.State.user.iUserGem + "\"", Session.Screen("Game_Ui_Controller"));
             Assert.Matches("check_bind_hub2 idx=\\d+ -> 0\\s+bind_hub2 idx=\\d+ -> 0\\s+hub2_login idx=\\d+ -> 0", log.ToString());
 
-            Engine.Reset();     // a second device, the same server
-            C2SHub2Plugin.C2SHub.plugin = new C2SHub2Plugin.C2SHub();
-            Program.Start("http://127.0.0.1:" + server.Port + "/", true);
+            Session.StartOn(server, new C2SHub2Plugin.C2SHub());     // a second device, the same server
             Session.Play(Session.Boot);
             long secondGuest = C2SHub2Manager.instance.GetGuestUID();
             Session.Play(bind);
@@ -202,13 +191,13 @@ public class TitleTests
     [Fact]
     public void HubCafeMoreGamesAndHomeButtonsOpenTheirHubPages()
     {
-        GameServer.Server server = StartWithHub();
+        GameServer.Server server = Session.Start(hub: new C2SHub2Plugin.C2SHub());
         try
         {
             Session.Play(Session.Boot);
             Session.Play("tap HubWeb_Click", "wait 1", "tap PopupOK", "wait 3", "tap PopupOK", "wait 5");   // now a hub member
             Session.Play("tap HubWeb_Click", "wait 1", "tap MoreGame_Button", "wait 1");
-            Session.Play(Options);
+            Session.Play(Session.Options);
             Session.Play("tap GALRAREX_HUB_Button", "wait 1");
 
             Assert.Equal(new[] { "cafe", "game", "home" }, C2SHub2Plugin.C2SHub.plugin.pagesShown);
@@ -225,12 +214,12 @@ public class TitleTests
     [Fact]
     public void GuestLoginFrameOpensItsNoGoesBackToTheLoginFrameAndItsYesCloses()
     {
-        GameServer.Server server = StartWithHub();
+        GameServer.Server server = Session.Start(hub: new C2SHub2Plugin.C2SHub());
         try
         {
             Session.Play(Session.Boot);
             Session.Play("tap HubWeb_Click", "wait 1", "tap PopupOK", "wait 3", "tap PopupOK", "wait 5");   // now a hub member
-            Session.Play(Options);
+            Session.Play(Session.Options);
             Session.Play("tap Exit_Button", "wait 3", "tap Notice_OK_Button", "wait 1", "tap HUB_LogOut_Controller", "wait 1");
             MainTitle_Controller title = MainTitle_Controller.instance;
             Assert.True(title.m_Login_Frame.activeSelf);
@@ -258,13 +247,12 @@ public class TitleTests
     public void ResetRefusesAWrongWordCancelGoesBackAndTheRightWordGivesAFreshAccountAtTheNextLogin()
     {
         StringWriter log = new StringWriter();
-        GameServer.Server server = Session.Start(log);
+        GameServer.Server server = Session.Start(log, testStage: 0);
         try
         {
-            SettingManager.instance.m_eLevelTest = SettingManager.SWITCH.ON;
             Session.Play(Session.Boot);
             GameServer.Account before = server.Accounts.Single();
-            Session.Play(Options);
+            Session.Play(Session.Options);
             Session.Play("tap Reset_Button", "wait 1", "tap Reset_Next_Button", "wait 1");
             Assert.Equal(GameStateManager.GAME_STATE.RESET_POPUP, GameStateManager.instance.GetGameState());
             Session.Play("tap Reset_OK_Button m_Wizard_Text=WRONG", "wait 2");     // the word typed, then OK
@@ -305,13 +293,13 @@ public class TitleTests
         {
             Session.Play(Session.Boot);
             GameServer.Account account = server.Accounts.Single();
-            StartOn(server, "67890");
+            Session.StartOn(server, udid: "67890");
             Session.Play(Session.Boot);
             Session.Play("tap MenuMain_Controller MenuNumber=MENU_STORY", "wait 3", "tap m_SenarioTop_Story", "wait 1", "tap StorySelectStage", "wait 3",
                          "tap m_Script_Setting_Friend#6", "wait 1");
             Assert.Equal(account.iUserId, Total_Scroll_Manager.instance.GetAllianceEquipInfo().lAllies_User_Id);
             Session.Play("tap bt_battle", "wait 3");
-            StartOn(server, "12345");
+            Session.StartOn(server, udid: "12345");
             Session.Play(Session.Boot);
 
             Assert.Equal(GameStateManager.GAME_STATE.VIEW_FIRST_FRIEND_POINT, GameStateManager.instance.GetGameState());
@@ -327,12 +315,5 @@ public class TitleTests
         {
             server.Stop();
         }
-    }
-
-    // The Player's start again, on the device with this id, against the same server.
-    private static void StartOn(GameServer.Server server, string udid)
-    {
-        Engine.Reset();
-        Program.Start("http://127.0.0.1:" + server.Port + "/", udid: udid);
     }
 }

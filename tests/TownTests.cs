@@ -10,33 +10,11 @@ using Xunit;
 [Collection("Engine")]
 public class TownTests
 {
-    // the server's log lines of that command
-    private static int Logged(StringWriter log, string command)
-    {
-        return log.ToString().Split('\n').Count(l => l.StartsWith(command + " "));
-    }
-
-    private static GameStateManager.GAME_STATE State()
-    {
-        return GameStateManager.instance.GetGameState();
-    }
-
-    // A battle of story stage 2-1 and back to the town (its home button, then no to the adventurer's alliance):
-    // with the archers and spearmen beside the leader and the ally the team wins (30 exp), without them it loses.
-    private static void Battle(bool win)
-    {
-        Session.Play("tap MenuMain_Controller MenuNumber=MENU_STORY", "wait 3", "tap m_SenarioTop_Story", "wait 1",
-                     "tap StorySelectStage", "wait 3", "tap m_Script_Setting_Friend", "wait 1");
-        if (win) Session.Play("tap SettingTab_Button_Controller m_SettingTab=TAB_UNIT", "wait 1",
-                              "tap Unit_Inven_Equip_Controller bSoldier_Equip=True", "wait 1", "tap Unit_Inven_Equip_Controller bSoldier_Equip=True", "wait 1");
-        Session.Play("tap bt_battle", "wait 60", "tap Battle_Out_Go_Home", "wait 2", "tap Battle_Alliance_Cancel_Button", "wait 5");
-    }
-
     // Won battles (20 at most) until the account's exp reaches its level's maximum, back in the town.
     private static void WinUpToTheNextLevel(GameServer.UserDto u)
     {
         int level = u.iUserLevel, need = TableManager.instance.GetUserLevelTableList()[level - 1].iNeedExp;
-        for (int i = 0; i < 20 && u.iUserLevel == level && u.iUserExp < need; i++) Battle(true);
+        for (int i = 0; i < 20 && u.iUserLevel == level && u.iUserExp < need; i++) Session.BattleOfStoryStage21(true);
     }
 
     // B1: the top bar shows the account as the server holds it; below the maximum, one energy point comes back
@@ -67,7 +45,7 @@ public class TownTests
             acc.State.iMailCount = acc.mail_list.Count;
             int recovery = SettingManager.instance.m_iRecoveryEnergyTime;
             Session.Play("wait " + recovery);
-            Assert.Equal(1, Logged(log, "add_turn"));
+            Assert.Equal(1, Session.Logged(log, "add_turn").Length);
             Assert.Equal(energy + 1, u.iUserEnergy);
             hud = Session.Screen("Game_Ui_Controller");
             Assert.Contains("m_N_Mana_Text \"" + (energy + 1) + "/" + max + "\"", hud);
@@ -94,12 +72,12 @@ public class TownTests
             foreach (string group in new[] { "MENU_1", "MENU_2", "MENU_3", "MENU_4" })
             {
                 Session.Play("tap Menu_Controller m_MenuMode=" + group, "wait 1");
-                Assert.Equal(GameStateManager.GAME_STATE.SUB_MENU, State());
+                Assert.Equal(GameStateManager.GAME_STATE.SUB_MENU, GameStateManager.instance.GetGameState());
                 Assert.True(Game_Ui_Controller.instance.GetPushMenuBar());
                 Assert.True(Ui_Link.instance.m_Alpha_Frame.activeSelf);
 
                 Session.Play("tap MenuTouch", "wait 1");
-                Assert.Equal(GameStateManager.GAME_STATE.NORMAL, State());
+                Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
                 Assert.False(Game_Ui_Controller.instance.GetPushMenuBar());
                 Assert.False(Ui_Link.instance.m_Alpha_Frame.activeSelf);
             }
@@ -134,10 +112,10 @@ public class TownTests
         {
             Session.Play(Session.Boot);
             if (button == "MenuLR_Controller") Session.Play("tap Menu_Controller m_MenuMode=MENU_1", "wait 1");
-            int asked = request == null ? 0 : Logged(log, request);
+            int asked = request == null ? 0 : Session.Logged(log, request).Length;
             Session.Play("tap " + button + " MenuNumber=" + item, "wait 1");
-            Assert.Equal(screen, State());
-            if (request != null) Assert.Equal(asked + 1, Logged(log, request));
+            Assert.Equal(screen, GameStateManager.instance.GetGameState());
+            if (request != null) Assert.Equal(asked + 1, Session.Logged(log, request).Length);
             Assert.Empty(Engine.Exceptions);
         }
         finally
@@ -195,8 +173,8 @@ public class TownTests
             int level = u.iUserLevel, gem = u.iUserGem, gift = TableManager.instance.GetUserLevelTableList()[level].iGiftGemNum;
             WinUpToTheNextLevel(u);
 
-            Assert.Equal(GameStateManager.GAME_STATE.LEVEL_UP, State());
-            Assert.Equal(1, Logged(log, "level_up"));
+            Assert.Equal(GameStateManager.GAME_STATE.LEVEL_UP, GameStateManager.instance.GetGameState());
+            Assert.Equal(1, Session.Logged(log, "level_up").Length);
             Assert.Equal(new[] { level + 1, gem + gift }, new[] { u.iUserLevel, u.iUserGem });
             string popup = Session.Screen("m_Level_Up_Frame(Clone)");
             Assert.Contains("text_gem \"+" + gift + "\"", popup);
@@ -204,7 +182,7 @@ public class TownTests
             Assert.Contains("m_N_Level_Text \"" + (level + 1) + "\"", Session.Screen("m_N_Level_Text"));
 
             Session.Play("tap Level_Up_Back_Button", "wait 1");
-            Assert.Equal(GameStateManager.GAME_STATE.NORMAL, State());
+            Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
             Assert.Equal("", Session.Screen("m_Level_Up_Frame(Clone)"));
             Assert.Contains("m_N_Gem_Text \"" + u.iUserGem + "\"", Session.Screen("m_N_Gem_Text"));
             Assert.Empty(Engine.Exceptions);
@@ -233,10 +211,10 @@ public class TownTests
             Assert.Contains("m_ObjShortCutBtn", Session.Screen("m_Level_Up_Frame(Clone)"));
 
             Session.Play("tap ShortCut_Button", "wait 1");
-            Assert.Equal(GameStateManager.GAME_STATE.MODIFY, State());
+            Assert.Equal(GameStateManager.GAME_STATE.MODIFY, GameStateManager.instance.GetGameState());
             Assert.Equal("", Session.Screen("m_Level_Up_Frame(Clone)"));
             Session.Play("tap m_N_MoveBar_Hiden_Button", "wait 1");     // the move bar's hide button leaves the move mode
-            Assert.Equal(GameStateManager.GAME_STATE.NORMAL, State());
+            Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
             Assert.Empty(Engine.Exceptions);
         }
         finally
@@ -259,13 +237,13 @@ public class TownTests
         try
         {
             Session.Play(Session.Boot);
-            Battle(false);
-            Assert.Equal(GameStateManager.GAME_STATE.VIEW_POWER_UP, State());
+            Session.BattleOfStoryStage21(false);
+            Assert.Equal(GameStateManager.GAME_STATE.VIEW_POWER_UP, GameStateManager.instance.GetGameState());
             Assert.Contains("m_Popup_Power_Up_Frame(Clone)", Session.Screen("m_Popup_Frame"));
 
             Session.Play(button == "OK" ? "tap PopupOK" : "tap PowerUp_Button_Controller m_PowerUp_Type=" + button, "wait 3");
             Assert.DoesNotContain("m_Popup_Power_Up_Frame(Clone)", Session.Screen("m_Popup_Frame"));
-            Assert.Equal(screen, State());
+            Assert.Equal(screen, GameStateManager.instance.GetGameState());
             Assert.Empty(Engine.Exceptions);
         }
         finally
@@ -297,15 +275,15 @@ public class TownTests
             Session.Play(Session.Boot);
             Session.Play(open.Split(';'));
             Session.Play("wait 3");
-            GameStateManager.GAME_STATE screen = State();
+            GameStateManager.GAME_STATE screen = GameStateManager.instance.GetGameState();
             Assert.NotEqual(back, screen);
 
             Session.Play("tap Menu_Bar_Back_Button", "wait 3");
-            Assert.Equal(back, State());
+            Assert.Equal(back, GameStateManager.instance.GetGameState());
             Assert.False(Game_Ui_Controller.instance.m_N_In_Main_Frame.activeSelf, screen + ": the in frame is still open");
             Assert.False(Game_Ui_Controller.instance.m_N_Out_Main_Frame.activeSelf, screen + ": the out frame is still open");
             foreach (string request in new[] { request1, request2 })
-                if (request != null) Assert.Equal(1, Logged(log, request));
+                if (request != null) Assert.Equal(1, Session.Logged(log, request).Length);
             Assert.Empty(Engine.Exceptions);
         }
         finally
@@ -330,7 +308,7 @@ public class TownTests
             Assert.DoesNotContain("m_Popup_Other_Frame(Clone)", Session.Screen("m_Popup_Frame"));
             Assert.False(Engine.QuitRequested);
             Session.Play("tap MenuTouch", "wait 1");
-            Assert.Equal(GameStateManager.GAME_STATE.NORMAL, State());
+            Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());
 
             Session.Play("tap Menu_Controller m_MenuMode=MENU_1", "wait 1", "tap MenuLR_Controller MenuNumber=MENU_EXIT", "wait 1", "tap PopupOK");
             Assert.True(Engine.QuitRequested);
