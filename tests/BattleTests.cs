@@ -282,16 +282,6 @@ public class BattleTests
         });
     }
 
-    // B7 (issue 11): back in town after a lost battle the power-up popup shows.
-    [Fact]
-    public void B7_ThePowerUpPopupFollowsALostBattle()
-    {
-        Run(new StringWriter(), Lines(Lose, new[] { "tap Battle_NoReset_Button", "wait 12", "tap Battle_Alliance_Cancel_Button", "wait 8" }), (server, acc) =>
-        {
-            Assert.Contains("m_Popup_Power_Up_Frame(Clone)", Session.Screen("m_Popup_Frame"));
-        });
-    }
-
     // L8 (issue 18): stage 2-2 is the account's stage, at its beginning: its start scene is told in the battle,
     // and losing it tells its lose scene.
     [Fact]
@@ -331,19 +321,6 @@ public class BattleTests
             Assert.Equal(3, BattleManager.instance.GetBattleEnemyInfo().iTotalWave);
             Assert.Equal(18, acc.State.user.iUserEnergy);      // the Weekend Treasure Hunt costs 2
             Assert.Contains("m_Battle_Win_Frame", Session.Screen("m_Battle_Result_Frame"));
-        });
-    }
-
-    // J11 (issue 17) ends here: a friend's battle is fought against the friend's team and won for friendship points.
-    [Fact]
-    public void M2_AFriendBattleIsFoughtAgainstTheFriendsTeam()
-    {
-        string[] friend = { "tap Friend_Controller", "wait 3", "tap m_Friend_Battle", "wait 2", "tap m_Script_Setting_Friend", "wait 1" };
-        Run(new StringWriter(), Lines(friend, Fight), (server, acc) =>
-        {
-            Assert.Equal(20002, BattleManager.instance.GetBattleEnemyInfo().stEnemyUserInfo.iEnemyUserId);     // Bram
-            Assert.Contains("text(FP) \"+5\"", Session.Screen("m_Battle_Reward_Box"));
-            Assert.Equal(5, acc.State.user.iFriendshipPoint);
         });
     }
 

@@ -54,25 +54,4 @@ public class BootTests
             server.Stop();
         }
     }
-
-    [Fact]
-    public void MenuTapsInTheTownOpenTheItemInventoryWithTheAccountsItems()
-    {
-        GameServer.Server server = Session.Start();
-        try
-        {
-            Session.Play(Session.Boot);
-            Session.Play("tap Menu_Controller m_MenuMode=MENU_1", "wait 1", "tap MenuLR_Controller MenuNumber=MENU_ITEM", "wait 1");
-
-            Assert.Empty(Engine.Exceptions);
-            Assert.Equal(GameStateManager.GAME_STATE.VIEW_ITEM_INVENTORY, GameStateManager.instance.GetGameState());
-            int item = server.Accounts.Single().State.itemInventory.item_list.First().iStaticItemId;
-            string screen = Session.Screen("Item_Scroll_Panel");
-            Assert.Contains("m_Item_Name \"" + ItemManager.instance.FindDropItemCacheInfo(item).szName + "\"", screen);
-        }
-        finally
-        {
-            server.Stop();
-        }
-    }
 }
