@@ -14,7 +14,7 @@ namespace GameServer
     public partial class Server
     {
         // SysComManager.SYSTEM_ERROR values of this part
-        public const int LACK_COIN = 10000, NOT_EXIST_ACCOUNT = 10100, NOT_SAME_RANK_CLASS = 24000, IMPOSSIBLE_TAKE_RANK_REWARD = 24001;
+        public const int NOT_EXIST_ACCOUNT = 10100, NOT_SAME_RANK_CLASS = 24000, IMPOSSIBLE_TAKE_RANK_REWARD = 24001;
         static readonly int[] RankedArenas = { 1, 2 };
         const int SpyCoinPerLevel = 100;        // hidden_enemy_info: SettingManager.m_iOpenUserCoin coins per level of the caller
         const int ClassRank = 3, ClassRate = 4;  // tb_class: the last rank, and the last percent, of each class
@@ -71,7 +71,7 @@ namespace GameServer
                 Account enemy = FindUser(Long(req.Data, "iEnemyUserId"));
                 int cost = acc.State.user.iUserLevel * SpyCoinPerLevel;
                 if (enemy == null) { r["iErrorCode"] = NOT_EXIST_ACCOUNT; return; }
-                if (acc.State.user.iUserCoin < cost) { r["iErrorCode"] = LACK_COIN; return; }
+                if (acc.State.user.iUserCoin < cost) { r["iErrorCode"] = SERVER_LACK_COIN; return; }
                 acc.State.user.iUserCoin -= cost;
                 int[] team = TeamPower(enemy);
                 r["iPower"] = team[0];

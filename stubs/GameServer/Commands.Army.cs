@@ -12,7 +12,8 @@ namespace GameServer
 {
     public partial class Server
     {
-        const int NOT_ENOUGH_GEM = 10010, NOT_ENOUGH_COIN = 10011, NOT_EXIST_UNIT = 11000, NOT_ENOUGH_MATERIAL = 11001, AddSlotGem = 10;
+        // SysComManager.SYSTEM_ERROR values of this part (the lacks are Building's)
+        const int NOT_EXIST_UNIT = 10104, ILLEGAL_MATERIAL_TYPE = 13011, AddSlotGem = 10;
 
         partial void RegisterArmy()
         {
@@ -76,7 +77,7 @@ namespace GameServer
             // (SettingManager.m_iAddSlotGem); any error shows the gem shortage
             m_commands["expansion_unit_slot"] = (req, acc, r) =>
             {
-                if (acc.State.user.iUserGem < AddSlotGem) { r["iErrorCode"] = NOT_ENOUGH_GEM; return; }
+                if (acc.State.user.iUserGem < AddSlotGem) { r["iErrorCode"] = SERVER_LACK_GEM; return; }
                 acc.State.user.iUserGem -= AddSlotGem;
                 acc.State.unitInventory.iUnitSlotNumber = (int)Long(req.Data, "iNextUnitSlotNumber");
             };
@@ -101,9 +102,9 @@ namespace GameServer
                 UnitDto hero = FindUnit(acc, Long(req.Data, "iTargetUnitId"));
                 int cost = (int)Long(req.Data, "iCoinCost"), addExp = 0;
                 if (hero == null) { r["iErrorCode"] = NOT_EXIST_UNIT; return; }
-                if (acc.State.user.iUserCoin < cost) { r["iErrorCode"] = NOT_ENOUGH_COIN; return; }
+                if (acc.State.user.iUserCoin < cost) { r["iErrorCode"] = SERVER_LACK_COIN; return; }
                 List<MaterialDto> materials = From<List<MaterialDto>>(req.Data["material_list"]);
-                if (!TakeMaterials(acc, materials, true)) { r["iErrorCode"] = NOT_ENOUGH_MATERIAL; return; }
+                if (!TakeMaterials(acc, materials, true)) { r["iErrorCode"] = ILLEGAL_MATERIAL_TYPE; return; }
                 foreach (MaterialDto m in materials)
                 {
                     if (m.iMaterialType == 2) addExp += UnitInt(FindUnit(acc, m.iMaterialObjId).iStaticUnitId, UnitExp) * Math.Max(1, m.iMaterialObjNumber);
@@ -128,7 +129,7 @@ namespace GameServer
             m_commands["expansion_material_slot"] = (req, acc, r) =>
             {
                 int gem = (int)Long(req.Data, "iGemCost");
-                if (acc.State.user.iUserGem < gem) { r["iErrorCode"] = NOT_ENOUGH_GEM; return; }
+                if (acc.State.user.iUserGem < gem) { r["iErrorCode"] = SERVER_LACK_GEM; return; }
                 acc.State.user.iUserGem -= gem;
                 acc.State.user.iMaterialSlotNumber = Math.Max(acc.State.user.iMaterialSlotNumber, (int)Long(req.Data, "iOpenSlotIdx") + 1);
                 r["user"] = Node(acc.State.user);
@@ -142,9 +143,9 @@ namespace GameServer
                 string[] growth;
                 if (hero == null || !Rows("tb_herogrowth_csv").TryGetValue(hero.iStaticUnitId, out growth)) { r["iErrorCode"] = NOT_EXIST_UNIT; return; }
                 int cost = int.Parse(growth[5]);
-                if (acc.State.user.iUserCoin < cost) { r["iErrorCode"] = NOT_ENOUGH_COIN; return; }
+                if (acc.State.user.iUserCoin < cost) { r["iErrorCode"] = SERVER_LACK_COIN; return; }
                 List<MaterialDto> materials = From<List<MaterialDto>>(req.Data["material_list"]);
-                if (!TakeMaterials(acc, materials, true)) { r["iErrorCode"] = NOT_ENOUGH_MATERIAL; return; }
+                if (!TakeMaterials(acc, materials, true)) { r["iErrorCode"] = ILLEGAL_MATERIAL_TYPE; return; }
                 TakeMaterials(acc, materials, false);
                 acc.State.user.iUserCoin -= cost;
                 hero.iStaticUnitId = int.Parse(growth[4]);

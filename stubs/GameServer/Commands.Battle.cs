@@ -155,7 +155,7 @@ namespace GameServer
             m_commands["scenario_battle_continue"] = (req, acc, r) =>
             {
                 if (acc.battle == null) { r["iErrorCode"] = NOT_EXIST_BATTLE_STEP; return; }
-                if (acc.State.user.iUserGem < ReviveGem) { r["iErrorCode"] = NOT_ENOUGH_GEM; return; }
+                if (acc.State.user.iUserGem < ReviveGem) { r["iErrorCode"] = SERVER_LACK_GEM; return; }
                 acc.State.user.iUserGem -= ReviveGem;
             };
         }

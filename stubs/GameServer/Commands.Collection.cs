@@ -71,7 +71,7 @@ namespace GameServer
                 if (drops == null) { r["iErrorCode"] = NOT_EXIST_DROP_GACHA; return; }
                 UserDto u = acc.State.user;
                 if (pay == 0 && u.iFriendshipPoint < howMuch) { r["iErrorCode"] = LACK_FP; return; }
-                if (pay == 1 && u.iUserGem < howMuch) { r["iErrorCode"] = LACK_GEM; return; }
+                if (pay == 1 && u.iUserGem < howMuch) { r["iErrorCode"] = SERVER_LACK_GEM; return; }
                 if (pay == 2 && u.iCoupon < howMuch) { r["iErrorCode"] = LACK_COUPON; return; }
                 if (pay == 0) u.iFriendshipPoint -= howMuch;
                 else if (pay == 1) u.iUserGem -= howMuch;

@@ -21,7 +21,7 @@ namespace GameServer
         partial void RegisterItems()
         {
             // SysComManager.SYSTEM_ERROR values these replies use
-            const int LACK_GEM = 10002, LACK_FP = 10013, NOT_EXIST_ITEM = 10103, NOT_EXIST_STATIC_SKILL = 10231,
+            const int NOT_EXIST_ITEM = 10103, NOT_EXIST_STATIC_SKILL = 10231,
                 RESET_SKILL_EMPTY_SKILL_INVENTORY = 18000, ALREADY_MAX_ADD_SKILL_EFFECT = 18005;
 
             // ItemsInfoPacket: itemInventory
@@ -60,7 +60,7 @@ namespace GameServer
             // ItemExpansionSlotPacket (reply: iErrorCode only): the inventory grows to iNextItemSlotNumber for ItemSlotGem gems
             m_commands["expansion_item_slot"] = (req, acc, r) =>
             {
-                if (acc.State.user.iUserGem < ItemSlotGem) { r["iErrorCode"] = LACK_GEM; return; }
+                if (acc.State.user.iUserGem < ItemSlotGem) { r["iErrorCode"] = SERVER_LACK_GEM; return; }
                 acc.State.user.iUserGem -= ItemSlotGem;
                 acc.State.itemInventory.iItemSlotNumber = (int)Long(req.Data, "iNextItemSlotNumber");
             };
@@ -94,7 +94,7 @@ namespace GameServer
                 UserDto u = acc.State.user;
                 bool gem = Long(req.Data, "iPayType") == 1;
                 int cost = int.Parse(row[gem ? SkillCostGem : SkillCostFP]);
-                if ((gem ? u.iUserGem : u.iFriendshipPoint) < cost) { r["iErrorCode"] = gem ? LACK_GEM : LACK_FP; return; }
+                if ((gem ? u.iUserGem : u.iFriendshipPoint) < cost) { r["iErrorCode"] = gem ? SERVER_LACK_GEM : LACK_FP; return; }
                 if (gem) u.iUserGem -= cost; else u.iFriendshipPoint -= cost;
                 int roll = m_bonusRolls.Next(100), result = 0;
                 foreach (string[] add in ItemsTable("tb_userskilladd_csv"))
@@ -110,7 +110,7 @@ namespace GameServer
             {
                 SkillInventoryDto skills = acc.State.skillInventory;
                 if (skills.skill_list.Count == 0) { r["iErrorCode"] = RESET_SKILL_EMPTY_SKILL_INVENTORY; return; }
-                if (acc.State.user.iUserGem < SkillResetGem) { r["iErrorCode"] = LACK_GEM; return; }
+                if (acc.State.user.iUserGem < SkillResetGem) { r["iErrorCode"] = SERVER_LACK_GEM; return; }
                 acc.State.user.iUserGem -= SkillResetGem;
                 skills.skill_list.Clear();
                 skills.equipSkillSlot_list.Clear();

@@ -13,7 +13,7 @@ namespace GameServer
 {
     public partial class Server
     {
-        const int LACK_GEM = 10002, INGAME_ILLEGAL_ARGUMENT = 10010, LACK_TROPHY = 10014, NOT_EXIST_STATIC_CASH_PRODUCT = 10215,
+        const int INGAME_ILLEGAL_ARGUMENT = 10010, LACK_TROPHY = 10014, NOT_EXIST_STATIC_CASH_PRODUCT = 10215,
             FAIL_BUY_CASH_ITEM = 12600, ALREADY_BUY_CASH_ITEM = 12601, NOT_EXIST_PRODUCT_ID = 20002, NOT_EXIST_RECEIPT = 20006;
         const int EventTab = 6;
 
@@ -84,7 +84,7 @@ namespace GameServer
                 CashProductDto p = CashProduct(req.Data);
                 if (p == null || p.iRealBuyGem <= 0) { r["iErrorCode"] = NOT_EXIST_STATIC_CASH_PRODUCT; return; }
                 if (Long(req.Data, "iGemCost") != p.iRealBuyGem) { r["iErrorCode"] = INGAME_ILLEGAL_ARGUMENT; return; }
-                if (acc.State.user.iUserGem < p.iRealBuyGem) { r["iErrorCode"] = LACK_GEM; return; }
+                if (acc.State.user.iUserGem < p.iRealBuyGem) { r["iErrorCode"] = SERVER_LACK_GEM; return; }
                 acc.State.user.iUserGem -= p.iRealBuyGem;
                 Grant(acc, p);
                 r["iStaticCashProductId"] = p.iStaticCashProductId;
