@@ -135,6 +135,18 @@ public static class LevelTable
             link.m_SenarioTop_Hero.AddComponent<StoryEvent>().m_Type = StoryMapManager.STORY_STAGE_TYPE.HERO_MODE;
             Child(link.m_Popup_Notice_Frame.transform, "_info").gameObject.AddComponent<UILabel>();    // the hero trial's level notice
             Child(link.m_Popup_Normal_Frame.transform, "_Title_Contents").gameObject.AddComponent<UILabel>();   // e.g. too little energy
+            // the gem-finish popup's title, time left and price (Set_Popup_UseGem); the priced two-button popup's gem and coin
+            // parts (a slot's gems, a spy's coins: their price and question) and its map part's question (Set_Popup_Other)
+            foreach (string s in new[] { "_Title", "_Contents", "text_Gem" }) Child(link.m_Popup_UseGem_Frame.transform, s).gameObject.AddComponent<UILabel>();
+            foreach (string part in new[] { "Gem", "Coin", "Map" })
+            {
+                Transform price = Child(link.m_Popup_Other_Frame.transform, part);
+                foreach (string s in part == "Map" ? new[] { "_Contents" } : new[] { "text_Gem", "_Contents" }) Child(price, s).gameObject.AddComponent<UILabel>();
+            }
+            // a recommended user's card shows their name; a friend's card holds its Battle button in the frame hidden on the player's own
+            ((GameObject)Resources.Load("Prefab/UI/Card_Prefab/[Card]62_Friend_invite_card")).transform.FindChild("_id").GetComponent<UILabel>();
+            Friend_Card friend = ((GameObject)Resources.Load("Prefab/UI/Card_Prefab/[Card]61_Friend_list")).GetComponent<Friend_Card>();
+            friend.m_Friend_Battle.transform.parent = friend.m_Friend_Battle_Frame.transform;
             // the team-setting bar: its Battle button and the chosen stage's name
             Transform setting = ((Game_Ui_Controller)Object.FindObjectOfType(typeof(Game_Ui_Controller))).m_N_Out_Soldier_Setting_Bar.transform;
             Child(setting, "bt_battle").gameObject.AddComponent<BattleItemClick>();
@@ -473,12 +485,20 @@ public static class LevelTable
         // Ui_Link's item scroll is the scroll manager's (an equipped or sold item's card is redrawn through it)
         link.m_Item_Scroll_Panel = scroll.FindChild("Item_Scroll_Panel").gameObject;
         link.m_Item_Scroll_Grid = scroll.FindChild("Item_Scroll_Panel/Item_Scroll_Grid").gameObject;
+        link.m_Item_Scroll_Grid.GetComponent<Item_Scroll_Grid>().m_Panel = link.m_Item_Scroll_Panel.GetComponent<UIPanel>();   // its cards follow the scroll
         // the moving popup (Popup_UI_Controller.Set_Item_Popup, Set_New_Popup): the card rides on PopUp_moving_case and
         // the OK button, PopupOK_Move, sits three levels under the popup it closes. A prefab is the same object at each
         // load, and a blank one answers FindChild and GetComponent with what it lacks, made once.
         Transform moving = ((GameObject)Resources.Load("Prefab/UI_Prefrb/[POPUP]Popup/Popup/[Popup]moving_case/Popup_moving_case_Info")).transform;
         moving.FindChild("PopUp_moving_case");
         moving.FindChild("Pop_Buttons/Pop_OK/bt_OK").gameObject.GetComponent<PopupOK_Move>();
+        // the slot "+" card (an item card) adds slots; a skill's card shows it worn with the marks Equip_Skill finds by name
+        // under the equip button tapped
+        ((GameObject)Resources.Load("Prefab/UI/Card_Prefab/[Card]42_Item")).GetComponent<Item_Card>().m_Item_Slot_Plus.GetComponent<Item_Slot_Plus>();
+        Skill_case skill = ((GameObject)Resources.Load("Prefab/UI_Prefrb/[POPUP]Menu_Scroll/In_Menu_Bar/skill_tree_case_(new)")).GetComponent<Skill_case>();
+        skill.m_Skill_Equip_1.name = "Equip_1";
+        skill.m_Skill_Equip_2.name = "Equip_2";
+        skill.m_Skill_Equip_1.transform.parent = skill.m_Skill_Equip_2.transform.parent = skill.m_Skill_Equip_Frame.transform;
 
         // the skill tree (SkillTreeManager, Set_Skill_Button_Setting). Top: the tab's name, the points left and the five
         // worn skills (each tapped to take it off). Main: per tab (1 magic, 2 heroes, 3 units, 4 economy) its tree of
@@ -556,6 +576,18 @@ public static class LevelTable
         // Soldier_Delete_Button lifts into the dismiss popup
         Unit_Card unit = ((GameObject)Resources.Load("Prefab/UI/Card_Prefab/[Card]43_Unit_(fix)")).GetComponent<Unit_Card>();
         unit.m_Unit_Inven_Sell_Button.transform.parent = unit.m_Unit_Inven_Frame.transform;
+        // a unit's and a hero's card hold their buttons' scripts under "_Script", which a card copied into a popup hides
+        // (Set_Unit_Popup); the hero card's slot "+" adds slots
+        foreach (GameObject o in new[] { unit.m_Script_Setting_Unit, unit.m_Script_Inven_Unit, unit.m_Script_Make_Unit }) o.transform.parent = unit.transform.FindChild("_Script");
+        Hero_Card hero = ((GameObject)Resources.Load("Prefab/UI/Card_Prefab/[Card]43_Hero_(fix)")).GetComponent<Hero_Card>();
+        foreach (GameObject o in new[] { hero.m_Script_Inven_Hero, hero.m_Script_Setting_Hero, hero.m_Script_Setting_Arena_Hero, hero.m_Script_Setting_Second_Arena_Hero,
+                                         hero.m_Script_Setting_Friend, hero.m_Script_Setting_Arena_Friend })
+            o.transform.parent = hero.transform.FindChild("_Script");
+        hero.m_Hero_Slot_Plus.GetComponent<Unit_Slot_Plus>();
+        // Ui_Link's hero and unit scrolls are the scroll manager's (a help list's Out shows the army's list again)
+        Ui_Link link = (Ui_Link)Object.FindObjectOfType(typeof(Ui_Link));
+        link.m_Hero_Scroll_Panel = Of(typeof(Total_Scroll_Manager)).FindChild("Hero_Scroll_Panel").gameObject;
+        link.m_Unit_Scroll_Panel = Of(typeof(Total_Scroll_Manager)).FindChild("Unit_Inven_Scroll_Panel").gameObject;
         // the moving popup's info part (Set_Unit_Popup): the card's tooltip, or the dismiss question and its coins
         string moving = "Prefab/UI_Prefrb/[POPUP]Popup/Popup/[Popup]moving_case/";
         ((GameObject)Resources.Load(moving + "Popup_moving_case_Info")).transform.FindChild("Pop_Info");
@@ -565,7 +597,7 @@ public static class LevelTable
 
         // the upgrade center (Ui_Link's template of UpGrade_Frame): the hero's select, upgrade, evolve and OK buttons, the
         // button back to the heroes, the upgrade and evolve tabs, and the eight material slots with their lock, labels and case
-        UpGrade_Frame frame = ((Ui_Link)Object.FindObjectOfType(typeof(Ui_Link))).m_UpgradeCenter_Frame.GetComponent<UpGrade_Frame>();
+        UpGrade_Frame frame = link.m_UpgradeCenter_Frame.GetComponent<UpGrade_Frame>();
         frame.m_Upgrade_Script_Select.AddComponent<UpGrade_Hero_Select_Button>();
         frame.m_Upgrade_Script_Upgrade.AddComponent<UpGrade_Button>();
         frame.m_Upgrade_Script_Evolve.AddComponent<UpGrade_Evolve_Button>();

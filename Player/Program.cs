@@ -10,6 +10,7 @@
 //   slide <name> <value>           drag that slider to the value (0 to 1)
 //   pause <seconds>                the app goes to the background for that long, then comes back
 //   wheel <n>                      the mouse wheel turned n notches (forward: n > 0; the editor's pinch)
+//   scroll <name> <dx>             a finger drags that list's panel dx pixels to the left (its later cards come in)
 //   quit                           end the run (so does the end of input)
 // Options: --server <url> (the game-server stand-in's address), --hub (SettingManager's hub switch on),
 // --test <stage id> (SettingManager's test mode on: after login ts_mod_user_info gives the account its test
@@ -132,6 +133,18 @@ public static class Program
             case "pause":
                 Engine.Pause(words.Length > 1 ? float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) : 1f);
                 return 0;
+            case "scroll":
+                GameObject list = words.Length > 2 ? Active(words[1]) : null;
+                if (list == null || list.GetComponent<UIPanel>() == null) Console.WriteLine("scroll: no list named " + (words.Length > 1 ? words[1] : "") + " (scroll <name> <dx>)");
+                else
+                {
+                    // NGUI's drag: the panel moves, its clip the other way, so the same part of the screen shows the list further on
+                    float dx = float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture);
+                    Vector4 clip = list.GetComponent<UIPanel>().clipRange;
+                    list.transform.localPosition -= new Vector3(dx, 0f, 0f);
+                    list.GetComponent<UIPanel>().clipRange = new Vector4(clip.x + dx, clip.y, clip.z, clip.w);
+                }
+                return 0;
             case "drag":
                 GameObject dragged = words.Length < 4 ? null : Active(words[1]);
                 if (dragged == null) Console.WriteLine("drag: no active object named " + (words.Length > 1 ? words[1] : "") + " (drag <name> <x> <z>)");
@@ -139,7 +152,7 @@ public static class Program
                                                       float.Parse(words[3], System.Globalization.CultureInfo.InvariantCulture)));
                 return 0;
             default:
-                Console.WriteLine("commands: tap <name> [field=value ...], drag <name> <x> <z>, wait <seconds>, look [name], key <KeyCode>, slide <name> <value>, pause <seconds>, wheel <n>, quit");
+                Console.WriteLine("commands: tap <name> [field=value ...], drag <name> <x> <z>, wait <seconds>, look [name], key <KeyCode>, slide <name> <value>, pause <seconds>, wheel <n>, scroll <name> <dx>, quit");
                 return 0;
         }
     }

@@ -98,9 +98,12 @@ public class ArenaTests
     [Fact]
     public void N4_SpyingOnAnOpponentShowsTheirTeamsPowerForCoins()
     {
-        Boot(true, Lobby.Concat(new[] { "tap m_User_Info_Lock_Frame#1", "wait 1", "tap PopupOK", "wait 2" }).ToArray());
+        Boot(true, Lobby.Concat(new[] { "tap m_User_Info_Lock_Frame#1", "wait 1" }).ToArray());
         try
         {
+            Assert.Contains("text_Gem \"1000\"", Session.Screen("m_Popup_Frame"));
+            Assert.Contains("_Contents \"" + string.Format(Session.Text(String_Define.T_String.TB_POPUP_ADVANCED_SEARCH_CONTENTS), "Dain") + "\"", Session.Screen("m_Popup_Frame"));
+            Session.Play("tap PopupOK", "wait 2");
             string dain = Session.Screen("Battle_Hero_Scroll_Grid").Replace("\r", "").Split(new[] { "[Card]" }, System.StringSplitOptions.None)[1];
             Assert.Contains("m_User_Info_View_Attack_Value_Text \"42\"", dain);     // the Knight's 30 and the Swordsman's 12
             Assert.Contains("m_User_Info_View_Hp_Value_Text \"260\"", dain);
@@ -201,6 +204,9 @@ public class ArenaTests
             string profile = Session.Screen("Popup_Friend(Clone)");
             Assert.Contains("ObjHubID \"Aria\"", profile);
             Assert.Contains("ObjTarenRank \"1\"", profile);
+            Assert.Contains("ObjTotalWinLose \"" + string.Format(Session.Text(String_Define.T_String.TB_BATTLE_USER_CARD_INFO_WIN_LOSE), 9, 4) + "\"", profile);
+            Assert.Contains("ObjConturyText \"" + Session.Text(String_Define.T_String.TB_FRIEND_INFO_CONTURY) + "\"", profile);
+            Assert.Contains("ObjHubIDText \"" + Session.Text(String_Define.T_String.TB_FRIEND_INFO_HUBID) + "\"", profile);
             Assert.Equal(1, Session.Logged(log, "battle_record").Length);
         }
         finally { Done(); }

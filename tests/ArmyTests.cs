@@ -96,6 +96,7 @@ public class ArmyTests
         {
             Session.Play("tap m_Hero_Sell_Button", "wait 1");
             Assert.Contains("HeroName \"Sorceress\"", Session.Screen("m_Popup_Frame"));
+            foreach (string label in new[] { "DisassembleText", "DisassembleTitle" }) Assert.Matches(label + " \"[^\"]+\"", Session.Screen("m_Popup_Frame"));
 
             Session.Play("tap DisassembleBtn", "wait 4");
             Assert.Contains("HeroName \"Hero Emblem\"", Session.Screen("m_Popup_Frame"));
@@ -109,22 +110,34 @@ public class ArmyTests
         finally { server.Stop(); }
     }
 
+    // Sixteen heroes (fourteen more Knights, as the gacha and the collections give) fill 80% of the 20 hero slots: the hero
+    // list begins with the slot "+" card.
     [Fact]
     public void MoreUnitSlotsCostGemsAndTooFewGemsShowTheShortage()
     {
-        GameServer.Server server = Open();
+        GameServer.Server server = Session.Start();
         try
         {
-            Session.Play("tap Unit_Slot_Plus", "wait 1", "tap PopupOK", "wait 4");
-            Assert.Equal(25, server.Accounts.Single().State.unitInventory.iUnitSlotNumber);
-            Assert.Equal(90, server.Accounts.Single().State.user.iUserGem);
+            Session.Play(Session.Boot);
+            GameServer.AccountState state = server.Accounts.Single().State;
+            for (int i = 0; i < 14; i++) state.unitInventory.unit_list.Add(new GameServer.UnitDto { iUnitId = 100 + i, iStaticUnitId = 200, iUnitMastery = 1, iUnitNumber = 1 });
+            state.user.iUserGem = 5;
+            Session.Play(OpenArmy);
+            Session.Play("tap m_Hero_Slot_Plus", "wait 1");
+            Assert.Contains("text_Gem \"10\"", Session.Screen("m_Popup_Frame"));
+            Session.Play("tap PopupOK", "wait 4");
+            Assert.Equal(20, state.unitInventory.iUnitSlotNumber);
+            Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.GEM_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
+
+            state.user.iUserGem = 100;
+            Session.Play("tap PopupOK", "wait 1", "tap Menu_Bar_Back_Button", "wait 2");     // from the gem shop the shortage's OK opened
+            Session.Play(OpenArmy);
+            Session.Play("tap m_Hero_Slot_Plus", "wait 1", "tap PopupOK", "wait 4");
+            Assert.Equal(25, state.unitInventory.iUnitSlotNumber);
+            Assert.Equal(90, state.user.iUserGem);
+            Assert.Contains("m_N_Menu_In_Gem_Text \"90\"", Session.Screen("m_N_Menu_In_Gem_Text"));
             Assert.Equal(25, SettingManager.instance.m_iNowMaxUnitSlot);
             Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.SLOT_PLUS_SUCCESS, Popup_UI_Controller.instance.GetModeStyle());
-
-            server.Accounts.Single().State.user.iUserGem = 5;
-            Session.Play("tap PopupOK", "wait 1", "tap Unit_Slot_Plus", "wait 1", "tap PopupOK", "wait 4");
-            Assert.Equal(25, server.Accounts.Single().State.unitInventory.iUnitSlotNumber);
-            Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.GEM_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
             Assert.Empty(Engine.Exceptions);
         }
         finally { server.Stop(); }
@@ -162,6 +175,7 @@ public class ArmyTests
                 Assert.Single(screen.Split('\n'), l => l.Contains("Popup_Help_info_"));
                 Session.Play("tap Help_Out_Button", "wait 1");
                 Assert.DoesNotContain("Popup_Help_info_", Session.Screen("Help_Scroll_Panel"));
+                Assert.Contains("m_Hero_Name \"Knight\"", Session.Screen("Hero_Scroll_Panel"));    // the army's list again
             }
             Assert.Empty(Engine.Exceptions);
         }
@@ -273,7 +287,9 @@ public class ArmyTests
         try
         {
             Assert.Contains("_icon_lock_02", Session.Screen("m_UpgradeCenter_Frame(Clone)"));
-            Session.Play("tap slot_02", "wait 1", "tap PopupOK", "wait 4");
+            Session.Play("tap slot_02", "wait 1");
+            Assert.Contains("text_Gem \"5\"", Session.Screen("m_Popup_Frame"));
+            Session.Play("tap PopupOK", "wait 4");
             Assert.Equal(new[] { 2, 95 }, new[] { server.Accounts.Single().State.user.iMaterialSlotNumber, server.Accounts.Single().State.user.iUserGem });
             Assert.DoesNotContain("_icon_lock_02", Session.Screen("m_UpgradeCenter_Frame(Clone)"));
             Assert.Empty(Engine.Exceptions);

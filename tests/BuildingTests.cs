@@ -254,13 +254,17 @@ public class BuildingTests : IDisposable
         Assert.Empty(Engine.Exceptions);
     }
 
-    // D6
+    // D6; a card's info popup shows a copy of the card without its Make button
     [Fact]
     public void ABarracksTrainsABatchOfSoldiers()
     {
         TapBuilding(5);
         Session.Play("wait 1");
         foreach (string unit in new[] { "Swordsman", "Archer", "Wolf" }) Assert.Contains("m_Unit_Name \"" + unit + "\"", Session.Screen("Unit_Make_Scroll_Grid"));
+        Session.Play("tap m_Info_Make_Unit#1", "wait 1");
+        Assert.Contains("Temp_Card", Session.Screen("m_Popup_Move_Frame"));
+        Assert.DoesNotContain("m_Script_Make_Unit", Session.Screen("m_Popup_Move_Frame"));
+        Session.Play("tap PopupCencel_Move", "wait 2");
         TapMake(100);
         Session.Play("wait 3");
 
@@ -314,7 +318,10 @@ public class BuildingTests : IDisposable
         Session.Play("wait 1");
         Assert.Matches("State_Text \"00:00:5\\d\"", Session.Screen("GageBar(Clone)"));
 
-        Session.Play("tap GageBar(Clone)", "wait 1", "tap PopupOK", "wait 3");
+        Session.Play("tap GageBar(Clone)", "wait 1");
+        Assert.Contains("text_Gem \"1\"", Session.Screen("m_Popup_Frame"));
+        Assert.Matches("_Contents \"[^\"]* 5\\ds\"", Session.Screen("m_Popup_Frame"));    // the time left, in seconds
+        Session.Play("tap PopupOK", "wait 3");
         Assert.Equal(100 - 1, Game_Ui_Controller.instance.GetGem());
         Assert.Equal(100 - 1, Account.user.iUserGem);
         Assert.Equal(NormalGameManager.BUILD_STATE.PRODUCE_COMPLETE, Engine.FindActive("farm_01(Clone)").transform.parent.GetComponent<BaseBuildObject>().GetBuildState());

@@ -113,7 +113,9 @@ public class FriendsTests
         Boot(OpenFriends);
         try
         {
-            Session.Play("tap Friend_Tab m_Friend_Tab=TAB_3_FIND_FRIEND", "wait 2", "tap [Card]62_Friend_invite_card(Clone)", "wait 2");
+            Session.Play("tap Friend_Tab m_Friend_Tab=TAB_3_FIND_FRIEND", "wait 2");
+            foreach (string name in new[] { "Cora", "Dain", "Elle" }) Assert.Contains("_id \"" + name + "\"", Session.Screen("[Card]62_Friend_invite_card(Clone)"));
+            Session.Play("tap [Card]62_Friend_invite_card(Clone)", "wait 2");
             Assert.Contains("request_friend idx=", log.ToString());
             long asked = server.OtherAccounts.Single(a => a.mail_list.Any(m => m.iFromUserId == Me.iUserId)).iUserId;
             Assert.Equal(2, FriendManager.instance.GetRecomFriendList().Count);
@@ -155,6 +157,7 @@ public class FriendsTests
             string profile = Session.Screen("Popup_Friend(Clone)");
             Assert.Contains("ObjHubID \"Bram\"", profile);
             Assert.Contains("ObjLevel \"9\"", profile);
+            Assert.Contains("ObjTotalWinLose \"" + string.Format(Session.Text(String_Define.T_String.TB_BATTLE_USER_CARD_INFO_WIN_LOSE), 3, 6) + "\"", profile);
             Assert.Contains("m_Hero_Name \"Knight\"", profile);
             Assert.Contains("battle_record idx=", log.ToString());
         }
@@ -188,7 +191,7 @@ public class FriendsTests
             Assert.Equal(Me.iUserId, present.iFromUserId);
             Assert.Equal(10, present.reward.iFriendshipPoint);
             Assert.Contains("send_push idx=", log.ToString());
-            Assert.Matches(@"m_Friend_Present_Time_Text ""(23Time hour 59|24Time hour 0)Time minute""", Session.Screen("Game_Friend_Scroll_Grid"));
+            Assert.Matches(@"m_Friend_Present_Time_Text ""(23h 59|24h 0)m""", Session.Screen("Game_Friend_Scroll_Grid"));
         }
         finally { Done(); }
     }
@@ -200,7 +203,7 @@ public class FriendsTests
         try
         {
             Session.Play("tap m_Friend_Present", "wait 2", "tap m_Friend_Present_Time_Frame", "wait 1");
-            Assert.Matches(@"_Label\(Time\)2 ""(23Time hour 59|24Time hour 0)Time minute""", Session.Screen("Friend_Time(Clone)"));
+            Assert.Matches(@"_Label\(Time\)2 ""(23h 59|24h 0)m""", Session.Screen("Friend_Time(Clone)"));
         }
         finally { Done(); }
     }
@@ -214,6 +217,7 @@ public class FriendsTests
         Boot(OpenFriends);
         try
         {
+            Assert.Equal(2, Session.Screen("Game_Friend_Scroll_Grid").Split('\n').Count(l => l.Trim() == "m_Friend_Battle"));   // not on the player's own card
             Session.Play("tap m_Friend_Battle", "wait 2");
             Assert.Equal(GameStateManager.GAME_STATE.VIEW_FRIEND_UNIT_SETTING, GameStateManager.instance.GetGameState());
             Assert.Equal(BattleManager.BATTLE_TYPE.BATTLE_TYPE_FRIEND, BattleManager.instance.BattleTypeValue);

@@ -48,6 +48,7 @@ public class ItemsTests
                 }
                 Assert.True(screen.Split("m_Item_Name").Length > 2);
             }
+            Assert.Contains("m_Item_Count \"" + Session.Text(String_Define.T_String.TB_ITEM_HAVEITEM) + " 3\"", Session.Screen("Item_Scroll_Panel"));   // Healing Potions held
             Assert.Empty(Engine.Exceptions);
         }
         finally
@@ -125,18 +126,28 @@ public class ItemsTests
             Session.Play(OpenItems);
             GameServer.AccountState state = server.Accounts.Single().State;
             int slots = state.itemInventory.iItemSlotNumber, gem = state.user.iUserGem;
+            // the slot "+" card (the 12 items fill 80% of the 15 slots) is the list's last, six cards on
+            string[] plus = { "scroll Item_Scroll_Panel 1200", "wait 1", "tap m_Item_Slot_Plus", "wait 1" };
 
-            Session.Play("tap Item_Slot_Plus", "wait 1", "tap PopupOK", "wait 3");
+            state.user.iUserGem = GameServer.Server.ItemSlotGem - 1;
+            Session.Play(plus);
+            Assert.Contains("text_Gem \"" + SettingManager.instance.m_iAddSlotGem + "\"", Session.Screen("m_Popup_Frame"));
+            Session.Play("tap PopupOK", "wait 3");
+            Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.GEM_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
+            Assert.Equal(slots, state.itemInventory.iItemSlotNumber);
+
+            // the shortage's OK opens the gem shop; back in the town, the items again
+            state.user.iUserGem = gem;
+            Session.Play("tap PopupOK", "wait 1", "tap Menu_Bar_Back_Button", "wait 2");
+            Session.Play(OpenItems);
+            Session.Play(plus);
+            Session.Play("tap PopupOK", "wait 3");
             Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.SLOT_PLUS_SUCCESS, Popup_UI_Controller.instance.GetModeStyle());
+            Assert.Contains("m_N_Menu_In_Gem_Text \"" + (gem - GameServer.Server.ItemSlotGem) + "\"", Session.Screen("m_N_Menu_In_Gem_Text"));
             Session.Play("tap PopupOK", "wait 1");
             Assert.Equal(slots + SettingManager.instance.m_iAddSlotCnt, state.itemInventory.iItemSlotNumber);
             Assert.Equal(gem - GameServer.Server.ItemSlotGem, state.user.iUserGem);
             Assert.Contains("_slot_count \"" + state.itemInventory.item_list.Count + "/" + state.itemInventory.iItemSlotNumber + "\"", Session.Screen("m_N_In_Item_Bar"));
-
-            state.user.iUserGem = GameServer.Server.ItemSlotGem - 1;
-            Session.Play("tap Item_Slot_Plus", "wait 1", "tap PopupOK", "wait 3");
-            Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.GEM_SHORTAGE, Popup_UI_Controller.instance.GetModeStyle());
-            Assert.Equal(slots + SettingManager.instance.m_iAddSlotCnt, state.itemInventory.iItemSlotNumber);
             Assert.Empty(Engine.Exceptions);
         }
         finally
@@ -298,7 +309,9 @@ public class ItemsTests
             Session.Play(OpenSkills);
             Session.Play(MasterLightningBolt);
             // wear Lightning Bolt (its card's equip frame), take off Rain Rock (the first worn slot), leave
-            Session.Play("tap m_Skill_Equip_Frame", "wait 1", "tap texture_skill_1", "wait 1", "tap Menu_Bar_Back_Button", "wait 3");
+            Session.Play("tap m_Skill_Equip_Frame", "wait 1");
+            Assert.Contains("Equip_1", Session.Screen("1_slot_02"));     // its card's worn mark
+            Session.Play("tap texture_skill_1", "wait 1", "tap Menu_Bar_Back_Button", "wait 3");
 
             GameServer.SkillInventoryDto skills = server.Accounts.Single().State.skillInventory;
             Assert.Equal(new[] { 5, -1, -1, -1, -1 }, skills.equipSkillSlot_list.Select(e => e.iStaticSkillId));

@@ -171,11 +171,12 @@ namespace UnityEngine
             return false;
         }
 
-        // What a placeholder answers to GetComponent: a blank component of that type, added on the spot.
+        // What a placeholder answers to GetComponent: a blank component of that type, added on the spot; not an add-on
+        // that requires another ([RequireComponent], as a label's localizer), which the game adds itself when it finds none.
         internal static Component Blank(GameObject go, Type type)
         {
             if (type.IsAbstract || type.IsInterface || type == typeof(Component) || type == typeof(Behaviour)
-                || type == typeof(MonoBehaviour) || !typeof(Component).IsAssignableFrom(type)) return null;
+                || type == typeof(MonoBehaviour) || !typeof(Component).IsAssignableFrom(type) || type.IsDefined(typeof(RequireComponent), true)) return null;
             return Add(go, type);
         }
 

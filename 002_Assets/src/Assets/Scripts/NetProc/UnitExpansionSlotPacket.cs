@@ -92,6 +92,7 @@ public class UnitExpansionSlotPacket : MonoBehaviour
 
             // 갱신 : dto정보만 보내고 vo데이터만 갱신
             SettingManager.instance.m_iNowMaxUnitSlot   = NextSlotNumber;
+            Game_Ui_Controller.instance.SetMinusGem(SettingManager.instance.m_iAddSlotGem);
 
             Popup_UI_Controller.instance.Set_Notice_Info(Popup_UI_Controller.Popup_Mode_Style.SLOT_PLUS_SUCCESS, 0L);
 

@@ -63,6 +63,7 @@ public class ItemExpansionSlotPacket : MonoBehaviour {
 		{
 			m_bReceiveSuccessFlag = true;
 			SettingManager.instance.m_iNowMaxItemSlot = NextSlotNumber;
+			Game_Ui_Controller.instance.SetMinusGem(SettingManager.instance.m_iAddSlotGem);
 			Popup_UI_Controller.instance.Set_Notice_Info( Popup_UI_Controller.Popup_Mode_Style.SLOT_PLUS_SUCCESS, 0L );
 			KontagentManager.instance.CallC2SKontagentEvent( KontagentManager.ST1INDEX.Gem_Sink, KontagentManager.ST2INDEX.Slot_Expand, KontagentManager.ST3INDEX.Item_Slot, NextSlotNumber, SettingManager.instance.m_iAddSlotGem * -1 );		//슬롯 확장 시
 		}
