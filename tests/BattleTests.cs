@@ -262,7 +262,11 @@ public class BattleTests
                                            "tap Battle_Alliance_Cancel_Button", "wait 8" }), (server, acc) =>
         {
             Assert.Contains("_name \"2-1  Misty Lake\"", Session.Screen("m_N_Out_Soldier_Setting_Bar"));
-            Session.Play("tap m_Script_Setting_Friend", "wait 1", "tap bt_battle", "wait 3");
+            // the team fought with is kept (battle_start): the Swordsman, the archers and the spearmen are marked again
+            Assert.Equal(new[] { 200, 100, 101, 104 }, acc.State.unitInventory.equipUnitSlot_list.Select(s => s.iStaticUnitId));
+            Session.Play("tap m_Script_Setting_Friend", "wait 1", "tap SettingTab_Button_Controller m_SettingTab=TAB_UNIT", "wait 1");
+            Assert.Equal(3, Session.Screen("Setting_Unit_Scroll_Grid").Split('\n').Count(l => l.Trim() == "m_Unit_Equip"));
+            Session.Play("tap bt_battle", "wait 3");
             Assert.Equal(2, Session.Succeeded(log, "battle_start"));
             Assert.Equal(7, Application.loadedLevel);
             Assert.Equal(201, BattleManager.instance.GetReStartBattleInfo().iStaticStageId);

@@ -44,7 +44,7 @@ namespace GameServer
         partial void RegisterBattle()
         {
             // BattleStartPacket: enemy, wave_list, resBattleScenario / resBattleStageEvent (what each wave's enemies
-            // drop), resBattleGround; the battle's energy is paid
+            // drop), resBattleGround; the battle's energy is paid, and the team sent (equipUnitSlot_list) is kept as equip_unit keeps it
             m_commands["battle_start"] = (req, acc, r) =>
             {
                 BattleState b = new BattleState { iBattleType = (int)Long(req.Data, "iBattleType") };
@@ -87,6 +87,7 @@ namespace GameServer
                     if (b.iBattleType == BATTLE_GROUND) b.iBirthstoneType = (int)(Now() / (30 * 24 * 3600) % 12) + 1;
                 }
                 acc.State.user.iUserEnergy = Math.Max(0, acc.State.user.iUserEnergy - energy);
+                if (req.Data["equipUnitSlot_list"] != null) acc.State.unitInventory.equipUnitSlot_list = From<List<EquipUnitSlotDto>>(req.Data["equipUnitSlot_list"]);
                 acc.battle = b;
                 foreach (string part in new[] { "battleGround", "battleArena", "battleScenario", "battleFriend", "battleStageEvent" })
                     CountAllies(acc, req.Data[part] as JsonObject);
