@@ -246,7 +246,8 @@ public class ArmyTests
         finally { server.Stop(); }
     }
 
-    // E12: the Iron Sword's 10 exp take the Knight to level 2 (his hero exp row), for level 1's 50 coins a material.
+    // E12: the Iron Sword's 10 exp take the Knight to level 2 (his hero exp row), for level 1's 50 coins a material; the
+    // row's gains (ATT +2, SPL +2, HP +10, SPD +1) are the Knight's.
     [Fact]
     public void StrengtheningAHeroSpendsItsMaterialAndCoinsForExpAndALevel()
     {
@@ -256,8 +257,13 @@ public class ArmyTests
             Session.Play("tap m_Upgrade_Slot_1#1", "wait 1", "tap m_Upgrade_Script_Select", "wait 1", "tap m_Upgrade_Slot_1#1", "wait 1",
                          "tap m_Upgrade_Script_Upgrade", "wait 6");
             Assert.Contains("m_Upgrade_Center_Level \"2\"", Session.Screen("m_Upgrade_Center_Level"));
-            Assert.Contains("m_Up_Lv_UP_Text \"+1\"", Session.Screen("ef_success(Clone)"));
-            Assert.Equal(2, server.Accounts.Single().State.unitInventory.unit_list.Single(u => u.iStaticUnitId == 200).iUnitMastery);
+            string result = Session.Screen("ef_success(Clone)");
+            Assert.Contains("m_Up_Lv_UP_Text \"+1\"", result);
+            foreach (string gain in new[] { "ATT_UP_Text \"+2\"", "SPL_UP_Text \"+2\"", "HP_UP_Text \"+10\"", "SPD_UP_Text \"+1\"" }) Assert.Contains(gain, result);
+            Assert.Contains("m_Upgrade_Center_Attack \"32\"", Session.Screen("m_Upgrade_Center_Attack"));
+            Assert.Contains("m_Upgrade_Center_HP \"210\"", Session.Screen("m_Upgrade_Center_HP"));
+            GameServer.UnitDto knight = server.Accounts.Single().State.unitInventory.unit_list.Single(u => u.iStaticUnitId == 200);
+            Assert.Equal(new[] { 2, 2, 2, 10, 1 }, new[] { knight.iUnitMastery, knight.iUnitAddAtt, knight.iUnitAddSpell, knight.iUnitAddHp, knight.iUnitAddSpd });
             Assert.DoesNotContain(server.Accounts.Single().State.itemInventory.item_list, i => i.iStaticItemId == 4000001);
             Assert.Equal(4950, server.Accounts.Single().State.user.iUserCoin);
             Assert.Empty(Engine.Exceptions);

@@ -96,7 +96,8 @@ namespace GameServer
             };
 
             // StrengthUnitPacket: iStrengthenResultType, iAddExp, user, unitInventory, itemInventory, quest_list; the
-            // materials' exp (unit and item tables) goes to the hero, who levels up by its hero exp table; iCoinCost is paid
+            // materials' exp (unit and item tables) goes to the hero, who levels up by its hero exp table, each level-up
+            // adding its row's gains (iAddATT, iAddSpell, iAddHP, iAddSPD); iCoinCost is paid
             m_commands["strengthen_unit"] = (req, acc, r) =>
             {
                 UnitDto hero = FindUnit(acc, Long(req.Data, "iTargetUnitId"));
@@ -114,7 +115,14 @@ namespace GameServer
                 Dictionary<int, string[]> exp = Rows("tb_heroexp_csv_" + UnitInt(hero.iStaticUnitId, UnitHeroExpType), 1);
                 Func<int, int> sum = level => level < 1 ? 0 : int.Parse(exp[level][3]);   // exp from level 1 to level + 1
                 int total = sum(hero.iUnitMastery - 1) + hero.iUnitExp + addExp, max = UnitInt(hero.iStaticUnitId, UnitMaxLv);
-                while (hero.iUnitMastery < max && sum(hero.iUnitMastery) <= total) hero.iUnitMastery++;
+                for (string[] row; hero.iUnitMastery < max && sum(hero.iUnitMastery) <= total; hero.iUnitMastery++)
+                {
+                    row = exp[hero.iUnitMastery];       // the row of the level left: the exp, cost and gains of its level-up
+                    hero.iUnitAddAtt += int.Parse(row[5]);
+                    hero.iUnitAddSpell += int.Parse(row[6]);
+                    hero.iUnitAddHp += int.Parse(row[7]);
+                    hero.iUnitAddSpd += int.Parse(row[8]);
+                }
                 hero.iUnitExp = total - sum(hero.iUnitMastery - 1);
                 acc.State.user.iUserCoin -= cost;
                 r["iStrengthenResultType"] = 0;     // SUCCESS
