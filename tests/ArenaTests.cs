@@ -127,6 +127,11 @@ public class ArenaTests
             Assert.Contains("battle_start idx=10 -> 0", log.ToString());
             Assert.Equal(BattleManager.BATTLE_TYPE.BATTLE_TYPE_ARENA, BattleManager.instance.BattleTypeValue);
             Assert.Equal(1, Session.Logged(log, "battle_result").Length);
+            // the battle won is in the account's arena record, which the arena shows again
+            Session.Play(new[] { "tap Battle_Popup_OK_Button", "wait 8" }.Concat(Arena).ToArray());
+            Assert.Contains("m_Battle_Season_WinLose \"Arena rank win: 1\"", Session.Screen("m_N_In_PVP_Menu"));
+            Assert.Contains("m_Battle_Winning \"Arena straight win: 1\"", Session.Screen("m_N_In_PVP_Menu"));
+            Assert.Equal(new[] { 1, 0, 1 }, new[] { Me.iWinCountInArena, Me.iLoseCountInArena, Me.iStraightVictoriesInArena });
         }
         finally { Done(); }
     }

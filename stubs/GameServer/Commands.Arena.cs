@@ -165,8 +165,19 @@ namespace GameServer
         UserArenaRankingDto Standing(Account acc, int arena)
         {
             List<Account> all = Ranked();
-            return new UserArenaRankingDto { iArenaId = arena, iWinCount = acc.iWinCountInArena, iLoseCount = acc.iLoseCountInArena,
+            return new UserArenaRankingDto { iArenaId = arena, iWinCount = acc.winsInArena.GetValueOrDefault(arena), iLoseCount = acc.losesInArena.GetValueOrDefault(arena),
                 iRank = all.IndexOf(acc) + 1, iTotalRanker = all.Count, iRankPoint = acc.State.user.iTrophy };
+        }
+
+        // An arena battle won or lost: the account's record in that arena and in all, its wins in a row and the most of them.
+        static void ArenaRecord(Account acc, int arena, bool win)
+        {
+            Dictionary<int, int> count = win ? acc.winsInArena : acc.losesInArena;
+            count[arena] = count.GetValueOrDefault(arena) + 1;
+            if (win) acc.iWinCountInArena++;
+            else acc.iLoseCountInArena++;
+            acc.iStraightVictoriesInArena = win ? acc.iStraightVictoriesInArena + 1 : 0;
+            acc.iHighestWinningPointInArena = Math.Max(acc.iHighestWinningPointInArena, acc.iStraightVictoriesInArena);
         }
 
         // The rank class of a rank among total: the first tb_class row whose last rank or last percent it is within.

@@ -99,9 +99,9 @@ namespace GameServer
                 r["resBattleStageEvent"] = Node(b.iBattleType == BATTLE_STAGE_EVENT ? drops : new RewardListForEachWaveDto());
             };
 
-            // BattleResultPacket: iRewardRankPoint, iStraightVictoriesInArena, iCntOfAddBonusStraightVictories,
-            // battleReward_list (the boxes), resultReward_list (coins, exp, points), adventurerUserId_list; what was
-            // won is the account's
+            // BattleResultPacket: iRewardRankPoint, iStraightVictoriesInArena (the account's arena wins in a row),
+            // iCntOfAddBonusStraightVictories, battleReward_list (the boxes), resultReward_list (coins, exp, points),
+            // adventurerUserId_list; what was won is the account's, and an arena battle won or lost is in its arena record
             m_commands["battle_result"] = (req, acc, r) =>
             {
                 BattleState b = acc.battle;
@@ -137,6 +137,7 @@ namespace GameServer
                     }
                     else result.Add(new RewardDto { iRewardType = 30, iBirthstoneMonth = b.iBirthstoneType, iBirthstoneNumber = 1 });
                 }
+                if (b.iBattleType == BATTLE_ARENA) ArenaRecord(acc, b.iStaticId, Bool(req.Data, "bWin"));
                 if (b.iBattleType == BATTLE_FRIEND)
                 {
                     BattleSocialPointDto told = FindUser(b.iEnemyUserId).battleSocialPoint;    // the opponent's side of it
@@ -145,7 +146,7 @@ namespace GameServer
                     else told.iFriendBattleWinCount++;
                 }
                 r["iRewardRankPoint"] = 0;
-                r["iStraightVictoriesInArena"] = 0;
+                r["iStraightVictoriesInArena"] = acc.iStraightVictoriesInArena;
                 r["iCntOfAddBonusStraightVictories"] = 0;
                 r["battleReward_list"] = Node(boxes);
                 r["resultReward_list"] = Node(result);

@@ -10,6 +10,7 @@ namespace GameServer
     public partial class Account
     {
         public int iStraightVictoriesInArena;                       // the arena wins in a row
+        public Dictionary<int, int> winsInArena = new Dictionary<int, int>(), losesInArena = new Dictionary<int, int>();   // by arena id
         // last week's standing in each ranked arena and its rewards' status (1 to take, 2 taken), set as the week ended
         public List<UserArenaRankingDto> lastWeekRanking = new List<UserArenaRankingDto>();
         public List<RankRewardStatusDto> rankRewardStatus = new List<RankRewardStatusDto>();
