@@ -251,7 +251,7 @@ public class SystemTests
     }
 
     // T3: back from a short pause the game resyncs (simple_synchronize); after a long one it loads again from
-    // the loading level: login, full_synchronize, the town.
+    // the loading level: login, full_synchronize, the town. Either way the energy's recovery time has not come: no point.
     [Theory]
     [InlineData(5, "simple_synchronize idx=6")]
     [InlineData(70, "full_synchronize idx=7")]
@@ -265,6 +265,8 @@ public class SystemTests
             Assert.Equal(seconds > 60, log.ToString().Contains("emulator_login idx=6"));
             Assert.Equal((int)GameLoopManager.GAME_SCENE.GAME_INGAME, Application.loadedLevel);
             Assert.Equal(GameLoopManager.INIT_STEP.INGAME, GameLoopManager.instance.GetGameState());
+            Assert.Empty(Session.Logged(log, "add_turn"));
+            Assert.Equal(20, Me.State.user.iUserEnergy);
         }
         finally { Done(); }
     }

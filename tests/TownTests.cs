@@ -19,12 +19,15 @@ public class TownTests
 
     // B1: the top bar shows the account as the server holds it; below the maximum, one energy point comes back
     // every m_iRecoveryEnergyTime of game time with add_turn, whose reply brings the account's mail count and the
-    // time of the next point.
+    // time of the next point. The new account's recovery time runs from its start (the server's clock goes with the
+    // game's time here, as the Player's frames go with the clock).
     [Fact]
     public void HudShowsTheAccountAndEnergyComesBackOnePointPerRecoveryTime()
     {
         StringWriter log = new StringWriter();
         GameServer.Server server = Session.Start(log);
+        long start = server.Now();
+        server.Now = () => start + (long)Time.time;
         try
         {
             Session.Play(Session.Boot);
@@ -40,6 +43,8 @@ public class TownTests
             Assert.Contains("m_N_Human_Text \"" + u.iTotalUnitsNumber + "/" + u.iMaxUnitsNumber + "\"", hud);
             Assert.Contains("m_Mail_Count_Text \"" + acc.State.iMailCount + "\"", hud);
             Assert.True(energy < max);
+            Assert.Contains("m_N_Energy_Time_Text \"04:5", hud);
+            long next = u.lNextToAddEnergyTime;
 
             acc.mail_list.Add(new GameServer.MailDto { iMailId = 99 });   // meanwhile a mail comes into the account's box
             acc.State.iMailCount = acc.mail_list.Count;
@@ -51,8 +56,9 @@ public class TownTests
             Assert.Contains("m_N_Mana_Text \"" + (energy + 1) + "/" + max + "\"", hud);
             Assert.Contains("m_Mail_Count_Text \"" + acc.mail_list.Count + "\"", hud);
 
-            // the next point's timer starts again from the server's lNextToAddEnergyTime
-            Assert.Contains("m_N_Energy_Time_Text \"04:5", hud);
+            // the next point's timer starts again from the server's lNextToAddEnergyTime, a recovery time later
+            Assert.Equal(next + recovery, u.lNextToAddEnergyTime);
+            Assert.Equal(u.lNextToAddEnergyTime, UserManager.instance.UserInfoValue.lNextToAddEnergyTime);
             Assert.Empty(Engine.Exceptions);
         }
         finally

@@ -14,12 +14,17 @@ namespace GameServer
 
         partial void RegisterTown()
         {
-            // AddTurnPacket: one energy point came back; user (lNextToAddEnergyTime), iMailCount, mailCount_list
+            // AddTurnPacket: an energy point comes back when its recovery time has come and energy is below its maximum,
+            // and the next point's time follows; user (lNextToAddEnergyTime), iMailCount, mailCount_list
             m_commands["add_turn"] = (req, acc, r) =>
             {
                 UserDto u = acc.State.user;
-                u.iUserEnergy++;
-                u.lNextToAddEnergyTime = Long(req.Data, "iCommandTime") + RecoveryEnergyTime;
+                if (u.iUserEnergy < MaxEnergy(u) && u.lNextToAddEnergyTime <= Now())
+                {
+                    u.iUserEnergy++;
+                    u.lNextToAddEnergyTime += RecoveryEnergyTime;
+                }
+                EnergyTimer(u);
                 r["iMailCount"] = acc.State.iMailCount;
                 r["user"] = Node(u);
                 r["mailCount_list"] = new JsonArray();
@@ -63,5 +68,16 @@ namespace GameServer
         const int LevelNeedExp = 1, LevelGiftGem = 2, LevelMaxEnergy = 3;
 
         static int LevelInt(int level, int column) { return int.Parse(Rows("tb_levelup_csv_ENG")[level][column]); }
+
+        // UserManager.GetUserMaxEnergy: the level's maximum and what was added to it
+        static int MaxEnergy(UserDto u) { return u.iUserAddMaxEnergy + LevelInt(u.iUserLevel, LevelMaxEnergy); }
+
+        // The recovery time runs while energy is below its maximum (set after every command and for a new account):
+        // from now when it starts, none at the maximum.
+        void EnergyTimer(UserDto u)
+        {
+            if (u.iUserEnergy >= MaxEnergy(u)) u.lNextToAddEnergyTime = 0;
+            else if (u.lNextToAddEnergyTime == 0) u.lNextToAddEnergyTime = Now() + RecoveryEnergyTime;
+        }
     }
 }

@@ -246,6 +246,7 @@ namespace GameServer
                         else if (acc.szLoginKey != req.LoginKey) reply["iErrorCode"] = SESSION_KEY_UNBOUND;   // a later login took over
                     }
                     if ((int)reply["iErrorCode"] == SUCCESS) AnswerCountingQuests(req, acc, reply, handler);   // Commands.Quests.cs
+                    if (acc != null) EnergyTimer(acc.State.user);      // Commands.Town.cs
                 }
 
                 string text = reply.ToJsonString(Json);
@@ -267,6 +268,7 @@ namespace GameServer
                 m_byHubUid[hubUid] = acc;
                 m_byAccountId[acc.iAccountId] = acc;
                 NewAccount(acc);
+                EnergyTimer(acc.State.user);
             }
             acc.szLoginKey = Guid.NewGuid().ToString("N");
             return acc;
