@@ -102,8 +102,8 @@ public class ArenaTests
         try
         {
             string dain = Session.Screen("Battle_Hero_Scroll_Grid").Replace("\r", "").Split(new[] { "[Card]" }, System.StringSplitOptions.None)[1];
-            Assert.Contains("m_User_Info_View_Attack_Value_Text \"42\"", dain);     // the Knight's 30 and the Swordsman's 12
-            Assert.Contains("m_User_Info_View_Hp_Value_Text \"260\"", dain);
+            Assert.Contains("m_User_Info_View_Attack_Value_Text \"44\"", dain);     // Dain's own team: the Knight's 30 and the Archers' 14
+            Assert.Contains("m_User_Info_View_Hp_Value_Text \"245\"", dain);
             Assert.Equal(99000, Me.State.user.iUserCoin);                            // level 10 x 100 coins
             Assert.Contains("\"99000\"", Session.Screen("m_N_Coin_Text"));
             Assert.Equal(1, Session.Logged(log, "hidden_enemy_info").Length);
@@ -126,6 +126,7 @@ public class ArenaTests
             Assert.Equal(7, Application.loadedLevel);
             Assert.Contains("battle_start idx=10 -> 0", log.ToString());
             Assert.Equal(BattleManager.BATTLE_TYPE.BATTLE_TYPE_ARENA, BattleManager.instance.BattleTypeValue);
+            Assert.Equal(new[] { 200, 101 }, BattleManager.instance.GetBattleEnemyInfo().listEnemyWave.Single().enemyUnit_list.Select(e => e.unit.iStaticUnitId));   // Dain's own team
             Assert.Equal(1, Session.Logged(log, "battle_result").Length);
             // the battle won is in the account's arena record, which the arena shows again
             Session.Play(new[] { "tap Battle_Popup_OK_Button", "wait 8" }.Concat(Arena).ToArray());

@@ -180,7 +180,7 @@ public class ArmyTests
             Session.Play("tap MenuMain_Controller MenuNumber=MENU_STORY", "wait 3", "tap m_SenarioTop_Story", "wait 1", "tap StorySelectStage", "wait 3",
                          "tap m_Info_Setting_Friend", "wait 1");
             Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.SETTING_FRIEND_INFO, Popup_UI_Controller.instance.GetModeStyle());
-            Assert.Contains("Knight\\n", Session.Screen("Pop_Info"));
+            Assert.Contains("Sorceress\\n", Session.Screen("Pop_Info"));     // the ally Elle's hero
             Session.Play("tap PopupCencel_Move", "wait 2", "tap SettingTab_Button_Controller m_SettingTab=TAB_HERO", "wait 1", "tap m_Info_Setting_Hero", "wait 1");
             Assert.Equal(Popup_UI_Controller.Popup_Mode_Style.SETTING_HERO_INFO, Popup_UI_Controller.instance.GetModeStyle());
             Assert.Contains("Sorceress\\n", Session.Screen("Pop_Info"));

@@ -56,7 +56,7 @@ public class BattleTests
         StringWriter log = new StringWriter();
         Run(log, Lines(Team, Units, new[] { "tap SettingTab_Button_Controller m_SettingTab=TAB_HERO", "wait 1", "tap m_Script_Setting_Hero#2", "wait 1" }), (server, acc) =>
         {
-            Assert.Equal(20003, Total_Scroll_Manager.instance.GetAllianceEquipInfo().lAllies_User_Id);
+            Assert.Equal(20005, Total_Scroll_Manager.instance.GetAllianceEquipInfo().lAllies_User_Id);
             Assert.Equal(201, Total_Scroll_Manager.instance.GetHeroEquipInfo().UnitInfo.iStaticUnitId);
             Assert.Equal(new[] { 100, 101, 104 }, Total_Scroll_Manager.instance.GetUnitEquipList().Select(u => u.UnitInfo.iStaticUnitId));
             string sorceress = Session.Screen("Setting_Hero_Scroll_Grid").Split(new[] { "[Card]" }, StringSplitOptions.None).Single(c => c.Contains("Sorceress"));
@@ -171,7 +171,7 @@ public class BattleTests
             Assert.Contains("Label_(info) \"Battle lose timer title\"", Session.Screen("m_Result_Lose_Frame"));
             Assert.Equal("", Session.Screen("m_Battle_Result_Frame"));
             Session.Play("wait 12");
-            Assert.Contains("m_Hero_User_Name \"Cora\"", Session.Screen("m_Adverture_Init_Frame"));
+            Assert.Contains("m_Hero_User_Name \"Elle\"", Session.Screen("m_Adverture_Init_Frame"));
         });
     }
 

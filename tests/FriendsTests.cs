@@ -155,7 +155,7 @@ public class FriendsTests
             string profile = Session.Screen("Popup_Friend(Clone)");
             Assert.Contains("ObjHubID \"Bram\"", profile);
             Assert.Contains("ObjLevel \"9\"", profile);
-            Assert.Contains("m_Hero_Name \"Knight\"", profile);
+            Assert.Contains("m_Hero_Name \"Sorceress\"", profile);
             Assert.Contains("battle_record idx=", log.ToString());
         }
         finally { Done(); }
@@ -218,19 +218,20 @@ public class FriendsTests
             Assert.Equal(GameStateManager.GAME_STATE.VIEW_FRIEND_UNIT_SETTING, GameStateManager.instance.GetGameState());
             Assert.Equal(BattleManager.BATTLE_TYPE.BATTLE_TYPE_FRIEND, BattleManager.instance.BattleTypeValue);
             Assert.Equal(Bram, FriendManager.instance.GetEnemyUserInfo().iEnemyUserId);
-            string[] allies = { "Bram", "Aria", "Elle", "Dain", "Cora" };
+            string[] allies = { "Aria", "Bram", "Cora", "Dain", "Elle" };
             Assert.Equal(allies, Allies());
             Session.Play("tap m_Script_Setting_Friend", "wait 1");
             Assert.Contains("m_Hero_Equip", Session.Screen("Setting_Friend_Scroll_Grid"));
 
             Session.Play("tap AdvenSorting", "wait 1");
-            Assert.Equal(new[] { "Elle", "Dain", "Cora", "Bram", "Aria" }, Allies());
+            Assert.Equal(new[] { "Cora", "Dain", "Elle", "Aria", "Bram" }, Allies());
 
             Session.Play("tap bt_battle", "wait 60");
+            Assert.Equal(new[] { 201, 100 }, BattleManager.instance.GetBattleEnemyInfo().listEnemyWave.Single().enemyUnit_list.Select(e => e.unit.iStaticUnitId));   // Bram's own team
             Assert.Contains("m_Battle_Battle_Info_Text \"Friend battle win: Bram\"", Session.Screen("m_Battle_Result_Frame"));
             Assert.Equal(5, Me.State.user.iFriendshipPoint);
             Session.Play("tap Battle_Popup_OK_Button", "wait 2");
-            Assert.Contains("m_Hero_User_Name \"Cora\"", Session.Screen("m_Adverture_Init_Frame"));
+            Assert.Contains("m_Hero_User_Name \"Elle\"", Session.Screen("m_Adverture_Init_Frame"));
             Session.Play("tap Battle_Alliance_Cancel_Button", "wait 8");
             Assert.Equal(5, Application.loadedLevel);
             Assert.Equal(GameStateManager.GAME_STATE.NORMAL, GameStateManager.instance.GetGameState());

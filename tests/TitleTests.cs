@@ -296,7 +296,7 @@ public class TitleTests
             Session.StartOn(server, udid: "67890");
             Session.Play(Session.Boot);
             Session.Play("tap MenuMain_Controller MenuNumber=MENU_STORY", "wait 3", "tap m_SenarioTop_Story", "wait 1", "tap StorySelectStage", "wait 3",
-                         "tap m_Script_Setting_Friend#6", "wait 1");
+                         "tap m_Script_Setting_Friend#5", "wait 1");
             Assert.Equal(account.iUserId, Total_Scroll_Manager.instance.GetAllianceEquipInfo().lAllies_User_Id);
             Session.Play("tap bt_battle", "wait 3");
             Session.StartOn(server, udid: "12345");

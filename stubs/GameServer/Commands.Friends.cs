@@ -1,8 +1,8 @@
 // Stands in for the game server's friends and mail commands, between the accounts on it. A plain stand-in
 // written for this project from the client's packet classes (each handler names the one it answers), not
 // from any real server. Beside the accounts made at login, the server holds the other accounts of
-// other_accounts.json (OtherAccounts); each new account gets what they did to it (a friendship and a
-// present, or a friend request). A request or a present from one account is mail in the other's box.
+// other_accounts.json (OtherAccounts, each with its own heroes and units); each new account gets what they did
+// to it (a friendship and a present, or a friend request). A request or a present from one account is mail in the other's box.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -51,6 +51,7 @@ namespace GameServer
                 acc.State.user.szNickname = o.szNickname;
                 acc.State.user.iUserLevel = o.iUserLevel;
                 acc.State.user.iTrophy = o.iTrophy;
+                acc.State.unitInventory = o.unitInventory;
                 m_others.Add(acc);
                 m_toNewAccount[acc.iUserId] = o.toNewAccount;
             }

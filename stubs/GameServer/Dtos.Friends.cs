@@ -17,14 +17,16 @@ namespace GameServer
         public int iWinCountInArena, iLoseCountInArena, iHighestWinningPointInArena;  // the battle record (arena)
     }
 
-    // One of the other accounts in other_accounts.json, and what it has done to each new account:
-    // "friend" (befriended it and sent it a present), "request" (asked to be its friend) or "" (nothing).
+    // One of the other accounts in other_accounts.json, its own heroes and units (its team: equipUnitSlot_list), and
+    // what it has done to each new account: "friend" (befriended it and sent it a present), "request" (asked to be
+    // its friend) or "" (nothing).
     public class OtherAccountSeed
     {
         public long iUserId, lHubUid;
         public string szNickname, szCountry;
         public int iUserLevel, iTrophy, iWinCountInArena, iLoseCountInArena, iHighestWinningPointInArena;
         public string toNewAccount = string.Empty;
+        public UnitInventoryDto unitInventory;
     }
 
     // FriendManager.FriendDto
