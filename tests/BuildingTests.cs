@@ -59,11 +59,11 @@ public class BuildingTests : IDisposable
     }
 
     // Redesign mode (C4) as the player enters it: the level-up to 6, then the popup's Go to the level's new contents,
-    // the redesign. The account has reviewed the game (else the review alert, not the Go button, follows its first
-    // level-up).
+    // the redesign. The review was asked for and answered before, at main quest 2's finish (else the review alert, not
+    // the Go button, follows the first level-up).
     void EnterRedesign()
     {
-        Account.bReview = true;
+        Session.Play(Session.ReviewQuest);
         WinUpToTheNextLevel();
         Assert.Contains("m_ObjShortCutBtn", Session.Screen("m_Level_Up_Frame(Clone)"));
         Session.Play("tap ShortCut_Button", "wait 1");

@@ -90,7 +90,8 @@ public class QuestsTests : IDisposable
     }
 
     // H4 (and the quest's scene, L8): main quest 2 started from its story frame, a farm built, its finish popup from the
-    // icon; its finish pays coins, exp and an item (complete_quest), offers the next quest and plays the quest's scene
+    // icon; its finish pays coins, exp and an item (complete_quest), offers the next quest and plays the quest's scene, and
+    // (the review plug-in's review quest) asks for the review
     [Fact]
     public void FinishingTheMainQuestPaysItsRewardOffersTheNextAndPlaysItsScene()
     {
@@ -110,6 +111,7 @@ public class QuestsTests : IDisposable
         Assert.Equal(new[] { 3, 0 }, new[] { Account.quest_list.Single(q => q.iQuestCategory == 0).iStaticQuestId, Account.quest_list.Single(q => q.iQuestCategory == 0).iQuestStep });
         Assert.Contains("quest_battle(Clone)", Session.Screen("m_Quest_Main"));
         Assert.Contains("Story \"The road leads into the Green Forest.\"", Session.Screen("m_Story_Dialog_Frame"));
+        Assert.Contains("_Title_Contents \"Review\"", Session.Screen("m_AlertFrame"));     // the review plug-in's review quest
         Assert.Empty(Engine.Exceptions);
     }
 

@@ -14,6 +14,15 @@ static class Session
     public static readonly string[] Options = { "tap Menu_Controller m_MenuMode=MENU_1", "wait 1", "tap MenuLR_Controller MenuNumber=MENU_OPTION", "wait 2" };
     public static readonly string[] CashShop = { "tap Menu_Controller m_MenuMode=MENU_1", "wait 1", "tap MenuLR_Controller MenuNumber=MENU_COIN", "wait 1" };
 
+    // Main quest 2 (build a farm), the new account's first: its finish asks for the review (the review plug-in's review
+    // quest), which the player declines, and its scene is told to the end.
+    public static readonly string[] ReviewQuest = { "tap m_Quest_Main", "wait 1", "tap StoryTouch", "wait 1", "tap PopupOK", "wait 2",
+        "tap Menu_Controller m_MenuMode=MENU_1", "wait 1", "tap MenuLR_Controller MenuNumber=MENU_BUILD", "wait 1",
+        "tap Build_TabBar_Controller TabNumber=HOUSE_FARM_BUILDING", "wait 1", "tap Build_Controller m_iStatic_Building_Number=4", "wait 1",
+        "tap PopupOK_Move", "wait 1", "drag Corsor_Col(Clone) 3 5", "wait 1", "tap Edit_Ok_Button", "wait 2", "tap Edit_Cancel_Button", "wait 2",
+        "tap m_Quest_Main", "wait 1", "tap m_Quest_Finish_Button(Clone)", "wait 2", "tap Two_Cancel_Button", "wait 1",
+        "tap m_Story_Dialog_Frame", "wait 1", "tap m_Story_Dialog_Frame", "wait 3" };
+
     /// <summary>A fresh engine, the server stand-in in this process (its log to log), and the Player's start
     /// against it (hub: the device's hub sign-in stand-in, given with the hub on as the Player's --hub; testStage
     /// >= 0: in the game's test mode at that story stage, as the Player's --test); the caller stops the server.</summary>

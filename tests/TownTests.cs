@@ -200,8 +200,8 @@ public class TownTests
     }
 
     // B6: the level-up popup's "Go" goes to the new contents of the level reached (the level table's shortcut): at
-    // the new account's next level, redesigning the town (the move mode). The account has reviewed the game already
-    // (else the review alert, not the shortcut, follows this level-up).
+    // the new account's next level, redesigning the town (the move mode). The review was asked for and answered before,
+    // at main quest 2's finish (else the review alert, not the shortcut, follows this level-up).
     [Fact]
     public void TheLevelUpsGoShortcutReachesTheLevelsNewContents()
     {
@@ -210,7 +210,7 @@ public class TownTests
         {
             Session.Play(Session.Boot);
             GameServer.AccountState acc = server.Accounts.Single().State;
-            acc.bReview = true;
+            Session.Play(Session.ReviewQuest);
             WinUpToTheNextLevel(acc.user);
             Assert.Equal(ShortCut_Controller.SHORTCUTTYPE.REDESIGN,
                          (ShortCut_Controller.SHORTCUTTYPE)TableManager.instance.GetUserLevelTableList()[acc.user.iUserLevel - 1].iShortCutType);
