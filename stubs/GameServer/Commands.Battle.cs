@@ -44,7 +44,8 @@ namespace GameServer
         partial void RegisterBattle()
         {
             // BattleStartPacket: enemy, wave_list, resBattleScenario / resBattleStageEvent (what each wave's enemies
-            // drop), resBattleGround; the battle's energy is paid, and the team sent (equipUnitSlot_list) is kept as equip_unit keeps it
+            // drop), resBattleGround; the battle's energy is paid, and the team sent (equipUnitSlot_list) is kept as
+            // equip_unit keeps it
             m_commands["battle_start"] = (req, acc, r) =>
             {
                 BattleState b = new BattleState { iBattleType = (int)Long(req.Data, "iBattleType") };

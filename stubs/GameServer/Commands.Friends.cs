@@ -2,7 +2,8 @@
 // written for this project from the client's packet classes (each handler names the one it answers), not
 // from any real server. Beside the accounts made at login, the server holds the other accounts of
 // other_accounts.json (OtherAccounts, each with its own heroes and units); each new account gets what they did
-// to it (a friendship and a present, or a friend request). A request or a present from one account is mail in the other's box.
+// to it (a friendship and a present, or a friend request). A request or a present from one account is mail in
+// the other's box.
 using System;
 using System.Collections.Generic;
 using System.IO;
