@@ -14,16 +14,11 @@ namespace GameServer
 
         partial void RegisterTown()
         {
-            // AddTurnPacket: an energy point comes back when its recovery time has come and energy is below its maximum,
-            // and the next point's time follows; user (lNextToAddEnergyTime), iMailCount, mailCount_list
+            // AddTurnPacket: an energy point comes back when its recovery time has come and energy is below its maximum
+            // (EnergyTimer); user (lNextToAddEnergyTime), iMailCount, mailCount_list
             m_commands["add_turn"] = (req, acc, r) =>
             {
                 UserDto u = acc.State.user;
-                if (u.iUserEnergy < MaxEnergy(u) && u.lNextToAddEnergyTime <= Now())
-                {
-                    u.iUserEnergy++;
-                    u.lNextToAddEnergyTime += RecoveryEnergyTime;
-                }
                 EnergyTimer(u);
                 r["iMailCount"] = acc.State.iMailCount;
                 r["user"] = Node(u);
@@ -72,12 +67,15 @@ namespace GameServer
         // UserManager.GetUserMaxEnergy: the level's maximum and what was added to it
         static int MaxEnergy(UserDto u) { return u.iUserAddMaxEnergy + LevelInt(u.iUserLevel, LevelMaxEnergy); }
 
-        // The recovery time runs while energy is below its maximum (set after every command and for a new account):
-        // from now when it starts, none at the maximum.
+        // The recovery time runs while energy is below its maximum (for a new account, and before and after each command):
+        // from now when it starts; each point whose time has come is the account's, the next one's time follows; none
+        // at the maximum. (The town's timer, Game_Ui_Controller.Start, waits a whole recovery time when the time sent
+        // has passed, so the points that came meanwhile must be counted here.)
         void EnergyTimer(UserDto u)
         {
+            if (u.iUserEnergy < MaxEnergy(u) && u.lNextToAddEnergyTime == 0) u.lNextToAddEnergyTime = Now() + RecoveryEnergyTime;
+            for (; u.iUserEnergy < MaxEnergy(u) && u.lNextToAddEnergyTime <= Now(); u.lNextToAddEnergyTime += RecoveryEnergyTime) u.iUserEnergy++;
             if (u.iUserEnergy >= MaxEnergy(u)) u.lNextToAddEnergyTime = 0;
-            else if (u.lNextToAddEnergyTime == 0) u.lNextToAddEnergyTime = Now() + RecoveryEnergyTime;
         }
     }
 }

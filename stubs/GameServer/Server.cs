@@ -245,8 +245,9 @@ namespace GameServer
                         if (acc == null) reply["iErrorCode"] = SESSION_KEY_EXPIRE;             // no such account (server restarted?)
                         else if (acc.szLoginKey != req.LoginKey) reply["iErrorCode"] = SESSION_KEY_UNBOUND;   // a later login took over
                     }
+                    if (acc != null) EnergyTimer(acc.State.user);      // before and after each command (Commands.Town.cs)
                     if ((int)reply["iErrorCode"] == SUCCESS) AnswerCountingQuests(req, acc, reply, handler);   // Commands.Quests.cs
-                    if (acc != null) EnergyTimer(acc.State.user);      // Commands.Town.cs
+                    if (acc != null) EnergyTimer(acc.State.user);
                 }
 
                 string text = reply.ToJsonString(Json);
