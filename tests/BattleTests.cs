@@ -56,7 +56,7 @@ public class BattleTests
         StringWriter log = new StringWriter();
         Run(log, Lines(Team, Units, new[] { "tap SettingTab_Button_Controller m_SettingTab=TAB_HERO", "wait 1", "tap m_Script_Setting_Hero#2", "wait 1" }), (server, acc) =>
         {
-            Assert.Equal(20003, Total_Scroll_Manager.instance.GetAllianceEquipInfo().lAllies_User_Id);
+            Assert.Equal(20005, Total_Scroll_Manager.instance.GetAllianceEquipInfo().lAllies_User_Id);
             Assert.Equal(201, Total_Scroll_Manager.instance.GetHeroEquipInfo().UnitInfo.iStaticUnitId);
             Assert.Equal(new[] { 100, 101, 104 }, Total_Scroll_Manager.instance.GetUnitEquipList().Select(u => u.UnitInfo.iStaticUnitId));
             string sorceress = Session.Screen("Setting_Hero_Scroll_Grid").Split(new[] { "[Card]" }, StringSplitOptions.None).Single(c => c.Contains("Sorceress"));
@@ -171,7 +171,7 @@ public class BattleTests
             Assert.Contains("Label_(info) \"Battle lose timer title\"", Session.Screen("m_Result_Lose_Frame"));
             Assert.Equal("", Session.Screen("m_Battle_Result_Frame"));
             Session.Play("wait 12");
-            Assert.Contains("m_Hero_User_Name \"Cora\"", Session.Screen("m_Adverture_Init_Frame"));
+            Assert.Contains("m_Hero_User_Name \"Elle\"", Session.Screen("m_Adverture_Init_Frame"));
         });
     }
 
@@ -262,7 +262,11 @@ public class BattleTests
                                            "tap Battle_Alliance_Cancel_Button", "wait 8" }), (server, acc) =>
         {
             Assert.Contains("_name \"2-1  Misty Lake\"", Session.Screen("m_N_Out_Soldier_Setting_Bar"));
-            Session.Play("tap m_Script_Setting_Friend", "wait 1", "tap bt_battle", "wait 3");
+            // the team fought with is kept (battle_start): the Swordsman, the archers and the spearmen are marked again
+            Assert.Equal(new[] { 200, 100, 101, 104 }, acc.State.unitInventory.equipUnitSlot_list.Select(s => s.iStaticUnitId));
+            Session.Play("tap m_Script_Setting_Friend", "wait 1", "tap SettingTab_Button_Controller m_SettingTab=TAB_UNIT", "wait 1");
+            Assert.Equal(3, Session.Screen("Setting_Unit_Scroll_Grid").Split('\n').Count(l => l.Trim() == "m_Unit_Equip"));
+            Session.Play("tap bt_battle", "wait 3");
             Assert.Equal(2, Session.Succeeded(log, "battle_start"));
             Assert.Equal(7, Application.loadedLevel);
             Assert.Equal(201, BattleManager.instance.GetReStartBattleInfo().iStaticStageId);

@@ -251,7 +251,7 @@ public class SystemTests
     }
 
     // T3: back from a short pause the game resyncs (simple_synchronize); after a long one it loads again from
-    // the loading level: login, full_synchronize, the town.
+    // the loading level: login, full_synchronize, the town. Either way the energy's recovery time has not come: no point.
     [Theory]
     [InlineData(5, "simple_synchronize idx=6")]
     [InlineData(70, "full_synchronize idx=7")]
@@ -265,6 +265,8 @@ public class SystemTests
             Assert.Equal(seconds > 60, log.ToString().Contains("emulator_login idx=6"));
             Assert.Equal((int)GameLoopManager.GAME_SCENE.GAME_INGAME, Application.loadedLevel);
             Assert.Equal(GameLoopManager.INIT_STEP.INGAME, GameLoopManager.instance.GetGameState());
+            Assert.Empty(Session.Logged(log, "add_turn"));
+            Assert.Equal(20, Me.State.user.iUserEnergy);
         }
         finally { Done(); }
     }
@@ -278,7 +280,11 @@ public class SystemTests
         try
         {
             DRATADEXPushPlugin push = ValrefenPushManager.instance.GetComponent<DRATADEXPushPlugin>();
-            Assert.Contains("[Push] local push 10003 in 604800 s: Town:", Console("pause 5"));
+            // a week on; where that falls in the night (01:00 to 07:59 on the device's clock), at 08:00
+            string text = Console("pause 5");
+            int seconds = int.Parse(System.Text.RegularExpressions.Regex.Match(text, @"\[Push\] local push 10003 in (\d+) s: Town:").Groups[1].Value);
+            DateTime at = DateTime.Now.AddSeconds(seconds);
+            Assert.True(seconds == 604800 ? at.Hour < 1 || at.Hour > 7 : seconds > 604800 && at.Hour == 8 && at.Minute == 0, text);
             Assert.False(push.CheckLocalPushRegister(10003));
             Engine.Shutdown();
             Assert.True(push.CheckLocalPushRegister(10003));

@@ -44,7 +44,8 @@ namespace GameServer
         partial void RegisterBattle()
         {
             // BattleStartPacket: enemy, wave_list, resBattleScenario / resBattleStageEvent (what each wave's enemies
-            // drop), resBattleGround; the battle's energy is paid
+            // drop), resBattleGround; the battle's energy is paid, and the team sent (equipUnitSlot_list) is kept as
+            // equip_unit keeps it
             m_commands["battle_start"] = (req, acc, r) =>
             {
                 BattleState b = new BattleState { iBattleType = (int)Long(req.Data, "iBattleType") };
@@ -87,6 +88,7 @@ namespace GameServer
                     if (b.iBattleType == BATTLE_GROUND) b.iBirthstoneType = (int)(Now() / (30 * 24 * 3600) % 12) + 1;
                 }
                 acc.State.user.iUserEnergy = Math.Max(0, acc.State.user.iUserEnergy - energy);
+                if (req.Data["equipUnitSlot_list"] != null) acc.State.unitInventory.equipUnitSlot_list = From<List<EquipUnitSlotDto>>(req.Data["equipUnitSlot_list"]);
                 acc.battle = b;
                 foreach (string part in new[] { "battleGround", "battleArena", "battleScenario", "battleFriend", "battleStageEvent" })
                     CountAllies(acc, req.Data[part] as JsonObject);
@@ -98,9 +100,9 @@ namespace GameServer
                 r["resBattleStageEvent"] = Node(b.iBattleType == BATTLE_STAGE_EVENT ? drops : new RewardListForEachWaveDto());
             };
 
-            // BattleResultPacket: iRewardRankPoint, iStraightVictoriesInArena, iCntOfAddBonusStraightVictories,
-            // battleReward_list (the boxes), resultReward_list (coins, exp, points), adventurerUserId_list; what was
-            // won is the account's
+            // BattleResultPacket: iRewardRankPoint, iStraightVictoriesInArena (the account's arena wins in a row),
+            // iCntOfAddBonusStraightVictories, battleReward_list (the boxes), resultReward_list (coins, exp, points),
+            // adventurerUserId_list; what was won is the account's, and an arena battle won or lost is in its arena record
             m_commands["battle_result"] = (req, acc, r) =>
             {
                 BattleState b = acc.battle;
@@ -136,6 +138,7 @@ namespace GameServer
                     }
                     else result.Add(new RewardDto { iRewardType = 30, iBirthstoneMonth = b.iBirthstoneType, iBirthstoneNumber = 1 });
                 }
+                if (b.iBattleType == BATTLE_ARENA) ArenaRecord(acc, b.iStaticId, Bool(req.Data, "bWin"));
                 if (b.iBattleType == BATTLE_FRIEND)
                 {
                     BattleSocialPointDto told = FindUser(b.iEnemyUserId).battleSocialPoint;    // the opponent's side of it
@@ -144,7 +147,7 @@ namespace GameServer
                     else told.iFriendBattleWinCount++;
                 }
                 r["iRewardRankPoint"] = 0;
-                r["iStraightVictoriesInArena"] = 0;
+                r["iStraightVictoriesInArena"] = acc.iStraightVictoriesInArena;
                 r["iCntOfAddBonusStraightVictories"] = 0;
                 r["battleReward_list"] = Node(boxes);
                 r["resultReward_list"] = Node(result);

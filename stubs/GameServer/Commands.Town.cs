@@ -14,12 +14,12 @@ namespace GameServer
 
         partial void RegisterTown()
         {
-            // AddTurnPacket: one energy point came back; user (lNextToAddEnergyTime), iMailCount, mailCount_list
+            // AddTurnPacket: an energy point comes back when its recovery time has come and energy is below its maximum
+            // (EnergyTimer); user (lNextToAddEnergyTime), iMailCount, mailCount_list
             m_commands["add_turn"] = (req, acc, r) =>
             {
                 UserDto u = acc.State.user;
-                u.iUserEnergy++;
-                u.lNextToAddEnergyTime = Long(req.Data, "iCommandTime") + RecoveryEnergyTime;
+                EnergyTimer(u);
                 r["iMailCount"] = acc.State.iMailCount;
                 r["user"] = Node(u);
                 r["mailCount_list"] = new JsonArray();
@@ -63,5 +63,19 @@ namespace GameServer
         const int LevelNeedExp = 1, LevelGiftGem = 2, LevelMaxEnergy = 3;
 
         static int LevelInt(int level, int column) { return int.Parse(Rows("tb_levelup_csv_ENG")[level][column]); }
+
+        // UserManager.GetUserMaxEnergy: the level's maximum and what was added to it
+        static int MaxEnergy(UserDto u) { return u.iUserAddMaxEnergy + LevelInt(u.iUserLevel, LevelMaxEnergy); }
+
+        // The recovery time runs while energy is below its maximum (for a new account, and before and after each command):
+        // from now when it starts; each point whose time has come is the account's, the next one's time follows; none
+        // at the maximum. (The town's timer, Game_Ui_Controller.Start, waits a whole recovery time when the time sent
+        // has passed, so the points that came meanwhile must be counted here.)
+        void EnergyTimer(UserDto u)
+        {
+            if (u.iUserEnergy < MaxEnergy(u) && u.lNextToAddEnergyTime == 0) u.lNextToAddEnergyTime = Now() + RecoveryEnergyTime;
+            for (; u.iUserEnergy < MaxEnergy(u) && u.lNextToAddEnergyTime <= Now(); u.lNextToAddEnergyTime += RecoveryEnergyTime) u.iUserEnergy++;
+            if (u.iUserEnergy >= MaxEnergy(u)) u.lNextToAddEnergyTime = 0;
+        }
     }
 }

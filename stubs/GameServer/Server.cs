@@ -245,7 +245,9 @@ namespace GameServer
                         if (acc == null) reply["iErrorCode"] = SESSION_KEY_EXPIRE;             // no such account (server restarted?)
                         else if (acc.szLoginKey != req.LoginKey) reply["iErrorCode"] = SESSION_KEY_UNBOUND;   // a later login took over
                     }
+                    if (acc != null) EnergyTimer(acc.State.user);      // before and after each command (Commands.Town.cs)
                     if ((int)reply["iErrorCode"] == SUCCESS) AnswerCountingQuests(req, acc, reply, handler);   // Commands.Quests.cs
+                    if (acc != null) EnergyTimer(acc.State.user);
                 }
 
                 string text = reply.ToJsonString(Json);
@@ -267,6 +269,7 @@ namespace GameServer
                 m_byHubUid[hubUid] = acc;
                 m_byAccountId[acc.iAccountId] = acc;
                 NewAccount(acc);
+                EnergyTimer(acc.State.user);
             }
             acc.szLoginKey = Guid.NewGuid().ToString("N");
             return acc;
