@@ -191,7 +191,7 @@ public class ItemEnchantManager : MonoBehaviour
         //스태틱 아이템 찾기 - 컷넘버로 체크
         if (_Item.iStaticItemId > SettingManager.instance.m_ItemCutNumber)
         {
-            ItemManager.DropItemTable DropItem = ItemManager.instance.FindDropItemCacheInfo(_Item.iItemId);
+            ItemManager.DropItemTable DropItem = ItemManager.instance.FindDropItemCacheInfo(_Item.iStaticItemId);
             if (DropItem != null)
             {
                 return (DropItem.iItemRank * 10000) + (DropItem.iLevel * 10) + (_Item.iItemMastery * 1);
@@ -201,7 +201,7 @@ public class ItemEnchantManager : MonoBehaviour
         }
         else
         {
-            UseItemTable UseItem = TableManager.instance.GetUseItemTableOnStaticId(_Item.iItemId);
+            UseItemTable UseItem = TableManager.instance.GetUseItemTableOnStaticId(_Item.iStaticItemId);
             if (UseItem != null)
             {
                 return (UseItem.iItemRank * 10000) + (UseItem.iLevel * 10) + (_Item.iItemMastery * 1);
