@@ -126,7 +126,7 @@ public class NormalEnchantManager : MonoBehaviour
         if (Selected != null)
         {
             //드랍아이템과 매칭되는 리스트가 있는지 체크
-            ItemManager.DropItemTable DropItem = GetDropItemInfo(Selected.iStaticItemId);
+            ItemManager.DropItemTable DropItem = GetDropItemInfo(Selected.iItemId);
 
             if (DropItem != null)
             {
@@ -152,7 +152,7 @@ public class NormalEnchantManager : MonoBehaviour
         if (Selected != null)
         {
             //드랍아이템과 매칭되는 리스트가 있는지 체크
-            ItemManager.DropItemTable DropItem = GetDropItemInfo(Selected.iStaticItemId);
+            ItemManager.DropItemTable DropItem = GetDropItemInfo(Selected.iItemId);
             if (DropItem != null)
             {
                 ItemEnchantManager.instance.ProgressItemEnchant(ItemEnchantManager.ITEM_ENCHANT_STATE.NORMAL_ENCHANT_GOTOJEWEL);
