@@ -263,6 +263,7 @@ public class Ui_Link : MonoBehaviour {
 	public void Desytory_Popup_Card_Last(){		
 		if(m_Popup_Array.Count > 0){
 			Destroy((GameObject)m_Popup_Array[m_Popup_Array.Count - 1]);
+			m_Popup_Array.RemoveAt(m_Popup_Array.Count - 1);
 		}
 	}
 }
