@@ -15,6 +15,8 @@ public class SkillTreeManager : MonoBehaviour
 
     ArrayList m_Skill_Slot_List = new ArrayList();
 
+    Dictionary<string, Material> m_Skill_Material_Cache = new Dictionary<string, Material>();   // 스킬 이미지 재질 캐시
+
     public int m_Select_Skill_ID = 0;
 
     int OpenSkillSlot = 3;
@@ -1800,16 +1802,22 @@ public class SkillTreeManager : MonoBehaviour
 
             if (Tex)         // 유저가 보유중인 스킬일 경우
             {
-                Material material = new Material(Shader.Find("Unlit/Transparent Colored"));
+                string MaterialKey = findId.szFilename + (bGrayColor ? "_gray" : "");
+                Material material;
+                if (!m_Skill_Material_Cache.TryGetValue(MaterialKey, out material) || material == null)
+                {
+                    material = new Material(Shader.Find("Unlit/Transparent Colored"));
 
-                if (bGrayColor)      // 클릭 불가능 skill
-                {
-                    Texture2D GrayTexture = ConvertGrayScaleImage(Tex);
-                    material.SetTexture("_MainTex", GrayTexture);
-                }
-                else
-                {
-                    material.SetTexture("_MainTex", Tex);
+                    if (bGrayColor)      // 클릭 불가능 skill
+                    {
+                        Texture2D GrayTexture = ConvertGrayScaleImage(Tex);
+                        material.SetTexture("_MainTex", GrayTexture);
+                    }
+                    else
+                    {
+                        material.SetTexture("_MainTex", Tex);
+                    }
+                    m_Skill_Material_Cache[MaterialKey] = material;
                 }
 
                 transChild.gameObject.GetComponent<UITexture>().material = material;                
