@@ -88,13 +88,13 @@ public class Upgrade_Hero_Evolve_Scroll_Grid : MonoBehaviour
                             }
                             else
                             {
-                                int DB_Index = (i) * 3;
+                                int DB_Index = (count2) * 3;
 
-                                if (CardMaxCount > i)
+                                if (CardMaxCount > count2)
                                 {
-                                    (m_Card_Array[ii] as GameObject).transform.localPosition = new Vector3(0, -m_Grid.cellHeight * i, 0);
+                                    (m_Card_Array[count] as GameObject).transform.localPosition = new Vector3(0, -m_Grid.cellHeight * count2, 0);
 
-                                    (m_Card_Array[ii] as GameObject).GetComponent<Upgrade_Hero_Card>().SetUpgradeUnit_Info(m_HeroUnitList, DB_Index, m_bEvolve);
+                                    (m_Card_Array[count] as GameObject).GetComponent<Upgrade_Hero_Card>().SetUpgradeUnit_Info(m_HeroUnitList, DB_Index, m_bEvolve);
                                 }
                             }
                         }

@@ -84,12 +84,12 @@ public class Upgrade_Material_Scroll_Grid : MonoBehaviour
                             }
                             else
                             {
-                                int DB_Index = (i) * 3;
+                                int DB_Index = (count2) * 3;
 
-                                if (CardMaxCount > i)
+                                if (CardMaxCount > count2)
                                 {
-                                    (m_Card_Array[ii] as GameObject).transform.localPosition = new Vector3(0, -m_Grid.cellHeight * i, 0);
-                                    (m_Card_Array[ii] as GameObject).GetComponent<Upgrade_Meterial_Card>().SetUpgradeUnitItem_Info(m_EvolveList, DB_Index);
+                                    (m_Card_Array[count] as GameObject).transform.localPosition = new Vector3(0, -m_Grid.cellHeight * count2, 0);
+                                    (m_Card_Array[count] as GameObject).GetComponent<Upgrade_Meterial_Card>().SetUpgradeUnitItem_Info(m_EvolveList, DB_Index);
                                 }
                             }
                         }
