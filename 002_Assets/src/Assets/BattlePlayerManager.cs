@@ -474,7 +474,7 @@ public class BattlePlayerManager : MonoBehaviour
 			{
 				bIsEnd = true;
 			}
-			else if (i >= BattleManager.instance.GetBattleEnemyInfo().iTotalWave)
+			else if (i >= BattleManager.instance.GetBattleEnemyInfo().iTotalWave - 1)
 			{
 				bIsEnd = true;
 				roundInfo.eResult = BattleCreateManager.RESULT.LOSE;
@@ -674,7 +674,7 @@ public class BattlePlayerManager : MonoBehaviour
 			{
 				bIsEnd = true;
 			}
-			else if (i >= BattleManager.instance.GetBattleEnemyInfo().iTotalWave)
+			else if (i >= BattleManager.instance.GetBattleEnemyInfo().iTotalWave - 1)
 			{
 				bIsEnd = true;
 				roundInfo.eResult = BattleCreateManager.RESULT.LOSE;
