@@ -104,8 +104,7 @@ public class GameLoopManager : MonoBehaviour
         {
             m_eInit_Step = INIT_STEP.NEXTSCENE;
         }
-
-        if(SettingManager.instance.m_eDRATADEXHub == SettingManager.SWITCH.ON)
+        else if(SettingManager.instance.m_eDRATADEXHub == SettingManager.SWITCH.ON)
         {
             m_eInit_Step = INIT_STEP.FULLSYNC_USERINFO;
         }
