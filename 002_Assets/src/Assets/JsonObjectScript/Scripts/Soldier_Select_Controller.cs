@@ -42,12 +42,16 @@ public class Soldier_Select_Controller : MonoBehaviour
 					}
                 }
 
-				transform.localScale = new Vector3(0.0001f, 0.0001f, 1f);
+				if(parent_state == GameStateManager.GAME_STATE.VIEW_ARMY_INVENTORY)
+					transform.localScale = new Vector3(0.0001f, 0.0001f, 1f);
+				else
+					GameStateManager.instance.SetGameState(parent_state);
             }
             else
             {
 				Sound_Effect_Manager_fix.instance.SetEffectandPlay(Sound_Effect_Manager_fix.SOUNDEFFECTINDEX.MENU_WARNING, 
 					Sound_Effect_Manager_fix.SOUNDEFFECTCHANNEL.MAINCHANNEL);
+				GameStateManager.instance.SetGameState(parent_state);
             }
         }
 	}
