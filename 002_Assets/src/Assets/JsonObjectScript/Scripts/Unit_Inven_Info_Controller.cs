@@ -17,7 +17,7 @@ public class Unit_Inven_Info_Controller : MonoBehaviour
 			GameStateManager.GAME_STATE parent_state = GameStateManager.instance.GetGameState();
 			GameStateManager.instance.SetGameState(GameStateManager.GAME_STATE.PUSH_MODE);
 
-            if (m_UnitInfo.iStaticUnitId != 0)
+            if (m_UnitInfo.iStaticUnitId != 0 && parent_state == GameStateManager.GAME_STATE.VIEW_ARMY_INVENTORY)
             {
                 Sound_Effect_Manager_fix.instance.SetEffectandPlay(Sound_Effect_Manager_fix.SOUNDEFFECTINDEX.MENU_OBJECT, 
                         Sound_Effect_Manager_fix.SOUNDEFFECTCHANNEL.MAINCHANNEL);
@@ -27,6 +27,10 @@ public class Unit_Inven_Info_Controller : MonoBehaviour
 						Popup_UI_Controller.Popup_Mode_Style.UNIT_INVEN_INFO, m_UnitInfo, 0);
 				}
                 m_Card_Frame.transform.localScale = new Vector3(0.0001f, 0.0001f, 1f);
+            }
+            else
+            {
+                GameStateManager.instance.SetGameState(parent_state);
             }
         }
 	}
