@@ -319,6 +319,7 @@ public partial class Total_Scroll_Manager : MonoBehaviour
         {
             if ( BlockCount == 1 )
             {
+                m_Arena_Hero_Equip_InfoList.Clear();
                 EquipUnitSlot Info = new EquipUnitSlot();
                 Info.UnitInfo = UnitInfo;
                 Info.iUnitEquipSlotIdx = m_Arena_Hero_Equip_InfoList.Count + 2;
