@@ -562,7 +562,10 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 		List<CashManager.TrophyProductDto> list = new List<CashManager.TrophyProductDto>();
 		foreach (CashManager.TrophyProductDto current in CashManager.instance.GetTrophyInfo())
 		{
-			list.Add(current);
+			if (current.iCategory == (int)TabIdx)
+			{
+				list.Add(current);
+			}
 		}
 		int i = list.Count;
 		if (i > 9)
