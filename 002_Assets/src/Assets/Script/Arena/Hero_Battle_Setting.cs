@@ -44,7 +44,7 @@ public class Hero_Battle_Setting : MonoBehaviour {
 		} // if
 
 		if (!TimerManager.instance.CheckEventTimer(RankShopTimeSetting.iSaleDateFrom) && TimerManager.instance.CheckEventTimer(RankShopTimeSetting.iRankingDateTo)) {
-			TimerManager.instance.InitLimitTimer(RankShopTimeSetting.iSaleDateFrom);
+			TimerManager.instance.InitLimitTimer(RankShopTimeSetting.iRankingDateTo);
 			RankingShopManager.instance.SetRankShopState(RankingShopManager.RANKSHOPSTATE.BUYITEM);
 		} // if
 		

@@ -74,6 +74,7 @@ public class RankingShopManager : MonoBehaviour
                 TimerManager.instance.InitLimitTimer(RankTimer.iSaleDateFrom);
                 if(!TimerManager.instance.CheckEventTimer(RankTimer.iSaleDateFrom))
                 {
+                    TimerManager.instance.InitLimitTimer(RankTimer.iRankingDateTo);
                     RankState   =   RANKSHOPSTATE.BUYITEM;
                 }
                 break;
