@@ -99,7 +99,7 @@ public class BuyCashPodPacket : MonoBehaviour {
 			}
 			else
 			{
-				NetProcManager.instance.addInterruptPostPacket(NetProcManager.NetMessageType.BUY_CASH_PRODUCT, kReceiveData);
+				NetProcManager.instance.addInterruptPostPacket(NetProcManager.NetMessageType.BUY_CASH_PRODUCT, kSendData);
 			}
 		}
 		else
