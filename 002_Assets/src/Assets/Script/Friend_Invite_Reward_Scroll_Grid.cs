@@ -91,11 +91,11 @@ public class Friend_Invite_Reward_Scroll_Grid : MonoBehaviour {
 						}
 						else
 						{
-							int Change_Backward_Event_Index = Action_Forward; 
-							if(CardMaxCount > Action_Forward)
+							int Change_Backward_Event_Index = Change_Forward_Value; 
+							if(CardMaxCount > Change_Forward_Value)
 							{
-								((GameObject)m_Card_Array[Action_backward]).transform.localPosition = new Vector3(0, -m_Grid.cellHeight * Action_Forward, 0);
-								((GameObject)m_Card_Array[Action_backward]).GetComponent<Friend_Invite_Reward_Card>().SetFriendRewardInfo(m_InviteRewardDto[Change_Backward_Event_Index]);
+								((GameObject)m_Card_Array[Change_Backward_Value]).transform.localPosition = new Vector3(0, -m_Grid.cellHeight * Change_Forward_Value, 0);
+								((GameObject)m_Card_Array[Change_Backward_Value]).GetComponent<Friend_Invite_Reward_Card>().SetFriendRewardInfo(m_InviteRewardDto[Change_Backward_Event_Index]);
 							}
 						}
 					}

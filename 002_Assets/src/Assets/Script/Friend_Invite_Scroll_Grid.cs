@@ -88,11 +88,11 @@ public class Friend_Invite_Scroll_Grid : MonoBehaviour
 						}
 						else
 						{
-							int Change_Backward_Event_Index = Action_Forward * 3; 
-							if(CardMaxCount > Action_Forward)
+							int Change_Backward_Event_Index = Change_Forward_Value * 3; 
+							if(CardMaxCount > Change_Forward_Value)
 							{
-								((GameObject)m_Card_Array[Action_backward]).transform.localPosition = new Vector3(0, -m_Grid.cellHeight * Action_Forward, 0);
-								((GameObject)m_Card_Array[Action_backward]).GetComponent<Friend_Invite_Card>().SetFriendInviteInfo(m_FriendInviteList, Change_Backward_Event_Index);
+								((GameObject)m_Card_Array[Change_Backward_Value]).transform.localPosition = new Vector3(0, -m_Grid.cellHeight * Change_Forward_Value, 0);
+								((GameObject)m_Card_Array[Change_Backward_Value]).GetComponent<Friend_Invite_Card>().SetFriendInviteInfo(m_FriendInviteList, Change_Backward_Event_Index);
 							}
 						}
 					}

@@ -80,11 +80,11 @@ public class Post_Scroll_Grid : MonoBehaviour {
                                 }
                                 else
                                 {
-                                    NowPos = d;
-                                    if ( CardMaxCount > d )
+                                    NowPos = r;
+                                    if ( CardMaxCount > r )
                                     {
-                                        ((GameObject)m_Card_Array[m]).transform.localPosition = new Vector3(0, -m_Grid.cellHeight * d, 0);
-                                        ((GameObject)m_Card_Array[m]).GetComponent<Post_Card>().SetPostPresentInfo(m_Mail_List[NowPos]);
+                                        ((GameObject)m_Card_Array[l]).transform.localPosition = new Vector3(0, -m_Grid.cellHeight * r, 0);
+                                        ((GameObject)m_Card_Array[l]).GetComponent<Post_Card>().SetPostPresentInfo(m_Mail_List[NowPos]);
                                     }
                                 }
                             }

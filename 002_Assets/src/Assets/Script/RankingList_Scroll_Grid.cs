@@ -89,11 +89,11 @@ public class RankingList_Scroll_Grid : MonoBehaviour {
                                 }
                                 else
                                 {
-                                    int CurPos = d;
-                                    if ( CardMaxCount > d )
+                                    int CurPos = r;
+                                    if ( CardMaxCount > r )
                                     {
-                                        ( (GameObject)m_Card_Array[m] ).transform.localPosition = new Vector3(0, -m_Grid.cellHeight * d, 0);
-                                        ( (GameObject)m_Card_Array[m] ).GetComponent<RankingUserInfo>().InitUserInfo( m_RankingUserDto[CurPos] );
+                                        ( (GameObject)m_Card_Array[l] ).transform.localPosition = new Vector3(0, -m_Grid.cellHeight * r, 0);
+                                        ( (GameObject)m_Card_Array[l] ).GetComponent<RankingUserInfo>().InitUserInfo( m_RankingUserDto[CurPos] );
                                     }
                                 }
                             }

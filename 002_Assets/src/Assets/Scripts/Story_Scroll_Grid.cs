@@ -73,17 +73,17 @@ public class Story_Scroll_Grid : MonoBehaviour {
 									}
 								}
 							} else {
-								int k1 = j3;
-								if (CardMaxCount > j3) {
-									((GameObject)m_Card_Array [j2]).transform.localPosition = new Vector3 (0, -m_Grid.cellHeight * j3, 0);
+								int k1 = o;
+								if (CardMaxCount > o) {
+									((GameObject)m_Card_Array [l]).transform.localPosition = new Vector3 (0, -m_Grid.cellHeight * o, 0);
 									if (StoryMapManager.instance.GetStoryStageType () == StoryMapManager.STORY_STAGE_TYPE.NORMAL_MODE) {
-										((GameObject)m_Card_Array [j2]).GetComponent<Story_Card> ().Set_Story_Card (m_Story_List [k1]);
+										((GameObject)m_Card_Array [l]).GetComponent<Story_Card> ().Set_Story_Card (m_Story_List [k1]);
 									} else if(StoryMapManager.instance.GetStoryStageType () == StoryMapManager.STORY_STAGE_TYPE.EVENT_MODE) {
-										((GameObject)m_Card_Array [j2]).GetComponent<Story_Card> ().Set_Event_Card (m_Story_Event_List [k1]);
+										((GameObject)m_Card_Array [l]).GetComponent<Story_Card> ().Set_Event_Card (m_Story_Event_List [k1]);
 									}
 									else
 									{
-										((GameObject)m_Card_Array [j2]).GetComponent<Story_Card> ().Set_Hero_Event_Card (m_Story_Event_List [k1]);
+										((GameObject)m_Card_Array [l]).GetComponent<Story_Card> ().Set_Hero_Event_Card (m_Story_Event_List [k1]);
 									}
 								}
 							}
