@@ -523,7 +523,7 @@ public partial class Total_Scroll_Manager : MonoBehaviour {
 
 			// [버튼] 에 대한 drag목표 인식 시킨다.
 			GameObject m_Unit_Script_Setting_Unit = Card.GetComponent<Unit_Card>().m_Script_Setting_Unit;			
-			m_Unit_Script_Setting_Unit.GetComponent<UIDragPanelContents>().panel = m_obj_Setting_Hero_Frame.GetComponent<UIPanel>();
+			m_Unit_Script_Setting_Unit.GetComponent<UIDragPanelContents>().panel = m_obj_Setting_Unit_Frame.GetComponent<UIPanel>();
 
 			
 			m_Card_Array.Add( NewObj_Resize );
