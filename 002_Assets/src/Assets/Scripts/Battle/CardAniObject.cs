@@ -896,6 +896,10 @@ public class CardAniObject : MonoBehaviour
 		
 		iTotalDamage = iTotalDamage + iFixedDamage;
 		
+		if(iNowHP <= 0) {
+			SetDeadOnCreate();
+		}
+		
 		if(eForceState == BattleManager.FORCE_STATE.ME) {
 			BattleManager.instance.AddAngerMe(SettingManager.instance.m_iSpecialAnger);
 		}
