@@ -696,6 +696,15 @@ public class LocalizeManager : MonoBehaviour
     {
         if (obj.GetComponent<UILocalize_ex>() != null)
         {
+            if (PreMsg != null && !PreMsg.Equals(string.Empty))
+            {
+                obj.GetComponent<UILocalize_ex>().SetPreMsg(PreMsg);
+            }
+
+            if (LastMsg != null && !LastMsg.Equals(string.Empty))
+            {
+                obj.GetComponent<UILocalize_ex>().SetLastMsg(LastMsg);
+            }
             if (obj.GetComponent<UILocalize_ex>().key != ((int)key).ToString())
             {
                 obj.GetComponent<UILocalize_ex>().key = ((int)key).ToString();
@@ -731,6 +740,15 @@ public class LocalizeManager : MonoBehaviour
     {
         if (obj.GetComponent<UILocalize_ex>() != null)
         {
+            if (PreMsg != null && !PreMsg.Equals(string.Empty))
+            {
+                obj.GetComponent<UILocalize_ex>().SetPreMsg(PreMsg);
+            }
+
+            if (LastMsg != null && !LastMsg.Equals(string.Empty))
+            {
+                obj.GetComponent<UILocalize_ex>().SetLastMsg(LastMsg);
+            }
             if (obj.GetComponent<UILocalize_ex>().key != ((int)key).ToString())
             {
                 obj.GetComponent<UILocalize_ex>().key = ((int)key).ToString();
