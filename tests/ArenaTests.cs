@@ -50,6 +50,22 @@ public class ArenaTests
         finally { Done(); }
     }
 
+    // N1: entering the arena schedules the "arena opens soon" push six hours before the week's end, also when
+    // less than twice that is left
+    [Fact]
+    public void N1_TheArenasSoonPushIsScheduledSixHoursBeforeTheWeeksEnd()
+    {
+        server = Session.Start(log, testStage: 0);
+        server.RankingWeek = 8 * 3600;
+        Session.Play(Session.Boot);
+        Session.Play(Arena);
+        try
+        {
+            Assert.True(ValrefenPushManager.instance.GetComponent<DRATADEXPushPlugin>().CheckLocalPushRegister(10001));
+        }
+        finally { Done(); }
+    }
+
     [Fact]
     public void N1_BelowLevelTenTheArenaShowsTheLowLevelNotice()
     {

@@ -500,7 +500,7 @@ public class ValrefenPushManager : MonoBehaviour
 
         PushTime = PlayerPrefs.GetInt("HeroBattleTime") - UserManager.instance.GetCommandTime() - PushInfo.lAfter;
 
-        if (PushTime < PushInfo.lAfter)
+        if (PushTime <= 0)
         {
             return 0;
         }
