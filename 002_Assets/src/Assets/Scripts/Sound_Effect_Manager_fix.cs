@@ -123,6 +123,8 @@ public class Sound_Effect_Manager_fix : MonoBehaviour
                 if (s_Instance == null)
                 {
                     GameObject _object = new GameObject("Sound_Effect_Manager");
+                    for (int i = 0; i < (int)SOUNDEFFECTCHANNEL.MAX; ++i)
+                        _object.AddComponent(typeof(AudioSource));
                     s_Instance = _object.AddComponent(typeof(Sound_Effect_Manager_fix)) as Sound_Effect_Manager_fix;
                 }
             }

@@ -48,6 +48,7 @@ public class Sound_BGM_Manager_fix : MonoBehaviour {
 				
 				if (s_Instance == null) {
 					GameObject singleton = new GameObject ("Sound_BGM_Manager");
+					singleton.AddComponent (typeof(AudioSource));
 					s_Instance = singleton.AddComponent (typeof(Sound_BGM_Manager_fix)) as Sound_BGM_Manager_fix;
 				}
 			}
