@@ -465,7 +465,7 @@ public class NetProcManager : MonoBehaviour
 
     private void resendPacket()
     {
-        string sendPacket = m_SentPacket.Remove(m_SentPacket.Length - 25);
+        string sendPacket = m_SentPacket.Remove(m_SentPacket.Length - 38);
 
         StringBuilder strResendPacket = new StringBuilder();
         strResendPacket.Append(sendPacket);
@@ -981,6 +981,12 @@ public class NetProcManager : MonoBehaviour
         SysComManager.instance.CheckNetworkErrorFrame();
 
         ReceiveCommandType receivePacketInfo = JsonReader.Deserialize<ReceiveCommandType>(strReceiveMessage);
+
+        if (receivePacketInfo == null)
+        {
+            SysComManager.instance.ViewErrorCheck((int)SysComManager.SYSTEM_ERROR.CLIENT_PACKET_RECEIVE_NULL);
+            return;
+        }
 
         switch (receivePacketInfo.command)  
         {
