@@ -218,6 +218,18 @@ public class BuildingTests : IDisposable
         Assert.Empty(Engine.Exceptions);
     }
 
+    // D1: a crop ripens into its own art, the corn (the last crop art) into farm_02, not the wheat's farm_01
+    [Fact]
+    public void ARipeCropShowsItsOwnArt()
+    {
+        TapBuilding(6);
+        Session.Play("wait 1", "tap [Card]32_Corp(Clone)#2", "wait 1", "tap PopupOK_Move", "wait 301");
+
+        Assert.NotNull(Engine.FindActive("farm_02(Clone)"));
+        Assert.Null(Engine.FindActive("farm_01(Clone)"));
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // D4
     [Fact]
     public void ABusinesssIncomeIsCollectedAndItProducesAgain()

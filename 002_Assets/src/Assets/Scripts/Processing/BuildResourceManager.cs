@@ -115,7 +115,7 @@ public class BuildResourceManager : MonoBehaviour
 	
 	public Object GetCropResource(int iCropImageIndex, CROP_STEP eGrowStep)
 	{
-		if(iCropImageIndex >= r_objCropResourceArray.Length) 
+		if(iCropImageIndex > r_objCropResourceArray.Length) 
 		{
 			return r_objCropResourceArray[0]; // 표준 리소스
 		}
