@@ -85,6 +85,7 @@ public class Setting_Unit_Card : MonoBehaviour
         }
         else
         {
+            m_Unit_Sell.gameObject.SetActive(true);
             m_Unit_Sell.gameObject.GetComponent<Soldier_Delete_Button>().Set_Unit_Delete_Info(UnitInfo);
             m_Unit_Equip.gameObject.SetActive(false);
         }
