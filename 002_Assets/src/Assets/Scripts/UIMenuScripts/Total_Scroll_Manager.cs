@@ -616,7 +616,7 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 			goCard.transform.parent = m_obj_Post_Grid.transform;
 			goCard.transform.localPosition = vPos;
 			goCard.transform.localScale = new Vector3(1, 1, 1);
-			goCard.GetComponent<UIDragPanelContents>().panel = m_obj_Friend_Frame.GetComponent<UIPanel>();
+			goCard.GetComponent<UIDragPanelContents>().panel = m_obj_Post_Frame.GetComponent<UIPanel>();
 			goCard.GetComponent<Post_Card>().SetPostPresentInfo(mail_list[i]);
 			
 			m_Card_Array.Add(goCard);
@@ -696,7 +696,7 @@ public partial class Total_Scroll_Manager : MonoBehaviour
 			goCard.transform.parent = m_obj_Post_Grid.transform;
 			goCard.transform.localPosition = vPos;
 			goCard.transform.localScale = new Vector3(1, 1, 1);
-			goCard.GetComponent<UIDragPanelContents>().panel = m_obj_Friend_Frame.GetComponent<UIPanel>();
+			goCard.GetComponent<UIDragPanelContents>().panel = m_obj_Post_Frame.GetComponent<UIPanel>();
 			goCard.GetComponent<Post_Card>().SetPostPresentInfo(mail_list[i]);
 			
 			m_Card_Array.Add(goCard);
