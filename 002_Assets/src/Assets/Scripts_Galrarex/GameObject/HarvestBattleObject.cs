@@ -6,7 +6,7 @@ public class HarvestBattleObject : MonoBehaviour
 	
 	public void NotTimeScaleEffect()
 	{
-		float fRalTime = 1f*Time.timeScale;
+		float fRalTime = 1f/Time.timeScale;
 		SetAllAnimationSpeed(fRalTime);
 	}
 	
