@@ -384,7 +384,7 @@ public class PopupOK : MonoBehaviour
                     BattleManager.instance.BattleTypeValue = BattleManager.BATTLE_TYPE.BATTLE_TYPE_PVP;
                 }
 
-                if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_FRIEND_UNIT_SETTING && 
+                if (GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_FRIEND_UNIT_SETTING || 
                     GameStateManager.instance.GetGameState() == GameStateManager.GAME_STATE.VIEW_BATTLE_ARENA)
                 {
                     Total_Scroll_Manager.instance.Destroy_Card();
