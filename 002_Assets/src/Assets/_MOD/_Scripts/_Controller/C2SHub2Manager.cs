@@ -471,6 +471,7 @@ public class C2SHub2Manager : MonoBehaviour
         }
         else
         {
+            StopCoroutine( "ChangeRealHubAccountSchedule" );
             SysComManager.instance.HideDelayFrame( "C2SHub2Manager.GuestBindCallback Error" );
         }
     }
