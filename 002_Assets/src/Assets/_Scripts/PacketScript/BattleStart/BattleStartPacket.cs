@@ -512,6 +512,10 @@ public class BattleStartPacket : MonoBehaviour
                         //ブロックしてあるアラートの表示OKボタン(Receive Delay Buttonの削除
                         SysComManager.instance.HideDelayFrame(null);
                     }
+                    else
+                    {
+                        SysComManager.instance.ViewErrorCheck(receiveData.iErrorCode);
+                    }
                 }
                 else
                 {
