@@ -1048,6 +1048,7 @@ public class SysComManager : MonoBehaviour
 			else
 			{
 				m_iHubErrorCount = 0;
+				HideDelayFrame("GetHubUserInfoCallback");
 			}
 			break;
 		case SYSTEM_ERROR.CLIENT_HUB_GETHUBGAMEFRIEND_ERROR:		
