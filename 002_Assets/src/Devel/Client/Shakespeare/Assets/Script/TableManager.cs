@@ -1755,10 +1755,10 @@ public class TableManager : MonoBehaviour
 	public int GetCollectionMaxSlot()
 	{
 		 int MaxUnitCount = 0; 
-		 for ( int i = 1; i < m_CollectionTableMap.Count+1 ; i++)
+		 foreach ( CollectionTable collectionTable in m_CollectionTableMap.Values )
 		{ 	
-			 if( MaxUnitCount < m_CollectionTableMap[i].iUnitCountMax )
-				 MaxUnitCount = m_CollectionTableMap[i].iUnitCountMax;
+			 if( MaxUnitCount < collectionTable.iUnitCountMax )
+				 MaxUnitCount = collectionTable.iUnitCountMax;
 		}
 		    int MaxRow = MaxUnitCount / 7 +1;
 	    return MaxRow;
