@@ -102,6 +102,11 @@ public class BattleCreateManager : MonoBehaviour
 			return 1;
 		}
 		
+		if (unitA.eAttackerForce == unitB.eAttackerForce)
+		{
+			return 0;
+		}
+		
 		if (unitA.eAttackerForce == BattleManager.FORCE_STATE.ME)
 		{
 			return -1;
