@@ -386,6 +386,7 @@ public partial class Popup_UI_Controller : MonoBehaviour
 
 				if(object_trans.name == "Option_EXIT")
 				{
+					object_trans.gameObject.SetActive(true);
 				}
 			}
 			
