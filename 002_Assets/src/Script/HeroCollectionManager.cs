@@ -171,7 +171,7 @@ public class HeroCollectionManager : MonoBehaviour
 			Card.transform.parent = m_Collection_Panel.GetComponent<Collection_Panel>().m_Collection_Grid.transform;
 			Card.transform.localPosition = CardPosition;
 			Card.transform.localScale = new Vector3(1, 1, 1);
-			Card.GetComponent<UIDragPanelContents>().panel = m_Collection_List_Panel.GetComponent<UIPanel>();
+			Card.GetComponent<UIDragPanelContents>().panel = m_Collection_Panel.GetComponent<UIPanel>();
 
 			
 			Transform [] children = Card.GetComponentsInChildren<Transform>(true);
@@ -536,8 +536,8 @@ public class HeroCollectionManager : MonoBehaviour
 	// 업적 스크롤패널 리셋함수
 	public void Reset_Collection_Scroll()
 	{
-		m_Collection_List_Panel.transform.localPosition = new Vector3 (-110, -56, 0);
-		m_Collection_List_Panel.GetComponent<UIPanel>().Set_Scroll_Pos_Y(0);
+		m_Collection_Panel.transform.localPosition = new Vector3 (-110, -56, 0);
+		m_Collection_Panel.GetComponent<UIPanel>().Set_Scroll_Pos_Y(0);
 	}
 
 
