@@ -252,9 +252,14 @@ public class ValrefenGameCenterManager : MonoBehaviour
 		if(m_GameCenter != null)
 		{
 			List<ArmyManager.UnitDto> ArmyUnits = ArmyManager.instance.GetArmyUnitList();
+			HashSet<int> countedUnitIds = new HashSet<int>();
 			
 			for(int i = 0; i < ArmyUnits.Count; i++)
 			{
+				if(countedUnitIds.Add(ArmyUnits[i].iStaticUnitId) == false)
+				{
+					continue;
+				}
 				if(m_GameCenter.IsAchievementComplete(achievementsID[(int)ACHIEVEMENTINDEX.HUMANMASTER]) == false)
 				{
 					for(int j = (int)HUMANMASTERIDX.GRIMBANDIT; j < (int)HUMANMASTERIDX.MAX; j++)
