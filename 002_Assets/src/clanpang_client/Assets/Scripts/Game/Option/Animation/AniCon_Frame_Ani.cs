@@ -99,6 +99,10 @@ public class AniCon_Frame_Ani : MonoBehaviour {
 				}
 				break;
 			case LOOP.LOOP:
+				if(m_Text.Replace(".", "") == "")
+				{
+					break;
+				}
 				while(m_LoopFlag)
 				{				
 					for(int i = 0; i < Parsed.Length; i++)
