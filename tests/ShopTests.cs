@@ -229,7 +229,9 @@ public class ShopTests
             Assert.Contains("m_Honor_Price \"[FF0000]80\"", shop);   // more than the 50 trophies the player has
             Assert.Contains("m_N_HonorShopTimer_Text \"" + Session.Text(String_Define.T_String.TB_RANKSHOP_PURCHASE) + "\"", Session.Screen("m_N_HonorShopTimer_Text"));
 
-            Session.Play("tap Honor_Controller m_iHonor_ID=1", "wait 1", "tap PopupOK_Move", "wait 2");
+            Session.Play("tap Honor_Controller m_iHonor_ID=1", "wait 1");
+            Assert.Contains(ItemManager.instance.FindDropItemCacheInfo(4000002).szTooltip, Session.Screen("Pop_Info"));   // the item's tooltip
+            Session.Play("tap PopupOK_Move", "wait 2");
             Assert.Equal(1, Session.Logged(log, "buy_trophy_product").Length);
             AssertAlert(Session.Text(5202));
             Assert.Equal(20, server.Accounts.Single().State.user.iTrophy);

@@ -567,14 +567,15 @@ public partial class Popup_UI_Controller : MonoBehaviour
 					}
 				}
 			}
-			else if(Popup_Mode == Popup_Mode_Style.HONOR_SHOP)
-			{
-				ItemManager.ItemDto ItemDto = new ItemManager.ItemDto();
+		}
 
-				ItemDto.iStaticItemId = m_Static_Number;
+		if(Popup_Mode == Popup_Mode_Style.HONOR_SHOP)
+		{
+			ItemManager.ItemDto ItemDto = new ItemManager.ItemDto();
 
-				Setting_Item_Equip_CardInfo(ins, ItemDto, true);
-			}
+			ItemDto.iStaticItemId = m_Static_Number;
+
+			Setting_Item_Equip_CardInfo(ins, ItemDto, true);
 		}
 	}
 
