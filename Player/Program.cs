@@ -70,7 +70,10 @@ public static class Program
             string line;
             while (gameTime >= waitUntil && lines.TryTake(out line))
             {
-                double wait = Command(line);
+                double wait;
+                try { wait = Command(line); }
+                catch (FormatException e) { Console.WriteLine(line + ": " + e.Message); wait = 0; }
+                catch (OverflowException e) { Console.WriteLine(line + ": " + e.Message); wait = 0; }
                 if (wait < 0) { Engine.QuitRequested = true; break; }
                 waitUntil = gameTime + wait;
             }
