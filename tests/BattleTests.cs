@@ -286,7 +286,7 @@ public class BattleTests
         });
     }
 
-    // L8 (issue 18): stage 2-2 is the account's stage, at its beginning: its start scene is told in the battle,
+    // L8: stage 2-2 is the account's stage, at its beginning: its start scene is told in the battle,
     // and losing it tells its lose scene.
     [Fact]
     public void L8_TheStagesDialoguesAreToldBeforeAndAfterItsBattle()

@@ -15,7 +15,7 @@ namespace GameServer
     {
         readonly Dictionary<string, Handler> m_commands = new Dictionary<string, Handler>();
         readonly HashSet<string> m_noSession = new HashSet<string>();
-        // commands that travel inside "pack": param_list in, one result_list entry out (later issues)
+        // commands that travel inside "pack": param_list in, one result_list entry out
         readonly Dictionary<string, Func<Account, JsonObject, JsonObject>> m_packCommands = new Dictionary<string, Func<Account, JsonObject, JsonObject>>();
 
         void RegisterCommands()
