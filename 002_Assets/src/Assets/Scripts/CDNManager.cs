@@ -190,7 +190,7 @@ public class CDNManager : MonoBehaviour
 		
 		if ( m_eDownLoadState == DOWNLOAD_STATE.FAIL )
 		{
-			SysComManager.instance.ViewErrorCheck( 3110 );		// 리스트 받아오기 실패
+			SysComManager.instance.ViewErrorCheck( (int)SysComManager.SYSTEM_ERROR.CLIENT_CDN_DOWN_ERROR );		// 리스트 받아오기 실패
 			yield break;
 		}
 		
@@ -212,7 +212,7 @@ public class CDNManager : MonoBehaviour
 			
 			if ( ( Time.time - fDownBeginTime ) > SettingManager.instance.GetCDNListWaitTime() )
 			{
-				SysComManager.instance.ViewErrorCheck( 3110 );		// 리스트 받아오기 실패
+				SysComManager.instance.ViewErrorCheck( (int)SysComManager.SYSTEM_ERROR.CLIENT_CDN_DOWN_ERROR );		// 리스트 받아오기 실패
 				yield break;
 			}
 		}
@@ -235,14 +235,14 @@ public class CDNManager : MonoBehaviour
 			
 			if ( ( Time.time - fDownBeginTime ) > SettingManager.instance.GetCDNTotalWaitTime() )
 			{
-				SysComManager.instance.ViewErrorCheck( 3111 );
+				SysComManager.instance.ViewErrorCheck( (int)SysComManager.SYSTEM_ERROR.CLIENT_CDN_ASSETDOWN_ERROR );
 				yield break;
 			}
 		}
 		
 		if ( m_eDownLoadState == DOWNLOAD_STATE.FAIL )
 		{
-			SysComManager.instance.ViewErrorCheck( 3111 );
+			SysComManager.instance.ViewErrorCheck( (int)SysComManager.SYSTEM_ERROR.CLIENT_CDN_ASSETDOWN_ERROR );
 			yield break;
 		}
 		

@@ -563,7 +563,7 @@ public class NetProcManager : MonoBehaviour
         }
         else
         {
-            SysComManager.instance.ViewErrorCheck(4000);
+            SysComManager.instance.ViewErrorCheck((int)SysComManager.SYSTEM_ERROR.CLITEN_HACKING_ERROR);
         }
 
         m_WWW.Dispose();
@@ -735,7 +735,7 @@ public class NetProcManager : MonoBehaviour
                                 ModuleManager.instance.CallC2SInAppSwitchProcess(false);
                             }
 
-                            SysComManager.instance.ViewErrorCheck(3001);
+                            SysComManager.instance.ViewErrorCheck((int)SysComManager.SYSTEM_ERROR.CLIENT_PACKET_RESEND_COUNTOVER);
 
                             AndroidBackBtnManager.instance.AndroidBackBtnInit();
 
@@ -755,7 +755,7 @@ public class NetProcManager : MonoBehaviour
                                     ModuleManager.instance.CallC2SInAppSwitchProcess(false);
                                 }
 
-                                SysComManager.instance.ViewErrorCheck(3000);
+                                SysComManager.instance.ViewErrorCheck((int)SysComManager.SYSTEM_ERROR.CLIENT_PACKET_ERROR);
                             }
                             
                             if (SettingManager.instance.GetPostUse() == false)                            

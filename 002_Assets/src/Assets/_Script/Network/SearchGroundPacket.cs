@@ -81,7 +81,7 @@ public class SearchGroundPacket : MonoBehaviour
               if(receivePacket.enemy_list.Count <= 0)
               {
                   #region 오류
-                  SysComManager.instance.ViewErrorCheck(16000);
+                  SysComManager.instance.ViewErrorCheck((int)SysComManager.SYSTEM_ERROR.SERVER_ERROR_FAIL_SEARCH_ENEMY);
                   #endregion
               }
               else

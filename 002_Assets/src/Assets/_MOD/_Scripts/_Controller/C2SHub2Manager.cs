@@ -277,12 +277,12 @@ public class C2SHub2Manager : MonoBehaviour
 		else if( (int)error_code.n == 1400 || (int)error_code.n == 1401 )	// 클라이언트 시간이랑 서버시간 체크 에러 스트링이 틀리다.
 		{
 			SysComManager.instance.HideDelayFrame( "DeviceRegisterdCallback" );
-			SysComManager.instance.ViewErrorCheck( 2014 );
+			SysComManager.instance.ViewErrorCheck( (int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_DENIED );
 		}
 		else
         {
             SysComManager.instance.HideDelayFrame( "DeviceRegisterdCallback" );
-            SysComManager.instance.ViewErrorCheck( 2004 );
+            SysComManager.instance.ViewErrorCheck( (int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_DEVICEREGISTERD_ERROR );
         }
     }
 
@@ -301,7 +301,7 @@ public class C2SHub2Manager : MonoBehaviour
             m_bLoggedin = true;
             StopCoroutine( "HubLogoutSchedule" );
             SysComManager.instance.HideDelayFrame( "Error!!! C2SHub2Manager.LogoutCallback" );
-            SysComManager.instance.ViewErrorCheck( 2013 );
+            SysComManager.instance.ViewErrorCheck( (int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_LOGOUTCALLBACK_ERROR );
         }
     }
 
@@ -322,7 +322,7 @@ public class C2SHub2Manager : MonoBehaviour
         {
             string strErrMag = ((int)error_code.n).ToString() + "\nErrorMsg : " + jsonObj.GetField("error_msg").str;
             SysComManager.instance.HideDelayFrame( "Error!!! C2SHub2Manager.FacekbookBindHubWebCallback" );
-            SysComManager.instance.ViewErrorCheck( 2012 );
+            SysComManager.instance.ViewErrorCheck( (int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_FACEKBOOKBINDHUBWEBCALLBACK_ERROR );
         }
     }
 
@@ -394,12 +394,12 @@ public class C2SHub2Manager : MonoBehaviour
 		else if( (int)error_code.n == 1400 || (int)error_code.n == 1401 )	// 클라이언트 시간이랑 서버시간 체크 에러 스트링이 틀리다.
 		{
 			SysComManager.instance.HideDelayFrame( "CreateGuestCallback" );
-			SysComManager.instance.ViewErrorCheck( 2014 );
+			SysComManager.instance.ViewErrorCheck( (int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_DENIED );
 		}
 		else
         {
             SysComManager.instance.HideDelayFrame( "CreateGuestCallback " );
-            SysComManager.instance.ViewErrorCheck( 2002 );
+            SysComManager.instance.ViewErrorCheck( (int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_CREATEGUEST_ERROR );
         }
     }
 
@@ -418,12 +418,12 @@ public class C2SHub2Manager : MonoBehaviour
 		else if( (int)error_code.n == 1400 || (int)error_code.n == 1401 )	// 클라이언트 시간이랑 서버시간 체크 에러 스트링이 틀리다.
 		{
 			SysComManager.instance.HideDelayFrame( "GuestLoginCallback" );
-			SysComManager.instance.ViewErrorCheck( 2014 );
+			SysComManager.instance.ViewErrorCheck( (int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_DENIED );
 		}
 		else
         {
             SysComManager.instance.HideDelayFrame( "GuestLoginCallback" );
-            SysComManager.instance.ViewErrorCheck( 2003 );
+            SysComManager.instance.ViewErrorCheck( (int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_GUESTLOGIN_ERROR );
         }
     }
 
@@ -446,7 +446,7 @@ public class C2SHub2Manager : MonoBehaviour
 		else
         {
             SysComManager.instance.HideDelayFrame( "RequestUidCallback" );
-            SysComManager.instance.ViewErrorCheck( 2005 );
+            SysComManager.instance.ViewErrorCheck( (int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_REQUESTUID_ERROR );
         }
     }
     
@@ -517,7 +517,7 @@ public class C2SHub2Manager : MonoBehaviour
         {
             string strErrMag = ((int)error_code.n).ToString() + "\nErrorMsg : " + jsonObj.GetField("error_msg").str;
             SysComManager.instance.HideDelayFrame( "Error!!! GetHubUserInfoCallback" );
-            SysComManager.instance.ViewErrorCheck( 2000 );
+            SysComManager.instance.ViewErrorCheck( (int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_GETHUBUSERINFO_ERROR );
         }
     }
 
@@ -548,7 +548,7 @@ public class C2SHub2Manager : MonoBehaviour
 		else
         {
             SysComManager.instance.HideDelayFrame( "Error!!! GetHubGameFriendCallback" );
-            SysComManager.instance.ViewErrorCheck( 2001 );
+            SysComManager.instance.ViewErrorCheck( (int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_GETHUBGAMEFRIEND_ERROR );
         }
     }
 
@@ -583,7 +583,7 @@ public class C2SHub2Manager : MonoBehaviour
 		else
         {
             SysComManager.instance.HideDelayFrame( "Error!!! GetHubOtherFriendCallback" );
-            SysComManager.instance.ViewErrorCheck( 2006 );
+            SysComManager.instance.ViewErrorCheck( (int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_GETHUBOTHERFRIENDCALLBACK_ERROR );
         }
     }
 
@@ -621,7 +621,7 @@ public class C2SHub2Manager : MonoBehaviour
             string strErrMag = ((int)error_code.n).ToString() + "\nErrorMsg : " + jsonObj.GetField("error_msg").str;
             m_bHubCallbackFuncSuccess = true;
             SysComManager.instance.HideDelayFrame( "Error!!! FBInvitationListCallback" );
-            SysComManager.instance.ViewErrorCheck( 2007 );
+            SysComManager.instance.ViewErrorCheck( (int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_FBINVITATIONLISTCALLBACK_ERROR );
         }
     }
 
@@ -637,7 +637,7 @@ public class C2SHub2Manager : MonoBehaviour
 		else
         {
             SysComManager.instance.HideDelayFrame( "Error!!! SendHubInviteMsgCallback" );
-            SysComManager.instance.ViewErrorCheck( 2010 );
+            SysComManager.instance.ViewErrorCheck( (int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_HUBAPPINVITATIONCALLBACK_ERROR );
         }
     }
 
@@ -682,7 +682,7 @@ public class C2SHub2Manager : MonoBehaviour
 		else
         {
             SysComManager.instance.HideDelayFrame( "Error!!! RequestHubFriendCallback" );
-            SysComManager.instance.ViewErrorCheck( 2008 );
+            SysComManager.instance.ViewErrorCheck( (int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_REQUESTHUBFRIENDCALLBACK_ERROR );
         }
     }
 
@@ -699,7 +699,7 @@ public class C2SHub2Manager : MonoBehaviour
         {
             string strErrMag = ((int)error_code.n).ToString() + "\nErrorMsg : " + jsonObj.GetField("error_msg").str;
             SysComManager.instance.HideDelayFrame( "Error!!! AcceptHubFriendCallback" );
-            SysComManager.instance.ViewErrorCheck( 2009 );
+            SysComManager.instance.ViewErrorCheck( (int)SysComManager.SYSTEM_ERROR.CLIENT_HUB_ACCEPTHUBFRIENDCALLBACK_ERROR );
         }
     }
 
