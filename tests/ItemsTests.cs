@@ -49,6 +49,12 @@ public class ItemsTests
                 Assert.True(screen.Split("m_Item_Name").Length > 2);
             }
             Assert.Contains("m_Item_Count \"" + Session.Text(String_Define.T_String.TB_ITEM_HAVEITEM) + " 3\"", Session.Screen("Item_Scroll_Panel"));   // Healing Potions held
+
+            // an armor card names each option beside its value, the zero stats left out (Leather Armor: defense 10, HP 20)
+            Session.Play("tap Item_Tab_03", "wait 1");
+            Assert.Contains("m_Item_Option \"10\\n20\\n\"", Session.Screen("Item_Scroll_Panel"));
+            Assert.Contains("m_Item_Option_Name \"" + Session.Text(String_Define.T_String.TB_ITEM_OPTION_DEFENSE) + "\\n"
+                            + Session.Text(String_Define.T_String.TB_ITEM_OPTION_HP) + "\\n\"", Session.Screen("Item_Scroll_Panel"));
             Assert.Empty(Engine.Exceptions);
         }
         finally

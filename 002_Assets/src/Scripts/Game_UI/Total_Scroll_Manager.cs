@@ -807,17 +807,17 @@ public partial class Total_Scroll_Manager : MonoBehaviour {
 	}
 	public string Get_Item_Total_Option_Name(int ItemID)
 	{
+		ItemManager.DropItemTable ItemForceValue = ItemManager.instance.FindDropItemCacheInfo(ItemID);
 		string Result_Option_Name = string.Empty;
 		
-		Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_ITEM_OPTION_ATTACK)+"\n";
-
-		Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_ITEM_OPTION_ATTACK)+"\n";
-		Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_ITEM_OPTION_DEFENSE)+"\n";		
-		Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_ITEM_OPTION_SPEED).Insert(1,"   ")+"\n";
-		Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_ITEM_OPTION_SPEED)+"\n";
-		Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_ITEM_OPTION_STORY)+"\n";
-		Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_DISASSEMBLE_HERO2)+"\n";		
-		Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_ITEM_OPTION_MAGICCRIT)+"\n";
+		// Get_Item_Total_Option의 수치 줄과 같은 순서, 같은 조건
+		if(ItemForceValue.iAttack > 0) 	Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_ITEM_OPTION_ATTACK)+"\n";
+		if(ItemForceValue.iFirstStrike > 0) 	Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_ITEM_OPTION_SPEED)+"\n";
+		if(ItemForceValue.iDefense > 0) Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_ITEM_OPTION_DEFENSE)+"\n";
+		if(ItemForceValue.iHP > 0)	Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_ITEM_OPTION_HP)+"\n";
+		if(ItemForceValue.iMagicRes > 0) 	Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_ITEM_OPTION_MAGIC_DEFENSE)+"\n";
+		if(ItemForceValue.iAvoid > 0)		Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_ITEM_OPTION_AVOID)+"\n";
+		if(ItemForceValue.iCritical > 0)		Result_Option_Name += LocalizeManager.instance.GetLocalTextLanguage(String_Define.T_String.TB_ITEM_OPTION_CRITICAL)+"\n";
 		
 		return Result_Option_Name;
 	}
