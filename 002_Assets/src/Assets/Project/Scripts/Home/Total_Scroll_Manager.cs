@@ -515,7 +515,7 @@ public partial class Total_Scroll_Manager : MonoBehaviour
             Info.UnitInfo.iUnitId = UnitInfo.iUnitId;
             Info.UnitInfo.iUnitNumber = UnitInfo.iUnitNumber;
             Info.UnitInfo.iUnitMastery = UnitInfo.iUnitMastery;
-            Info.iUnitEquipSlotIdx = m_Unit_Equip_InfoList.Count;
+            Info.iUnitEquipSlotIdx = m_Unit_Equip_InfoList.Count + 2;
             Info.bAllies = false;
 
             m_Unit_Equip_InfoList.Add( Info );
